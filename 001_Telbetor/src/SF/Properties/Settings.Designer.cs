@@ -1,0 +1,113 @@
+namespace Telbetor.SF.Properties {
+    
+    
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "17.11.0.0")]
+    [global::WinRT.WinRTRuntimeClassNameAttribute("Microsoft.UI.Xaml.Data.INotifyPropertyChanged")]
+    [global::WinRT.WinRTExposedTypeAttribute(typeof(global::WinRT.Telbetor_SFVtableClasses.Telbetor_SF_Properties_SettingsWinRTTypeDetails))]
+    public sealed class Settings : global::System.Configuration.ApplicationSettingsBase {
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+
+        public static Settings Default {
+            get {
+                return defaultInstance;
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("172.31.1.168\\SQLSERVER")]
+        public string ServerPath {
+            get {
+                return ((string)(this["ServerPath"]));
+            }
+            set {
+                this["ServerPath"] = value;
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Telbetor.CM.DB_v2.0")]
+        public string RemoteDataStoreName {
+            get {
+                return ((string)(this["RemoteDataStoreName"]));
+            }
+            set {
+                this["RemoteDataStoreName"] = value;
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("localhost\\sqlexpress")]
+        public string MetrotestServerPath {
+            get {
+                return ((string)(this["MetrotestServerPath"]));
+            }
+            set {
+                this["MetrotestServerPath"] = value;
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string CredentialPassword {
+            get {
+                return ((string)(this["CredentialPassword"]));
+            }
+            set {
+                this["CredentialPassword"] = value;
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("2024-01-01")]
+        public global::System.DateTime CredentialDate {
+            get {
+                return ((global::System.DateTime)(this["CredentialDate"]));
+            }
+            set {
+                this["CredentialDate"] = value;
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string CredentialUserName {
+            get {
+                return ((string)(this["CredentialUserName"]));
+            }
+            set {
+                this["CredentialUserName"] = value;
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool CredentialStaySigned {
+            get {
+                return ((bool)(this["CredentialStaySigned"]));
+            }
+            set {
+                this["CredentialStaySigned"] = value;
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string CredentialHash {
+            get {
+                return ((string)(this["CredentialHash"]));
+            }
+            set {
+                this["CredentialHash"] = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Telbetor.SF.TcpIp;
+
+/// <summary>
+/// Callback performing a single communication action.
+/// </summary>
+public delegate void CommunicationMethod();

@@ -1,0 +1,10 @@
+namespace Telbetor.Devices.ElvaLix
+{
+    public interface IVirtualableModule
+    {
+        /// <summary>
+        /// Marks whether the module is virtual.
+        /// </summary>
+        bool VirtualModule { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using Telbetor.Devices.ElvaLix.Containers;
+
+namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers.PredefinedEventContainer;
+
+/// <summary>
+/// Sets the EVSE CP signal state. cpOptions is sent raw as the event value, with no parameters.
+/// </summary>
+public class EvseSetCpContainer : EventContainer
+{
+  public EvseSetCpContainer(byte cpOptions)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.EvseSetCp, (object) cpOptions), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+  {
+  }
+}

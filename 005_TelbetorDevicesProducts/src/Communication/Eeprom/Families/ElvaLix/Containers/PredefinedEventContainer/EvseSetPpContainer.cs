@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using Telbetor.Devices.ElvaLix.Containers;
+
+namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers.PredefinedEventContainer;
+
+/// <summary>
+/// Sets the EVSE PP signal state. ppOptions is sent raw as the event value, with no parameters.
+/// </summary>
+public class EvseSetPpContainer : EventContainer
+{
+  public EvseSetPpContainer(byte ppOptions)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.EvseSetPp, (object) ppOptions), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+  {
+  }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using Telbetor.Devices.ElvaLix.Containers;
+
+namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers.PredefinedEventContainer;
+
+/// <summary>
+/// Clears the auto-zero calibration with event ResetAutoZero. It has no arguments, and the value is
+/// 0.
+/// </summary>
+public class ResetAutoZeroEventContainer : EventContainer
+{
+  public ResetAutoZeroEventContainer()
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetAutoZero, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+  {
+  }
+}

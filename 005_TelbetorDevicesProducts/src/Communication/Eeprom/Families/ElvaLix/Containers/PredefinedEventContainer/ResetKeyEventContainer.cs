@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using Telbetor.Devices.ElvaLix.Containers;
+
+namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers.PredefinedEventContainer;
+
+/// <summary>
+/// Resets one key, chosen by keyId, which is sent as the event value byte.
+/// </summary>
+public class ResetKeyEventContainer : EventContainer
+{
+  public ResetKeyEventContainer(byte keyId)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetKey, (object) keyId), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+  {
+  }
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Generic;
+using Telbetor.Devices.ElvaLix.Containers;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
+
+namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers.PredefinedEventContainer
+{
+    public class StartRisoPvMinusEventContainer : EventContainer
+    {
+        /// <summary>
+        /// Same parameters as the insulation start, but the measure type is RisoPvMin.
+        /// </summary>
+        public StartRisoPvMinusEventContainer(float voltage, float voltageRange)
+            : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.StartMeasure, 0),
+            new Tuple<IdValueMeasureTypeEnum, object>(IdValueMeasureTypeEnum.RisoPvMin, 0),
+            new List<Tuple<IdValueEventParameterEnum, object>>()
+            {
+                new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.RisoZVoltage, voltage),
+                new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.RisoZVoltageRange, voltageRange)
+            })
+        {
+
+        }
+    }
+}

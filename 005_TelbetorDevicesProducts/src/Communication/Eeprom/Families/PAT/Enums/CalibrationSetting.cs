@@ -1,0 +1,80 @@
+namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.Enums
+{
+    /// <summary>
+    /// All values are implicit, from 0 (PreVoltageMainsLN) to 69 (ISubHv_1). Adding a member
+    /// anywhere except the end renumbers every setting after it.
+    /// </summary>
+    public enum CalibrationSetting : int
+    {
+        PreVoltageMainsLN,
+        PreVoltageMainsLPe,
+        PreVoltageMainsNPe,
+        Idelta0,
+        Idelta1,
+        IPe0,
+        IPe1,
+        IT0,
+        IT1,
+        IT2,
+        IT3,
+        IL0,
+        IL1,
+        IL2,
+        IClamps0,
+        IClamps1,
+        IClamps2,
+        IClamps3,
+        IClamps4,
+        IClamps5,
+        IN0,
+        IN1,
+        INAux,
+        ISub0,
+        ISub1,
+        ISub2,
+        ISub3,
+
+        RisoUhv,
+        RisoI0,
+        RisoI1,
+        RisoI2,
+        RisoI3,
+
+        RpeI0,
+        RpeI1,
+
+        ISubULN0,
+        ISubULN1,
+        ISubULN2,
+        ISubUNPe,
+
+        RpeUIecPe0,
+        RpeUIecPe1,
+        RpeUT2UPE0,
+        RpeUT2UPE1,
+        RpeUT2UT1U0,
+        RpeUT2UT1U1,
+
+        Acu,
+        UTestLPe,
+        UBanPe,
+        UT2IConPe,
+        UIecPeConPe,
+        UU1I1,
+        WelderUPeakFastPlus,
+        WelderUPeakFastMinus,
+        WelderUPeakNormPlus,
+        WelderUPeakNormMinus,
+        WelderUrms,
+        RcdGenerator10mA,
+        RcdGenerator30mA,
+        RcdGenerator50mA,
+        RcdGenerator150mA,
+        PrcdGenerator10mA,
+        PrcdGenerator30mA,
+        PrcdGenerator50mA,
+        PrcdGenerator150mA,
+        ISubHv_0,
+        ISubHv_1,
+    }
+}

@@ -1,0 +1,60 @@
+using Telbetor.Devices.Containers.Emc;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.Measures.Prototypes;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
+using System.Collections.Generic;
+
+namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.Measures
+{
+    /// <summary>
+    /// Protective-conductor current result. It has the same leading layout as IdeltaMeasure,
+    /// without the reserved block and ICurrent.
+    /// </summary>
+    public class IPeMeasure : MeasurePrototypeTimeLimit
+    {
+        #region constructor
+        public IPeMeasure(byte[] frame) : base(frame)
+        {
+            // Reads the 18-byte header, 12 bytes of limits and five readings, 60 bytes in total.
+            // This is less than the declared short length of 90.
+            System.IO.MemoryStream stream = new System.IO.MemoryStream();
+            System.IO.BinaryReader reader = new(stream);
+
+            System.IO.BinaryWriter writer = new(stream);
+            writer.Write(frame);
+            stream.Position = 0;
+
+            MeasureType = (MeasureType)reader.ReadUInt16();
+            FlagsGlobal = reader.ReadUInt32();
+            FlagsType = reader.ReadUInt32();
+            Results = reader.ReadUInt32();
+            TimeCurrent = reader.ReadUInt16();
+            TimeTotal = reader.ReadUInt16();
+
+            LimitSetledUp = new DeciPat(reader.ReadBytes(6));
+            LimitSetledDown = new DeciPat(reader.ReadBytes(6));
+            IPe = new DeciPat(reader.ReadBytes(6));
+            IPeMaximum = new DeciPat(reader.ReadBytes(6));
+            UMainsLN = new DeciPat(reader.ReadBytes(6));
+            IN = new DeciPat(reader.ReadBytes(6));
+            S = new DeciPat(reader.ReadBytes(6));
+        }
+        #endregion
+
+        #region prototype functions
+        public override int FrameShortLength => 90;
+
+        /// <summary>
+        /// IPeMaximum, UMainsLN and IN are parsed but not shown.
+        /// </summary>
+        public override List<DeciPat> MeasuresValuesToShow => new List<DeciPat>() { IPe, S, Time };
+
+        public override List<string> MeasuresNamesToShow => new List<string>() { "IPe", "S", "t" };
+
+        public DeciPat IPe { get; private set; }
+        public DeciPat IPeMaximum { get; private set; }
+        public DeciPat UMainsLN { get; private set; }
+        public DeciPat IN { get; private set; }
+        public DeciPat S { get; private set; }
+        #endregion
+    }
+}

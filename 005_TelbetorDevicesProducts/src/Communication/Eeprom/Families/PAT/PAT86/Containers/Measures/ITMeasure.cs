@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using System.IO;
+using Telbetor.Devices.Containers.Emc;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.Measures.Prototypes;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
+
+namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.Measures
+{
+    /// <summary>
+    /// Decodes an IT measurement frame: a header of type, flags and results, two time counters,
+    /// then seven 6-byte DeciPat fields read in a fixed order.
+    /// </summary>
+    public class ITMeasure : MeasurePrototypeTimeLimit
+    {
+        public ITMeasure(byte[] frame) : base(frame)
+        {
+            var f = new MemoryStream();
+            var s = new BinaryReader(f);
+            new BinaryWriter(f).Write(frame);
+            f.Position = 0;
+
+            // The header is read again from offset 0 even though the frame was passed to the base
+            // constructor, so field order here must match the device layout exactly.
+            MeasureType = (MeasureType)s.ReadUInt16();
+            FlagsGlobal = s.ReadUInt32();
+            FlagsType = s.ReadUInt32();
+            Results = s.ReadUInt32();
+            TimeCurrent = s.ReadUInt16();
+            TimeTotal = s.ReadUInt16();
+            // Limits are always read here, with no FrameLengthFull check, so a frame must hold all
+            // seven 6-byte fields.
+            LimitSetledUp = new DeciPat(s.ReadBytes(6));
+            LimitSetledDown = new DeciPat(s.ReadBytes(6));
+            IT = new DeciPat(s.ReadBytes(6));
+            ITMaximum = new DeciPat(s.ReadBytes(6));
+            UMainsLN = new DeciPat(s.ReadBytes(6));
+            IN = new DeciPat(s.ReadBytes(6));
+            S = new DeciPat(s.ReadBytes(6));
+        }
+        public override int FrameShortLength => 90;
+
+        public override List<DeciPat> MeasuresValuesToShow => new List<DeciPat>() { IT, S, Time };
+        public override List<string> MeasuresNamesToShow => new List<string>() { "IT", "S", "t" };
+        
+        #region Fundamental IT
+
+        public DeciPat IT { get; private set; }
+
+        #endregion
+        #region I t Maximum = Is S
+
+        public DeciPat ITMaximum { get; private set; }
+
+        #endregion
+        #region U mains L-N TRUE RMS at t=4s 
+
+        public DeciPat UMainsLN { get; private set; }
+
+        #endregion
+
+        #region I N = true RMS 
+
+
+        public DeciPat IN { get; private set; }
+
+        #endregion
+        #region S = U N x I T 
+
+
+        public DeciPat S { get; private set; }
+
+        #endregion
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Telbetor.Devices.Containers.Emc;
+using Telbetor.Devices.Cross;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.Measures.Prototypes;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
+
+namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.Measures
+{
+    /// <summary>
+    /// Decodes an RCD reaction-time frame: a header, optional limits, then one TA value.
+    /// </summary>
+    public class RcdTAMeasure : MeasurePrototypeTimeLimit
+    {
+        public RcdTAMeasure(byte[] frame) : base(frame)
+        {
+            var f = new MemoryStream();
+            var s = new BinaryReader(f);
+            new BinaryWriter(f).Write(frame);
+            f.Position = 0;
+
+            MeasureType = (MeasureType)s.ReadUInt16();
+            FlagsGlobal = s.ReadUInt32();
+            FlagsType = s.ReadUInt32();
+            Results = s.ReadUInt32();
+
+            // In short frames both limits share a single default DeciPat instance.
+            if (FrameLengthFull)
+            {
+                LimitSetledUp = new DeciPat(s.ReadBytes(6));
+                LimitSetledDown = new DeciPat(s.ReadBytes(6));
+            }
+            else
+            {
+                LimitSetledUp = LimitSetledDown = new DeciPat();
+            }
+            TA = new DeciPat(s.ReadBytes(6));
+        }
+        /// <summary>
+        /// 26 is not 14 + 6, so the short length does not match the fields read here.
+        /// </summary>
+        public override int FrameShortLength => 26;
+        public override List<DeciPat> MeasuresValuesToShow => new List<DeciPat> { TA };
+        public override List<string> MeasuresNamesToShow => new List<string> { "TA" };
+        /// <summary>
+        /// There are no time counters in this layout, so both getters throw instead of returning a
+        /// value.
+        /// </summary>
+        public override ushort TimeCurrent => throw new ArgumentOutOfRangeException();
+        public override ushort TimeTotal => throw new ArgumentOutOfRangeException();
+
+        #region Reaction time - TA
+
+        public DeciPat TA { get; private set; }
+
+        #endregion
+
+        /// <summary>
+        /// Adds a single TA entry, keeping the three lists aligned.
+        /// </summary>
+        public override void AddEmcMeasureResults(EmcMeasureResults measures, List<double> results, List<string> resultsText, List<string> measureNames)
+        {
+            results.Add(TA.Value);
+            resultsText.Add(TA.TextValue);
+            measureNames.Add("TA");
+
+            measures.AddResult(results, resultsText, measureNames, System.DateTime.Now);
+        }
+    }
+}

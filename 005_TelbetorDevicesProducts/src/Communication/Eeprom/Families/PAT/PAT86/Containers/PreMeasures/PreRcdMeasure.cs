@@ -1,0 +1,33 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.PreMeasures.Prototypes;
+
+namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.PreMeasures;
+
+/// <summary>
+/// Only the first frame value is displayed.
+/// </summary>
+[Serializable]
+[DebuggerDisplay("{ToString()}")]
+public class PreRcdMeasure(byte[] frame) : PreMeasurePrototype(frame)
+{
+    public DeciPat U => Values[0];
+
+
+    /// <summary>
+    ///     Измеренные значения, сериализуемые для вывода на экран
+    /// </summary>
+    [XmlArray("Values")]
+    [XmlArrayItem("Val")]
+    public override List<DeciPat> MeasuresValuesToShow => [U];
+
+    /// <summary>
+    ///     Имена значений для сериализации
+    /// </summary>
+    [XmlArray("ValuesNames")]
+    [XmlArrayItem("ValueName")]
+    public override List<string> MeasuresNamesToShow =>
+    [
+        "U"
+    ];
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace Telbetor.Devices.Products.Communication.FS.Families.MRU200
+{
+    /// <summary>
+    /// Re, Rh, Rs, Delta and Frequency start as NaN until they are measured. Errors starts empty,
+    /// so an error with no entry has not been reported. Category groups these properties for
+    /// display.
+    /// </summary>
+    public class Re3PClampsMeasureContainter
+    {
+        public Re3PClampsMeasureContainter()
+        {
+            Re = Double.NaN;
+            Rh = Double.NaN;
+            Rs = Double.NaN;
+            Delta = Double.NaN;
+            Frequency = Double.NaN;
+            Errors = new Dictionary<ReMeasureContainterError, bool>();
+        }
+
+        [Category("Measure")]
+        public double Re { get; set; }
+
+        [Category("Measure")]
+        public double Frequency { get; set; }
+
+        [Category("Measure")]
+        public double Rh { get; set; }
+
+        [Category("Measure")]
+        public double Rs { get; set; }
+
+        [Category("Measure")]
+        public double Delta { get; set; }
+        public Dictionary<ReMeasureContainterError, bool> Errors { get; set; }
+    }
+}

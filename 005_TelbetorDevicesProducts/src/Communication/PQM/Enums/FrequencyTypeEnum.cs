@@ -1,0 +1,7 @@
+namespace Telbetor.Devices.Products.Communication.PQM.Enums;
+
+public enum FrequencyTypeEnum
+{
+	_50Hz,
+	_60Hz
+}

@@ -1,0 +1,8 @@
+namespace Telbetor.Devices.Products.Communication.PQM.Enums;
+
+public enum RegistrationStateEnum
+{
+	ChangePointNumber,
+	StopRegistration,
+	StartRegistartion
+}

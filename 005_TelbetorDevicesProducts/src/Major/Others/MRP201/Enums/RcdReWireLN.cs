@@ -1,0 +1,9 @@
+namespace Telbetor.Devices.Products.Major.Others.MRP201.Enums;
+public enum RcdReWireLN : byte
+{
+    PhaseL = 0,
+    /// <summary>
+    /// 0b1000000 is 0x40; PhaseL leaves it clear.
+    /// </summary>
+    PhaseN = 0b1000000
+}

@@ -1,0 +1,39 @@
+using Telbetor.ComponentModel;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT815;
+using Telbetor.Devices.Products.Major.Properties;
+using Telbetor.SF;
+
+namespace Telbetor.Devices.Products.Major.PAT.PAT815.METROiPAT
+{
+    /// <summary>
+    /// Analizator parametrów instalacji elektrycznych i urządzeń PAT/PAT - METROiPAT
+    /// </summary>
+    [ComponentDataStoragePlace("METROiPAT")]
+    public class METROiPAT : PAT815Pattern<METROiPATSerialController>
+    {
+        /// <inheritdoc />
+        public override int DeviceSystemId
+        {
+            // The identifier 32 must stay unique among the models in this family, which use 31,
+            // 32, 33 and 36.
+            get { return 32; }
+        }
+
+        /// <inheritdoc />
+        public override string Name
+        {
+            // The display name comes from resources so it can be localised.
+            get { return Resources.METROiPAT; }
+        }
+    }
+
+    /// <summary>
+    /// METROiPAT Kontroler portu krawego
+    /// </summary>
+    [ComponentDescription("CID_METROiPATSerialController")]
+    [ComponentDataStoragePlace("METROiPATSerialController")]
+    [DeviceControllerOpenAccessTime(DeviceControllerOpenAccessTime.Long)]
+    public class METROiPATSerialController : PAT815PatternSerialController
+    {
+    }
+}

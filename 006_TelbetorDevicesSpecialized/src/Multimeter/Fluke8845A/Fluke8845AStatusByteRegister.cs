@@ -1,0 +1,16 @@
+using System;
+
+namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
+{
+    /// <summary>
+    /// Bit positions in the status byte; test with a shift rather than as flags.
+    /// </summary>
+    [Flags]
+    internal enum Fluke8845AStatusByteRegister
+    {
+        QuestionableData = 1,
+		 MessageAvailable = 6,
+		StandardEventStatus = 7,
+		MasterSummaryStatus = 4
+	}
+}

@@ -1,0 +1,11 @@
+namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
+{
+	 /// <summary>
+	 /// 0x06 is the acknowledge byte the decade returns.
+	 /// </summary>
+	 internal static class Constans
+	{
+        public const int SIGNAL_ACK = (int)0x06;
+		public const int SerialNumberAddress = (int)0x00;
+    }
+}

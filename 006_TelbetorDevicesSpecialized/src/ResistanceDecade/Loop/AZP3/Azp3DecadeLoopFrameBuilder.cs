@@ -1,0 +1,20 @@
+using Telbetor.Devices.CrossDevice;
+using Telbetor.Devices.CrossDevice.Enums;
+
+namespace Telbetor.Devices.Specialized.ResistanceDecade.Loop.AZP3
+{
+	public class Azp3DecadeLoopFrameBuilder : CrossFrameBuilder
+	{
+		public override ModulesAdresses ModuleAddress => ModulesAdresses.MODULE_DECADE;
+
+		internal byte[] CreateGetVoltageFrame(byte voltages)
+		{
+			// Makes an empty 5-byte frame. Byte 1 holds the command and byte 2 the voltage
+			// selection.
+			byte[] array = CreateEmptyFrame(5);
+			array[1] = 65;
+			array[2] = voltages;
+			return CreateFinalFrame(array);
+		}
+	}
+}

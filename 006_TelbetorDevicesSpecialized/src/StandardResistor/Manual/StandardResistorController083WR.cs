@@ -1,0 +1,10 @@
+namespace Telbetor.Devices.Specialized.StandardResistor.Manual;
+/// <summary>
+/// Represents manual controller of standard resistance.
+/// </summary>
+[ComponentDataStoragePlace(@"Manual\083WR")]
+[ComponentDescription("CID_083WRStandardResistanceController")]
+[DeviceControllerOpenAccessTime(DeviceControllerOpenAccessTime.AtActivation)]
+internal class StandardResistorController083WR : ManualStandardResistorController
+{
+}
