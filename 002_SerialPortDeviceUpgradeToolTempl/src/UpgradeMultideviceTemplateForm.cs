@@ -19,7 +19,6 @@ using System.Windows.Forms;
 using SerialPortDeviceUpgradeToolTemplate.Container;
 using Point = System.Drawing.Point;
 using SerialPortDeviceUpgradeToolTemplate.Properties;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT87.Interfaces;
 using System.Threading.Tasks;
 using System.Threading;
 
@@ -139,7 +138,7 @@ namespace SerialPortDeviceUpgradeToolTemplate
             throw new NotSupportedException();
         }
 
-        UIModel<TEnumFlags> IInputBox.ReadUserInterface<TEnumFlags>((TEnumFlags flag, SymbolExpected symbol, bool readOnly)[] expectedSymbols, string presetText)
+        UIModel<TEnumFlags> IInputBox.ReadUserInterface<TEnumFlags>((TEnumFlags, SymbolExpected, bool)[] expectedSymbols, string presetText)
         {
             throw new NotSupportedException();
         }

@@ -50,7 +50,7 @@ namespace Telbetor.Devices
         /// <summary>
         /// Gets the device associated with this controller.
         /// </summary>
-        public ControlledDevice Device
+        public virtual ControlledDevice Device
         {
             // Set by ControlledDevice.Controller when this controller is assigned.
             get;

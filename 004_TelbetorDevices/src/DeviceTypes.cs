@@ -43,9 +43,10 @@ namespace Telbetor.Devices
         FunctionGenerator = 31,
         HelmholzDriver = 32,
         /// <summary>
-        /// Highest value so far. A new kind takes 34 onward.
+        /// Values run up to 34 below; a new kind takes 35 onward.
         /// </summary>
-        AZP1MultiChecker = 33
+        AZP1MultiChecker = 33,
+        C_Jetson = 34
     }
 
 } // namespace Telbetor.Devices

@@ -6,7 +6,6 @@ using Telbetor.Enums;
 using Telbetor.IO.HidCommunication;
 using Telbetor.Security;
 using Telbetor.UI;
-using Telbetor.UI.InputBoxes;
 
 namespace Telbetor.Devices;
 

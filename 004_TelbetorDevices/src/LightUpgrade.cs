@@ -82,7 +82,7 @@ public class LightUpgrade
             var picture = new byte[length];
             // The whole file is read into memory; the stream is closed here and again in the catch
             // on failure.
-            fs.ReadExactly(picture, 0, length);
+            fs.Read(picture, 0, length);
             fs.Close();
 
             int fileLength;

@@ -4,7 +4,6 @@ using JetBrains.Annotations;
 using Telbetor.Diagnostics;
 using Telbetor.Enums;
 using Telbetor.UI;
-using Telbetor.UI.InputBoxes;
 
 namespace Telbetor.Devices;
 
@@ -118,6 +117,6 @@ public abstract class ManualDeviceController<TDeviceControllerSettings> : Parame
 
     protected InputBoxResult GetDouble([NotNull] string info)
     {
-        return InputBox.GetDouble(null, true, info);
+        return InputBox.GetDouble(null, true, info, string.Empty);
     }
 }

@@ -10,7 +10,7 @@ namespace Telbetor.Devices;
 /// </summary>
 public class MultiDeviceDiscoveryHelper
 {
-    public static ControllerTestResult TestOpenedController([Instantiated] IEnumerable<ICheckBootloaderMode> devices, bool allowSingleFakeBoard, IEnumerable<string> knownNames)
+    public static ControllerTestResult TestOpenedController([InstantHandle] IEnumerable<ICheckBootloaderMode> devices, bool allowSingleFakeBoard, IEnumerable<string> knownNames)
     {
         var deviceDiscoveryResult = ObtainDeviceDiscoveryParameters(devices, allowSingleFakeBoard);
 
@@ -34,7 +34,7 @@ public class MultiDeviceDiscoveryHelper
     }
 
 
-    public static DeviceDiscoveryResult ObtainDeviceDiscoveryParameters([Instantiated] IEnumerable<ICheckBootloaderMode> devices, bool allowSingleFakeBoard)
+    public static DeviceDiscoveryResult ObtainDeviceDiscoveryParameters([InstantHandle] IEnumerable<ICheckBootloaderMode> devices, bool allowSingleFakeBoard)
     {
         var infos = devices.Select(x =>
         {
@@ -116,7 +116,7 @@ public class MultiDeviceDiscoveryHelper
         return result;
     }
 
-    public static DeviceDiscoveryResult ObtainDeviceWithoutBootloaderDiscoveryParameters([Instantiated] IEnumerable<ICheckBootloaderMode> devices, bool allowSingleFakeBoard)
+    public static DeviceDiscoveryResult ObtainDeviceWithoutBootloaderDiscoveryParameters([InstantHandle] IEnumerable<ICheckBootloaderMode> devices, bool allowSingleFakeBoard)
     {
         var infos = devices.Select(x =>
         {

@@ -4,7 +4,7 @@ using Telbetor.Devices.Measurments.Enums;
 
 namespace Telbetor.Devices
 {
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
         /// <summary>
         /// This looks up the intrinsic error, the resolution and the range of the band that

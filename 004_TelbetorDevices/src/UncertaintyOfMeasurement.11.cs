@@ -11,7 +11,7 @@ namespace Telbetor.Devices
     /// From that entry's intrinsic error and resolution it derives two standard uncertainty
     /// components, using rectangular-distribution divisors.
     /// </summary>
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
         /// <summary>
         /// Throws NotImplementedException for a function this model has no table for. Throws

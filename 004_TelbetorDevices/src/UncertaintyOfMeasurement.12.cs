@@ -16,7 +16,7 @@ namespace Telbetor.Devices
   /// intrinsic error as a percentage of the reading plus a multiple of that resolution. Both values
   /// then become standard uncertainties under a rectangular distribution.
   /// </summary>
-  public static class UncertaintyOfMeasurement
+  public static partial class UncertaintyOfMeasurement
   {
     /// <summary>
     /// The reading must be in the unit the chosen function's bands use. A function with no case

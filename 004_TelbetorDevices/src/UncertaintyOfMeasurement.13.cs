@@ -6,7 +6,7 @@ using Telbetor.Devices.Measurments.Enums;
 
 namespace Telbetor.Devices;
 
-public static class UncertaintyOfMeasurement
+public static partial class UncertaintyOfMeasurement
 {
     public static UncertaintyOfMeasurementResult UncertaintyMRU30(double measurmentValue, MeasurementFunction measurementFunction)
     {

@@ -10,7 +10,7 @@ namespace Telbetor.Devices
     /// <summary>
     /// Класс для расчета неопределенности измерений
     /// </summary>
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
         /// <summary>
         /// Неопределенность измерений для ПАТ 820

@@ -11,7 +11,7 @@ namespace Telbetor.Devices
     /// function. Each method picks one band for the reading, then derives two standard
     /// uncertainties from that band: SigmaWx from resolution and SigmaWw from intrinsic error.
     /// </summary>
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
         /// <summary>
         /// Picks the band for measurmentValue under measurementFunction and returns range,

@@ -9,7 +9,7 @@ namespace Telbetor.Devices
     /// <summary>
     /// Класс вычисления неопределенности измерений
     /// </summary>
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
         /// <summary>
         /// Параметры диапазона измерения

@@ -9,7 +9,7 @@ namespace Telbetor.Devices
     /// Represents claculating unncertainties of measurement. If we need claculate value uncertainty of measurement we will add method to 
     /// meter specific types i.e to Pv.cs
     /// </summary>
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
         /// <summary>
         /// Calculate values of uncertainty of measurement CMP1015 PV(Q1015)

@@ -9,7 +9,7 @@ namespace Telbetor.Devices
     /// <summary>
     /// Аппробационные испытания средства измерений параметров электробезопасности CMP3000
     /// </summary>
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
         /// <summary>
         /// Picks the range, resolution and permitted intrinsic error of the CMP3000 for a reading

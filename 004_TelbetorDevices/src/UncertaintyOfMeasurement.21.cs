@@ -14,7 +14,7 @@ namespace Telbetor.Devices
     /// V, Ω, F, Hz), since the range limits are written that way, for example 0.6 * 1.0E-3 for 0,6
     /// мА.
     /// </summary>
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
         /// <summary>
         ///Расчет неопределенности по данным из инструкции

@@ -9,7 +9,7 @@ namespace Telbetor.Devices
     /// <summary>
     /// Расчет неопределённости измерений
     /// </summary>
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
 
         /// <summary>

@@ -6,7 +6,7 @@ using Telbetor.Devices.Measurments.Enums;
 
 namespace Telbetor.Devices
 {
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
         /// <summary>
         /// Returns resolution, intrinsic error and both standard-uncertainty components for one

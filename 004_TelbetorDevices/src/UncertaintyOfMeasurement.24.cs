@@ -11,7 +11,7 @@ namespace Telbetor.Devices
     /// a range, then derives the resolution, intrinsic error and two standard-uncertainty
     /// components for that range.
     /// </summary>
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
         /// <summary>
         /// The reading must be in the base unit that the range limits assume. For example,

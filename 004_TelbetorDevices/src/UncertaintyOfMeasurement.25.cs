@@ -9,7 +9,7 @@ namespace Telbetor.Devices
     /// <summary>
     /// Предельные значения инструментальной погрешности ТППД КЖЕЯ.301164.082, КЖЕЯ.301164.083, КЖЕЯ.301164.084
     /// </summary>
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
         /// <summary>
         /// Предельные значения иструментальной погрешности ТППД КЖЕЯ.301164.082

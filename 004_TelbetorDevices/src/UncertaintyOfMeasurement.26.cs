@@ -9,7 +9,7 @@ namespace Telbetor.Devices;
 /// <summary>
 /// Uncertainty of measurement
 /// </summary>
-public static class UncertaintyOfMeasurement
+public static partial class UncertaintyOfMeasurement
 {
 
   /// <summary>

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Telbetor.Devices
 {
-	public static class UncertaintyOfMeasurement
+	public static partial class UncertaintyOfMeasurement
 	{
 		public enum UnitType
 		{

@@ -10,7 +10,7 @@ namespace Telbetor.Devices;
     /// two standard uncertainty parts from that range's resolution and intrinsic error. The models
     /// share the same tables, and only the set of supported functions differs.
     /// </summary>
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
         /// <summary>
         /// Supports UnknowFunction, insulation resistance and continuity resistance. Any other

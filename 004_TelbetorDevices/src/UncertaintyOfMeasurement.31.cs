@@ -59,7 +59,7 @@ namespace Telbetor.Devices
             };
 
             // определение диапазона и соответсвующего разрешения
-            foreach (var (key, value) in sw)
+            foreach (var (key, value) in sw.Select(p => (p.Key, p.Value)))
             {
                 // Values above 1999 match no key, so error stays NaN and NaN is returned. Negative
                 // values match the first key.

@@ -750,32 +750,32 @@ namespace Telbetor.Devices;
                     () =>
                     {
                         resolution = 1e-5;
-                        // The error is the result of PqmUncertaintyAcDcVoltage for the reading,
+                        // The error is the result of PqMboxUncertaintyAcDcVoltage for the reading,
                         // scaled by 5. The resolution is fine, so range / resolution is large.
                         // Calling that result u, a reading up to 150 gives (150 / 1e-5) × 5u / 2 =
                         // 3.75e7 × u. measurementFunction plays no part in this voltage branch.
-                        error = 5 * UncertaintyOfMeasurement.PqmUncertaintyAcDcVoltage(measurmentValue);
+                        error = 5 * UncertaintyOfMeasurement.PqMboxUncertaintyAcDcVoltage(measurmentValue);
                     }
                 }, {
                     (x)=> x <= (range = 345),
                     () =>
                     {
                         resolution = 1e-4;
-                        error = 5 * UncertaintyOfMeasurement.PqmUncertaintyAcDcVoltage(measurmentValue);
+                        error = 5 * UncertaintyOfMeasurement.PqMboxUncertaintyAcDcVoltage(measurmentValue);
                     }
                 }, {
                     (x)=> x <= (range = 600),
                     () =>
                     {
                         resolution = 1e-4;
-                        error = 5 * UncertaintyOfMeasurement.PqmUncertaintyAcDcVoltage(measurmentValue);
+                        error = 5 * UncertaintyOfMeasurement.PqMboxUncertaintyAcDcVoltage(measurmentValue);
                     }
                 }, {
                     (x)=> x <= (range = 1500),
                     () =>
                     {
                         resolution = 1e-3;
-                        error = 5 * UncertaintyOfMeasurement.PqmUncertaintyAcDcVoltage(measurmentValue);
+                        error = 5 * UncertaintyOfMeasurement.PqMboxUncertaintyAcDcVoltage(measurmentValue);
                     }
                 }
             };
@@ -809,28 +809,28 @@ namespace Telbetor.Devices;
                                     // and resolution change between tiers. Calling the clamp
                                     // result c, a reading of 5 gives (10 / 1e-6) × 2c / 2 = 1e7 ×
                                     // c.
-                                    error = 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 50),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 6);
-                                    error = 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 200),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 5);
-                                    error = 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 1200),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 4);
-                                    error = 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }
                         };
@@ -855,35 +855,35 @@ namespace Telbetor.Devices;
                                     // Only this lowest tier adds the fixed 0.1. Example: 5 gives
                                     // error = 0.15 + 0.1 + 2c, and the result is 1e7 × (0.25 + 2c)
                                     // / 2 = 1.25e6 + 1e7 × c.
-                                    error = measurmentValue * 3 / 100 + 0.1 + 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 3 / 100 + 0.1 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 50),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -6);
-                                    error = measurmentValue * 3 / 100 + 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 3 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 200),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -5);
-                                    error = measurmentValue * 1.5 / 100 + 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 1.5 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 1000),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -4);
-                                    error = measurmentValue * 0.75 / 100 + 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 0.75 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 1200),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -4);
-                                    error = measurmentValue * 0.5 / 100 + 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 0.5 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }
                         };
@@ -905,21 +905,21 @@ namespace Telbetor.Devices;
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 6);
-                                    error = 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 800),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 5);
-                                    error = 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 1000),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 4);
-                                    error = 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }
                         };
@@ -943,21 +943,21 @@ namespace Telbetor.Devices;
                                     resolution = 1 * Math.Pow(10, - 6);
                                     // Only this lowest tier adds the fixed 1 to the percentage of
                                     // the reading.
-                                    error = measurmentValue * 1.5 / 100 + 1 + 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 1.5 / 100 + 1 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 800),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -5);
-                                    error = measurmentValue * 2.5 / 100 + 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 2.5 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 1000),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -4);
-                                    error = measurmentValue * 4 / 100 + 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 4 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }
                         };
@@ -979,21 +979,21 @@ namespace Telbetor.Devices;
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 6);
-                                    error = 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 800),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 5);
-                                    error = 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 1400),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 4);
-                                    error = 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }
                         };
@@ -1017,21 +1017,21 @@ namespace Telbetor.Devices;
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 6);
-                                    error = measurmentValue * 1.5 / 100 + 1 + 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 1.5 / 100 + 1 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 800),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -5);
-                                    error = measurmentValue * 2.5 / 100 + 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 2.5 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 1400),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -4);
-                                    error = measurmentValue * 4 / 100 + 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 4 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }
                         };
@@ -1056,21 +1056,21 @@ namespace Telbetor.Devices;
                                     // Only the 0.1 tier adds the fixed 1e-3. range / resolution is
                                     // 1e7 for the first two tiers (0.1 / 1e-8 and 1 / 1e-7) and
                                     // 1.2e7 for the 12 tier.
-                                    error = measurmentValue * 3 / 100 + 1 * Math.Pow(10, -3) + 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 3 / 100 + 1 * Math.Pow(10, -3) + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 1),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -7);
-                                    error = measurmentValue * 2.5 / 100 + 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 2.5 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 12),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -6);
-                                    error = measurmentValue * 1 / 100 + 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 1 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }
                         };
@@ -1094,14 +1094,14 @@ namespace Telbetor.Devices;
                                     resolution = 1 * Math.Pow(10, -7);
                                     // Both tiers add the fixed 0.02. range / resolution is 1e8
                                     // here and 5e7 in the 50 tier, and readings above 50 throw.
-                                    error = measurmentValue * 0.5 / 100 + 0.02 + 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 0.5 / 100 + 0.02 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }, {
                                 (x)=> x <= (range = 50),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -6);
-                                    error = measurmentValue  * 0.5 / 100 + 0.02 + 2 * UncertaintyOfMeasurement.PqmUncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue  * 0.5 / 100 + 0.02 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
                                 }
                             }
                         };

@@ -1347,7 +1347,7 @@ namespace Telbetor.Devices
     /// Rows are chosen by the first bound ≥ the value: 150, 345, 600, then 1500. A value above 1500
     /// makes First throw InvalidOperationException.
     /// </summary>
-    public static double PqmUncertaintyAcDcVoltage(double measurmentValue)
+    public static double PqmUncertaintyAcDcVoltageIT25M(double measurmentValue)
     {
       double range = 0;
       double resolution = 0;

@@ -5,7 +5,7 @@ namespace Telbetor.Devices;
 /// <summary>
 /// klasa do obliczeń błędu pomiarowego urządzenia, na podstawie jego dokumentacji
 /// </summary>
-public static class UncertaintyOfMeasurement
+public static partial class UncertaintyOfMeasurement
 {
     #region Multimeter MK5
 
@@ -33,7 +33,7 @@ public static class UncertaintyOfMeasurement
                     resolution = 1.0e-04;
                     // The analyzer voltage result already contains its own resolution term, and
                     // this adds the multimeter's on top. For 230 V: 4.8301 + 0.0001 = 4.8302.
-                    error = PqmUncertaintyAcDcVoltage(measurmentValue);
+                    error = PqMboxUncertaintyAcDcVoltage(measurmentValue);
                 }
             },
             {
@@ -41,7 +41,7 @@ public static class UncertaintyOfMeasurement
                 () =>
                 {
                     resolution = 1.0e-03;
-                    error = PqmUncertaintyAcDcVoltage(measurmentValue);
+                    error = PqMboxUncertaintyAcDcVoltage(measurmentValue);
                 }
             },
         };
@@ -82,7 +82,7 @@ public static class UncertaintyOfMeasurement
                     resolution = 1.0e-04;
                     // This works the same as the AC method, but the first bound is 1500, so
                     // readings up to 1500 take this entry and larger ones return 0.
-                    error = PqmUncertaintyAcDcVoltage(measurmentValue);
+                    error = PqMboxUncertaintyAcDcVoltage(measurmentValue);
                 }
             },
             {
@@ -90,7 +90,7 @@ public static class UncertaintyOfMeasurement
                 () =>
                 {
                     resolution = 1.0e-03;
-                    error = PqmUncertaintyAcDcVoltage(measurmentValue);
+                    error = PqMboxUncertaintyAcDcVoltage(measurmentValue);
                 }
             },
         };
@@ -111,7 +111,7 @@ public static class UncertaintyOfMeasurement
     /// </summary>
     /// <param name="measurementFunction">measurementFunction</param>
     /// <returns></returns>
-    public static double PqmUncertaintyForNominalCurrentForClamps(MeasurementFunction measurementFunction)
+    public static double MK5UncertaintyForNominalCurrentForClamps(MeasurementFunction measurementFunction)
     {
         double error = 0;//niepewność pomiarowa
         double resolution = 0;//piłka na rozdzielczość
@@ -273,7 +273,7 @@ public static class UncertaintyOfMeasurement
                     // Error is five times the analyzer voltage uncertainty, which already holds
                     // its own resolution. For 50 A: 5 × 1.05001 = 5.25005, plus 0.00001 gives
                     // 5.25006.
-                    error = 5*PqmUncertaintyAcDcVoltage(measurmentValue);
+                    error = 5*PqMboxUncertaintyAcDcVoltage(measurmentValue);
                 }
             },
             {
@@ -281,7 +281,7 @@ public static class UncertaintyOfMeasurement
                 () =>
                 {
                     resolution = 1.0e-04;
-                    error =5* PqmUncertaintyAcDcVoltage(measurmentValue);
+                    error =5* PqMboxUncertaintyAcDcVoltage(measurmentValue);
                 }
             },
             {
@@ -289,7 +289,7 @@ public static class UncertaintyOfMeasurement
                 () =>
                 {
                     resolution = 1.0e-04;
-                    error =5* PqmUncertaintyAcDcVoltage(measurmentValue);
+                    error =5* PqMboxUncertaintyAcDcVoltage(measurmentValue);
                 }
             },
             {
@@ -297,7 +297,7 @@ public static class UncertaintyOfMeasurement
                 () =>
                 {
                     resolution = 1.0e-03;
-                    error = 5*PqmUncertaintyAcDcVoltage(measurmentValue);
+                    error = 5*PqMboxUncertaintyAcDcVoltage(measurmentValue);
                 }
             },
             {
@@ -593,7 +593,7 @@ public static class UncertaintyOfMeasurement
     /// </summary>
     /// <param name="measurmentValue">wartość pomiaru</param>
     /// <returns></returns>
-    public static double PqmUncertaintyAcDcVoltage(double measurmentValue)
+    public static double PqMboxUncertaintyAcDcVoltage(double measurmentValue)
     {
 
         double error = 0;//niepewność pomiarowa

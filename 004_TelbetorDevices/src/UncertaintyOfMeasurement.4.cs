@@ -9,7 +9,7 @@ namespace Telbetor.Devices
     /// Maps a reading and its measurement function to the range, resolution and intrinsic error
     /// used on that range. From these it builds the two uncertainty components.
     /// </summary>
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
         /// <summary>
         /// The reading's unit depends on the function, and the thresholds in each case are written

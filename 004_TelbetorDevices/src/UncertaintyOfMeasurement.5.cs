@@ -8,7 +8,7 @@ namespace Telbetor.Devices;
 /// Static lookup of the accuracy data for readings, keyed by measurement function and by the
 /// value's band. It turns those figures into the standard uncertainty components.
 /// </summary>
-public static class UncertaintyOfMeasurement
+public static partial class UncertaintyOfMeasurement
 {
     /// <summary>
     /// Picks the intrinsic error, range and resolution for one reading and returns them with the

@@ -11,7 +11,7 @@ namespace Telbetor.Devices
     /// resolution, then turns both into standard uncertainties. A function the method does not
     /// handle throws NotImplementedException.
     /// </summary>
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
         /// <summary>
         /// Every range table is evaluated with First, which takes the first entry whose predicate

@@ -6,7 +6,7 @@ using Telbetor.Devices.Measurments.Enums;
 
 namespace Telbetor.Devices;
 
-public static class UncertaintyOfMeasurement
+public static partial class UncertaintyOfMeasurement
 {
     /// <summary>
     /// Picks range, resolution and intrinsic error for one reading of the MZC330S, then turns them

@@ -1,18 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Telbetor.Common;
-using Telbetor.Devices.Adapters;
 using Telbetor.Devices.Measurements;
-using Telbetor.Devices.Measurements.MeasureUnit;
 using Telbetor.Devices.Measurments;
 using Telbetor.Devices.Measurments.Enums;
-using Telbetor.Devices.Measurments.Events;
 
 
 namespace Telbetor.Devices
 {
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
         /// <summary>
         /// Maps one reading of the given function to its intrinsic error, display resolution and

@@ -11,7 +11,7 @@ namespace Telbetor.Devices
     /// entries of its table, and the standard uncertainties are then derived from the entry it
     /// hits. No state is kept between calls, so the methods can be called concurrently.
     /// </summary>
-    public static class UncertaintyOfMeasurement
+    public static partial class UncertaintyOfMeasurement
     {
         #region MMR640
         /// <summary>

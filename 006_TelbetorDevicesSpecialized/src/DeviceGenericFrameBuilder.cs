@@ -34,6 +34,10 @@ namespace Telbetor.Devices.Specialized
     {
         [System.ComponentModel.Description("H=S=0Ohm")]
         R_0 = 0,
+        [System.ComponentModel.Description("H=S=5Ohm")]
+        R_5 = 5,
+        [System.ComponentModel.Description("H=S=50Ohm")]
+        R_50 = 50,
         [System.ComponentModel.Description("H=S=100Ohm")]
         R_100 = 100,
         [System.ComponentModel.Description("H=S=500Ohm")]
@@ -52,7 +56,13 @@ namespace Telbetor.Devices.Specialized
         [System.ComponentModel.Description("H=10kOhm S=0Ohm")]
         R_H_10k_S_0     = 45001,
         [System.ComponentModel.Description("H=0Ohm S=10kOhm")]
-        R_H_0_S_10k     = 45002
+        R_H_0_S_10k     = 45002,
+
+        /// <summary>
+        /// Second 100 Ohm element on its own relay; it cannot reuse the value of R_100.
+        /// </summary>
+        [System.ComponentModel.Description("H=S=100Ohm (2)")]
+        R_100R          = 45003
     }
 
     public enum MeasurementRate
@@ -74,6 +84,10 @@ namespace Telbetor.Devices.Specialized
         Range1000V = 5,
     };
     
-    public enum TriggerEnum  { OFF = 0, DELAY_SETTLING_ON = 1, DELAY_SETTLING_OFF = 2 };
+    public enum TriggerEnum  { OFF = 0, DELAY_SETTLING_ON = 1, DELAY_SETTLING_OFF = 2,
+        // Names the meters use for the same three settings: no trigger, or one of the two triggered modes.
+        NoTriger = OFF, None = OFF, IMMEDIATE = OFF,
+        TriggerFromButton = DELAY_SETTLING_ON, AfterDelay = DELAY_SETTLING_ON, OUT = DELAY_SETTLING_ON,
+        UniversalTriggerFromBus = DELAY_SETTLING_OFF, ImmediatelyAfterArming = DELAY_SETTLING_OFF, IN = DELAY_SETTLING_OFF };
 
 }

@@ -12,7 +12,6 @@ using System.Threading;
 using Telbetor.ComponentModel;
 using Telbetor.Data;
 using Telbetor.Devices;
-using Telbetor.Devices.DataProcessing;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Measurments.Enums;
 using Telbetor.Devices.Specialized;
@@ -22,20 +21,15 @@ using Telbetor.Devices.Specialized.Calibrator.CalmetC300;
 using Telbetor.Devices.Specialized.Calibrator.Fluke5502A;
 using Telbetor.Devices.Specialized.Calibrator.Fluke5520A;
 using Telbetor.Enums;
-using Telbetor.Net.Mail;
 using Telbetor.Security;
 using Telbetor.SF.Specialized;
 using Telbetor.SF.Properties;
-using Telbetor.SF.Config;
 using Telbetor.SF.Workstation;
 using Telbetor.UI;
 using Telbetor.Utilities;
 
-using SI.PowerHistory.Config;
-using SI.PowerHistory.UI;
 using System.Drawing;
 using Telbetor.Devices.Measurements.Enums;
-using Telbetor.SF.Common;
 using Telbetor.SF.UI.Controls;
 using Telbetor.SF.CommonPrototypes;
 

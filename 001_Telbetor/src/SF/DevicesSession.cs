@@ -19,7 +19,7 @@ namespace Telbetor.SF
 
             foreach (ControlledDevice device in Devices)
             {
-                if (DeviceControllerOpenAccessTimeAttribute.GetOpenAccessTime(device.Controller.GetType()) == DeviceControllerOpenAccessTime.SessionPreparation)
+                if (DeviceControllerOpenAccessTimeAttribute.GetOpenAccessTime(device.Controller.GetType()) == DeviceControllerOpenAccessTime.FullTimeJustAfterSessionPreparationTillTermination)
                 {
                     // Each qualifying device overwrites the result, so the loop stops at the first
                     // device whose access fails and returns false.

@@ -3,6 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Telbetor.Hal.Windows;
 using Telbetor.Utilities;
+using Action = System.Action;
 
 namespace Telbetor.Hal
 {

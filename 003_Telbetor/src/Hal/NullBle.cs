@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Telbetor.Utilities;
+using Action = System.Action;
 
 namespace Telbetor.Hal
 {

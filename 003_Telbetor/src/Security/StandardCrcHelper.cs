@@ -21,7 +21,7 @@ public static class StandardCrcHelper
     /// </summary>
     public static ushort ComputeCrc(byte[] data, int offset, int dataLength)
     {
-        ArgumentNullException.ThrowIfNull(data);
+        if (data == null) throw new ArgumentNullException(nameof(data));
         ushort crc = 0;
         int length = offset + dataLength;
 

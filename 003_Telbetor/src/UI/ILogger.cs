@@ -14,5 +14,5 @@ public interface ILogger
 	/// <param name="color">Color</param>
 	/// <param name="newLine">Put into new line</param>
 	/// <param name="bold">Bold text</param>
-	void Log(string info, Color color, bool newLine, bool bold);
+	void Log(string info, Color color, bool newLine, bool bold = false);
 }

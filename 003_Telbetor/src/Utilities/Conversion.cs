@@ -144,15 +144,15 @@ public static class Conversion
     }
 
     /// <summary>
-    /// LittleEnd reverses the caller's array in place before the read, so the argument is modified.
+    /// MsbToLsb reverses the caller's array in place before the read, so the argument is modified.
     /// </summary>
     public static float BytesToSingle(byte[] value, MemoryValueRepresentation representation)
     {
         if (value.Length == 4)
         {
-            // BinaryReader reads little-endian, so reversing for LittleEnd means the incoming
-            // bytes are read as big-endian.
-            if (representation == MemoryValueRepresentation.LittleEnd)
+            // BinaryReader reads little-endian, so MsbToLsb (big-endian) input is reversed
+            // first.
+            if (representation == MemoryValueRepresentation.MsbToLsb)
                 Array.Reverse(value, 0, 4);
             var input = new BinaryReader(new MemoryStream(value));
             var single = input.ReadSingle();
@@ -167,7 +167,7 @@ public static class Conversion
     {
         if (value.Length == 8)
         {
-            if (representation == MemoryValueRepresentation.LittleEnd)
+            if (representation == MemoryValueRepresentation.MsbToLsb)
                 Array.Reverse(value, 0, 8);
             var input = new BinaryReader(new MemoryStream(value));
             var num = input.ReadDouble();
@@ -187,7 +187,7 @@ public static class Conversion
         {
             // The whole buffer is reversed, which reverses both the byte order and the order of
             // the values. For example, values A,B come back as B,A.
-            if (representation == MemoryValueRepresentation.LittleEnd)
+            if (representation == MemoryValueRepresentation.MsbToLsb)
                 Array.Reverse(value, 0, 8 * counter);
             var result = new double[counter];
             var output = new MemoryStream();
@@ -206,7 +206,7 @@ public static class Conversion
     {
         if (value.Length == 4)
         {
-            if (representation == MemoryValueRepresentation.LittleEnd)
+            if (representation == MemoryValueRepresentation.MsbToLsb)
                 Array.Reverse(value, 0, 4);
             var input = new BinaryReader(new MemoryStream(value));
             var int32 = input.ReadInt32();
@@ -221,7 +221,7 @@ public static class Conversion
     {
         if (value.Length == 4)
         {
-            if (representation == MemoryValueRepresentation.LittleEnd)
+            if (representation == MemoryValueRepresentation.MsbToLsb)
                 Array.Reverse(value, 0, 4);
             var input = new BinaryReader(new MemoryStream(value));
             var UInt32 = input.ReadUInt32();
@@ -236,7 +236,7 @@ public static class Conversion
     {
         if (value.Length == 2)
         {
-            if (representation == MemoryValueRepresentation.LittleEnd)
+            if (representation == MemoryValueRepresentation.MsbToLsb)
                 Array.Reverse(value, 0, 2);
             var input = new BinaryReader(new MemoryStream(value));
             var uint16 = input.ReadUInt16();
@@ -251,7 +251,7 @@ public static class Conversion
     {
         if (value.Length == 2)
         {
-            if (representation == MemoryValueRepresentation.LittleEnd)
+            if (representation == MemoryValueRepresentation.MsbToLsb)
                 Array.Reverse(value, 0, 2);
             var input = new BinaryReader(new MemoryStream(value));
             var int16 = input.ReadInt16();
@@ -263,7 +263,7 @@ public static class Conversion
     }
 
     /// <summary>
-    /// LittleEnd reverses BinaryWriter's little-endian output, so the returned bytes are in
+    /// MsbToLsb reverses BinaryWriter's little-endian output, so the returned bytes are in
     /// big-endian order.
     /// </summary>
     public static byte[] FloatToBytes(float value, MemoryValueRepresentation representation)
@@ -272,7 +272,7 @@ public static class Conversion
         var input = new BinaryWriter(new MemoryStream(numArray));
         input.Write(value);
         input.Close();
-        if (representation == MemoryValueRepresentation.LittleEnd)
+        if (representation == MemoryValueRepresentation.MsbToLsb)
             Array.Reverse(numArray, 0, 4);
         return numArray;
     }
@@ -283,7 +283,7 @@ public static class Conversion
         var input = new BinaryWriter(new MemoryStream(numArray));
         input.Write(value);
         input.Close();
-        if (representation == MemoryValueRepresentation.LittleEnd)
+        if (representation == MemoryValueRepresentation.MsbToLsb)
             Array.Reverse(numArray, 0, 4);
         return numArray;
     }
@@ -294,7 +294,7 @@ public static class Conversion
         var input = new BinaryWriter(new MemoryStream(numArray));
         input.Write(value);
         input.Close();
-        if (representation == MemoryValueRepresentation.LittleEnd)
+        if (representation == MemoryValueRepresentation.MsbToLsb)
             Array.Reverse(numArray, 0, 4);
         return numArray;
     }
@@ -305,7 +305,7 @@ public static class Conversion
         var input = new BinaryWriter(new MemoryStream(numArray));
         input.Write(value);
         input.Close();
-        if (representation == MemoryValueRepresentation.LittleEnd)
+        if (representation == MemoryValueRepresentation.MsbToLsb)
             Array.Reverse(numArray, 0, 2);
         return numArray;
     }
@@ -316,7 +316,7 @@ public static class Conversion
         var input = new BinaryWriter(new MemoryStream(numArray));
         input.Write(value);
         input.Close();
-        if (representation == MemoryValueRepresentation.LittleEnd)
+        if (representation == MemoryValueRepresentation.MsbToLsb)
             Array.Reverse(numArray, 0, 8);
         return numArray;
     }
@@ -327,7 +327,7 @@ public static class Conversion
         var input = new BinaryWriter(new MemoryStream(numArray));
         input.Write(value);
         input.Close();
-        if (representation == MemoryValueRepresentation.LittleEnd)
+        if (representation == MemoryValueRepresentation.MsbToLsb)
             Array.Reverse(numArray, 0, 2);
         return numArray;
     }

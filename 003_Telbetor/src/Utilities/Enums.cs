@@ -66,5 +66,9 @@ public delegate bool Action();
 public enum MemoryValueRepresentation
 {
 	LsbToMsb,
-	MsbToLsb
+	MsbToLsb,
+	/// <summary>
+	/// Alias of MsbToLsb
+	/// </summary>
+	BigEndian = MsbToLsb
 }

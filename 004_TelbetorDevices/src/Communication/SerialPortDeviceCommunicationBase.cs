@@ -25,6 +25,8 @@ public abstract class SerialPortDeviceCommunicationBase : CommunicationBase, IDi
 
     public SerialPort SerialPort { get; set; }
 
+    public Device Device { get; set; }
+
     public void Dispose()
     {
         Dispose(true);

@@ -16,6 +16,4 @@ public class SerialPortDeviceCommunicationWithFrameBuilder<TFrameBuilder> : Seri
         get => base.FrameBuilder as TFrameBuilder;
         set => base.FrameBuilder = value;
     }
-
-    public Device Device { get; set; }
 }

@@ -335,7 +335,7 @@ namespace Telbetor.Devices.CrossDevice
         /// raises DTR to receive. The finally block always leaves DTR enabled.
         /// </summary>
         public static void CommunicateWithCrcConfirmationBase(
-            byte[] initialFrame, int numberOfBytesToRead, Device.Device device, SerialPort serialPort,
+            byte[] initialFrame, int numberOfBytesToRead, Device device, SerialPort serialPort,
             int communicationAttempts, ModulesAdresses moduleAddress, Action checkAnswerCorrect)
         {
             try

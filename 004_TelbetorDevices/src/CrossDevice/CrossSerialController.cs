@@ -298,14 +298,14 @@ public class CrossSerialController<TSerialCommunication, TFrameBuilder> : Serial
 
         var tmpPortParameters = SerialPort.DeviceControlBlock;
 
-        tmpPortParameters.BaudRate = Baudrate.Baudrate_115200;
-        tmpPortParameters.Parity = Parity.Parity_None;
-        tmpPortParameters.StopBits = StopBits.StopBits_2;
+        tmpPortParameters.BaudRate = Baudrate.Bauds115200;
+        tmpPortParameters.Parity = Parity.NoParity;
+        tmpPortParameters.StopBits = StopBits.TwoStopBits;
         tmpPortParameters.ByteSize = 8;
         tmpPortParameters.EofCharacter = 200;
 
-        tmpPortParameters.RtsControl = RtsControl.RTS_CONTROL_DISABLE;
-        tmpPortParameters.DtrControl = DtrControl.DTR_CONTROL_ENABLE;
+        tmpPortParameters.RtsControl = RtsControl.Disabled;
+        tmpPortParameters.DtrControl = DtrControl.Enabled;
 
         SerialPort.SetDeviceControlBlock(tmpPortParameters);
 

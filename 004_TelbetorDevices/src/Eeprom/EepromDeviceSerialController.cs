@@ -58,9 +58,13 @@ namespace Telbetor.Devices.Eeprom
         /// </summary>
         public Dictionary<string, UInt16> DeviceParameterMemoryLocation => m_DeviceParameterMemoryLocation;
 
-        public abstract string CoeffABattery { get; }
+        /// <summary>
+        /// Names of the battery coefficients; a device that does not measure its supply has none,
+        /// so CheckSupply is not supported there.
+        /// </summary>
+        public virtual string CoeffABattery => throw new NotSupportedException();
 
-        public abstract string CoeffBBattery { get; }
+        public virtual string CoeffBBattery => throw new NotSupportedException();
 
         /// <summary>
         /// Bounds in volts passed to every CheckSupplyResult. CheckSupply also uses Minimal/3 and
@@ -176,7 +180,7 @@ namespace Telbetor.Devices.Eeprom
             var timeouts = SerialPort.Timeouts;
             var delays = SerialPort.Delays;
             // 9600 baud, 8 data bits, even parity, one stop bit, with all flow control off.
-            dcb.BaudRate = Baudrate.Cbr9600;
+            dcb.BaudRate = Baudrate.Bauds9600;
             dcb.Parity = Parity.EvenParity;
             dcb.StopBits = StopBits.One;
             dcb.ByteSize = 8;
@@ -344,7 +348,7 @@ namespace Telbetor.Devices.Eeprom
                     result = TestClosedController();
                     return null;
                 },
-                title: Resources.M_TestingDeviceControllerSettings
+                message: Resources.M_TestingDeviceControllerSettings
                 );
             return result;
         }
@@ -358,7 +362,7 @@ namespace Telbetor.Devices.Eeprom
                     result = TestOpenedController();
                     return null;
                 },
-                title: Resources.M_TestingDeviceControllerSettings
+                message: Resources.M_TestingDeviceControllerSettings
                 );
             return result;
         }
@@ -525,7 +529,7 @@ namespace Telbetor.Devices.Eeprom
                     result = ObtainDeviceDiscoveryParameters();
                     return null;
                 },
-                title: Resources.M_GettingDeviceAdditionalInformations
+                message: Resources.M_GettingDeviceAdditionalInformations
                 );
             return result;
         }
@@ -661,7 +665,7 @@ namespace Telbetor.Devices.Eeprom
                 return new CheckSupplyResult(MinimalSupplyVoltage, WarningSupplyVoltage, MaximalSupplyVoltage, voltage);
             }
         }
-        public abstract double GetSupplyVoltageBit();
+        public virtual double GetSupplyVoltageBit() => throw new NotSupportedException();
         #region EepromMap operations
 
         /// <summary>
@@ -688,7 +692,7 @@ namespace Telbetor.Devices.Eeprom
         {
             if (data.Length + offset <= EepromMap.Size)
             {
-                SerialCommunication.WriteEeprom(offset, data, 0);
+                SerialCommunication.WriteEeprom(offset, data, (ushort)data.Length);
                 Array.Copy(data, 0, (byte[])EepromMap, offset, data.Length);
             }
             else

@@ -45,7 +45,7 @@ namespace Telbetor.Devices.Specialized.AutoIsoTester
         public DeviceTypes DeviceTypeId()
         {
             // This is the type id the rest of the program uses to tell this device apart.
-            return DeviceTypes.AutoIsoTesterDevice;
+            return DeviceTypes.AutoIsoTester;
         }
 
         #endregion Methods

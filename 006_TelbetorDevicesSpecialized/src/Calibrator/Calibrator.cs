@@ -20,7 +20,7 @@ public class CalibratorDevice : ParameterizedControlledFunctionalityDevice<Contr
 
     public DeviceTypes DeviceTypeId()
     {
-        return DeviceTypes.C_Calibrator;
+        return DeviceTypes.Calibrator;
     }
 
     public UncertaintyOfMeasurementResult Uncertainty(double measurmentValue, MeasurementFunction measurementFunction)
@@ -42,6 +42,6 @@ public class ThreePhasesCalibratorDevice : CalibratorDevice
     new
         public DeviceTypes DeviceTypeId()
     {
-        return DeviceTypes.C_ThreePhasesCalibratorDevice;
+        return DeviceTypes.ThreePhaseCalibrator;
     }
 }

@@ -1,4 +1,3 @@
-using Telbetor.Logs;
 using Telbetor.Utilities;
 using System.Diagnostics.CodeAnalysis;
 using Telbetor.Devices.Specialized.Calibrator.Fluke5502A;
@@ -28,7 +27,14 @@ namespace Telbetor.Devices.Specialized.Calibrator
         Scope001A,
         Scope01A,
         Scope1A,
-        Scope10A
+        Scope10A,
+
+        // The Calmet names its ranges by their full scale; each is the range at the same position.
+        Scope300V = Scope100V,
+        Scope1mA = Scope0001A,
+        Scope10mA = Scope001A,
+        Scope200mA = Scope01A,
+        Scope20A = Scope10A
     }
 
     /// <summary>

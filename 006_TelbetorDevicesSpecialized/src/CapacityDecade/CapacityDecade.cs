@@ -13,7 +13,7 @@ public class CapacityDecade : ParameterizedControlledFunctionalityDevice<Control
 
     public DeviceTypes DeviceTypeId()
     {
-        return DeviceTypes.C_CapacityDecade;
+        return DeviceTypes.CapacityDecade;
     }
     /// <summary>
     /// Delegates to the controller. It throws NullReferenceException if the controller does not

@@ -2,7 +2,6 @@ using Telbetor.ComponentModel;
 using Telbetor.Devices.Interfaces;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Measurments.Enums;
-using Telbetor.Devices.Parameters;
 using Telbetor.Devices.Specialized.Properties;
 
 namespace Telbetor.Devices.Specialized.FunctionGenerator

@@ -1,7 +1,5 @@
 using Telbetor.ComponentModel;
-using Telbetor.Devices.DeviceControllers;
 using Telbetor.Devices.Interfaces;
-using Telbetor.Devices.Parameters;
 using Telbetor.Devices.Specialized.Properties;
 
 namespace Telbetor.Devices.Specialized.HelmholzDriver

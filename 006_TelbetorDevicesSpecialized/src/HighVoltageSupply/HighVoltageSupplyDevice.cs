@@ -22,7 +22,7 @@ namespace Telbetor.Devices.Specialized.HighVoltageSupply
         /// <returns></returns>
         public DeviceTypes DeviceTypeId()
         {
-            return DeviceTypes.VoltageSource;
+            return DeviceTypes.HighVoltageSupply;
         }
     }
 }

@@ -1,6 +1,5 @@
 using NationalInstruments.VisaNS;
 using Telbetor.Devices.Specialized.HighVoltageSupply;
-using Telbetor.Logs;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Telbetor.Devices.Specialized.HighVoltageSupply

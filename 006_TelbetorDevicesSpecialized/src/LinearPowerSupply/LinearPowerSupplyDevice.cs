@@ -1,5 +1,4 @@
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Functionality.LinearPowerSupply;
 using Telbetor.Devices.Specialized.Properties;
 
 namespace Telbetor.Devices.Specialized.LinearPowerSupply;
@@ -17,6 +16,6 @@ public class LinearPowerSupplyDevice : ParameterizedControlledFunctionalityDevic
      public override ILinearPowerSupplyFunctionality Realizer => Controller as ILinearPowerSupplyFunctionality;
      public override string Name => Resources.C_LinearPowerSupply;
 
-     public DeviceTypes DeviceTypeId() => DeviceTypes.LINEARPOWERSUPPLY;
+     public DeviceTypes DeviceTypeId() => DeviceTypes.LinearPowerSupply;
      
 }

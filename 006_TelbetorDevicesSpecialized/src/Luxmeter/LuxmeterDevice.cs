@@ -1,5 +1,4 @@
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Functionality.Luxmeter;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Measurments.Enums;
 using Telbetor.Devices.Specialized.Properties;
@@ -16,7 +15,7 @@ public class LuxmeterDevice : ParameterizedControlledFunctionalityDevice<Control
     public override ILuxmeterFunctionality Realizer => Controller as ILuxmeterFunctionality;
     public override string Name => Resources.C_Luxmeter;
 
-    public DeviceTypes DeviceTypeId() => DeviceTypes.LUXMETER;
+    public DeviceTypes DeviceTypeId() => DeviceTypes.Luxmeter;
 
     /// <summary>
     /// The controller must implement IUncertaintyOfMeasurement. If it does not, the cast yields

@@ -7,12 +7,10 @@ using System.Text.RegularExpressions;
 using NationalInstruments.VisaNS;
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Communication.Exceptions;
-using Telbetor.Devices.Drawing;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Specialized.Ohmmeter.Fluke8508A;
 using Telbetor.Devices.Specialized.Properties;
 using Telbetor.Enums;
-using Telbetor.Extensions;
 using Telbetor.SF;
 using Environment = System.Environment;
 
@@ -23,7 +21,7 @@ namespace Telbetor.Devices.Specialized.Ohmmeter
     /// string.
     /// </summary>
     [ComponentDataStoragePlace("Fluke8508A")]
-    [ComponentDescription(nameof(CID.CID_Fluke8508ASerialController))]
+    [ComponentDescription(nameof(Resources.CID_Fluke8508ASerialController))]
     [DeviceControllerOpenAccessTime(DeviceControllerOpenAccessTime.BeforeCommunicationWithDevice)]
     public class Fluke8508ASerialController : VisaController<Fluke8508ASerialCommunication, Fluke8508AFrameBuilder>, ISettingsAutodetection, IControllerTestability, IDiscoverableDeviceController, IOhmmeterFunctionality, ISecureDevice
     {

@@ -1,5 +1,4 @@
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Drawing;
 using Telbetor.Devices.Specialized.Properties;
 
 namespace Telbetor.Devices.Specialized.Ohmmeter

@@ -36,7 +36,7 @@ namespace Telbetor.Devices.Specialized.ReferenceInductance
 
         public DeviceTypes DeviceTypeId()
         {
-            return DeviceTypes.ReferenceIndactance;
+            return DeviceTypes.ReferenceInductance;
         }
     }
 }

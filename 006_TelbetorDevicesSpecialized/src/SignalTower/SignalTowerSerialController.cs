@@ -159,13 +159,13 @@ public abstract class SignalTowerSerialController<TSerialPortCommunication, TFra
         DeviceControlBlock deviceControlBlock = this.SerialPort!.DeviceControlBlock;
         CommunicationTimeouts timeOutProperties = this.SerialPort.Timeouts;
 
-        deviceControlBlock.BaudRate = Telbetor.IO.SerialCommunication.Advanced.Baudrate.BaudRate9600;
+        deviceControlBlock.BaudRate = Telbetor.IO.SerialCommunication.Advanced.Baudrate.Bauds9600;
         deviceControlBlock.Parity = Telbetor.IO.SerialCommunication.Advanced.Parity.NoParity;
         deviceControlBlock.StopBits = Telbetor.IO.SerialCommunication.Advanced.StopBits.OneStopBit;
         deviceControlBlock.ByteSize = 8;
         deviceControlBlock.EofCharacter = 200;
-        deviceControlBlock.RtsControl = Telbetor.IO.SerialCommunication.Advanced.RtsControl.RTS_CONTROL_DISABLE;
-        deviceControlBlock.DtrControl = Telbetor.IO.SerialCommunication.Advanced.DtrControl.DTR_CONTROL_DISABLE;
+        deviceControlBlock.RtsControl = Telbetor.IO.SerialCommunication.Advanced.RtsControl.Disabled;
+        deviceControlBlock.DtrControl = Telbetor.IO.SerialCommunication.Advanced.DtrControl.Disabled;
         this.SerialPort.SetDeviceControlBlock(deviceControlBlock);
       
         timeOutProperties.ReadIntervalTimeout = 30;

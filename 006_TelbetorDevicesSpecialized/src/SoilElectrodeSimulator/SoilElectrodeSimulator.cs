@@ -1,3 +1,5 @@
+using Telbetor.ComponentModel;
+
 namespace Telbetor.Devices.Specialized.SoilElectrodeSimulator;
 
 /// <summary>

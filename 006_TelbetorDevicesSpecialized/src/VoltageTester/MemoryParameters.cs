@@ -1,4 +1,4 @@
-using static Telbetor.Devices.Specialized.VoltageTester.GWINSTEKGPT9802;
+using Telbetor.Devices.Specialized.VoltageTester.GWINSTEKGPT9802;
 
 namespace Telbetor.Devices.Specialized.VoltageTester;
 

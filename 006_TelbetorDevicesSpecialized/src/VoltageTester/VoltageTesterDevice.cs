@@ -32,6 +32,6 @@ public class VoltageTesterDevice : ParameterizedControlledFunctionalityDevice<Co
     {
         // This is a constant, so every instance reports the same type no matter which controller
         // is attached.
-        return DeviceTypes.VoltageTesterDevice;
+        return DeviceTypes.VoltageTester;
     }
 }

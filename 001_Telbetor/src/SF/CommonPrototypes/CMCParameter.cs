@@ -13,7 +13,7 @@ namespace Telbetor.SF.CommonPrototypes
         {
             this.IssueNumber = 0;
             // Defaults to ACCurrent, so a new instance is never without a measurement function.
-            this.MeasurementFunction = CMCMeasurementFunction.ACCurrent;
+            this.MeasurementFunction = CMCMeasurementFunction.IW01_CurrentAc;
             this.RangeMax = 0.0;
             this.RangeMin = 0.0;
             this.FrequencyMax = 0.0;

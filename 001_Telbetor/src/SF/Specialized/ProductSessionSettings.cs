@@ -227,7 +227,7 @@ namespace Telbetor.SF.Specialized
                     return null;
                 }, Resources.M_TestingDatabaseConnection, SettingsEditForm, false);
                 InfoForm.ShowInfo(testResult ? Resources.M_TestSucceeded : Resources.M_TestFailed + "\n\n" + errorMessage, MessageBoxButtons.OK,
-                testResult ? Enums.SystemIconsCross.Check : Enums.SystemIconsCross.Stop, SettingsEditForm);
+                testResult ? Enums.SystemIconsCross.Information : Enums.SystemIconsCross.Error, SettingsEditForm);
             }
         }
     }

@@ -306,7 +306,7 @@ namespace Telbetor.SF.UI
             {
                 foreach (Control control in m_LockedControls)
                 {
-                    control.Enabled = false;
+                    control.Enabled = true;
                 }
             }
         }

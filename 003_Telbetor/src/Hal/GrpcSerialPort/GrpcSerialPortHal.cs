@@ -16,6 +16,8 @@ using System.Text;
 using System.Net.Http;
 using System.Threading;
 using Telbetor.Hal.MultiPlatform;
+using Parity = Telbetor.IO.SerialCommunication.Advanced.Parity;
+using StopBits = System.IO.Ports.StopBits;
 
 namespace Telbetor.Hal.GrpcSerialPort
 {
@@ -209,9 +211,9 @@ namespace Telbetor.Hal.GrpcSerialPort
             dcb.DtrControl = SerialPortConverter.ConvertDtr(val.DtrEnable);
             // Enum.Parse throws if the service sends a name that is not a Parity or StopBits
             // member.
-            dcb.Parity = Enum.Parse<Parity>(val.Parity);
+            dcb.Parity = (Parity)Enum.Parse(typeof(Parity), val.Parity);
             dcb.RtsControl = SerialPortConverter.ConvertRts(val.RtsEnable);
-            dcb.StopBits = SerialPortConverter.Convert(Enum.Parse<StopBits>(val.StopBits));
+            dcb.StopBits = SerialPortConverter.Convert((StopBits)Enum.Parse(typeof(StopBits), val.StopBits));
             dcb.AbortOnError = false;
             dcb.Binary = false;
             dcb.DiscardNull = false;
@@ -346,8 +348,9 @@ namespace Telbetor.Hal.GrpcSerialPort
                     var _cts = new CancellationTokenSource((int)Timeouts.ReadTotalTimeoutConstant + _defaultTimeout);
                     CancellationToken ct = _cts.Token;
 
-                    // Each pass replaces result, so it holds only the latest chunk.
+                    // Each chunk goes into the input buffer after the bytes already read.
                     result = _client.ReadData(request, cancellationToken: ct).Data.ToByteArray();
+                    Array.Copy(result, 0, m_InputBuffer, inputBufferStartIndex + currentlyReadBytes, result.Length);
 
                     currentlyReadBytes += result.Length;
                 }
@@ -357,11 +360,67 @@ namespace Telbetor.Hal.GrpcSerialPort
                 }
             }
 
-            Array.Copy(result, 0, m_InputBuffer, inputBufferStartIndex, currentlyReadBytes);
             // Counts the start offset too, e.g. start 4 and 10 bytes read gives 14.
             BytesRead = currentlyReadBytes + inputBufferStartIndex;
 
             return true;
+        }
+        /// <summary>
+        /// Pulls one byte at a time from inputBufferStartIndex until the predicate, given the bytes
+        /// read in this call, returns true, or the read timeout plus 2000 ms runs out (false).
+        /// </summary>
+        public bool ReadTo(Func<byte[], bool> predicate, int inputBufferStartIndex)
+        {
+            if (!IsOpen)
+            {
+                throw new PortClosedException(Telbetor.Properties.Resources.E_PortClosed);
+            }
+
+            var currentlyReadBytes = 0;
+            var done = false;
+            var stoper = Stopwatch.StartNew();
+
+            while (!done && inputBufferStartIndex + currentlyReadBytes < m_InputBuffer.Length && stoper.ElapsedMilliseconds < Timeouts.ReadTotalTimeoutConstant + Timeouts.ReadTotalTimeoutMultiplier + 2000)
+            {
+                try
+                {
+                    var request = new ReadDataRequest { Offset = currentlyReadBytes, Count = 1, ClientId = _clientID };
+                    var _cts = new CancellationTokenSource((int)Timeouts.ReadTotalTimeoutConstant + _defaultTimeout);
+                    var data = _client.ReadData(request, cancellationToken: _cts.Token).Data.ToByteArray();
+                    if (data.Length == 0)
+                    {
+                        continue;
+                    }
+                    m_InputBuffer[inputBufferStartIndex + currentlyReadBytes] = data[0];
+                    currentlyReadBytes++;
+                    var received = new byte[currentlyReadBytes];
+                    Array.Copy(m_InputBuffer, inputBufferStartIndex, received, 0, currentlyReadBytes);
+                    done = predicate(received);
+                }
+                catch (Exception e) when (e.InnerException is TimeoutException || e.InnerException is OperationCanceledException)
+                {
+                    //gRPC call timed out.
+                }
+            }
+
+            BytesRead = currentlyReadBytes + inputBufferStartIndex;
+            return done;
+        }
+        /// <summary>
+        /// Reads until value (ASCII) has come lines times.
+        /// </summary>
+        public bool ReadTo(string value, int lines, int inputBufferStartIndex)
+        {
+            var pattern = Encoding.ASCII.GetBytes(value);
+            var found = 0;
+            return ReadTo(data =>
+            {
+                if (data.Length >= pattern.Length && data.Skip(data.Length - pattern.Length).SequenceEqual(pattern))
+                {
+                    found++;
+                }
+                return found >= lines;
+            }, inputBufferStartIndex);
         }
         public bool Write(int numberOfBytesToWrite)
         {
@@ -382,7 +441,7 @@ namespace Telbetor.Hal.GrpcSerialPort
             CancellationToken ct = _cts.Token;
 
             // Sends only the first numberOfBytesToWrite bytes of the output buffer.
-            OperationStatus response = _client.Write(new WriteRequest { Data = ByteString.CopyFrom(m_OutputBuffer[..numberOfBytesToWrite]), ClientId = _clientID }, cancellationToken: ct);
+            OperationStatus response = _client.Write(new WriteRequest { Data = ByteString.CopyFrom(m_OutputBuffer, 0, numberOfBytesToWrite), ClientId = _clientID }, cancellationToken: ct);
 
             if (response.Error != string.Empty)
             {

@@ -5,6 +5,7 @@ using Windows.Devices.Bluetooth.GenericAttributeProfile;
 using Windows.Devices.Radios;
 using Windows.Foundation;
 using Windows.Storage.Streams;
+using Action = System.Action;
 
 namespace Telbetor.Hal.Windows;
 

@@ -8,6 +8,7 @@ using System.Threading;
 using Google.Protobuf;
 using Telbetor.Hal;
 using Telbetor.Hal.GrpcSerialPort;
+using Telbetor.Hal.MultiPlatform;
 using Collection = System.Collections.ObjectModel.Collection<byte>;
 
 
@@ -212,7 +213,7 @@ public sealed class SerialPort : IDisposable
             var oldKvp = SerialPortHelpers.BusyPortsNames.FirstOrDefault(x => x.Key == deviceName || x.Value == deviceName);
             if (oldKvp.Key != null)
             {
-                SerialPortHelpers.BusyPortsNames.TryRemove(oldKvp);
+                ((ICollection<KeyValuePair<string, string>>)SerialPortHelpers.BusyPortsNames).Remove(oldKvp);
             }
             SerialPortHelpers.BusyPortsNames[deviceName] = portName;
         }
@@ -311,6 +312,14 @@ public sealed class SerialPort : IDisposable
     {
         var serialPort = CheckOpen();
         return serialPort.Purge(clearTX, clearRX, abortTX, abortRX);
+    }
+
+    /// <summary>
+    /// Opróżnienie i przerwanie obu kolejek portu szeregowego
+    /// </summary>
+    public bool Purge()
+    {
+        return Purge(true, true, true, true);
     }
 
     /// <summary>

@@ -19,7 +19,7 @@ namespace Telbetor.Devices.ElvaLix.Containers
         public static List<IdValueEnum> GetValueEnumList(IdVarEnum idVar)
         {
             // Lists every IdValueEnum member whose top 4 bits select the given IdVarEnum.
-            return ((IdValueEnum[])Enum.GetValues(typeof(IdValueEnum)))
+            return ((IdValueEnum[])System.Enum.GetValues(typeof(IdValueEnum)))
                 .Where(x => GetIdVar(x) == idVar)
                 .ToList();
         }

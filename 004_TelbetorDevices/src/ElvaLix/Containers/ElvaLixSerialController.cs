@@ -31,14 +31,14 @@ namespace Telbetor.Devices.ElvaLix.Containers
             var cto = SerialPort.Timeouts;
             var dlc = SerialPort.Delays;
 
-            dcv.BaudRate = Baudrate.CBR_115200;
-            dcv.Parity = Parity.PARITY_EVEN;
+            dcv.BaudRate = Baudrate.Bauds115200;
+            dcv.Parity = Parity.EvenParity;
             dcv.StopBits = StopBits.ONESTOPBIT;
             dcv.ByteSize = 8;
             dcv.EofCharacter = 200;
 
-            dcv.RtsControl = RtsControl.RTS_CONTROL_DISABLE;
-            dcv.DtrControl = DtrControl.DTR_CONTROL_DISABLE;
+            dcv.RtsControl = RtsControl.Disabled;
+            dcv.DtrControl = DtrControl.Disabled;
             dcv.OutXCtsFlow = false;
             dcv.OutXDsrFlow = false;
             dcv.InX = false;

@@ -36,7 +36,7 @@ public class ElvaLixSerialPortCommunication<TFrameBuilder> : EepromDeviceSerialP
 
     public override MemoryValueRepresentation MemoryValueRepresentation
     {
-        get { return MemoryValueRepresentation.Decimal; }
+        get { return MemoryValueRepresentation.LsbToMsb; }
     }
 
     protected virtual uint UpgradeReadTotalTimeout
@@ -59,7 +59,7 @@ public class ElvaLixSerialPortCommunication<TFrameBuilder> : EepromDeviceSerialP
         get { return 2; }
     }
 
-    protected int FrameSimpleReceiveLength
+    protected override int FrameSimpleReceiveLength
     {
         get { return 2; }
     }
@@ -304,9 +304,9 @@ public class ElvaLixSerialPortCommunication<TFrameBuilder> : EepromDeviceSerialP
 
                 // Offset and size are cast to ushort, so values above 65535 wrap.
                 CommunicateWithCrcConfirmation(
-                    FrameBuilder.CreateGetArrayMeasurementsFrame(offset: (ushort)offset,
-                        arrayBufferSize: (ushort)chunkBytesCountForObject,
-                        arrayDataType: (byte)column),
+                    FrameBuilder.CreateGetArrayMeasurementsFrame(startAddress: (ushort)offset,
+                        size: (ushort)chunkBytesCountForObject,
+                        columnNumber: (byte)column),
                     ReadTotalTimeoutConstant, 0);
 
                 // Chunks from one column are appended in request order to rebuild the column's

@@ -10,8 +10,8 @@ namespace Telbetor.Devices.ElvaLix.Containers
     {
         public EventContainer(
             Tuple<IdValueEventEnum, object> idValueEvent,
-            Tuple<IdValueMeasureTypeEnum, object>? idValueMeasureType,
-            List<Tuple<IdValueEventParameterEnum, object>>? idValueParametersList)
+            Tuple<IdValueMeasureTypeEnum, object>? idValueMeasureType = null,
+            List<Tuple<IdValueEventParameterEnum, object>>? idValueParametersList = null)
         {
             // Each enum is mapped to its wire id through its decoder. A member missing from a
             // decoder throws KeyNotFoundException.

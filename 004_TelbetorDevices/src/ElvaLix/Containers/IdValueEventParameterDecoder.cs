@@ -55,6 +55,7 @@ namespace Telbetor.Devices.ElvaLix.Containers
             { IdValueEventParameterEnum.FLOAT_TIME_RISE, IdValueEnum.ID_VALUE_FLOAT_TIME_RISE },
             { IdValueEventParameterEnum.TEXT_DATE_TIME_START, IdValueEnum.ID_VALUE_TEXT_DATE_TIME_START },
             { IdValueEventParameterEnum.TEXT_DATE_TIME_END, IdValueEnum.ID_VALUE_TEXT_DATE_TIME_END },
+            { IdValueEventParameterEnum.FLOAT_U_RANGE, IdValueEnum.ID_VALUE_FLOAT_U_RANGE },
         };
     }
 }

@@ -17,5 +17,10 @@ public enum IdVarEnum
     ID_VAR_MEASURE,
     ID_VAR_IN32,
     ID_VAR_TEXT,
-    ID_VAR_WARNING    
+    ID_VAR_WARNING,
+
+    // Names the product families use for the types above.
+    Float = ID_VAR_FLOAT,
+    UInt16 = ID_VAR_UINT16,
+    Byte = ID_VAR_UINT8
 }

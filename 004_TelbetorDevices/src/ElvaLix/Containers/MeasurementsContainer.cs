@@ -34,7 +34,7 @@ namespace Telbetor.Devices.ElvaLix.Containers
 			{
 				// Formats each identifier as its enum name in brackets, for example
 				// "[ID_VALUE_ERROR_ADJ_MODE]".
-				return Errors.Select(x => $"[{Enum.Parse(typeof(IdValueEnum), x.ToString())}]").ToList();
+				return Errors.Select(x => $"[{System.Enum.Parse(typeof(IdValueEnum), x.ToString())}]").ToList();
 			}
 		}
 		public bool IsErrorAdjustmentMode => (Equal(IdValueEnum.ID_VALUE_ERROR_ADJ_MODE)) ? true : false;
@@ -146,7 +146,7 @@ namespace Telbetor.Devices.ElvaLix.Containers
 		{
 			get
 			{
-				return Warnings.Select(x => $"[{Enum.Parse(typeof(IdValueEnum), x.ToString())}]").ToList();
+				return Warnings.Select(x => $"[{System.Enum.Parse(typeof(IdValueEnum), x.ToString())}]").ToList();
 			}
 		}
 

@@ -42,7 +42,7 @@ namespace Telbetor.Devices.ElvaLix.Containers
 		/// <summary>
 		/// Uses a substring match on the enum name, so "ERROR" matches every name that contains it.
 		/// </summary>
-		public List<IdValueEnum> GetIdValueList(string patternIdValueEnum) => GetIdValueList().Where(x => Enum.GetName(typeof(IdValueEnum), x).Contains(patternIdValueEnum)).Select(x => x).ToList();
+		public List<IdValueEnum> GetIdValueList(string patternIdValueEnum) => GetIdValueList().Where(x => System.Enum.GetName(typeof(IdValueEnum), x).Contains(patternIdValueEnum)).Select(x => x).ToList();
 		public List<IdValueEnum> GetIdValueList(IdVarEnum idVarEnum) => GetIdValueList().Where(x => ElvaLixContainerTools.GetIdVar(x) == idVarEnum).Select(x => x).ToList();
 		/// <summary>
 		/// The cast throws if any key is not an IdValueEnum, which can happen through

@@ -50,6 +50,7 @@ public enum CMCMeasurementFunction
     IW10_Frequency,
     IW11_PowerAc_kW,
     IW11_PowerAc_kVa,
+    UnknownValue,
 }
 
 
@@ -63,5 +64,12 @@ public enum MeasurementPoints
     LoopLN,
     LoopLPE,
     LoopLPERCD,
-    LoopLPERCDEV
+    LoopLPERCDEV,
+    // Where on the installation a loop is measured.
+    AtPlug,
+    AtDevice,
+    AtDeviceBeforeFuse,
+    AtFuse,
+    AtRCD,
+    AtSocket
 }

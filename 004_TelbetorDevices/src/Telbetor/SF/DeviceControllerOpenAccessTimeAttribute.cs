@@ -1,3 +1,6 @@
+// Controllers in the device parts name the attribute and its values without importing Telbetor.SF.
+global using DeviceControllerOpenAccessTime = Telbetor.SF.DeviceControllerOpenAccessTime;
+global using DeviceControllerOpenAccessTimeAttribute = Telbetor.SF.DeviceControllerOpenAccessTimeAttribute;
 using System;
 
 namespace Telbetor.SF
@@ -18,7 +21,7 @@ namespace Telbetor.SF
         /// <summary>
         /// Leaves the value at None when no argument is given.
         /// </summary>
-        private DeviceControllerOpenAccessTimeAttribute()
+        public DeviceControllerOpenAccessTimeAttribute()
         {
             this.m_DeviceControllerOpenAccessTime = DeviceControllerOpenAccessTime.None;
         }
@@ -26,6 +29,15 @@ namespace Telbetor.SF
         public DeviceControllerOpenAccessTime DeviceControllerOpenAccessTime
         {
             get { return this.m_DeviceControllerOpenAccessTime; }
+        }
+
+        /// <summary>
+        /// The same value, set as a named argument: [DeviceControllerOpenAccessTime(time = ...)].
+        /// </summary>
+        public DeviceControllerOpenAccessTime time
+        {
+            get { return this.m_DeviceControllerOpenAccessTime; }
+            set { this.m_DeviceControllerOpenAccessTime = value; }
         }
 
         /// <summary>

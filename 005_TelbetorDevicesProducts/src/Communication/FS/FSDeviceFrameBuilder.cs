@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text;
-using static Telbetor.Calc.Currents.TriphaseInstantCurrentInput;
 
 namespace Telbetor.Devices.Products.Communication.FS
 {

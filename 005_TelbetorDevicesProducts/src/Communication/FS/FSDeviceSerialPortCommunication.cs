@@ -1,7 +1,4 @@
 using Telbetor.Devices.Communication;
-using Telbetor.Devices.Communication.FS.Container;
-using Telbetor.Devices.Communication.FS.Exceptions;
-using Telbetor.Devices.Communication.FS.FrameBuilder;
 using Telbetor.IO.SerialCommunication;
 using System;
 using System.IO;
@@ -109,11 +106,9 @@ namespace Telbetor.Devices.Products.Communication.FS
 
         public void DeleteFile(string fileName)
         {
-
+            NumberOfBytesToRead = 3;
             CommunicateWithCrcConfirmation(FrameBuilder.CreateDeleteFileFrame(fileName), 3000, 1);
             // Status 3 means the file was not found. Any other nonzero status counts as a refusal.
-            // NumberOfBytesToRead is not set here, so this call reuses the previous command's
-            // value.
             if (SerialPort.InputBufferBytes[0] == 3)
                 throw new FileNotFoundException();
 

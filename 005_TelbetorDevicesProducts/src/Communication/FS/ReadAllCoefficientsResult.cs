@@ -1,5 +1,3 @@
-using Telbetor.Devices.Communication.FS.Container;
-using Telbetor.Devices.DataStructures;
 using System.Collections.Generic;
 
 namespace Telbetor.Devices.Products.Communication.FS

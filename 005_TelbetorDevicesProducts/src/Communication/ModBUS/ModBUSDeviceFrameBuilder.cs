@@ -11,6 +11,6 @@ public class ModBUSDeviceFrameBuilder : Telbetor.Devices.Communication.DeviceCom
         buffer[0] = slaveAddress;
         buffer[1] = (byte)functionCode;
         package.CopyTo(buffer, 2);
-        return ModBusStandardCrcHelper.AppendCrc(buffer);
+        return PQM.PQMStandardCrcHelper.AppendCrcMsb(buffer);
     }
 }

@@ -1,4 +1,3 @@
-using Telbetor.Communication.Sockets.IpClasses;
 using Telbetor.Devices.Communication;
 using Telbetor.Devices.Products.Communication.PQM.Enums;
 using Telbetor.Devices.Products.Communication.PQM.Modbus;

@@ -1,11 +1,9 @@
 using Telbetor.ComponentModel;
-using Telbetor.Core;
 using Telbetor.Devices.Communication;
 using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Devices.Communication.Frames;
 using Telbetor.Devices.ElvaLix;
 using Telbetor.Devices.Measurements;
-using Telbetor.Devices.Products.Communication.IO;
 using Telbetor.Devices.Products.Communication.PQM.Containers;
 using Telbetor.Devices.Products.Communication.PQM.Enums;
 using Telbetor.Devices.Products.Major.PQM.Virtual;
@@ -94,7 +92,7 @@ namespace Telbetor.Devices.Products.Communication.PQM
             CommunicationTimeouts timeouts = SerialPort.Timeouts;
             // The device talks at 921600 baud, 8 data bits, even parity and one stop bit, with no
             // hardware or XON/XOFF flow control.
-            dcb.BaudRate = Baudrate.Baudr921600;
+            dcb.BaudRate = Baudrate.Bauds921600;
             dcb.Parity = Parity.Even;
             dcb.StopBits = Telbetor.IO.SerialCommunication.Advanced.StopBits.One;
             dcb.ByteSize = 8;
@@ -201,6 +199,54 @@ namespace Telbetor.Devices.Products.Communication.PQM
             return result;
         }
 
+        /// <summary>
+        /// Opens the port named in the settings, asks the device for its name and closes the port
+        /// again; failures come back in the result.
+        /// </summary>
+        public virtual ControllerTestResult TestClosedController()
+        {
+            var result = new ControllerTestResult();
+            try
+            {
+                SerialPort.PortName = ControllerSettings.PortName;
+                if (InitializeSerialPort())
+                {
+                    result = TestOpenedController();
+                }
+            }
+            catch (Exception ex)
+            {
+                result.TestMessage = ex.Message;
+                result.TestResult = false;
+            }
+            if (SerialPort.IsOpen) { SerialPort.Close(); }
+            return result;
+        }
+
+        /// <summary>
+        /// Succeeds when the opened device answers the identification with a non-empty name.
+        /// </summary>
+        public virtual ControllerTestResult TestOpenedController()
+        {
+            var result = new ControllerTestResult();
+            try
+            {
+                var deviceName = ObtainDeviceName();
+                result.TestResult = deviceName.Length > 0;
+                if (result.TestResult)
+                {
+                    result.TestMessage = Telbetor.Devices.Properties.Resources.M_ConnectionSetWith + " " + deviceName;
+                }
+            }
+            catch (Exception ex)
+            {
+                result.TestMessage = ex.Message;
+                result.TestResult = false;
+            }
+            SerialPort.SetBusyPortName(Device.Name, SerialPort.PortName, result.TestResult);
+            return result;
+        }
+
         public ControllerTestResult TestClosedControllerInBackground()
         {
             ControllerTestResult result = new ControllerTestResult();
@@ -234,7 +280,7 @@ namespace Telbetor.Devices.Products.Communication.PQM
             string result = string.Empty;
             try
             {
-                result = SerialCommunication.ObtainDeviceName();
+                result = this.VirtualModuleExecutor(() => SerialCommunication.ObtainDeviceName(), PqmVirtualHelper.GetDeviceName);
             }
             catch (Exception)
             {

@@ -324,7 +324,7 @@ namespace Telbetor.Devices.Products.Communication.PQM
 
 
 
-                return new ReadHarmonicsResult(Iharmi, Iharmu, Q, P, UIangles, Uangles, Iangles, Iamplitudes, Uamplitudes);
+                return new ReadHarmonicsResult(Iharmi, Iharmu, Q, P, UIangles, Iangles, Uangles, Iamplitudes, Uamplitudes);
             }
         }
 

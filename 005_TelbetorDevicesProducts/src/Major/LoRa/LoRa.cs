@@ -1,7 +1,6 @@
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa;
-using Telbetor.Devices.Products.Major.EEPROM;
 
 namespace Telbetor.Devices.Products.Major.LoRa;
 
@@ -16,6 +15,11 @@ public partial class LoRa : Product<LoRaSerialController>, IControllerTestabilit
     /// The name is a fixed string rather than a resource, so it is the same in every language.
     /// </summary>
     public override string Name => "LoRa-Device";
+
+    /// <summary>
+    /// The radio module has no device system id; reading it throws.
+    /// </summary>
+    public override int DeviceSystemId => throw new NotSupportedException();
 
     public DeviceDiscoveryResult ObtainDeviceDiscoveryParameters()
     {

@@ -18,6 +18,6 @@ public class LoRaSerialController : LoRaSerialController<LoRaSerialPortCommunica
     {
         // This is set after the base constructor, so it overrides whatever visible settings type
         // the base chose. Only speed settings are shown for this controller.
-        ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.Speed;
+        ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
     }
 }

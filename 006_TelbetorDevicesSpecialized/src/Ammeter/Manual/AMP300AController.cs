@@ -2,7 +2,6 @@ using Telbetor.ComponentModel;
 using Telbetor.Devices.Communication;
 using Telbetor.Devices.Measurements;
 using Telbetor.Localization;
-using Telbetor.Logs;
 using Telbetor.SF;
 using Telbetor.UI;
 using Telbetor.Utilities;

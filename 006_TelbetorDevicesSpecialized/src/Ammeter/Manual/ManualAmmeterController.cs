@@ -4,7 +4,6 @@ using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Specialized.Properties;
 using Telbetor.Enums;
 using Telbetor.Localization;
-using Telbetor.Logs;
 using Telbetor.SF;
 using Telbetor.UI;
 using Telbetor.Utilities;
@@ -26,7 +25,7 @@ namespace Telbetor.Devices.Specialized.Ammeter.Manual
         public double GetCurrentAC()
         {
             InputBoxResult res = GetDouble(Resources.M_Ammeter_GetACCurrent + " (" + Units.Ampere + ")");
-            if (res.DialogResult == DialogResultCross.Ok)
+            if (res.DialogResult == DialogResultCross.OK)
             {
                 return res.DoubleValue;
             }
@@ -41,7 +40,7 @@ namespace Telbetor.Devices.Specialized.Ammeter.Manual
         public double GetCurrentDC()
         {
             InputBoxResult res = GetDouble(Resources.M_Ammeter_GetDCCurrent + " (" + Units.Ampere + ")");
-            if (res.DialogResult == DialogResultCross.Ok)
+            if (res.DialogResult == DialogResultCross.OK)
             {
                 return res.DoubleValue;
             }
@@ -63,7 +62,7 @@ namespace Telbetor.Devices.Specialized.Ammeter.Manual
             {
                 InputBoxResult res = GetDouble("[" + i.ToString() + "/" + bufferSize.ToString() + "]" + Resources.M_Ammeter_GetACCurrent + " (" + Units.Ampere + ")");
                 MeasurmentPair measurmentDataPair = new MeasurmentPair();
-                if (res.DialogResult == DialogResultCross.Ok)
+                if (res.DialogResult == DialogResultCross.OK)
                 {
                     measurmentDataPair.MeasurementValue1 = res.DoubleValue;
                     // The second value holds the zero-based sample index, for example 0, 1, 2 for
@@ -88,7 +87,7 @@ namespace Telbetor.Devices.Specialized.Ammeter.Manual
             {
                 InputBoxResult res = GetDouble("[" + i.ToString() + "/" + bufferSize.ToString() + "]" + Resources.M_Ammeter_GetDCCurrent + " (" + Units.Ampere + ")");
                 MeasurmentPair measurmentDataPair = new MeasurmentPair();
-                if (res.DialogResult == DialogResultCross.Ok)
+                if (res.DialogResult == DialogResultCross.OK)
                 {
                     measurmentDataPair.MeasurementValue1 = res.DoubleValue;
                     measurmentDataPair.MeasurementValue2 = (double)i - 1;

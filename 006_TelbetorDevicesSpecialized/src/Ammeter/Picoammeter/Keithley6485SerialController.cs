@@ -12,6 +12,7 @@ namespace Telbetor.Devices.Specialized.Ammeter.Picoammeter
     using Properties;
     using System;
     using System.Linq;
+    using Telbetor.SF;
 
 
 

@@ -76,7 +76,7 @@ namespace Telbetor.Devices.Specialized.AutoIsoTester.Manual
             // The connector names are put into the prompt so the operator knows which connection
             // to measure.
             InputBoxResult ibr = GetDouble(string.Format(Resources.M_GetResistanceConnectedTo, connectors));
-            if (ibr.DialogResult == Enums.DialogResultCross.OKEnter)
+            if (ibr.DialogResult == Enums.DialogResultCross.OK)
             {
                 return ibr.DoubleValue;
             }

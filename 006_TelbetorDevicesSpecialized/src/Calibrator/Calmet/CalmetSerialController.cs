@@ -5,6 +5,7 @@ using System.ComponentModel;
 using Telbetor.IO.SerialCommunication;
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Specialized.Properties;
+using Telbetor.SF;
 
 namespace Telbetor.Devices.Specialized.Calibrator.Calmet
 {
@@ -786,10 +787,27 @@ namespace Telbetor.Devices.Specialized.Calibrator.Calmet
             }), Properties.Resources.M_Operating + " : " + Device.GetControllerName(GetType()));
         }
 
+        /// <summary>
+        /// This calibrator has no harmonics output, so the request is refused.
+        /// </summary>
+        public void SetHarmonic(int number, double voltage1, double voltage2, double frequency, double phase, Fluke5502A.Fluke5502AHarmonicWaveTypeEnum waveType1, Fluke5502A.Fluke5502AHarmonicWaveTypeEnum waveType2, Fluke5502A.Fluke5502AHarmonicOutputTerminal output)
+        {
+            throw new NotImplementedException(string.Format(System.Globalization.CultureInfo.InvariantCulture, "[{0}]{1}", Device.Name, Resources.E_DeviceOutOfRange));
+        }
+
         #endregion
 
 
         #region *** INTERFACE METHODS
+        /// <summary>
+        /// The calibrator reports no name of its own, only a serial number, so the name is the one
+        /// discovery reports.
+        /// </summary>
+        public string ObtainDeviceName()
+        {
+            return Resources.C_Calmet;
+        }
+
         public DeviceDiscoveryResult ObtainDeviceDiscoveryParameters()
         {
             DeviceDiscoveryResult operationResult = new DeviceDiscoveryResult();

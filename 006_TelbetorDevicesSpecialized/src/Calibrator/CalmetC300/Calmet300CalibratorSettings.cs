@@ -4,7 +4,6 @@ namespace Telbetor.Devices.Specialized.Calibrator.CalmetC300
 
 
     using Telbetor.Devices;
-    using Telbetor.Devices.Calibrator.CalmetC300;
     using Telbetor.Devices.Specialized;
     using Telbetor.Devices.Specialized.Properties;
     using Telbetor.Enums;

@@ -1,13 +1,11 @@
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Communication;
-using Telbetor.Devices.Communication.SettingsAutodetection;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Measurments.Enums;
 using Telbetor.Devices.Specialized.Calibrator.Fluke5502A;
 using Telbetor.Devices.Specialized.Properties;
 using Telbetor.IO.SerialCommunication;
 using Telbetor.SF;
-using Telbetor.Sigma.Measurments.Common.Enumeration;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -481,14 +479,14 @@ namespace Telbetor.Devices.Specialized.Calibrator.CalmetC300
 
             DeviceControlBlock dcb = SerialPort.DeviceControlBlock;
 
-            dcb.BaudRate = Advanced.Baudrate.Bps57600;
-            dcb.Parity = Advanced.Parity.No;
+            dcb.BaudRate = Advanced.Baudrate.Bauds57600;
+            dcb.Parity = Advanced.Parity.NoParity;
             dcb.StopBits = Advanced.StopBits.One;
             dcb.ByteSize = 8;
             // 26 is the ASCII SUB character, which is commonly used as the end-of-file marker.
             dcb.EofCharacter = 26;
             dcb.RtsControl = Advanced.RtsControl.Toggle;
-            dcb.DtrControl = Advanced.DtrControl.Toggle;
+            dcb.DtrControl = Advanced.DtrControl.Enabled;
             SerialPort.SetDeviceControlBlock(dcb);
 
             CommunicationTimeouts timeouts = SerialPort.Timeouts;

@@ -1,6 +1,4 @@
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Common;
-using Telbetor.Devices.Components.TestersAndCalibrators;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Measurments.Enums;
 using Telbetor.Devices.Specialized.Properties;
@@ -41,8 +39,8 @@ public class Fluke5502ASerialController : SerialPortDeviceController<Fluke5502AS
 		}
 		var dcb = SerialPort.DeviceControlBlock;
 		var timeout = SerialPort.Timeouts;
-		dcb.BaudRate = Baudrate.CBR_9600;
-		dcb.Parity = Parity.NOPARITY;
+		dcb.BaudRate = Baudrate.Bauds9600;
+		dcb.Parity = Parity.NoParity;
 		dcb.StopBits = StopBits.ONESTOPBIT;
 		dcb.ByteSize = 8;
 		// The port is left with RTS off and DTR on; these settings are kept together with the 8N1

@@ -1,6 +1,7 @@
 using Telbetor.ComponentModel;
 using Telbetor.SF;
 using Telbetor.Utilities;
+using Action = System.Action;
 using System.Globalization;
 
 namespace Telbetor.Devices.Specialized.CapacityDecade.Manual;
@@ -20,7 +21,7 @@ public class ManualCapacityDecadeController : ManualDeviceController<ManualSimpl
     {
         double inputValue = capacity;
         double multiplier = double.NaN;
-        UnitPrefixEnum siPrefix = UnitPrefixEnum.p;
+        UnitPrefixEnum siPrefix = UnitPrefixEnum.pico;
 
         // Bands are checked in insertion order, so the first upper bound that fits picks the
         // prefix. For example, 4.7e-8 gives n and prints 47 [nF]. Values above 1.99 match nothing
@@ -31,7 +32,7 @@ public class ManualCapacityDecadeController : ManualDeviceController<ManualSimpl
                 x=>x<= 1e-9,
                 ()=>
                 {
-                    siPrefix = UnitPrefixEnum.p;
+                    siPrefix = UnitPrefixEnum.pico;
                     multiplier = 1e-12;
                 }
             },
@@ -39,7 +40,7 @@ public class ManualCapacityDecadeController : ManualDeviceController<ManualSimpl
                 x=>x<= 1e-6,
                 ()=>
                 {
-                    siPrefix = UnitPrefixEnum.n;
+                    siPrefix = UnitPrefixEnum.nano;
                     multiplier = 1e-9;
                 }
             },
@@ -47,7 +48,7 @@ public class ManualCapacityDecadeController : ManualDeviceController<ManualSimpl
                 x=>x<= 1e-3,
                 ()=>
                 {
-                    siPrefix = UnitPrefixEnum.μ;
+                    siPrefix = UnitPrefixEnum.micro;
                     multiplier = 1e-6;
                 }
             },
@@ -55,7 +56,7 @@ public class ManualCapacityDecadeController : ManualDeviceController<ManualSimpl
                 x=>x<= 1e-0,
                 ()=>
                 {
-                    siPrefix = UnitPrefixEnum.m;
+                    siPrefix = UnitPrefixEnum.mili;
                     multiplier = 1e-3;
                 }
             },
@@ -63,7 +64,7 @@ public class ManualCapacityDecadeController : ManualDeviceController<ManualSimpl
                 x=>x<= 1.99,
                 ()=>
                 {
-                    siPrefix = UnitPrefixEnum.Не_задан;
+                    siPrefix = UnitPrefixEnum.none;
                     multiplier = 1e0;
                 }
             },

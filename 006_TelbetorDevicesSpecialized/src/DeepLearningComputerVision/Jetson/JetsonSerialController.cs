@@ -33,7 +33,7 @@ namespace Telbetor.Devices.Specialized.DeepLearningComputerVision.Jetson
 
             // These line settings (115200 baud, 8N1, RTS and DTR off) must match the vision
             // computer's serial output.
-            dcb.BaudRate = Baudrate.CBR_115200;
+            dcb.BaudRate = Baudrate.Bauds115200;
             dcb.Parity = Parity.NoParity;
             dcb.StopBits = Advanced.StopBits.OneStopBit;
             dcb.ByteSize = 8;
@@ -288,7 +288,7 @@ namespace Telbetor.Devices.Specialized.DeepLearningComputerVision.Jetson
                 throw lastException!;
             }, Resources.M_Operating + " : " + Resources.CID_JetsonSerialController);
 
-            return model!;
+            return model!.Value;
         }
     }
 }

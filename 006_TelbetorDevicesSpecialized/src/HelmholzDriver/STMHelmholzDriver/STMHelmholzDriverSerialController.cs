@@ -33,13 +33,13 @@ namespace Telbetor.Devices.Specialized.HelmholzDriver.STMHelmholzDriver
                 var deviceControlBlock = SerialPort.DeviceControlBlock;
                 var timeouts = SerialPort.Timeouts;
 
-                deviceControlBlock.BaudRate = Advanced.Baudrate.Bd115200;
+                deviceControlBlock.BaudRate = Advanced.Baudrate.Bauds115200;
                 deviceControlBlock.Parity = Advanced.Parity.None;
-                deviceControlBlock.StopBits = Advanced.StopBits.None;
+                deviceControlBlock.StopBits = Advanced.StopBits.OneStopBit;
                 deviceControlBlock.ByteSize = 8;
                 deviceControlBlock.EofCharacter = 0xC8;
-                deviceControlBlock.RtsControl = Advanced.RtsControl.RtsControlDisable;
-                deviceControlBlock.DtrControl = Advanced.DtrControl.DtrControlEnable;
+                deviceControlBlock.RtsControl = Advanced.RtsControl.Disabled;
+                deviceControlBlock.DtrControl = Advanced.DtrControl.Enabled;
                 SerialPort.SetDeviceControlBlock(deviceControlBlock);
 
                 // Timeout values are in hexadecimal. 0x1e is 30 and 0x64 is 100.

@@ -98,7 +98,7 @@ namespace Telbetor.Devices.Specialized.InfraredCalibrator.Fluke418X
 
 			var deviceControlBlock = SerialPort.DeviceControlBlock;
 			var communicationTimeouts = SerialPort.Timeouts;
-			deviceControlBlock.BaudRate = Baudrate.BaudRate9600;
+			deviceControlBlock.BaudRate = Baudrate.Bauds9600;
 			deviceControlBlock.Parity = Parity.NoParity;
 			// Unlike the AUP1, this calibrator uses one stop bit, keeps DTR enabled, and has a 100
 			// ms read constant instead of 2000 ms.

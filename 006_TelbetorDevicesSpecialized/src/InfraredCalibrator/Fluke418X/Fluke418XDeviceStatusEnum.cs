@@ -2,7 +2,6 @@ using NationalInstruments.VisaNS;
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Specialized.Properties;
 using Telbetor.Enums;
-using Telbetor.Logs;
 using Telbetor.SF;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing.Imaging;

@@ -2,7 +2,6 @@ namespace Telbetor.Devices.Specialized.InfraredCalibrator.Manual
 {
 	using Telbetor.ComponentModel;
 	using Telbetor.Enums;
-	using Telbetor.Resources;
 	using Telbetor.SF;
 	using System;
 	using UI;
@@ -88,8 +87,8 @@ namespace Telbetor.Devices.Specialized.InfraredCalibrator.Manual
 		{
 			// The operator only confirms with OK. Nothing is returned, and there is no way to
 			// refuse.
-			ManualProvider.Message.With(enable ? Specialized.Properties.Resources.M_SwitchToEnable : Specialized.Properties.Resources.M_SwitchToDisable)
-							  .SelectButtons(ManualProvider.ButtonComplex(DialogResultCross.OK)).ShowByWayOfWarning();
+			InfoBox.ShowInfo(enable ? Specialized.Properties.Resources.M_SwitchToEnable : Specialized.Properties.Resources.M_SwitchToDisable,
+							 MessageBoxButtonsCross.OK, SystemIconsCross.Warning);
 		}
 
 		/// <summary>

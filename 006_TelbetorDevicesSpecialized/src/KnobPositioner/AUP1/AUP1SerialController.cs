@@ -52,7 +52,7 @@ namespace Telbetor.Devices.Specialized.KnobPositioner.AUP1
 			m_MinAngle = -360;
 			m_MaxAngle = 360;
 			SchemaImage = null;
-			ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.OnlyAutoDetectSettings;
+			ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
 		}
 
 		/// <summary>
@@ -344,7 +344,7 @@ namespace Telbetor.Devices.Specialized.KnobPositioner.AUP1
 			var communicationTimeouts = SerialPort.Timeouts;
 			// The line is fixed at 9600 baud, 8 data bits, no parity and two stop bits, with RTS
 			// and DTR held off.
-			deviceControlBlock.BaudRate = Baudrate.BaudRate9600;
+			deviceControlBlock.BaudRate = Baudrate.Bauds9600;
 			deviceControlBlock.Parity = Parity.NoParity;
 			deviceControlBlock.StopBits = StopBits.TwoStopBits;
 			deviceControlBlock.ByteSize = 8;

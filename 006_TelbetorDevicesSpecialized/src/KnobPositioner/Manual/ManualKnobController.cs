@@ -19,7 +19,7 @@ namespace Telbetor.Devices.Specialized.KnobPositioner.Manual
     {
         public ManualKnobController()
         {
-            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NoneSettings;
+            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
         }
         #region Implementation of IKnobPositionerFunctionality
 

@@ -329,14 +329,14 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.BKPrecision
             var deviceControlBlock = SerialPort.DeviceControlBlock;
             var communicationTimeouts = SerialPort.Timeouts;
 
-            deviceControlBlock.BaudRate = Advanced.Baudrate.Baud9600;
-            deviceControlBlock.Parity = Advanced.Parity.No;
+            deviceControlBlock.BaudRate = Advanced.Baudrate.Bauds9600;
+            deviceControlBlock.Parity = Advanced.Parity.NoParity;
             deviceControlBlock.StopBits = Advanced.StopBits.OneStopBit;
             deviceControlBlock.ByteSize = 8;
             deviceControlBlock.EofCharacter = 200;
 
-            deviceControlBlock.RtsControl = Advanced.RtsControl.RtsControlDisable;
-            deviceControlBlock.DtrControl = Advanced.DtrControl.DtrControlEnable;
+            deviceControlBlock.RtsControl = Advanced.RtsControl.Disabled;
+            deviceControlBlock.DtrControl = Advanced.DtrControl.Enabled;
 
             // Read total timeout is 300 + 30 × bytes ms, so a 10-byte read gets 600 ms. Write
             // total timeout is 100 + 30 × bytes ms. A gap over 150 ms between received bytes ends

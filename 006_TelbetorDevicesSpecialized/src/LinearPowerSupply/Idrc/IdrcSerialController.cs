@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Controllers;
 using Telbetor.Devices.Specialized.Properties;
 using Telbetor.SF;
 
@@ -228,13 +227,13 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Idrc
             Telbetor.IO.SerialCommunication.DeviceControlBlock dcb = SerialPort.DeviceControlBlock;
             Telbetor.IO.SerialCommunication.CommunicationTimeouts timeouts = SerialPort.Timeouts;
 
-            dcb.BaudRate = Telbetor.IO.SerialCommunication.Advanced.Baudrate.CBR_115200;
+            dcb.BaudRate = Telbetor.IO.SerialCommunication.Advanced.Baudrate.Bauds115200;
             dcb.Parity = Telbetor.IO.SerialCommunication.Advanced.Parity.NoParity;
             dcb.StopBits = Telbetor.IO.SerialCommunication.Advanced.StopBits.TwoStopBits;
             dcb.ByteSize = 8;
             dcb.EofCharacter = 200;
-            dcb.RtsControl = Telbetor.IO.SerialCommunication.Advanced.RtsControl.DISABLE;
-            dcb.DtrControl = Telbetor.IO.SerialCommunication.Advanced.DtrControl.DTR_CONTROL_ENABLE;
+            dcb.RtsControl = Telbetor.IO.SerialCommunication.Advanced.RtsControl.Disabled;
+            dcb.DtrControl = Telbetor.IO.SerialCommunication.Advanced.DtrControl.Enabled;
 
             // Read timeout example: a 10-byte read may wait up to 300 + 10 × 30 = 600 ms, with at
             // most 150 ms between bytes.

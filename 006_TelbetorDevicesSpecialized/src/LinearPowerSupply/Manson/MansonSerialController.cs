@@ -237,9 +237,9 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Manson
             DeviceControlBlock deviceControlBlock = SerialPort.DeviceControlBlock;
             CommunicationTimeouts communicationTimeouts = SerialPort.Timeouts;
 
-            deviceControlBlock.BaudRate = Baudrate._9600;
+            deviceControlBlock.BaudRate = Baudrate.Bauds9600;
 
-            deviceControlBlock.Parity = Parity.No;
+            deviceControlBlock.Parity = Parity.NoParity;
             
             deviceControlBlock.StopBits = StopBits.One;
             

@@ -34,7 +34,7 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Manual
 			// Any dialog outcome other than the button click throws OperationCanceledException, so
 			// a cancelled entry never returns a value.
 			InputBoxResult @double = GetDouble(Resources.M_PowerSupply_GetDC + " (" + Units.Ampere + ")");
-			if (@double.DialogResult != DialogResultCross.ButtonClicked)
+			if (@double.DialogResult != DialogResultCross.OK)
 			{
 				throw new OperationCanceledException();
 			}
@@ -81,7 +81,7 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Manual
 		public double GetDCPlusVoltage()
 		{
 			InputBoxResult @double = GetDouble(Resources.M_PowerSupply_GetVDC + " (" + Units.Volt + ")");
-			if (@double.DialogResult != DialogResultCross.ButtonClicked)
+			if (@double.DialogResult != DialogResultCross.OK)
 			{
 				throw new OperationCanceledException();
 			}
@@ -93,7 +93,7 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Manual
 			// Uses the same prompt as the plus channel, so the operator sees no channel
 			// distinction.
 			InputBoxResult @double = GetDouble(Resources.M_PowerSupply_GetVDC + " (" + Units.Volt + ")");
-			if (@double.DialogResult != DialogResultCross.ButtonClicked)
+			if (@double.DialogResult != DialogResultCross.OK)
 			{
 				throw new OperationCanceledException();
 			}
@@ -123,7 +123,7 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Manual
 		public double GetDCPlusCurrent()
 		{
 			InputBoxResult @double = GetDouble(Resources.M_PowerSupply_GetDC + " (" + Units.Ampere + ")");
-			if (@double.DialogResult != DialogResultCross.ButtonClicked)
+			if (@double.DialogResult != DialogResultCross.OK)
 			{
 				throw new OperationCanceledException();
 			}
@@ -133,7 +133,7 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Manual
 		public double GetDCMinusCurrent()
 		{
 			InputBoxResult @double = GetDouble(Resources.M_PowerSupply_GetDC + " (" + Units.Ampere + ")");
-			if (@double.DialogResult != DialogResultCross.ButtonClicked)
+			if (@double.DialogResult != DialogResultCross.OK)
 			{
 				throw new OperationCanceledException();
 			}

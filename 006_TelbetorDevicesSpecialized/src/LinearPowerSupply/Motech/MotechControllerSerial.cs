@@ -442,13 +442,13 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Motech
 			}
 			DeviceControlBlock deviceControlBlock = base.SerialPort.DeviceControlBlock;
 			CommunicationTimeouts communicationTimeouts = base.SerialPort.Timeouts;
-			deviceControlBlock.BaudRate = Baudrate.Baudrate2400;
-			deviceControlBlock.Parity = Parity.NonePar;
+			deviceControlBlock.BaudRate = Baudrate.Bauds2400;
+			deviceControlBlock.Parity = Parity.NoParity;
 			deviceControlBlock.StopBits = StopBits.OneStopBit;
 			deviceControlBlock.ByteSize = 8;
 			deviceControlBlock.EofCharacter = 200;
-			deviceControlBlock.RtsControl = RtsControl.DisableRtsControlClear;
-			deviceControlBlock.DtrControl = DtrControl.EnableDtrControlSet;
+			deviceControlBlock.RtsControl = RtsControl.Disabled;
+			deviceControlBlock.DtrControl = DtrControl.Enabled;
 			communicationTimeouts.ReadIntervalTimeout = 150u;
 			communicationTimeouts.ReadTotalTimeoutConstant = 300u;
 			communicationTimeouts.ReadTotalTimeoutMultiplier = 30u;

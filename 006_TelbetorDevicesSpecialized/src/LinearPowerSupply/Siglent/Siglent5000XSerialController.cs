@@ -1,6 +1,5 @@
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Communication;
-using Telbetor.Devices.Functionality;
 using Telbetor.Devices.Specialized.Properties;
 using System;
 using System.ComponentModel;

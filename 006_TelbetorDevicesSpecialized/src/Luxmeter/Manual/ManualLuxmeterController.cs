@@ -1,6 +1,5 @@
 using System;
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Functionality.Luxmeter;
 using Telbetor.Enums;
 using Telbetor.Devices.Specialized.Properties;
 using Telbetor.SF;

@@ -1,9 +1,8 @@
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Functionality;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Measurments.Enums;
 using Telbetor.SF;
-using static Telbetor.Devices.Specialized.Luxmeter.Manual.UncertaintyOfMeasurement;
+using static Telbetor.Devices.UncertaintyOfMeasurement;
 
 namespace Telbetor.Devices.Specialized.Luxmeter.Manual;
 

@@ -314,6 +314,25 @@ public class AgilentFrameBuilder : DeviceCommunicationFrameBuilder
         return this.CreateCompleteFrame(ref frameInfo);
     }
 
+    internal byte[] CreateSystemResetFrame() => CreateTextFrame("*RST");
+
+    internal byte[] CreateGetFrequencyFrame() => CreateTextFrame("MEAS:FREQ?");
+
+    internal byte[] CreateSetTriggerSourceImmediateFrame() => CreateTextFrame("TRIG:SOUR IMM");
+
+    internal byte[] CreateSetTriggerDelayAutoFrame(bool auto) => CreateTextFrame(auto ? "TRIG:DEL:AUTO ON" : "TRIG:DEL:AUTO OFF");
+
+    /// <summary>
+    /// The delay goes out in seconds with three decimals, e.g. 250 ms gives "TRIG:DEL 0.250".
+    /// </summary>
+    internal byte[] CreateSetTriggerDelayFrame(int delayms) => CreateTextFrame("TRIG:DEL " + (delayms * 0.001).ToString("0.000", CultureInfo.InvariantCulture));
+
+    private byte[] CreateTextFrame(string frameText)
+    {
+        var frameInfo = Encoding.ASCII.GetBytes(frameText);
+        return this.CreateCompleteFrame(ref frameInfo);
+    }
+
     /// <summary>
     /// Метод создает кадр с добавлением окончания кадра
     /// </summary>

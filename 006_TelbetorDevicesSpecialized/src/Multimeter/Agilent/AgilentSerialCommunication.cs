@@ -4,7 +4,6 @@ using System.Text;
 using System.Threading;
 using Telbetor.Devices.Communication;
 using Telbetor.Devices.Communication.Exceptions;
-using Telbetor.Devices.Specialized.Multimeter.TelbetorLite;
 using Telbetor.IO.SerialCommunication;
 using Telbetor.Devices;
 
@@ -271,6 +270,59 @@ namespace Telbetor.Devices.Specialized.Multimeter.Agilent
                     throw new MeasurementOverloadException(Device);
                 }
                 return Convert.ToDouble(output);
+            }
+            throw new ArgumentException("Agilent: measuremet");
+        }
+
+        /// <summary>
+        /// The trigger delay is set for this one reading and put back to zero afterwards.
+        /// </summary>
+        internal double GetTriggeredMeasurement(int delayms)
+        {
+            CommunicateWithConfirmation(FrameBuilder.CreateSetTriggerDelayFrame(delayms));
+            double measurement = GetMeasurementValue();
+            CommunicateWithConfirmation(FrameBuilder.CreateSetTriggerDelayFrame(0));
+            return measurement;
+        }
+
+        /// <summary>
+        /// OFF takes readings on the internal trigger; the two settling settings switch the
+        /// automatic settling delay on or off.
+        /// </summary>
+        internal void SetTrigger(TriggerEnum settings)
+        {
+            switch (settings)
+            {
+                case TriggerEnum.OFF:
+                    CommunicateWithConfirmation(FrameBuilder.CreateSetTriggerSourceImmediateFrame());
+                    break;
+                case TriggerEnum.DELAY_SETTLING_ON:
+                    CommunicateWithConfirmation(FrameBuilder.CreateSetTriggerDelayAutoFrame(true));
+                    break;
+                case TriggerEnum.DELAY_SETTLING_OFF:
+                    CommunicateWithConfirmation(FrameBuilder.CreateSetTriggerDelayAutoFrame(false));
+                    break;
+                default:
+                    throw new ArgumentOutOfRangeException(nameof(settings));
+            }
+        }
+
+        internal void SystemReset()
+        {
+            CommunicateWithConfirmation(FrameBuilder.CreateSystemResetFrame());
+        }
+
+        internal double GetFrequency()
+        {
+            CommunicateWithConfirmation(FrameBuilder.CreateGetFrequencyFrame());
+            var answer = Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, SerialPort.BytesRead - 1);
+            if (double.TryParse(answer, NumberStyles.Float, AgilentFrameBuilder.Format.NumberFormatInfo, out double output))
+            {
+                if (output == 9.9E+37)
+                {
+                    throw new MeasurementOverloadException(Device);
+                }
+                return output;
             }
             throw new ArgumentException("Agilent: measuremet");
         }

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Linq;
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Communication.Exceptions;
-using Telbetor.Devices.Communication.SerialCommand;
-using Telbetor.Devices.Functionality.Multimeter;
 using Telbetor.Devices.Specialized.Properties;
 using Telbetor.IO.SerialCommunication;
 using Telbetor.IO.SerialCommunication.Advanced;
@@ -41,9 +39,9 @@ public class AgilentSerialController :
             
         // Fixed line format of 9600 baud, 8 data bits, no parity and two stop bits. The meter has
         // to use the same settings, because nothing here negotiates them.
-        deviceControlBlock.BaudRate = Baudrate.VALUE_9600;
+        deviceControlBlock.BaudRate = Baudrate.Bauds9600;
         deviceControlBlock.Parity = Parity.None;
-        deviceControlBlock.StopBits = StopBits.Two;
+        deviceControlBlock.StopBits = StopBits.TwoStopBits;
         deviceControlBlock.ByteSize = 8;
         deviceControlBlock.EofCharacter = 200;
         // RTS is held off and DTR held on for the whole session, so the meter sees a steady
@@ -827,6 +825,48 @@ public class AgilentSerialController :
             SerialCommunication.SetRemoteMode();
             return null;
         }, Resources.M_Operating + " : " + Device.GetControllerName(this.GetType()));
+    }
+
+    public void SetReset()
+    {
+        BackgroundProcedureController.Run(() =>
+        {
+            SerialCommunication.SystemReset();
+            return null;
+        }, Resources.M_Operating + " : " + Device.GetControllerName(this.GetType()));
+    }
+
+    public double GetFrequency()
+    {
+        double measurment = double.NaN;
+        BackgroundProcedureController.Run(() =>
+        {
+            measurment = SerialCommunication.GetFrequency();
+            return null;
+        }, Resources.M_Operating + " : " + Device.GetControllerName(this.GetType()));
+
+        return measurment;
+    }
+
+    public void SetTrigger(TriggerEnum triggerSettings)
+    {
+        BackgroundProcedureController.Run(() =>
+        {
+            SerialCommunication.SetTrigger(triggerSettings);
+            return null;
+        }, Resources.M_Operating + " : " + Device.GetControllerName(this.GetType()));
+    }
+
+    public double GetTriggerMeasurment(int delay)
+    {
+        double measurment = double.NaN;
+        BackgroundProcedureController.Run(() =>
+        {
+            measurment = SerialCommunication.GetTriggeredMeasurement(delay);
+            return null;
+        }, Resources.M_Operating + " : " + Device.GetControllerName(this.GetType()));
+
+        return measurment;
     }
 
     public void PrepareLocalMode()

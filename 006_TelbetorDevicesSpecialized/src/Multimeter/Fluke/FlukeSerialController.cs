@@ -57,9 +57,9 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke
 
             // Fixed link settings are 9600 baud, 8 data bits, no parity and 1 stop bit. The meter
             // must be configured to match.
-            deviceControlBlock.BaudRate = Baudrate._9600;
+            deviceControlBlock.BaudRate = Baudrate.Bauds9600;
             deviceControlBlock.Parity = Telbetor.IO.SerialCommunication.Advanced.Parity.None;
-            deviceControlBlock.StopBits = Telbetor.IO.SerialCommunication.Advanced.StopBits.StopBit_1;
+            deviceControlBlock.StopBits = Telbetor.IO.SerialCommunication.Advanced.StopBits.OneStopBit;
             deviceControlBlock.ByteSize = 8;
             deviceControlBlock.EofCharacter = 200;
 

@@ -46,13 +46,13 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
             DeviceControlBlock dcb = SerialPort.DeviceControlBlock;
             CommunicationTimeouts ct = SerialPort.Timeouts;
 
-            dcb.BaudRate = Telbetor.IO.SerialCommunication.Advanced.Baudrate.CBR_9600;
-            dcb.Parity = Telbetor.IO.SerialCommunication.Advanced.Parity.NOPARITY;
+            dcb.BaudRate = Telbetor.IO.SerialCommunication.Advanced.Baudrate.Bauds9600;
+            dcb.Parity = Telbetor.IO.SerialCommunication.Advanced.Parity.NoParity;
             dcb.StopBits = Telbetor.IO.SerialCommunication.Advanced.StopBits.ONESTOPBIT;
             dcb.ByteSize = 8;
             dcb.EofCharacter = 200;
-            dcb.RtsControl = Telbetor.IO.SerialCommunication.Advanced.RtsControl.RTS_CONTROL_DISABLE;
-            dcb.DtrControl = Telbetor.IO.SerialCommunication.Advanced.DtrControl.DTR_CONTROL_ENABLE;
+            dcb.RtsControl = Telbetor.IO.SerialCommunication.Advanced.RtsControl.Disabled;
+            dcb.DtrControl = Telbetor.IO.SerialCommunication.Advanced.DtrControl.Enabled;
 
 
             // Read timeouts are in milliseconds: a reply ends after a 30 ms gap between bytes, and

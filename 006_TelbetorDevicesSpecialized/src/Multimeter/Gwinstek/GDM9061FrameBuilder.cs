@@ -4,6 +4,7 @@ using System.Diagnostics.Contracts;
 using System.Globalization;
 using System.Text;
 using static System.Globalization.CultureInfo;
+using static Telbetor.Devices.Specialized.Multimeter.Fluke8845A.Fluke8845ADeviceConstants;
 
 namespace Telbetor.Devices.Specialized.Multimeter.Gwinstek
 {

@@ -1,4 +1,3 @@
-using Telbetor.Common;
 using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Devices.Specialized.Multimeter.Fluke8845A;
 using Telbetor.IO.SerialCommunication;

@@ -18,7 +18,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Gwinstek;
 
 /// <summary>Serial port multimeter Gwinstek GDM9061</summary>
 [ComponentDescription(nameof(Resources.CID_GwinstekGDM9061SerialController))]
-[ComponentDataStoragePlace($"{nameof(GwinstekGDM9061)}")]
+[ComponentDataStoragePlace("GwinstekGDM9061")]
 [DeviceControllerOpenAccessTime(DeviceControllerOpenAccessTime.OnBeginWork)]
 public class GDM9061SerialController : SerialPortDeviceController<GDM9061SerialCommunication, GDM9061FrameBuilder, SerialPortDeviceControllerSettings>, IMultimeterFunctionality,
                                        ISettingsAutodetection, IControllerTestability, IDiscoverableDeviceController, ISeriesMeasurements, IUncertaintyOfMeasurement,
@@ -42,7 +42,7 @@ public class GDM9061SerialController : SerialPortDeviceController<GDM9061SerialC
 
         // The driver talks to the meter at 9600 baud, 8 data bits, no parity and one stop bit; a
         // meter set to any other framing will not be recognised.
-        deviceControlBlock.BaudRate = Baudrate.Baud9600;
+        deviceControlBlock.BaudRate = Baudrate.Bauds9600;
         deviceControlBlock.Parity = Parity.NoParity;
         deviceControlBlock.StopBits = StopBits.One;
         deviceControlBlock.ByteSize = 8;

@@ -87,6 +87,10 @@ namespace Telbetor.Devices.Specialized.Multimeter.Keithley
         {
             return CreateCompleteFrame("MEAS:VOLT:AC?");
         }
+        internal byte[] CreateGetFrequencyFrame()
+        {
+            return CreateCompleteFrame("MEAS:FREQ?");
+        }
         internal byte[] CreateSetIDCFrame()
         {
             return CreateCompleteFrame("CONF:CURR:DC");

@@ -1,6 +1,5 @@
 using Telbetor.Devices.Communication;
 using Telbetor.Devices.Communication.Exceptions;
-using Telbetor.Devices.Instruments;
 using Telbetor.IO.SerialCommunication;
 using System;
 using System.Collections.Generic;
@@ -177,6 +176,20 @@ namespace Telbetor.Devices.Specialized.Multimeter.Keithley
             {
                 if (value == 9.9E37) { throw new MeasurementOverloadException(Device); }
                 return Convert.ToDouble(value);
+            }
+
+            throw new ArgumentException("Keithley: measuremet");
+        }
+
+        internal double GetFrequency()
+        {
+            CommunicateWithConfirmation(FrameBuilder.CreateGetFrequencyFrame());
+            var result = Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, SerialPort.BytesRead - 1);
+
+            if (double.TryParse(result, NumberStyles.Float, KeithleyFrameBuilder.Format.NumberFormatInfo, out var value))
+            {
+                if (value == 9.9E37) { throw new MeasurementOverloadException(Device); }
+                return value;
             }
 
             throw new ArgumentException("Keithley: measuremet");

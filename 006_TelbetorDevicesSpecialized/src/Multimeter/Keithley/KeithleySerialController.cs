@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Communication.Exceptions;
-using Telbetor.Devices.DualCommunicationPlans;
 using Telbetor.IO.SerialCommunication;
 using Telbetor.IO.SerialCommunication.Advanced;
 
@@ -56,13 +55,13 @@ namespace Telbetor.Devices.Specialized.Multimeter.Keithley
             // The line is 9600 baud, 8 data bits, no parity and 2 stop bits. RTS is held off and
             // DTR is held on. The instrument side must use the same framing or replies will not
             // decode.
-            devCtrl.BaudRate = Baudrate.Baudrate9600;
+            devCtrl.BaudRate = Baudrate.Bauds9600;
             devCtrl.Parity = Parity.None;
-            devCtrl.StopBits = StopBits.StopBits2;
+            devCtrl.StopBits = StopBits.TwoStopBits;
             devCtrl.ByteSize = 8;
             devCtrl.EofCharacter = 200;
             devCtrl.RtsControl = RtsControl.Disable;
-            devCtrl.DtrControl = DtrControl.DtrControlEnable;
+            devCtrl.DtrControl = DtrControl.Enabled;
 
 
             // A read gives up when more than 50 ms pass between two bytes. The total read limit is
@@ -273,6 +272,22 @@ namespace Telbetor.Devices.Specialized.Multimeter.Keithley
                     this.SerialCommunication.SetIDCRange(range);
                     result = this.SerialCommunication.GetMeasurementValue();
                 }
+                return null;
+            }, M_Operating + " : " + this.Device.GetControllerName(GetType()));
+
+            return result;
+        }
+
+        /// <summary>
+        /// Pobierz częstotliwość zmierzoną
+        /// </summary>
+        public double GetFrequency()
+        {
+            double result = double.NaN;
+
+            this.BackgroundProcedureController.Run(delegate ()
+            {
+                result = this.SerialCommunication.GetFrequency();
                 return null;
             }, M_Operating + " : " + this.Device.GetControllerName(GetType()));
 

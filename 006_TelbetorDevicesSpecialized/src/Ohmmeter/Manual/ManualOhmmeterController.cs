@@ -14,7 +14,7 @@ namespace Telbetor.Devices.Specialized.Ohmmeter.Manual
     /// OperationCanceledException.
     /// </summary>
     [ComponentDataStoragePlace("Manual")]
-    [ComponentDescription(nameof(CID.CID_ManualOhmmeterController))]
+    [ComponentDescription(nameof(Resources.CID_ManualOhmmeterController))]
     [DeviceControllerOpenAccessTime(DeviceControllerOpenAccessTime.BeforeCommunicationWithDevice)]
     public class ManualOhmmeterController : ManualDeviceController<ManualSimpleControllerSettings>, IOhmmeterFunctionality, ISecureDevice
     {

@@ -1,10 +1,8 @@
 using System;
 using System.Globalization;
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Exceptions;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Specialized.Properties;
-using Telbetor.Devices.Specialized.Sepam.Sepam462;
 using Telbetor.Enums;
 using Telbetor.SF;
 using Telbetor.UI;
@@ -17,7 +15,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Manual
     /// back as empty results.
     /// </summary>
     [ComponentDataStoragePlace("ManualOscilloscopeController")]
-    [ComponentDescription(nameof(CID.CID_ManualOscilloscopeController))]
+    [ComponentDescription(nameof(Resources.CID_ManualOscilloscopeController))]
     [DeviceControllerOpenAccessTime(DeviceControllerOpenAccessTime.Initialization)]
     public class ManualOscilloscopeController : ManualDeviceController<ManualSimpleControllerSettings>, IOscilloscopeFunctionality
     {

@@ -201,7 +201,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.PicoScope
             return PicoScope2000.TimebaseRange[m_Timebase];
         }
 
-        internal (List<double> samples, List<double> timesInSeconds) GetMeasure(Channels channels)
+        internal (List<double> amplitude, List<double> Xamplitude) GetMeasure(Channels channels)
         {
             // Captures 1024 samples. Buffers exist only for the first two channels, so channels
             // must map to index 0 or 1, matching the two entries of _scale.

@@ -5,13 +5,10 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using FftSharp;
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Exceptions;
-using Telbetor.Devices.Interaction;
 using Telbetor.Devices.Measurements;
-using Telbetor.Devices.Specialized.Oscilloscope.PicoScope.PicoScope2000;
+using static Telbetor.Devices.Specialized.Oscilloscope.PicoScope.PicoScope2000;
 using Telbetor.Devices.Specialized.Properties;
 using Telbetor.Enums;
-using Telbetor.Extensions;
 using Telbetor.IO.HidCommunication;
 using Telbetor.SF;
 using Telbetor.Utilities;
@@ -23,7 +20,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.PicoScope
     /// and implements discovery, self-test and autodetection on top of the HID transport.
     /// </summary>
     [ComponentDataStoragePlace("PICOSCOPE")]
-    [ComponentDescription(nameof(CID.CID_PicoScope2000))]
+    [ComponentDescription(nameof(Resources.CID_PicoScope2000))]
     [DeviceControllerOpenAccessTime(DeviceControllerOpenAccessTime.BeforeCommunicationWithDevice)]
     public class PicoScopeHidController : HidController<PicoScopeHidCommunication, PicoScopeFrameBuilder>, IDiscoverableDeviceController, IOscilloscopeFunctionality, ISettingsAutodetection, IControllerTestability
     {
@@ -206,7 +203,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.PicoScope
             if (BackgroundProcedureController == null)
             {
                 var headerMessage = Device == null ? string.Empty : $"[{Device.Name} - {Device.GetControllerName(GetType())} ]:";
-                userInterface.ShowInfo($"{headerMessage} {Resources.M_InvalidUserInterfaceForThisTypeOfDeviceController}");
+                userInterface.ShowInfo($"{headerMessage} {Resources.M_InvalidUserInterfaceForThisTypeOfDeviceController}", MessageBoxButtonsCross.OK, SystemIconsCross.Information);
                 return false;
             }
 
@@ -221,19 +218,19 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.PicoScope
                     catch (FormatException ex)
                     {
                         var headerMessage = Device == null ? string.Empty : $"[{Device.Name} - {Device.GetControllerName(GetType())} ]:";
-                        userInterface.ShowInfo($"{headerMessage} {ex.Message}");
+                        userInterface.ShowInfo($"{headerMessage} {ex.Message}", MessageBoxButtonsCross.OK, SystemIconsCross.Information);
                         result = false;
                     }
                     catch (CannotOpenHidException ex)
                     {
                         var headerMessage = Device == null ? string.Empty : $"[{Device.Name} - {Device.GetControllerName(GetType())} ]:";
-                        userInterface.ShowInfo($"{headerMessage} {ex.Message}");
+                        userInterface.ShowInfo($"{headerMessage} {ex.Message}", MessageBoxButtonsCross.OK, SystemIconsCross.Information);
                         result = false;
                     }
                     catch (HidCommunicationAlreadyOpenException ex)
                     {
                         var headerMessage = Device == null ? string.Empty : $"[{Device.Name} - {Device.GetControllerName(GetType())} ]:";
-                        userInterface.ShowInfo($"{headerMessage} {ex.Message}");
+                        userInterface.ShowInfo($"{headerMessage} {ex.Message}", MessageBoxButtonsCross.OK, SystemIconsCross.Information);
                         result = false;
                     }
                 else
@@ -256,10 +253,10 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.PicoScope
             var t = HidCommunication.GetMeasure(Channels.channel1);
             var amplVoltag = t.amplitude;
             var xamplTime = t.Xamplitude;
-            result.AmplitudePeriod = Transform.FFTpower(amplVoltag.ToArray()).ToList();
+            result.AmplitudePeriod = FFT.Power(FFT.Forward(amplVoltag.ToArray())).ToList();
             // The sample rate is the inverse of the first time step. This needs at least two time
             // samples, otherwise indexing fails.
-            var freq = Transform.FFTfreq(1 / (xamplTime[1] - xamplTime[0]), result.AmplitudePeriod.Count()).ToList();
+            var freq = FFT.FrequencyScale(result.AmplitudePeriod.Count(), 1 / (xamplTime[1] - xamplTime[0])).ToList();
             result.XValues = freq;
             result.Count = freq.Count;
             return result;

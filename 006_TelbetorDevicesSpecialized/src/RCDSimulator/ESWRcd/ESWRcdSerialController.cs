@@ -4,16 +4,12 @@ using Telbetor.Devices.Measurments.Enums;
 using Telbetor.Devices.Specialized.Properties;
 using Telbetor.Devices.Specialized.RCDSimulator;
 using Telbetor.Devices.Specialized.RCDSimulator.ESWRcd;
-using Telbetor.Devices.Specialized.TestCalibrator;
-using Telbetor.Devices.Specialized.TestCalibrator.Ufi;
-using Telbetor.Devices.Specialized.TestCalibrator.Ufi.BO;
 using Telbetor.IO.SerialCommunication;
 using Telbetor.IO.SerialCommunication.Advanced;
 using Telbetor.SF;
 using System;
 using System.ComponentModel;
 using System.Linq;
-using Telbetor.Applications.SF;
 using Telbetor.ComponentModel;
 
 namespace Telbetor.Devices.Specialized.RCDSimulator.ESWRcd
@@ -48,13 +44,13 @@ namespace Telbetor.Devices.Specialized.RCDSimulator.ESWRcd
 
             // Fixed line settings of 9600 baud, 8 data bits, no parity and one stop bit, with RTS
             // and DTR held off.
-            dcb.BaudRate = Baudrate.CBR_9600;
-            dcb.Parity = Parity.NOPARITY;
+            dcb.BaudRate = Baudrate.Bauds9600;
+            dcb.Parity = Parity.NoParity;
             dcb.StopBits = StopBits.ONESTOPBIT;
             dcb.ByteSize = 8;
             dcb.EofCharacter = 0xC8;
-            dcb.RtsControl = RtsControl.DISABLE;
-            dcb.DtrControl = DtrControl.DISABLE;
+            dcb.RtsControl = RtsControl.Disabled;
+            dcb.DtrControl = DtrControl.Disabled;
 
             SerialPort.SetDeviceControlBlock(dcb);
 
@@ -282,6 +278,14 @@ namespace Telbetor.Devices.Specialized.RCDSimulator.ESWRcd
             return result;
 
         }
+        /// <summary>
+        /// The simulator reports no identity, so the name is the one discovery reports.
+        /// </summary>
+        public string ObtainDeviceName()
+        {
+            return Resources.C_RCDSimulator;
+        }
+
         public DeviceDiscoveryResult ObtainDeviceDiscoveryParametersInBackground()
         {
             DeviceDiscoveryResult result = new DeviceDiscoveryResult();

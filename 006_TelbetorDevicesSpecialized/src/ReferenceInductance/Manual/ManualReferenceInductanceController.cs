@@ -4,6 +4,7 @@ using System.Linq;
 using Telbetor.Devices.Specialized.Properties;
 using Telbetor.SF;
 using Telbetor.Utilities;
+using Action = System.Action;
 using Telbetor.ComponentModel;
 
 namespace Telbetor.Devices.Specialized.ReferenceInductance.Manual
@@ -55,7 +56,7 @@ namespace Telbetor.Devices.Specialized.ReferenceInductance.Manual
         {
             outputValue = double.NaN;
             double multiplier = double.NaN;
-            UnitPrefixEnum siPrefix = UnitPrefixEnum.Pico;
+            UnitPrefixEnum siPrefix = UnitPrefixEnum.pico;
 
             // Entries are checked in order and the first match wins, so the thresholds must stay
             // ascending. Negative values fall into the first entry.
@@ -63,22 +64,22 @@ namespace Telbetor.Devices.Specialized.ReferenceInductance.Manual
             {
                 new KeyValuePair<Func<double, bool>, Action>(x => x < 0.000001, () =>
                 {
-                    siPrefix = UnitPrefixEnum.Nano;
+                    siPrefix = UnitPrefixEnum.nano;
                     multiplier = 1E-9;
                 }),
                 new KeyValuePair<Func<double, bool>, Action>(x => x < 0.001, () =>
                 {
-                    siPrefix = UnitPrefixEnum.Micro;
+                    siPrefix = UnitPrefixEnum.micro;
                     multiplier = 1E-6;
                 }),
                 new KeyValuePair<Func<double, bool>, Action>(x => x < 1, () =>
                 {
-                    siPrefix = UnitPrefixEnum.Milli;
+                    siPrefix = UnitPrefixEnum.mili;
                     multiplier = 1E-3;
                 }),
                 new KeyValuePair<Func<double, bool>, Action>(x => x < 1000, () =>
                 {
-                    siPrefix = UnitPrefixEnum.None;
+                    siPrefix = UnitPrefixEnum.none;
                     multiplier = 1;
                 }),
             }

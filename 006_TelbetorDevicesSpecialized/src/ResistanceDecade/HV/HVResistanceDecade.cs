@@ -1,6 +1,5 @@
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Communication;
-using Telbetor.Devices.Communication.Descriptors;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Measurments.Enums;
 using Telbetor.Devices.Specialized.Properties;

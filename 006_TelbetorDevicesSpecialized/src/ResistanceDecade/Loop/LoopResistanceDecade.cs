@@ -1,5 +1,4 @@
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Identification;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Measurments.Enums;
 using Telbetor.Devices.Specialized.Properties;
@@ -24,7 +23,7 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.Loop
 
 		public DeviceTypes DeviceTypeId()
 		{
-			return DeviceTypes.Wa_2_utu;
+			return DeviceTypes.LoopResistanceDecade;
 		}
 	}
 }

@@ -20,7 +20,7 @@ namespace Telbetor.Devices.Specialized.SignalTower.ASS1
             // No schema image and no visible settings, so the settings UI has nothing to show for
             // this controller.
             this.SchemaImage = null;
-            this.ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.None;
+            this.ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
         }
 
         /// <summary>

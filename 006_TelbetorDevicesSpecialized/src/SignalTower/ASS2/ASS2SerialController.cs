@@ -12,7 +12,7 @@ public class ASS2SerialController : SignalTowerSerialController<ASS2SerialCommun
     {
         // No schema image is shown for this controller.
         this.SchemaImage = null;
-        this.ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.Comparison;
+        this.ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
     }
 
     /// <summary>

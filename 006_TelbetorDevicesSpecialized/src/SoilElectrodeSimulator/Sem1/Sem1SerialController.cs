@@ -5,6 +5,7 @@ using System.ComponentModel;
 using Telbetor.SF;
 
 using Telbetor.ComponentModel;
+
 namespace Telbetor.Devices.Specialized.SoilElectrodeSimulator.Sem1;
 
 /// <summary>
@@ -33,13 +34,13 @@ public class Sem1SerialController : SerialPortDeviceController<Sem1SerialCommuni
 
         // Fixed line settings: 9600 baud, 8 data bits, no parity, one stop bit, RTS off and DTR
         // on.
-        deviceControlBlock.BaudRate = Telbetor.IO.SerialCommunication.Advanced.Baudrate.BaudRate9600;
+        deviceControlBlock.BaudRate = Telbetor.IO.SerialCommunication.Advanced.Baudrate.Bauds9600;
         deviceControlBlock.Parity = Telbetor.IO.SerialCommunication.Advanced.Parity.NoParity;
         deviceControlBlock.StopBits = Telbetor.IO.SerialCommunication.Advanced.StopBits.OneStopBit;
         deviceControlBlock.ByteSize = 8;
         deviceControlBlock.EofCharacter = 200;
-        deviceControlBlock.RtsControl = Telbetor.IO.SerialCommunication.Advanced.RtsControl.RTS_CONTROL_DISABLE;
-        deviceControlBlock.DtrControl = Telbetor.IO.SerialCommunication.Advanced.DtrControl.DTR_CONTROL_ENABLE;
+        deviceControlBlock.RtsControl = Telbetor.IO.SerialCommunication.Advanced.RtsControl.Disabled;
+        deviceControlBlock.DtrControl = Telbetor.IO.SerialCommunication.Advanced.DtrControl.Enabled;
 
         this.SerialPort.SetDeviceControlBlock(deviceControlBlock);
         

@@ -1,3 +1,6 @@
+using Telbetor.ComponentModel;
+using Telbetor.SF;
+
 namespace Telbetor.Devices.Specialized.SolarSimulator.Manual;
 
 /// <summary>

@@ -1,4 +1,7 @@
 using System.Globalization;
+using Telbetor.ComponentModel;
+using Telbetor.SF;
+using Telbetor.Utilities;
 
 namespace Telbetor.Devices.Specialized.StandardResistor.Manual;
 

@@ -1,3 +1,6 @@
+using Telbetor.ComponentModel;
+using Telbetor.SF;
+
 namespace Telbetor.Devices.Specialized.StandardResistor.Manual;
 /// <summary>
 /// Represents manual controller of standard resistance.

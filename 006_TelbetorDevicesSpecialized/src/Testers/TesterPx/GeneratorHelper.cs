@@ -64,7 +64,7 @@ public static class GeneratorHelper
             var signal = GeneratorSignals.AcConsistent;
             switch (unit)
             {
-                case UnitsEnum.AC:
+                case UnitsEnum.VoltAc:
                     signal = GeneratorSignals.AcConsistent;
                     // Left and right are applied in turn, so right would win if both were set. The
                     // check below rejects that case instead.
@@ -73,7 +73,7 @@ public static class GeneratorHelper
                     if (right & left)
                         throw new ArgumentException("Voltage generator AC invalid direction");
                     break;
-                case UnitsEnum.DC:
+                case UnitsEnum.VoltDc:
                     // Zero counts as DcPlus. The sign picks the polarity, and the magnitude alone
                     // picks the range below.
                     signal = voltage >= 0 ? GeneratorSignals.DcPlus : GeneratorSignals.DcMinus;

@@ -143,17 +143,17 @@ public class TesterPxDevice : CrossDevice.CrossDevice, ITesterPxTesterDevice
     /// The three port-state members throw on every call, so callers must not use them to switch or
     /// read ports.
     /// </summary>
-    public void SetState(Containers.ResultParametersPort resultParamatersPort, bool state)
+    public void SetState(CrossDevice.Containers.ResultParametersPort resultParamatersPort, bool state)
     {
         throw new NotImplementedException();
     }
 
-    public bool GetState(Containers.ResultParametersPort resultParamatersPort)
+    public bool GetState(CrossDevice.Containers.ResultParametersPort resultParamatersPort)
     {
         throw new NotImplementedException();
     }
 
-    public Collection<PortStates> GetStates(Collection<Containers.ResultParametersPort> resultsParametersPort)
+    public Collection<PortStates> GetStates(Collection<CrossDevice.Containers.ResultParametersPort> resultsParametersPort)
     {
         throw new NotImplementedException();
     }

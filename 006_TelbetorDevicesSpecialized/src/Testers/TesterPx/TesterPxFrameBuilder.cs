@@ -10,7 +10,7 @@ public class TesterPxFrameBuilder : CrossFrameBuilder
     /// <inheritdoc />
     public override ModulesAdresses ModuleAddress
     {
-        get { return ModulesAdresses.WifiZigBee; }
+        get { return ModulesAdresses.TesterPx; }
     }
 
     /// <summary>

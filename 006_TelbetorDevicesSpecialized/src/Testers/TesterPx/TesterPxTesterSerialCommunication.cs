@@ -1,3 +1,4 @@
+using Telbetor.Devices.Communication;
 using Telbetor.Security;
 using System;
 using System.IO;

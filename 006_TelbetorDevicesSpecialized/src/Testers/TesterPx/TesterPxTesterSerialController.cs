@@ -1,6 +1,7 @@
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Communication;
 using Telbetor.Devices.Communication.Exceptions;
+using Telbetor.Devices.CrossDevice.Containers;
 using Telbetor.Devices.CrossDevice.Interfaces;
 using Telbetor.Devices.Interfaces;
 using Telbetor.Devices.Specialized.Testers.TesterPx.Containers;
@@ -270,13 +271,13 @@ namespace Telbetor.Devices.Specialized.Testers.TesterPx
                 DeviceControlBlock deviceControlBlock = SerialPort.DeviceControlBlock;
                 CommunicationTimeouts timeouts = SerialPort.Timeouts;
 
-                deviceControlBlock.BaudRate = Advanced.Baudrate.CBR_9600;
-                deviceControlBlock.Parity = Advanced.Parity.NONEPARITY;
-                deviceControlBlock.StopBits = Advanced.StopBits.TWOSTOPBIT;
+                deviceControlBlock.BaudRate = Advanced.Baudrate.Bauds9600;
+                deviceControlBlock.Parity = Advanced.Parity.NoParity;
+                deviceControlBlock.StopBits = Advanced.StopBits.TwoStopBits;
                 deviceControlBlock.ByteSize = 8;
                 deviceControlBlock.EofCharacter = 200;
-                deviceControlBlock.RtsControl = Advanced.RtsControl.DISABLE;
-                deviceControlBlock.DtrControl = Advanced.DtrControl.DISABLE;
+                deviceControlBlock.RtsControl = Advanced.RtsControl.Disabled;
+                deviceControlBlock.DtrControl = Advanced.DtrControl.Disabled;
 
                 SerialPort.SetDeviceControlBlock(deviceControlBlock);
 

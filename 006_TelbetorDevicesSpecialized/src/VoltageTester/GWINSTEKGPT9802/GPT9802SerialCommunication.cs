@@ -1,6 +1,5 @@
 using Telbetor.Devices.Communication;
 using Telbetor.Devices.Communication.Exceptions;
-using Telbetor.Devices.Specialized.VoltageTester.GWINSTEKGPT9802.Devices;
 using System;
 using System.Collections.Generic;
 using System.Linq;

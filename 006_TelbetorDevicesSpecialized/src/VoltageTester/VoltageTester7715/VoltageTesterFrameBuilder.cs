@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Text;
 using Telbetor.Devices.Communication;
-using static Telbetor.Devices.Specialized.VoltageTester.GWINSTEKGPT9802;
+using Telbetor.Devices.Specialized.VoltageTester.GWINSTEKGPT9802;
 
 namespace Telbetor.Devices.Specialized.VoltageTester.VoltageTester7715;
 

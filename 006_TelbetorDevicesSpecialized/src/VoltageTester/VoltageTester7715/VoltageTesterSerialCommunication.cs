@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Telbetor.Devices.Communication;
 using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.IO.SerialCommunication;
-using static Telbetor.Devices.Specialized.VoltageTester.GWINSTEKGPT9802;
+using Telbetor.Devices.Specialized.VoltageTester.GWINSTEKGPT9802;
 
 namespace Telbetor.Devices.Specialized.VoltageTester.VoltageTester7715;
 

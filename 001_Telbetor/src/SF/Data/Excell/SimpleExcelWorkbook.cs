@@ -7,7 +7,6 @@ using System.Data.OleDb;
 using System.Text;
 
 using Telbetor.SF.Data;
-using Telbetor.SF.Service;
 
 
 namespace Telbetor.SF.Data.Excell;

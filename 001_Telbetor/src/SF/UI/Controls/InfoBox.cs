@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Telbetor.Enums;
 using Telbetor.Properties;
 using Telbetor.UI;
-using Telbetor.Utilities.Misc;
 using Enums = Telbetor.Enums;
 #endregion
 

@@ -8,6 +8,7 @@ using Telbetor.Data;
 using Telbetor.Enums;
 using Telbetor.Security;
 using Telbetor.UI;
+using Timer = System.Windows.Forms.Timer;
 
 namespace Telbetor.SF.UI.Controls;
 
@@ -775,7 +776,7 @@ public class InputBox : DialogBox, IInputBox
                         return;
 
                     case InputBoxMode.DecimalsInput:
-                        var flag = false;
+                        var flag = true;
                         var parameterName = string.Empty;
                         if (m_Control is DataGridView view)
                         {

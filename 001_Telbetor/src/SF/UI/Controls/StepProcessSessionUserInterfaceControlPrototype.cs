@@ -11,6 +11,7 @@ using Telbetor.SF.Specialized;
 using SF = Telbetor.SF.Properties.Resources;
 using System.Drawing;
 using System.Windows.Forms.VisualStyles;
+using Timer = System.Windows.Forms.Timer;
 
 namespace Telbetor.SF.UI.Controls
 {
@@ -264,6 +265,37 @@ namespace Telbetor.SF.UI.Controls
         /// Обновление ресурсов интерфейса для установленной локализации.
         /// </summary>
         public abstract void UpdateCultureSpecificResources();
+
+        /// <summary>
+        /// Writes a line part to the session log in the given colour.
+        /// </summary>
+        public abstract void Log(string info, Color color, bool newLine, bool bold);
+
+        public void Log(string info, Color color, bool newLine)
+        {
+            Log(info, color, newLine, false);
+        }
+
+        public void Log(string info, bool newLine)
+        {
+            Log(info, Color.Black, newLine, false);
+        }
+
+        public void Log(string info)
+        {
+            Log(info, Color.Black, true, false);
+        }
+
+        /// <summary>
+        /// Asks the operator to read the device display (<see cref="IInputBox.ReadUserInterface{TEnumFlags}"/>).
+        /// </summary>
+        public abstract UIModel<TEnumFlags> ReadUserInterface<TEnumFlags>((TEnumFlags, SymbolExpected, bool)[] expectedSymbols, string presetText) where TEnumFlags : struct, System.Enum;
+
+        /// <summary>
+        /// Shows what the operator must prepare before a step (messages and schema) and returns
+        /// the operator's answer.
+        /// </summary>
+        public abstract DialogResultCross ShowRequirement(Requirement requirement, bool force);
 
         /// <summary>
         /// Получить идентификатор вида проверки из списка доступных

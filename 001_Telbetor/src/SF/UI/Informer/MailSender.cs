@@ -89,8 +89,9 @@ namespace Telbetor.SF.UI.Informer
                         }
                     }
                 }
-                SmtpClient MailClient = new SmtpClient("smtp.gmail.com", 587);
-                MailClient.EnableSsl = true;
+                // Host, port and TLS come from the SF settings, so runs point them at this machine.
+                SmtpClient MailClient = new SmtpClient(Telbetor.SF.Properties.Settings.Default.SmtpHost, Telbetor.SF.Properties.Settings.Default.SmtpPort);
+                MailClient.EnableSsl = Telbetor.SF.Properties.Settings.Default.SmtpEnableSsl;
                 MailClient.Credentials = new NetworkCredential("service@mailer.example", "<smtp-password>");
                 MailClient.Timeout = 5000;
                 MailClient.SendCompleted += new SendCompletedEventHandler(SendCompletedCallback);

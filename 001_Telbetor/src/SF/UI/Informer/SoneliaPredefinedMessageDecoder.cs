@@ -11,7 +11,7 @@ namespace Telbetor.SF.UI.Informer
             string message = string.Empty;
             switch (predefinedMessage)
             {
-                case SoneliaPredefinedMessage.BT_F_07:
+                case SoneliaPredefinedMessage.ServiceLineF07:
                     message = "ObslugaLini_F-07";
                     break;
             }

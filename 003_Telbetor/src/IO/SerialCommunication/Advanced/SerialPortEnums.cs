@@ -114,6 +114,11 @@ public enum Parity : int
 	NoParity = 0,
 
 	/// <summary>
+	/// Alias of NoParity
+	/// </summary>
+	None = NoParity,
+
+	/// <summary>
 	/// The parity bit is set to keep the number of ones odd
 	/// </summary>
 	OddParity,
@@ -122,6 +127,11 @@ public enum Parity : int
 	/// The parity bit is set to keep the number of ones even
 	/// </summary>
 	EvenParity,
+
+	/// <summary>
+	/// Alias of EvenParity
+	/// </summary>
+	Even = EvenParity,
 
 	/// <summary>
 	/// The parity bit is always set to 1
@@ -139,6 +149,12 @@ public enum StopBits : int
 	/// One stop bit is set
 	/// </summary>
 	OneStopBit = 0,
+
+	/// <summary>
+	/// Aliases of OneStopBit
+	/// </summary>
+	One = OneStopBit,
+	ONESTOPBIT = OneStopBit,
 
 	/// <summary>
 	/// 1.5 stop bits are set
@@ -164,9 +180,19 @@ public enum DtrControl : int
 	Disabled = 0,
 
 	/// <summary>
+	/// Alias of Disabled
+	/// </summary>
+	Disable = Disabled,
+
+	/// <summary>
 	/// Enables the Data Terminal Ready (DTR) line when the device is opened and leaves it on
 	/// </summary>
 	Enabled,
+
+	/// <summary>
+	/// Alias of Enabled
+	/// </summary>
+	Enable = Enabled,
 
 	/// <summary>
 	/// Enables DTR handshaking. If handshaking is enabled, it is an error for the application to adjust the line by using the
@@ -188,9 +214,19 @@ public enum RtsControl : int
 	Disabled = 0,
 
 	/// <summary>
+	/// Alias of Disabled
+	/// </summary>
+	Disable = Disabled,
+
+	/// <summary>
 	/// Enables the Request to Send (RTS) line when device is opened and leaves it on
 	/// </summary>
 	Enabled,
+
+	/// <summary>
+	/// Alias of Enabled
+	/// </summary>
+	Enable = Enabled,
 
 	/// <summary>
 	/// Enables RTS handshaking. The driver raises the RTS line when the input buffer has less than one-half of

@@ -99,13 +99,13 @@ public abstract class SnapShot
     public abstract List<SnapShotFieldDefinitionHelper> GetSnapShotStructureDefinition(
         SnapShotStructureVersionsEnum structVersion);
 
-    public static string[] GetEnumNames<T>() where T : Enum
+    public static string[] GetEnumNames<T>() where T : System.Enum
     {
         var names = new List<string>();
 
-        foreach (var value in Enum.GetValues(typeof(T)))
+        foreach (var value in System.Enum.GetValues(typeof(T)))
         {
-            names.Add(Enum.GetName(typeof(T), value));
+            names.Add(System.Enum.GetName(typeof(T), value));
         }
 
         return names.ToArray();

@@ -469,8 +469,8 @@ public class ConfigurationPoint
     }
 
     /// <summary>
-    /// This follows the same pattern as Rev3, but the 256-byte name moves the N-PE byte to 405 and
-    /// the count to 411.
+    /// This follows the same pattern as Rev3, with the 256-byte name; the N-PE byte is at 407 and
+    /// the count at 413, where the Rev5 to Rev9 readers take them.
     /// </summary>
     private void GetBufferRev5()
     {
@@ -505,7 +505,7 @@ public class ConfigurationPoint
                 sourceWriter.Write((byte)0);
             }
 
-            ms.Position = 405;
+            ms.Position = 407;
 
             var byte_ = sourceReader.ReadByte();
             if (VoltageNPe)
@@ -513,10 +513,10 @@ public class ConfigurationPoint
             else
                 byte_ &= 253;
 
-            ms.Position = 405;
+            ms.Position = 407;
             sourceWriter.Write(byte_);
 
-            ms.Position = 411;
+            ms.Position = 413;
             switch (HarmonicCount)
             {
                 case HarmonicCountEnum.Count40:
@@ -539,8 +539,7 @@ public class ConfigurationPoint
     }
 
     /// <summary>
-    /// Rev6 and Rev7 have the N-PE byte at 407 and the count at 411, two bytes before the offset
-    /// their readers use.
+    /// Rev6 and Rev7 have the N-PE byte at 407 and the count at 413, as their readers use.
     /// </summary>
     private void GetBufferRev6()
     {
@@ -586,7 +585,7 @@ public class ConfigurationPoint
             ms.Position = 407;
             sourceWriter.Write(byte_);
 
-            ms.Position = 411;
+            ms.Position = 413;
             switch (HarmonicCount)
             {
                 case HarmonicCountEnum.Count40:
@@ -652,7 +651,7 @@ public class ConfigurationPoint
             ms.Position = 407;
             sourceWriter.Write(byte_);
 
-            ms.Position = 411;
+            ms.Position = 413;
             switch (HarmonicCount)
             {
                 case HarmonicCountEnum.Count40:
@@ -1000,9 +999,7 @@ public class ConfigurationPoint
             else
                 VoltageNPe = false;
 
-            // Rev5 reads the harmonic count at 413, but GetBufferRev5 writes it at 411 and the
-            // N-PE byte at 405 rather than 407, so a Rev5 frame read back after writing does not
-            // find its own values at the same offsets.
+            // Rev5 reads the harmonic count at 413, where GetBufferRev5 writes it.
             ms.Position = 413;
             var byte_ = sourceReader.ReadByte();
             switch (byte_)

@@ -86,9 +86,8 @@ public class Status
                 
         var gsmStatus = (ushort) reader.ReadUInt16();                
         this.GsmState = (ushort) (gsmStatus & 0x3F);
-        // Bits 10-12 shifted right by 6 land on bits 4-6, so the result is a multiple of 16 from 0
-        // to 112.
-        this.GsmCmeError = (ushort) ((gsmStatus & 0x1C00)>>6);
+        // Bits 10-12 hold the CME error, 0 to 7.
+        this.GsmCmeError = (ushort) ((gsmStatus & 0x1C00)>>10);
                 
                 
         this.SerialNumber = Encoding.ASCII.GetString(reader.ReadBytes(6));

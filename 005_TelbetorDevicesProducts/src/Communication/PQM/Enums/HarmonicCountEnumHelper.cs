@@ -2,9 +2,9 @@ using System;
 
 namespace Telbetor.Devices.Products.Communication.PQM.Enums
 {
-    public class HarmonicCountEnumHelper
+    public static class HarmonicCountEnumHelper
     {
-        public static int HarmonicCountEnumToInt(HarmonicCountEnum harmonicCount)
+        public static int HarmonicCountEnumToInt(this HarmonicCountEnum harmonicCount)
         {
             // Maps the enum to a harmonic count, with NotDefined as 0. Any other value throws.
             return harmonicCount switch

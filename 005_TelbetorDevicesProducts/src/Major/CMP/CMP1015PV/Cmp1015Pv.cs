@@ -1,5 +1,8 @@
 using Telbetor.Devices.Products.Communication.CEM.Families;
 using Telbetor.Devices.Products.Communication.CEM.Families.CMP1015PV.Enums;
+using Telbetor.Devices.ElvaLix;
+using Telbetor.Devices.ElvaLix.Containers;
+using Telbetor.Devices.Products.Major.Properties;
 
 namespace Telbetor.Devices.Products.Major.CMP.CMP1015PV;
 

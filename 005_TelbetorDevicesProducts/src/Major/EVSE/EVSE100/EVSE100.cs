@@ -1,7 +1,19 @@
 #region using
 
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Upgrade;
-using Telbetor.Devices.Products.Measurements.Uncertainty;
+using System.Drawing;
+using Telbetor.ComponentModel;
+using Telbetor.Devices.ElvaLix.Enum;
+using Telbetor.Devices.Measurements;
+using Telbetor.Devices.Measurments.Enums;
+using Telbetor.Devices.Products.Communication;
+using Telbetor.Devices.Products.Communication.Eeprom.Families;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Interfaces;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
+using Telbetor.Devices.Products.Major.Properties;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.CrossControlBoard.Enums;
 
 #endregion

@@ -15,8 +15,6 @@ using Telbetor.Devices.Products.Major.EVSE.EVSE100.ChargerUsbBoard;
 using Telbetor.Devices.Products.Major.EVSE.EVSE100.CrossControlBoard;
 using Telbetor.Devices.Products.Major.EVSE.EVSE100.MeasBoard;
 using Telbetor.Devices.Products.Major.MIC.MIC2511;
-using Telbetor.Devices.Products.Major.Radiation.ERM.ERM500;
-using Telbetor.Features.Features;
 using Telbetor.SF;
 using System.ComponentModel;
 using ElvaLix = Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix;
@@ -38,7 +36,7 @@ namespace Telbetor.Devices.Products.Major.EVSE.EVSE100
         ISettingsAutodetection,
         IDiscoverableDeviceController,
         IStatus,
-        ElvaLix.Interfaces.ISetup,
+        Communication.Eeprom.Families.ElvaLix.Interfaces.ISetup,
         IAdapters
     {
         private readonly Evse100Status _status;
@@ -149,7 +147,7 @@ namespace Telbetor.Devices.Products.Major.EVSE.EVSE100
             => _status.GetAllTestParameters();
 
 
-        public ElvaLix.Containers.SetupContainerBase GetSetup()
+        public Communication.Eeprom.Families.ElvaLix.Containers.SetupContainerBase GetSetup()
             => _status.GetSetup();
 
 

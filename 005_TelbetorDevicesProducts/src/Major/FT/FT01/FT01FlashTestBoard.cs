@@ -1,4 +1,21 @@
+using Telbetor.ComponentModel;
+using Telbetor.Devices.ElvaLix;
+using Telbetor.Devices.ElvaLix.Containers;
+using Telbetor.Devices.Products.Communication;
+using Telbetor.Devices.Products.Communication.Eeprom.Families;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.FT;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.MeasBoard;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.Interfaces;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
+using Telbetor.Devices.Products.Major.Properties;
+using RelayId = Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.Enums.RelayId;
+using Ranges = Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.Enums.Ranges;
+using StateId = Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.Enums.StateId;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatus;
@@ -364,7 +381,7 @@ public class FT01FlashTestBoard :
         Realizer.ClearAll();
     }
 
-    public (float frequency, float angle) CheckMeasureFreqAndAngle()
+    public (float, float) CheckMeasureFreqAndAngle()
     {
         return Realizer.CheckMeasureFreqAndAngle();
     }

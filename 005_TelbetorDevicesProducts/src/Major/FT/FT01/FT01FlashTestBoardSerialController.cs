@@ -2,6 +2,7 @@ using Telbetor.Devices.Eeprom.Extensions;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT98;
+using Telbetor.ComponentModel;
 using Telbetor.SF;
 
 namespace Telbetor.Devices.Products.Major.FT.FT01;
@@ -22,7 +23,7 @@ public class FT01FlashTestBoardSerialController : FT01FlashTestBoardSerialContro
     /// </summary>
     public FT01FlashTestBoardSerialController()
     {
-        ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.Normal;
+        ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
         foreach (var name in Enum.GetValues(typeof(Coefficients)))
             DeviceParameterMemoryLocation.Add(Enum.GetName(typeof(Coefficients), name)!, (ushort)(Coefficients)name);
     }

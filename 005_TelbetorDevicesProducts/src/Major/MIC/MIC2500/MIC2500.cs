@@ -2,7 +2,6 @@ using Telbetor.ComponentModel;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Measurments.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2500;
-using Telbetor.Devices.Products.Major.EEPROM;
 using Telbetor.Devices.Products.Major.Properties;
 
 namespace Telbetor.Devices.Products.Major.MIC.MIC2500;

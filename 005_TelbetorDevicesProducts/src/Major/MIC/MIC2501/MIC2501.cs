@@ -8,7 +8,6 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC30;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Upgrade;
-using Telbetor.Devices.Products.Major.EEPROM;
 using Telbetor.Devices.Products.Major.MIC.MIC30;
 using Telbetor.Devices.Products.Major.Properties;
 

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using Telbetor.ComponentModel;
-using Telbetor.Devices.ComponentInterfaces;
 using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Devices.ElvaLix;
 using Telbetor.Devices.ElvaLix.Containers;
@@ -216,7 +215,7 @@ public class MIC2511SerialController : SerialPortMultiDeviceController<MIC2511Se
         var measBoardResult = MeasBoard.Realizer.GetMeasurmentsContainer();
         var chargerUsbBoardResult = ChargerUsbBoard.Realizer.GetMeasurmentsContainer();
 
-        foreach (var key in measBoardResult.ContainerResults.Keys)
+        foreach (IdValueEnum key in measBoardResult.ContainerResults.Keys)
         {
             if (measBoardResult.ContainerResults[key] is float)
             {
@@ -224,7 +223,7 @@ public class MIC2511SerialController : SerialPortMultiDeviceController<MIC2511Se
             }
         }
 
-        foreach (var key in chargerUsbBoardResult.ContainerResults.Keys)
+        foreach (IdValueEnum key in chargerUsbBoardResult.ContainerResults.Keys)
         {
             if (chargerUsbBoardResult.ContainerResults[key] is float)
             {

@@ -70,7 +70,7 @@ namespace Telbetor.Devices.Products.Major.MIC.MIC5001
             var Timeouts = SerialPort.Timeouts;
             var Delays = SerialPort.Delays;
 
-            DeviceControlBlock.BaudRate = Baudrate.Baud115200;
+            DeviceControlBlock.BaudRate = Baudrate.Bauds115200;
             DeviceControlBlock.Parity = Parity.Even;
             DeviceControlBlock.StopBits = StopBits.One;
             DeviceControlBlock.ByteSize = 8;

@@ -23,6 +23,14 @@ namespace Telbetor.Devices.Products.Major.MIC.MIC5010
         where TFrameBuilder : MIC5010FrameBuilder, new()
     {
         #region Измерения
+        /// <summary>
+        /// Only the MIC-15k1 keeps a voltage range in its memory; the other models have nothing to
+        /// set here.
+        /// </summary>
+        public virtual void SetMeasureVoltageRange(byte range)
+        {
+        }
+
         public void SetMeasureVoltageChannel(byte range, byte track)
         {
              ((MIC5010SerialController<TSerialPortCommunication, TFrameBuilder>)Realizer).SetMeasureVoltageChannel(range, track);

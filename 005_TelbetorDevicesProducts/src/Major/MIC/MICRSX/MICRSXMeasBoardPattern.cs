@@ -1,11 +1,9 @@
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Eeprom;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.Enum;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2501;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX.MeasBoard;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.UniversalM4.Enum;
 using Telbetor.Devices.Products.Major.Properties;
 using Telbetor.SF;
 using System.Collections.Generic;
@@ -53,6 +51,8 @@ namespace Telbetor.Devices.Products.Major.MIC.MICRSX
         /// No firmware verification step is requested after upgrade.
         /// </summary>
         public FirmwareVerificationType GetFirmwareVerificationType() => FirmwareVerificationType.No;
+
+        public string GetUpgradeInstruction() => Properties.Resources.M_UpgradeInstruction;
 
         /// <summary>
         /// Calibration mode is set first, and only then is memory erased. The erase is issued while

@@ -1,4 +1,4 @@
-using Telbetor.Devices.IO.CommunicationParameters;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX.MeasBoard;
 
 namespace Telbetor.Devices.Products.Major.MIC.MICRSX
@@ -20,7 +20,7 @@ namespace Telbetor.Devices.Products.Major.MIC.MICRSX
 
             // Link format is 19200 baud, 8 data bits, even parity and one stop bit, with no
             // hardware or XON/XOFF flow control. RTS is held on and DTR is held off.
-            dcb.BaudRate = Telbetor.IO.SerialCommunication.Advanced.Baudrate.CBR_19200;
+            dcb.BaudRate = Telbetor.IO.SerialCommunication.Advanced.Baudrate.Bauds19200;
             dcb.Parity = Telbetor.IO.SerialCommunication.Advanced.Parity.EvenParity;
             dcb.StopBits = Telbetor.IO.SerialCommunication.Advanced.StopBits.One;
             dcb.ByteSize = (byte)8;

@@ -1,7 +1,6 @@
 using Telbetor.Devices.Eeprom;
 using Telbetor.Devices.Products.Major.Properties;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.Enum;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502.Enum;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502.Interfaces;
 using Telbetor.SF;

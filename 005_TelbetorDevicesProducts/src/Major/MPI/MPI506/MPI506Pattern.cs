@@ -29,6 +29,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Event = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums.Event;
+using Ranges = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506.Enums.Ranges;
+using RelayId = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506.Enums.RelayId;
 
 namespace Telbetor.Devices.Products.Major.MPI.MPI506
 {

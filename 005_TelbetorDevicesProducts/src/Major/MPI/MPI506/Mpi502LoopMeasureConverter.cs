@@ -1,7 +1,5 @@
-using Telbetor.Devices.Products.Communication.Eeprom.Families.EAK713;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.EAK713.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506.Enums;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X.Enums;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502.Container;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502.Enum;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502.Interfaces;
@@ -48,13 +46,31 @@ public class Mpi502LoopMeasureConverter<TSerialController> : IMeasurements
         };
 
         // Voltage is the unscaled RMS average of the SD1 range matching the requested channel.
-        result.Voltage = Mpi506.Realizer.MeasureNoScaleRmsAvg(ranges: rangesList[channel]).Rms;
+        result.Voltage = Mpi506.Realizer.MeasureNoScaleRmsAvg(range: rangesList[channel]).Rms;
 
         // Resistance is filled with the unscaled RMS of the SD2 loop range, measured after the
         // voltage and the same for every channel.
-        result.Resistance = Mpi506.Realizer.MeasureNoScaleRmsAvg(ranges: Ranges.U_SD2_LOOP_UP).Rms;
+        result.Resistance = Mpi506.Realizer.MeasureNoScaleRmsAvg(range: Ranges.U_SD2_LOOP_UP).Rms;
 
         return result;
     }
+
+    /// <summary>
+    /// The RE range of the same resistance, measured unscaled as the MPI-502 does.
+    /// </summary>
+    public float MeasureRcdRE(RcdREChannel channel)
+    {
+        var range = (RcdReRange)System.Enum.Parse(typeof(RcdReRange), channel.ToString().Replace("RcdRE", "RcdRe"));
+        return Mpi506.Realizer.RcdReCalibration(range);
+    }
+
+    // The MPI-506 has no counterpart of these MPI-502 channels.
+    public Communication.RmsAvgResult MeasurePreVoltage(PreVoltageChannel channel) => throw new NotSupportedException(channel.ToString());
+
+    public Communication.LoopVoltageMeasurementResult MeasureRpe(ResistancePEChannel channel) => throw new NotSupportedException(channel.ToString());
+
+    public RBeepRContVoltageCurrentResistanceMeasurementResult MeasureRBeepRContVoltageCurrentResistance(RContRBeepChannel channel, RContRBeepDacValue dacValue) => throw new NotSupportedException(channel.ToString());
+
+    public float MeasureRBeepRContGenerator(RContRBeepChannel channel, ushort dacValue) => throw new NotSupportedException(channel.ToString());
     #endregion
 }

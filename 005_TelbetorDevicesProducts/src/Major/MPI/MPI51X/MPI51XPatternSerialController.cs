@@ -21,7 +21,7 @@ using ICheckBootloaderMode = Telbetor.Devices.ICheckBootloaderMode;
 using ISettingsAutodetection = Telbetor.Devices.ISettingsAutodetection;
 using MeasureBoard = Telbetor.Devices.ElvaLix.Enum.MeasureBoard;
 using MeasureBoardSerialController = Telbetor.Devices.Products.Major.MPI.MPI51X.MeasBoard.MPI51XMeasBoardSerialController;
-using SerialPortDeviceControllerSettings = Telbetor.Devices.Products.Communication.Eeprom.Families.SerialPortDeviceControllerSettings;
+using SerialPortDeviceControllerSettings = Telbetor.Devices.SerialPortDeviceControllerSettings;
 
 namespace Telbetor.Devices.Products.Major.MPI.MPI51X
 {
@@ -73,7 +73,7 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI51X
             // board. Opening or closing through one affects traffic for both.
             CU = new ChargerUsbBoard.MPI51XChargerUsbBoard();
             ((ControlledDevice)CU).Controller = (DeviceController)new Telbetor.Devices.Products.Major.MPI.MPI51X.ChargerUsbBoard.MPI51XCChargerUsbBoardSerialController();
-            ((SerialPortDeviceController<Communication.Eeprom.Families.MIC2511.ChargerUsbBoard.MPI51XChargerUsbBoardSerialPortCommunication<Communication.Eeprom.Families.Mpi.MPI51X.ChargerUsbBoard.MPI51XChargerUsbBoardFrameBuilder>, Communication.Eeprom.Families.Mpi.MPI51X.ChargerUsbBoard.MPI51XChargerUsbBoardFrameBuilder,
+            ((SerialPortDeviceController<Communication.Eeprom.Families.Mpi.MPI51X.ChargerUsbBoard.MPI51XChargerUsbBoardSerialPortCommunication<Communication.Eeprom.Families.Mpi.MPI51X.ChargerUsbBoard.MPI51XChargerUsbBoardFrameBuilder>, Communication.Eeprom.Families.Mpi.MPI51X.ChargerUsbBoard.MPI51XChargerUsbBoardFrameBuilder,
                 SerialPortDeviceControllerSettings>)
                 ((object)((ControlledDevice)CU).Controller as ChargerUsbBoard.MPI51XCChargerUsbBoardSerialController)).SerialPort = SerialPort;
 

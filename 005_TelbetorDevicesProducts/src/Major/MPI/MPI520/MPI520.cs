@@ -85,6 +85,11 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI520
 			Realizer.RcdGeneratorTest(signalType, amplitude, multiplier, correction, periods);
 		}
 
+		public void RcdGeneratorTest(SignalType signalType, Communication.Eeprom.Families.MPI502.Enum.RcdCurrentRange currentRange, Communication.Eeprom.Families.MPI502.Enum.RCDMultiplier multiplier, bool correction, uint periods)
+		{
+			Realizer.RcdGeneratorTest(signalType, currentRange, multiplier, correction, periods);
+		}
+
 		/// <summary>
 		/// Проверка и настройка работоспособности устройства в фоновом режиме
 		/// </summary>

@@ -1,5 +1,4 @@
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Products.Communication.StandartCommands.Conceptions.IntegratedMeasurments;
 using Telbetor.Devices.Products.Communication.FS.Families.MPI520;
 using Telbetor.SF;
 

@@ -6,8 +6,6 @@ using Telbetor.Devices.Measurments.Enums;
 using Telbetor.Devices.Products.Communication;
 using Telbetor.Devices.Products.Communication.FS;
 using Telbetor.Devices.Products.Communication.FS.Families.MPI520;
-using Telbetor.Devices.Products.Major.Communication.Serial.MPI520;
-using Telbetor.Devices.Products.Major.MPI.Common;
 using Telbetor.Devices.Products.Major.Properties;
 using ReGenerationModesEnum = Telbetor.Devices.Products.Communication.FS.Families.MPI520.ReGenerationModesEnum;
 using ReIntegrationModeEnum = Telbetor.Devices.Products.Communication.FS.Families.MPI520.ReIntegrationModeEnum;
@@ -50,6 +48,11 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI525
 		public void RcdGeneratorTest(SignalType signalType, double amplitude, double multiplier, bool correction, uint periods)
 		{
 			Realizer.RcdGeneratorTest(signalType, amplitude, multiplier, correction, periods);
+		}
+
+		public void RcdGeneratorTest(SignalType signalType, Communication.Eeprom.Families.MPI502.Enum.RcdCurrentRange currentRange, Communication.Eeprom.Families.MPI502.Enum.RCDMultiplier multiplier, bool correction, uint periods)
+		{
+			Realizer.RcdGeneratorTest(signalType, currentRange, multiplier, correction, periods);
 		}
 		#endregion
 
@@ -195,11 +198,11 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI525
 					break;
 			}
 
-			// RANGE_PALETTE_NONE is never sent to the meter; it is replaced by RANGE_PALETTE_LO,
-			// so the call always carries a concrete palette.
+			// RANGE_PALETTE_NONE is never sent to the meter; it is replaced by the first palette,
+			// RANGE_PALETTE_RE, so the call always carries a concrete palette.
 			if (rangesID == RangesPaletteEnum.RANGE_PALETTE_NONE)
 			{
-				rangesID = RangesPaletteEnum.RANGE_PALETTE_LO;
+				rangesID = RangesPaletteEnum.RANGE_PALETTE_RE;
 			}
 			// Route and palette go over the link as single bytes, so enum values above 255 would
 			// be truncated.

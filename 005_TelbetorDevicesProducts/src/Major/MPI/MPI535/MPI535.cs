@@ -2,32 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Telbetor.Composition;
 using Telbetor.ComponentModel;
-using Telbetor.ComponentModel.Adapters;
 using Telbetor.Devices.Connecting;
 using Telbetor.Devices.Connecting.Api;
 using Telbetor.Devices.Connecting.Serial.Parameters;
 using Telbetor.Devices.Connecting.Serial.Settings;
 using Telbetor.Devices.Consts.Api;
-using Telbetor.Devices.Enums;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Measurments.Enums;
 using Telbetor.Devices.Products.Communication;
-using Telbetor.Devices.Products.Communication.ModBUS.Enums;
 using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530;
 using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530.Containers;
 using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530.Enums;
 using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530.Interfaces;
-using Telbetor.Devices.Products.Communication.ModBUS.Feeders;
 using Telbetor.Devices.Products.Communication.ModBUS.Interfaces;
-using Telbetor.Devices.Products.Communication.WithSerialNumber;
-using Telbetor.Devices.Products.Major.Consts;
 using Telbetor.Devices.Products.Major.Properties;
-using Telbetor.Generators;
-using Telbetor.Logging.Interfaces;
-using DeviceDiscoveryResult = Telbetor.Devices.Products.Communication.DeviceDiscoveryResult;
-using Device = Telbetor.Devices.Api.Device;
 
 
 namespace Telbetor.Devices.Products.Major.MPI.MPI535
@@ -225,7 +214,7 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI535
 		public void PrepareZMeasure(MeasureFunctionCodeZ functionCode, MeasureTypePreZRCD measureTypePreZRcd,
 			bool rpeOnly, bool plugFlip)
 		{
-			((IMeasurementZ)this).PrepareZMeasure(functionCode, measureTypePreZRcd, rpeOnly, plugFlip, true, 50);
+			PrepareZMeasure(functionCode, measureTypePreZRcd, rpeOnly, plugFlip, true, 50);
 		}
 
 		/// <summary>
@@ -558,7 +547,7 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI535
 			// Byte values 0x30 are ASCII '0', so the default PIN is "000". On this model EnterPin
 			// does nothing, so the call has no effect.
 			var pinNumberArray = new byte[] { 0x30, 0x30, 0x30 };
-			((IControllerTestability)this).EnterPin(pinNumberArray);
+			EnterPin(pinNumberArray);
 		}
 
 		/// <summary>

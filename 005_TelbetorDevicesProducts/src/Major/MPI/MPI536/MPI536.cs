@@ -8,7 +8,7 @@ using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530.Enums;
 using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530.Interfaces;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Measurments.Enums;
-using Telbetor.Devices.Products.Communication.ModBUS.Family;
+using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI540.Enums;
 using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530;
 using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI540.Interfaces;
 using Telbetor.Devices.Products.Major.Properties;
@@ -120,9 +120,9 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI536
 
         public void PrepareCurrentMeasurement(ClampType clampType)
         {
-            // Only T3320 clamps are accepted, and any other type throws. The clamp measurement is
+            // Only C3 clamps are accepted, and any other type throws. The clamp measurement is
             // then prepared through the C3 path.
-            if (clampType != ClampType.T3320)
+            if (clampType != ClampType.C3)
                 throw new NotSupportedException(Enum.GetName(typeof(ClampType), clampType));
             Realizer.PrepareMeasureClampsC3();
         }
@@ -183,6 +183,8 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI536
         /// value stored in this class.
         /// </summary>
         public bool IsCurrentClampCorrectableByUser() => false;
+
+        public void SetCurrentClampsCorrection(double currentClampsCorrection) => throw new NotSupportedException(nameof(SetCurrentClampsCorrection));
 
         public void PrepareReMeasure(MeasureFunctionCodeRe functionCode, GeneratorFrequencyRe generatorFrequency, double generatorVoltage)
         {
@@ -282,6 +284,8 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI536
         public void SetSerialNumber(string serialNumber) => Realizer.SetSerialNumber(serialNumber);
 
         public float LoadCoefficient(string coefficientName, MPI530Registers coefficientAddress) => Realizer.LoadCoefficient(coefficientName, coefficientAddress);
+
+        public void WriteCoefficient(string parameterName, float coefficientValue) => throw new NotSupportedException(nameof(WriteCoefficient));
 
         ushort IModBusCoefficientMemoryOperation.GetMemoryLocation(string parameterName) => Realizer.GetMemoryLocation(parameterName);
 

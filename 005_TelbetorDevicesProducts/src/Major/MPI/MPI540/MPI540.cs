@@ -13,7 +13,6 @@ using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530.Enums;
 using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530.Containers;
 using Telbetor.Devices.Products.Communication.PQM.Enums;
 using Telbetor.Devices.Products.Communication.PQM.Containers;
-using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI540.Containers;
 using Telbetor.Devices.Products.Major.Properties;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Measurments.Enums;
@@ -93,8 +92,8 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI540
 		}
 		public void PrepareCurrentMeasurement(Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530.Enums.ClampType clampType)
 		{
-			// Only plain clamps are accepted; other clamp types throw rather than falling back.
-			if (clampType != ClampType.Clamp)
+			// Only C3 clamps are accepted; other clamp types throw rather than falling back.
+			if (clampType != ClampType.C3)
 			{
 				throw new NotSupportedException(Enum.GetName(typeof(ClampType), clampType));
 			}

@@ -18,6 +18,9 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Upgrade;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Interfaces;
+using Ranges = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPIMP1.Enums.Ranges;
+using RelayId = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPIMP1.Enums.RelayId;
+using StateId = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPIMP1.Enums.StateId;
 
 
 using Telbetor.Devices.Products;

@@ -12,7 +12,7 @@ namespace Telbetor.Devices.Products.Major.MPI.MPIMP1
 	{
 		public MPIMP1PatternSerialController()
 		{
-			base.ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.MeterIsNotOnline;
+			base.ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
 
 			// Each enum member name becomes the lookup key and its numeric value the memory
 			// address, so renaming a member changes the key callers must use.

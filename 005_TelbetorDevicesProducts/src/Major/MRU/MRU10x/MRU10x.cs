@@ -29,6 +29,11 @@ namespace Telbetor.Devices.Products.Major.MRU.MRU10x
             return true;
         }
 
+        public override bool CheckCheckingMode()
+        {
+            return CheckCalibrationMode();
+        }
+
         public void SetRelays(Relays relay)
         {
             Realizer.SetRelays(relay);

@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 
 using Telbetor.ComponentModel;
-using Telbetor.Communication.Protocols.StandardFS.Operations;
-using Telbetor.Communication.Transport.Serial;
 using Telbetor.Devices.Measurements;
-using Telbetor.Devices.Products.Battery;
 using Telbetor.Devices.Products.Communication;
 using Telbetor.Devices.Products.Communication.FS;
 using Telbetor.Devices.Products.Communication.FS.Families.MRU200;
-using Telbetor.Devices.Products.Communication.FS.Realizers;
 using Telbetor.Devices.Products.Major.Properties;
-using Telbetor.Devices.Products.Major.SerialControllers;
 
 namespace Telbetor.Devices.Products.Major.MRU.MRU120
 {
@@ -130,6 +125,11 @@ namespace Telbetor.Devices.Products.Major.MRU.MRU120
             return Realizer.GetMemoryLocation(parameterName);
         }
 
+        public KnobPositionResult GetKnobPosition()
+        {
+            return Realizer.GetKnobPosition();
+        }
+
         public void SetSerialNumber(string serialNumber)
         {
             Realizer.SetSerialNumber(serialNumber);
@@ -196,6 +196,28 @@ namespace Telbetor.Devices.Products.Major.MRU.MRU120
         private double m_MultiplierFrequency16HzOffset = double.NaN;
 
 
+
+        public AutoZeroMeasureContainter GetAutoZeroMeasure() => Realizer.AutoZero();
+
+        public Re2PMeasureContainter GetRe2PMeasumerent(FrequencyEnum frequency, double autoZeroValue, bool autoZeroEnable) => Realizer.MeasureRe2P(frequency, autoZeroValue, autoZeroEnable);
+
+        public PreMeasureContainter GetPreMeasumerentRe3P() => Realizer.PreMeasureRe3P();
+
+        public Re3PMeasureContainter GetRe3PMeasumerent(FrequencyEnum frequency, VoltateEnum voltage) => Realizer.MeasureRe3P(frequency, voltage);
+
+        public Re4PMeasureContainter GetRe4PMeasumerent(FrequencyEnum frequency, VoltateEnum voltage) => Realizer.MeasureRe4P(frequency, voltage);
+
+        public Re3PClampsMeasureContainter GetRe3PCMeasumerent(FrequencyEnum frequency, VoltateEnum voltage, double clmapsCalibration) => Realizer.MeasureRe3PC(frequency, voltage, clmapsCalibration);
+
+        public Re2ClampsMeasureContainter GetRe2CMeasumerent(FrequencyEnum frequency, double clampsCalibration) => Realizer.MeasureRe2C(frequency, clampsCalibration);
+
+        public ResistivityMeasureContainter GetResistivityMeasumerent(FrequencyEnum frequency, int length) => Realizer.MeasureResistivity(frequency, length);
+
+        public ImpactMeasureContainter GetImpactyMeasumerent(FrequencyEnum frequency, RiseTimeEnum time) => Realizer.MeasureImpact(frequency, time);
+
+        public CurrentMeasureContainter GetCurrentMeasure(FrequencyEnum frequency, ClampTypesEnum clampTypes) => Realizer.MeasureCurrent(frequency, clampTypes);
+
+        public double GetClampsCalibration() => Realizer.ClampsCalibration();
 
         public CheckSupplyResult CheckSupply() => Realizer.CheckSupply();
 

@@ -3,7 +3,7 @@ using Telbetor.Devices.Measurments.Enums;
 using Telbetor.Devices.Products;
 using Telbetor.Devices.Products.Communication.FS;
 using Telbetor.Devices.Products.Communication.FS.Families.MRU200;
-using Telbetor.Devices.Products.Storaging;
+using Telbetor.ComponentModel;
 using System;
 using System.Collections.Generic;
 using AdcChannelsEnum = Telbetor.Devices.Products.Communication.FS.Families.MRU200.AdcChannelsEnum;
@@ -206,6 +206,14 @@ namespace Telbetor.Devices.Products.Major.MRU.MRU200
         public UInt16 GetMemoryLocation(string parameterName)
         {
             return Realizer.GetMemoryLocation(parameterName);
+        }
+
+        /// <summary>
+        /// Получает положение поворотного переключателя
+        /// </summary>
+        public KnobPositionResult GetKnobPosition()
+        {
+            return Realizer.GetKnobPosition();
         }
 
         /// <summary>

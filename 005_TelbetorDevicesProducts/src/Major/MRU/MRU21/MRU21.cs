@@ -1,9 +1,8 @@
 using Telbetor.ComponentModel;
 
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MRU20;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.MRU20.MRU20Parameters;
+using static Telbetor.Devices.Products.Communication.Eeprom.Families.MRU20.MRU20Parameters;
 using Telbetor.Devices.Products.Major.Properties;
-using Telbetor.Devices.Products.Serial;
 
 namespace Telbetor.Devices.Products.Major.MRU.MRU21;
 

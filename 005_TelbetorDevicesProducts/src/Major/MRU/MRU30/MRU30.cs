@@ -8,7 +8,6 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC30;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MRU;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MRU.Enums;
 using Telbetor.Devices.Products.Major.Properties;
-using Telbetor.Devices.Products.Serial;
 
 namespace Telbetor.Devices.Products.Major.MRU.MRU30;
 

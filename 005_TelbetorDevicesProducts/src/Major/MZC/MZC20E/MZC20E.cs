@@ -7,7 +7,6 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC30;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MZC20E;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MZC20E.Enums;
 using Telbetor.Devices.Products.Major.Properties;
-using Telbetor.Devices.Products.Serial;
 
 namespace Telbetor.Devices.Products.Major.MZC.MZC20E;
 

@@ -1,5 +1,5 @@
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MZC305;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.MZC305.MZC305Parameters;
+using static Telbetor.Devices.Products.Communication.Eeprom.Families.MZC305.MZC305Parameters;
 
 namespace Telbetor.Devices.Products.Major.MZC.MZC305;
 

@@ -1,6 +1,7 @@
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ERP1;
 using Telbetor.Devices.Products.Major.Properties;
 using Telbetor.ComponentModel;
+using Telbetor.Devices.Products.Communication.PQM.Enums;
 
 namespace Telbetor.Devices.Products.Major.Others.ERP1
 {

@@ -1,15 +1,12 @@
 using System;
 using Telbetor.Devices.Products.Communication;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650.Responses;
-using Telbetor.Devices.Products.Communication.Protocols.Common.Exceptions;
 using Telbetor.IO.SerialCommunication;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650.Enums;
 using Telbetor.Devices.Products.Major.Properties;
 using Telbetor.Devices.Communication.Exceptions;
 
 using Telbetor.Devices.Products.Communication.Eeprom.Families;
-using Telbetor.Devices.Products.Communication.Protocols.Common.Requests;
 
 namespace Telbetor.Devices.Products.Major.Others.MMR650
 {

@@ -162,7 +162,7 @@ namespace Telbetor.Devices.Products.Major.Others.MRP201
         {
             // Uncertainty is computed by the MRP201-specific formula for the given function and
             // value.
-            return Measurements.UncertaintyOfMeasurement.UncertaintyMRP201(measurmentValue, measurementFunction);
+            return UncertaintyOfMeasurement.UncertaintyMRP201(measurmentValue, measurementFunction);
         }
 
         /// <summary>

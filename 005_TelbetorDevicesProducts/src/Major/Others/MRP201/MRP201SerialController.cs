@@ -3,7 +3,6 @@ namespace Telbetor.Devices.Products.Major.Others.MRP201
     using Telbetor.ComponentModel;
     using Telbetor.Devices.Loggers;
     using Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502;
-    using Telbetor.Devices.SerialCommunication.Extensions;
     using Telbetor.IO.SerialCommunication;
     using Telbetor.IO.SerialCommunication.Advanced;
     using Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502.Enum;
@@ -166,10 +165,10 @@ namespace Telbetor.Devices.Products.Major.Others.MRP201
             var communicationTimeouts = SerialPort.Timeouts;
 
             // BAUDRATE_9600
-            deviceControlBlock.BaudRate = Baudrate.BAUDRATE_9600;
+            deviceControlBlock.BaudRate = Baudrate.Bauds9600;
 
             // Parity: NONE;
-            deviceControlBlock.Parity = Parity.NONE;
+            deviceControlBlock.Parity = Parity.NoParity;
 
             // Stopbits: ONE;
             deviceControlBlock.StopBits = StopBits.ONESTOPBIT;
@@ -181,9 +180,9 @@ namespace Telbetor.Devices.Products.Major.Others.MRP201
             deviceControlBlock.EofCharacter = (byte)200;
 
             // Managing the sending data flow
-            deviceControlBlock.RtsControl = RtsControl.ENABLE;
+            deviceControlBlock.RtsControl = RtsControl.Enabled;
             // RTS is held on and DTR off, with no hardware or XON/XOFF handshaking.
-            deviceControlBlock.DtrControl = DtrControl.DISABLE;
+            deviceControlBlock.DtrControl = DtrControl.Disabled;
             deviceControlBlock.OutXCtsFlow = false;
             deviceControlBlock.OutXDsrFlow = false;
 

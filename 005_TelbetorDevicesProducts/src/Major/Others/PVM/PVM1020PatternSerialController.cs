@@ -24,7 +24,7 @@ namespace Telbetor.Devices.Products.Major.Others.PVM
             // Each Coefficients member is registered under its own name, with its numeric value
             // used as the memory address. Adding an enum member adds an address, and two members
             // with the same name would make Add throw.
-            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.PvmPattern;
+            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
 
             //Координаты ячеек памяти в устройстве
             foreach (Coefficients coefficient in Enum.GetValues(typeof(Coefficients)))

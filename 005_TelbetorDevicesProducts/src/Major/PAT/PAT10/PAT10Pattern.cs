@@ -14,14 +14,15 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Upgrade;
-using Telbetor.Devices.Products.Communication.Eeprom.Interfaces;
-using Telbetor.Devices.Products.Industrial.PAT;
 using System;
 using System.Collections.Generic;
-using Enums = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.Enums;
 
 namespace Telbetor.Devices.Products.Major.PAT.PAT10
 {
+	// Inside the namespace, so that Enums names this alias rather than the Telbetor.Enums namespace.
+	using Enums = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.Enums;
+	using RelayId = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Enums.RelayId;
+	using Ranges = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Enums.Ranges;
 	public abstract class PAT10Pattern<TSerialController, TPAT10SerialPortCommunication> : //шаблон управления устройством нового формата построенного на прототипе PAT10
 		EepromProductPattern<TSerialController, TPAT10SerialPortCommunication, PAT10FrameBuilder>,
 		IResetDiagnosticTimers,
@@ -321,6 +322,102 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT10
 		{
 			// No firmware verification is requested for this device.
 			return FirmwareVerificationType.No;
+		}
+
+		/// <summary>
+		/// The battery is read on the accumulator range and the charger on the supply range.
+		/// </summary>
+		public float MeasureLowBatt()
+		{
+			return Realizer.CheckMeasure(Ranges.RANGE_U_ACU);
+		}
+		public float MeasureCharge()
+		{
+			return Realizer.CheckMeasure(Ranges.RANGE_U_SUPPLY);
+		}
+		public WelderVoltageMeasureResult WelderVoltage(WelderVoltageMeasureInput welderVoltageMeasureInput)
+		{
+			return Realizer.WelderVoltage(welderVoltageMeasureInput);
+		}
+		public RpeAutoZeroMeasureResult RpeAutoZero(RpeAutoZeroMeasureInput rpeMeasureAutoZeroInput)
+		{
+			return Realizer.RpeAutoZero(rpeMeasureAutoZeroInput);
+		}
+		public PowerMeasureResult Power(PowerMeasureInput powerMeasureInput)
+		{
+			return Realizer.Power(powerMeasureInput);
+		}
+		public void PowerStart(PowerMeasureInput powerMeasureInput)
+		{
+			Realizer.PowerStart(powerMeasureInput);
+		}
+		public PowerMeasureResult PowerResult()
+		{
+			return Realizer.PowerResult();
+		}
+		public IpeMeasureResult Ipe(IpeMeasureInput ipeMeasureInput)
+		{
+			return Realizer.Ipe(ipeMeasureInput);
+		}
+		public IlMeasureResult Il(IlMeasureInput ilMeasureInput)
+		{
+			return Realizer.Il(ilMeasureInput);
+		}
+		public void IlStart(IlMeasureInput ilMeasureInput)
+		{
+			Realizer.IlStart(ilMeasureInput);
+		}
+		public IlMeasureResult IlReadResult()
+		{
+			return Realizer.IlReadResult();
+		}
+		public void RcdCurrentTest(RcdCurrentTestInput rcdCurrentTestInput)
+		{
+			Realizer.RcdCurrentTest(rcdCurrentTestInput);
+		}
+		public void StopMeasure()
+		{
+			Realizer.StopMeasure();
+		}
+		public void ResetSetupSettings()
+		{
+			Realizer.ResetSetupSettings();
+		}
+		public void ClearMemory()
+		{
+			Realizer.ClearMemory();
+		}
+		public void UpgradeEraseMemoryEnterCalibrationMode()
+		{
+			Realizer.UpgradeEraseMemoryEnterCalibrationMode();
+		}
+		public void UpgradeSendPage(ushort pageNumber, byte[] quarterPage)
+		{
+			Realizer.UpgradeSendPage(pageNumber, quarterPage);
+		}
+		public void UpgradeSendCrcAndComplete(ushort crc)
+		{
+			Realizer.UpgradeSendCrcAndComplete(crc);
+		}
+		public bool CheckBootloaderMode()
+		{
+			return Realizer.CheckBootloaderMode();
+		}
+		/// <summary>
+		/// Each model names its own firmware file.
+		/// </summary>
+		public abstract string GetFirmwareFileName(string deviceTypes);
+		/// <summary>
+		/// The family has no device types (see GetDeviceTypes), so the type is the empty one.
+		/// </summary>
+		public string ObtainDeviceType()
+		{
+			return string.Empty;
+		}
+		public string GetUpgradeInstruction()
+		{
+			// There is no manual upgrade instruction for this family, as for the PAT-86.
+			return string.Empty;
 		}
 
 		private Enums.RcdGeneratorCurrent GetRcdCurrentFromCalibrationSettings(Enums.CalibrationSetting calibrationSetting)

@@ -23,9 +23,9 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT10
         /// </summary>
         public PAT10PatternSerialController()
         {
-            // The controller's visible settings are set to Custom here, so every PAT10-family
-            // controller built on this pattern shares one setting and one EEPROM address table.
-            this.ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.Custom;
+            // Every PAT10-family controller built on this pattern shares one visibility setting
+            // and one EEPROM address table.
+            this.ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
             // Each named calibration value takes four bytes, so the addresses step by 4 from 0 up
             // to 312, leaving the last value at bytes 312 to 315. A new entry belongs at 316, and
             // the name must stay unique, because adding the same key twice to a dictionary throws

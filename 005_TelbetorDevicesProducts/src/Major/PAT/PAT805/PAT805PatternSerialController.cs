@@ -1,5 +1,4 @@
 using Telbetor.Devices.Communication;
-using Telbetor.Devices.Parameters;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT805;
 using Telbetor.SF;
 
@@ -16,7 +15,7 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT805
     {
       // Settings are addressed by name, so each name below must match the parameter name used
       // elsewhere exactly.
-      ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.ByString;
+      ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
       // Dictionary Add throws on a duplicate key, so a derived controller must not register any
       // name that already appears here.
       DeviceParameterMemoryLocation.Add("COEF_U_L_N_a", 0);

@@ -16,9 +16,9 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT815
         /// </summary>
         public PAT815PatternSerialController()
         {
-            // Exposes the CRC update setting for this controller, so calibration tools can offer
-            // CRC refresh after writing coefficients.
-            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.UpdateCrc;
+            // The settings of this controller are shown like any other's (they neither hide nor
+            // stay above the others).
+            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
             // Header fields sit below the coefficient block; HW_Version at 0x0006 and HW_Upgrade
             // at 0x0010 leave a 10-byte span between them.
             DeviceParameterMemoryLocation.Add("HW_Version", 0x0006);
@@ -177,6 +177,26 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT815
             // 4-byte spacing and ends the table at 0x49F.
             DeviceParameterMemoryLocation.Add("COEFF_RCDI_LEAK_R_S", 0x498);
             DeviceParameterMemoryLocation.Add("COEFF_RCDI_LEAK_R_R", 0x49C);
+        }
+
+        /// <summary>
+        /// The checking (CTL) time stamped in the meter's memory: six BCD bytes, year from 2000,
+        /// month, day, hour, minute and second, as SetCheckingTime sends them.
+        /// </summary>
+        public System.DateTime CalibrationTime
+        {
+            get
+            {
+                var address = GetMemoryLocation(nameof(CalibrationTime));
+                var bcd = new int[6];
+                for (var i = 0; i < bcd.Length; i++)
+                {
+                    var value = ReadByte((ushort)(address + i));
+                    bcd[i] = (value >> 4) * 10 + (value & 0x0F);
+                }
+
+                return new System.DateTime(2000 + bcd[0], bcd[1], bcd[2], bcd[3], bcd[4], bcd[5]);
+            }
         }
     }
 }

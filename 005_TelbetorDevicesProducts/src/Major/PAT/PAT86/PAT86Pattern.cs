@@ -1,24 +1,15 @@
 using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Devices.ElvaLix.Containers;
-using Telbetor.Devices.Helpers;
 using Telbetor.Devices.Interfaces;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Measurments.Enums;
 using Telbetor.Devices.Products.Communication;
-using Telbetor.Devices.Products.Communication.Containers;
-using Telbetor.Devices.Products.Communication.DataProviders;
-using Telbetor.Devices.Products.Communication.DataProviders.Enums;
-using Telbetor.Devices.Products.Communication.DataProviders.Measurement;
-using Telbetor.Devices.Products.Communication.DataProviders.PAT.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers.Pat9;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Interfaces;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.IResetAllSetup;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.IResetDiagnosticTimers;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.IResetSetupSettings;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.ICalibrationDate;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC30.ICalibrationTime;
+using Telbetor.Devices.Products.Communication.Eeprom.Families;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC30;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.Interfaces;
@@ -28,8 +19,6 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containe
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Upgrade;
-using Telbetor.Devices.Products.Enums;
-using Telbetor.Devices.Products.Major.PAT._78;
 using Telbetor.Devices.Products.Properties;
 using System;
 using System.Collections.Generic;
@@ -42,10 +31,21 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT86
     /// the members that add logic are the mode check, the Rpe current limit and the calibration
     /// setup steps.
     /// </summary>
-    public abstract class PAT86Pattern<TSerialController>: EepromProductPattern<TSerialController, PAT86SerialPortCommunication<PAT86FrameBuilder>, PAT86FrameBuilder>, ISetMacAddress, IPatMeasurmentResult,
+    public abstract class PAT86Pattern<TSerialController> : PAT86Pattern<TSerialController, PAT86SerialPortCommunication<PAT86FrameBuilder>, PAT86FrameBuilder>
+         where TSerialController: PAT86PatternSerialController, new()
+    {
+    }
+
+    /// <summary>
+    /// The same pattern over any communication of the PAT-86 protocol (for example the PAT-9xR
+    /// measurement board's).
+    /// </summary>
+    public abstract class PAT86Pattern<TSerialController, TSerialPortCommunication, TFrameBuilder>: EepromProductPattern<TSerialController, TSerialPortCommunication, TFrameBuilder>, ISetMacAddress, IPatMeasurmentResult,
          IPatCalibration, IUnSetAllRelay, IMemoryDeviceParameter, ISerialNumber, IDiscoverableDeviceController, ICalibrationTime, IResetDiagnosticTimers, IUncertaintyOfMeasurement, IUpgrade, IControllerTestability,
         IStatus, ISetup, IAdapters, IDebug, IResetAllSetup, IServiceCounters, IUpdateProcess, ICalibrationDate, INextCalibrationDate, IResetSetupSettings, ICheckBootloaderMode, IAdjustmentPrimitiveFunctionPat9x, IGetMacAddress
-         where TSerialController: PAT86PatternSerialController, new()
+         where TSerialController: PAT86SerialController<TSerialPortCommunication, TFrameBuilder>, new()
+         where TSerialPortCommunication : PAT86SerialPortCommunication<TFrameBuilder>, new()
+         where TFrameBuilder : PAT86FrameBuilder, new()
     {
         /// <summary>
         /// Constructor
@@ -128,6 +128,20 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT86
         public void SetMacAddress(MacAddressInterfaceEnum interfaceType, string macAddress)
         {
             Realizer.SetMacAddress(interfaceType, macAddress);
+        }
+
+        /// <summary>
+        /// The PAT-86 protocol has no meter type or UI transmission orders, as on the MPI-MP1
+        /// pattern.
+        /// </summary>
+        public void SetMeterType()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void SetCloseTransmitionUi()
+        {
+            throw new NotImplementedException();
         }
 
         public string GetMacAddress(MacAddressInterfaceEnum typeInterface)

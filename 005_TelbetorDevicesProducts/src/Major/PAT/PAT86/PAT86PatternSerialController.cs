@@ -1,13 +1,7 @@
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Interfaces.Emc;
-using Telbetor.Devices.Mixed;
-using Telbetor.Devices.Model;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Commands;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Emc;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.ModelContainers;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.ModelData;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Results;
 
 namespace Telbetor.Devices.Products.Major.PAT.PAT86
 {
@@ -24,7 +18,7 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT86
             // The EMC handler is given this controller, so it is created once per controller
             // instance and lives as long as it does.
             _EmcController = new Pat86EmcController(this);
-            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.Pat86;
+            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
             #region < Инициализация структуры памяти прибора PARAMETRS > (локальная)
             // Each calibration value occupies four bytes, so consecutive entries step by 4, e.g.
             // U_MAINS_LN_A at 0x0000 and U_MAINS_LN_B at 0x0004. A new entry after INAux_B would

@@ -6,7 +6,6 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT97X.CrossControlBoard;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT97X.CrossControlBoard.Upgrade;
-using Telbetor.Devices.Products.Communication.Eeprom.Interfaces;
 using Telbetor.Devices.Products.Major.Properties;
 using System.Collections.Generic;
 
@@ -353,5 +352,18 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT97X
         #endregion
 
         #endregion
+
+        /// <summary>
+        /// The modes are not read back from this board, as on the PAT-98 cross control board.
+        /// </summary>
+        public override bool CheckCalibrationMode()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public override bool CheckCheckingMode()
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

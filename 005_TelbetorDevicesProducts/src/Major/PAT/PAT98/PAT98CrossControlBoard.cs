@@ -17,6 +17,10 @@ using Telbetor.Devices.Products.Major.Properties;
 
 namespace Telbetor.Devices.Products.Major.PAT.PAT98
 {
+    // The cross control board's own relays and states, not the PAT-86 ones of the same names.
+    using RelayId = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT97X.CrossControlBoard.Enums.RelayId;
+    using StateId = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT97X.CrossControlBoard.Enums.StateId;
+
     /// <summary>кросс плата ПАТ98</summary>
     [ComponentDataStoragePlace("PAT98CC")]
     public class PAT98CrossControlBoard :

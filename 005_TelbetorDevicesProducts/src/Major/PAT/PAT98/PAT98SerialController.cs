@@ -5,13 +5,14 @@ using Telbetor.Devices.ElvaLix.Enum;
 using Telbetor.Devices.Interfaces.Emc;
 using Telbetor.Devices.Products;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT97X.CrossControlBoard;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT98;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT98.ChargerUsbBoard;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT98.MeasureBoardMpi;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT98.ChargerUsbBoard;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT9XR;
 using Telbetor.Devices.Products.Communication.Eeprom.PAT.PAT98.IStatus;
 using Telbetor.Devices.Products.Major.FT.FT01;
@@ -215,9 +216,9 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT98
         {
             return measureBoard switch
             {
-                MeasureBoard.MB_Pat => MB_PAT.Realizer.FakeMeasurementRead(measurementType),
+                MeasureBoard.MB_PAT => MB_PAT.Realizer.FakeMeasurementRead(measurementType),
                 MeasureBoard.MB_MPI => MB_MPI.Realizer.FakeMeasurementRead(measurementType),
-                MeasureBoard.FT_Test => FT.Realizer.FakeMeasurementRead(measurementType),
+                MeasureBoard.FT => FT.Realizer.FakeMeasurementRead(measurementType),
                 _ => throw new System.NotImplementedException()
             };
         }
@@ -226,13 +227,13 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT98
         {
             switch (measureBoard)
             {
-                case MeasureBoard.MB_Pat:
+                case MeasureBoard.MB_PAT:
                     MB_PAT.Realizer.FakeMeasurementWrite(measurementType, measValue);
                     break;
                 case MeasureBoard.MB_MPI:
                     MB_MPI.Realizer.FakeMeasurementWrite(measurementType, measValue);
                     break;
-                case MeasureBoard.FT_Test:
+                case MeasureBoard.FT:
                     FT.Realizer.FakeMeasurementWrite(measurementType, measValue);
                     break;
                 default:
@@ -246,7 +247,7 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT98
         {
             switch (measureBoard)
             {
-                case MeasureBoard.MB_Pat:
+                case MeasureBoard.MB_PAT:
                     MB_PAT.Realizer.WriteErrorsToFakeDevice(programError, systemErrors, chargingErrors, chargingFlags, resultsFlags,
                         statusFlags, batteryState, warnings);
                     break;
@@ -254,7 +255,7 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT98
                     MB_MPI.Realizer.WriteErrorsToFakeDevice(programError, systemErrors, chargingErrors, chargingFlags, resultsFlags,
                         statusFlags, batteryState, warnings);
                     break;
-                case MeasureBoard.FT_Test:
+                case MeasureBoard.FT:
                     FT.Realizer.WriteErrorsToFakeDevice(programError, systemErrors, chargingErrors, chargingFlags, resultsFlags,
                         statusFlags, batteryState, warnings);
                     break;

@@ -7,8 +7,6 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPIMP1;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT98;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT98.MeasureBoardMpi;
-using Telbetor.Devices.Products.Controllers;
-using Telbetor.Devices.Products.Eeprom;
 using Telbetor.Devices.Products.Major.MPI.MPIMP1;
 using Telbetor.Devices.Products.Major.Properties;
 using Telbetor.SF;
@@ -94,6 +92,14 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT9XMPI
         public override string DeviceNameSubString(string deviceName)
         {
             return deviceName.Substring(10, 7);
+        }
+
+        /// <summary>
+        /// Loads the fake device's default protocol profile: fake measurement 67 set to 94.
+        /// </summary>
+        public void SetDefaultProtocol()
+        {
+            FakeMeasurementWrite(67, 94.0f);
         }
     }
 }

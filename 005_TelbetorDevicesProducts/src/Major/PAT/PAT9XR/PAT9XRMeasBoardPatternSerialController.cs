@@ -13,7 +13,7 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT9XR
 		public PAT9XRMeasBoardPatternSerialController()
 		{
 			// This sets which group of controller settings is shown for this board.
-			ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.General;
+			ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
 			// Each entry maps a parameter name to a byte address in the board's memory. Every slot
 			// is 4 bytes wide, so consecutive addresses differ by 4. For example, U_MAINS_LN_B at
 			// 4 follows U_MAINS_LN_A at 0. Most names come in _A/_B pairs stored next to each

@@ -14,7 +14,7 @@ namespace Telbetor.Devices.Products.Major.PAT97X.CrossControlBoard
         /// </summary>
         public PAT97XCrossControlBoardSerialController()
         {
-            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NewSettings;
+            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Telbetor.Devices.Products.Major.PAT98.CrossControlBoard
         /// </summary>
         public PAT98CrossControlBoardSerialController()
         {
-            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NewSettings;
+            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
             EmcController = new PAT97XCrossControlBoardEmcController(this);
         }
 

@@ -14,13 +14,9 @@ using Telbetor.Devices.Products.Communication.PQM.Families.PQM7XX.Enums;
 using Telbetor.Devices.Products.Communication.PQM.Enums;
 using Telbetor.Devices.Products.Communication.PQM.Families.PQM7XX.PQM700;
 using Telbetor.Devices.Products.Communication.PQM.Interfaces;
-using Telbetor.Devices.Products.Communication.PQM.Interfaces.Calibrate;
-using Telbetor.Devices.Products.Communication.PQM.Interfaces.Configuration;
-using Telbetor.Devices.Products.Communication.PQM.Interfaces.Measurement;
 using Telbetor.Devices.Products.Enums;
 using Telbetor.Devices.Products.Major.PQM.PQM701;
 using Telbetor.Devices.Products.Properties;
-using Telbetor.Elements;
 
 namespace Telbetor.Devices.Products.Major.PQM.PQM701
 {
@@ -254,6 +250,10 @@ namespace Telbetor.Devices.Products.Major.PQM.PQM701
         public ushort GetMemoryLocation(string parameterName)
         {
             return Realizer.GetMemoryLocation(parameterName);
+        }
+        public bool TryGetMemoryLocation(string parameterName, out ushort location)
+        {
+            return Realizer.DeviceParameterMemoryLocation.TryGetValue(parameterName, out location);
         }
         //ICoefficientMemoryOperation
 

@@ -1,4 +1,3 @@
-using Telbetor.Common;
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Detection;
 using Telbetor.Devices.Measurements;
@@ -557,7 +556,7 @@ namespace Telbetor.Devices.Products.Major.PQM.PQM701
                 var timeouts = SerialPort.Timeouts;
                 // Fixed link parameters: 921600 baud, 8 data bits, even parity, one stop bit, no
                 // hardware or XON/XOFF flow control.
-                deviceControlBlock.BaudRate = Baudrate.B921600;
+                deviceControlBlock.BaudRate = Baudrate.Bauds921600;
                 deviceControlBlock.Parity = Parity.Even;
                 deviceControlBlock.StopBits = StopBits.One;
                 deviceControlBlock.ByteSize = 8;

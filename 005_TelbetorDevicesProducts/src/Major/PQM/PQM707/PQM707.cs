@@ -30,7 +30,7 @@ namespace Telbetor.Devices.Products.Major.PQM.PQM707
 		IMeasurementOperation,
 		IAccessories,
 		IOutPuts,
-		IStatus,
+		Communication.PQM.Interfaces.IStatus,
 		IUncertaintyOfMeasurement,
 		IVirtualableModule,
 		IAccess,

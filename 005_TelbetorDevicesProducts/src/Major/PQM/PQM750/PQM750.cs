@@ -66,9 +66,9 @@ namespace Telbetor.Devices.Products.Major.PQM.PQM750
 
         public void EnterDefaultPin()
         {
-            // The default PIN is four bytes, while the PQM707 default is three. Keep the length
-            // the model expects when changing either one.
-            Realizer.EnterPin(new byte[] { 0x30, 0x30, 0x30, 0x30 });
+            // The default PIN "0000" goes as eight bytes, each digit followed by 0x00: the length
+            // the enter-PIN frame of this model carries (the PQM707 default is three bytes).
+            Realizer.EnterPin(new byte[] { 0x30, 0x00, 0x30, 0x00, 0x30, 0x00, 0x30, 0x00 });
         }
 
         public void EnterPin(byte[] pinNumber)

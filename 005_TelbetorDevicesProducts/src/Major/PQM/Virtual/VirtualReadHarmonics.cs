@@ -51,7 +51,7 @@ public class VirtualReadHarmonics
         const float amplSine = 10;
         // One full sine period across the table, so values run from 5 to 25 around a middle of 15
         // before fluctuation.
-        var k = 2 * MathF.PI / result.Length;
+        var k = 2 * (float)Math.PI / result.Length;
         for (var i = 0; i < result.Length; i++)
         {
             var value = amplSine * (float)Math.Sin(k * i) + midLevelSine;
@@ -84,7 +84,7 @@ public class VirtualReadHarmonics
     {
         // Random offset in [-0.5, 0.5) times the percent; with 1 % a value of 230 falls within
         // 228.85 to 231.15.
-        var deltaValuePerToHundred = ((new Random().NextSingle() - 0.5f) * fluctuationPercent);
+        var deltaValuePerToHundred = (((float)new Random().NextDouble() - 0.5f) * fluctuationPercent);
         var fluctuationValue = value * (100 + deltaValuePerToHundred) / 100;
         return fluctuationValue;
     }

@@ -94,7 +94,6 @@ public class VirtualReadPhases
                 GetFakeValue(PqmFakeData.KfactorL3), fluctuatingValue),
         } : new Phase();
 
-        // Udc of the neutral is taken from the IrmsN value.
         var phaseN = isPhaseN ? new Phase
         {
             Urms = GetFluctuatingValue(_pqmFakeDataCollection.
@@ -102,7 +101,7 @@ public class VirtualReadPhases
             UrmsP2P = GetFluctuatingValue(_pqmFakeDataCollection.
                 GetFakeValue(PqmFakeData.UrmsP2PN), fluctuatingValue),
             Udc = GetFluctuatingValue(_pqmFakeDataCollection.
-                GetFakeValue(PqmFakeData.IrmsN), fluctuatingValue),
+                GetFakeValue(PqmFakeData.UdcN), fluctuatingValue),
             Irms = GetFluctuatingValue(_pqmFakeDataCollection.
                 GetFakeValue(PqmFakeData.IrmsN), fluctuatingValue),
             Idc = GetFluctuatingValue(_pqmFakeDataCollection.
@@ -150,7 +149,7 @@ public class VirtualReadPhases
     /// </summary>
     private float GetFluctuatingValue(float value, float fluctuationPercent)
     {
-        var deltaValuePerToHundred = ((new Random().NextSingle() - 0.5f) * fluctuationPercent);
+        var deltaValuePerToHundred = (((float)new Random().NextDouble() - 0.5f) * fluctuationPercent);
         var fluctuationValue = value * (100 + deltaValuePerToHundred) / 100;
         return fluctuationValue;
     }

@@ -24,7 +24,6 @@ namespace Telbetor.Devices.Products.Major.PVM.PVM1530
 	using System.Linq;
 	using Eeprom;
 	using ElvaLix;
-	using MIC30;
 	using Communication.Eeprom.Families.MIC2511;
 	using Communication.Eeprom.Families;
 	using Measurements;
@@ -162,7 +161,7 @@ namespace Telbetor.Devices.Products.Major.PVM.PVM1530
 
 			// Only float and byte results are kept from the measurement board; a key with any
 			// other type is skipped. If both boards report the same key, Add throws.
-			foreach (var key in measurmentsMeasBoard.ContainerResults.Keys)
+			foreach (IdValueEnum key in measurmentsMeasBoard.ContainerResults.Keys)
 			{
 				if (measurmentsMeasBoard.ContainerResults[key] is float)
 				{
@@ -175,7 +174,7 @@ namespace Telbetor.Devices.Products.Major.PVM.PVM1530
 				}
 			}
 
-            foreach (var key in measurmentsChargerUsbBoard.ContainerResults.Keys)
+            foreach (IdValueEnum key in measurmentsChargerUsbBoard.ContainerResults.Keys)
             {
                 if (measurmentsChargerUsbBoard.ContainerResults[key] is float)
                 {
@@ -183,21 +182,21 @@ namespace Telbetor.Devices.Products.Major.PVM.PVM1530
                 }
             }
             // The charge level is a signed byte and is added on its own, since the float filter
-            // above would skip it; a missing IdSoc key throws.
-            measurements.Add(IdValueEnum.IdSoc, (sbyte)measurmentsChargerUsbBoard.ContainerResults[IdValueEnum.IdSoc]);
+            // above would skip it; a missing state-of-charge key throws.
+            measurements.Add(IdValueEnum.ID_VALUE_INT8_PERCENTAGE_STATE_OF_CHARGE, (sbyte)measurmentsChargerUsbBoard.ContainerResults[IdValueEnum.ID_VALUE_INT8_PERCENTAGE_STATE_OF_CHARGE]);
 
-			IdMeasStateTypeEnum measurementState = (IdMeasStateTypeEnum)measurements.GetDoubleValue(IdValueEnum.IdMeasState);
+			IdMeasStateTypeEnum measurementState = (IdMeasStateTypeEnum)measurements.GetDoubleValue(IdValueEnum.ID_VALUE_UINT8_MEAS_STATE);
             // A sweep is fetched once per completed measurement. After the fetch, the arrays are
             // only cleared and the fetch re-armed when the state leaves COMPLETED, so a
             // measurement that stays completed is not read again.
             if (_waitForNewArrayValues == true && measurementState == IdMeasStateTypeEnum.MEAS_STATE_COMPLETED)
             {
-				object dataFrom = measurmentsMeasBoard.ContainerResults[IdValueEnum.IdSignalDac];
-				object dataTo = measurmentsMeasBoard.ContainerResults[IdValueEnum.IdSweepScale];
-				object dataVarId = measurmentsMeasBoard.ContainerResults[IdValueEnum.IdSweepVariable];
-				object dataCount = measurmentsMeasBoard.ContainerResults[IdValueEnum.IdSweepCounter];
+				object dataFrom = measurmentsMeasBoard.ContainerResults[IdValueEnum.ID_VALUE_UINT16_ARRAY_LENGTH];
+				object dataTo = measurmentsMeasBoard.ContainerResults[IdValueEnum.ID_VALUE_UINT16_ARRAY_BUFFER_SIZE];
+				object dataVarId = measurmentsMeasBoard.ContainerResults[IdValueEnum.ID_VALUE_UINT8_ARRAY_ID_VAR];
+				object dataCount = measurmentsMeasBoard.ContainerResults[IdValueEnum.ID_VALUE_UINT8_ARRAY_COLUMN_COUNT];
 
-				// The signal DAC value is passed as the start and the sweep scale as the end of
+				// The array length is passed as the start and the buffer size as the end of
 				// the range; the results are unboxed as byte and ushort, so any other stored type
 				// throws InvalidCastException.
 				var data = MeasBoard.Realizer.GetArrayMeasurmentsContainer((IdVarEnum)(byte)dataVarId, (ushort)dataFrom, (ushort)dataTo, (byte)dataCount);
@@ -222,10 +221,10 @@ namespace Telbetor.Devices.Products.Major.PVM.PVM1530
 
             // Key, autozero, stop-key and battery states are taken as bytes; 1 means true, and any
             // other value means false.
-            this.PowerKeyState = (PowerButtonDetectedMode)(byte)measurmentsChargerUsbBoard.ContainerResults[IdValueEnum.IdKeyState];
-            this.IsRAutozero = ((byte)measurmentsMeasBoard.ContainerResults[IdValueEnum.IdRAutozero] == 1);
-            this.IsStopKeyPressed = ((byte)measurmentsMeasBoard.ContainerResults[IdValueEnum.IdStateKeyStop] == 1);
-			this.BatteryState = (SmsContainerChargingStatus)(byte)measurmentsChargerUsbBoard.ContainerResults[IdValueEnum.IdBatteryState];
+            this.PowerKeyState = (PowerButtonDetectedMode)(byte)measurmentsChargerUsbBoard.ContainerResults[IdValueEnum.ID_VALUE_UINT8_STATE_KEY_POWER];
+            this.IsRAutozero = ((byte)measurmentsMeasBoard.ContainerResults[IdValueEnum.ID_VALUE_UINT8_STATE_AUTOZERO_ON] == 1);
+            this.IsStopKeyPressed = ((byte)measurmentsMeasBoard.ContainerResults[IdValueEnum.ID_VALUE_UINT8_STATE_KEY_STOP] == 1);
+			this.BatteryState = (SmsContainerChargingStatus)(byte)measurmentsChargerUsbBoard.ContainerResults[IdValueEnum.ID_VALUE_UINT8_CHARGING_STATUS];
 
             // Errors are rebuilt on every poll, so an error shows only while the boards still
             // report it.

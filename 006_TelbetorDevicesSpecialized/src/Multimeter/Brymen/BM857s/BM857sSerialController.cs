@@ -42,7 +42,7 @@ public partial class BM857sSerialController : SerialPortDeviceController<BM857sS
         var dcb = this.SerialPort.DeviceControlBlock;
         var timeouts = this.SerialPort.Timeouts;
 
-        dcb.BaudRate = Baudrate.Cbr9600;
+        dcb.BaudRate = Baudrate.Bauds9600;
         dcb.Parity = Parity.NoParity;
         dcb.StopBits = StopBits.One;
         dcb.ByteSize = 8;

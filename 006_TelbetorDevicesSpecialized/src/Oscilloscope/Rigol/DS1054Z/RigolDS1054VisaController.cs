@@ -6,8 +6,6 @@ using System.Text;
 using NationalInstruments.VisaNS;
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Communication;
-using Telbetor.Devices.Specialized.Services;
-using Telbetor.Devices.Specialized.MaskChecker;
 using Telbetor.Devices.Specialized;
 using Telbetor.Devices.Properties;
 using Telbetor.SF;

@@ -2,14 +2,13 @@ using System.Collections.ObjectModel;
 using Telbetor.Devices.CrossDevice;
 using Telbetor.Devices.CrossDevice.Containers;
 using Telbetor.Devices.CrossDevice.Enums;
-using Telbetor.Devices.Specialized.ResistanceDecade.HV.Azp3.InternalEntities;
 using Telbetor.IO;
 
 namespace Telbetor.Devices.Specialized.ResistanceDecade.HV.AZP3 {
     /// <summary>
     /// Cross-device wrapper whose only controller is the serial AZP3 decade controller.
     /// </summary>
-    public class Azp3DecadeHvDevice : CrossDevice {
+    public class Azp3DecadeHvDevice : CrossDevice.CrossDevice {
         public override string Name {
             get { 
                 return "Azp3DecadeHvDevice";
@@ -31,6 +30,6 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.HV.AZP3 {
     }
 
     public class Azp3DecadeHvFrameBuilder : CrossFrameBuilder {
-        public override ModulesAdresses ModuleAddress => ModulesAdresses.Azp3ResistanceDecade;
+        public override ModulesAdresses ModuleAddress => ModulesAdresses.Azp3DecadeHv;
     }
 }

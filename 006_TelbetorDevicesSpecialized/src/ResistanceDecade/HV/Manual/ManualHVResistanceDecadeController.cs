@@ -6,6 +6,7 @@ using Telbetor.Devices.Measurments.Enums;
 using Telbetor.Devices.Specialized.Properties;
 using Telbetor.SF;
 using Telbetor.Utilities;
+using Action = System.Action;
 
 namespace Telbetor.Devices.Specialized.ResistanceDecade.HV.Manual {
     /// <summary>
@@ -39,7 +40,7 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.HV.Manual {
                 return;
             }
 
-            ShowInfo(Resources.M_HVResistanceDecadeSetResistance + " " + resistance.ConvertResistanceToString());
+            ShowInfo(Resources.M_HVResistanceDecadeSetResistance + " " + UnitsConverter.ConvertResistanceToString(resistance));
             m_ActuallResistance = resistance;
         }
 

@@ -111,15 +111,15 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.HV.Srp
                     // The payload holds three big-endian 32-bit fields: serial number at 8,
                     // firmware version times 100 at 12, device type at 16.
                     Array.Copy(Hid.GetInputFeatureReportBuffer(), 8, deviceInformations, 0, 4);
-                    serialData = Conversion.BytesToUInt(deviceInformations, MemoryValueRepresentation.Big);
+                    serialData = Conversion.BytesToUInt(deviceInformations, MemoryValueRepresentation.BigEndian);
 
                     Array.Copy(Hid.GetInputFeatureReportBuffer(), 12, deviceInformations, 0, 4);
-                    softwareVersion = Conversion.BytesToUInt(deviceInformations, MemoryValueRepresentation.Big);
+                    softwareVersion = Conversion.BytesToUInt(deviceInformations, MemoryValueRepresentation.BigEndian);
                     // A raw 123 becomes version 1.23.
                     softwareVersion = softwareVersion / 100;
 
                     Array.Copy(Hid.GetInputFeatureReportBuffer(), 16, deviceInformations, 0, 4);
-                    uint deviceTypeInformation = Conversion.BytesToUInt(deviceInformations, MemoryValueRepresentation.Big);
+                    uint deviceTypeInformation = Conversion.BytesToUInt(deviceInformations, MemoryValueRepresentation.BigEndian);
 
                     deviceDiscoveryResult.SerialNumber = serialData.ToString(CultureInfo.InvariantCulture);
                     deviceDiscoveryResult.SoftwareVersion = softwareVersion.ToString(CultureInfo.InvariantCulture);

@@ -282,7 +282,7 @@ public class SrpHidController : HidController<SrpHidCommunication, SrpFrameBuild
             {
                 // An initialization failure, whether from an exception or a false result, is
                 // reported to the user, and the method returns false.
-                UserInterface.ShowInfo(Resources.C_CannotInitializeSRP, MessageBoxButtonsCross.Ok, SystemIconsCross.Stop, true);
+                UserInterface.ShowInfo(Resources.C_CannotInitializeSRP, MessageBoxButtonsCross.OK, SystemIconsCross.Hand, true);
             }
         }
 

@@ -301,7 +301,7 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.HV.WRD
             CommunicationTimeouts timeouts = SerialPort.Timeouts;
 
             // Fixed line settings the decade expects: 2400 baud, 8N1, no RTS/DTR handshake.
-            deviceControlBlock.BaudRate = Baudrate.Baud2400;
+            deviceControlBlock.BaudRate = Baudrate.Bauds2400;
             deviceControlBlock.Parity = Parity.None;
             deviceControlBlock.StopBits = StopBits.One;
             deviceControlBlock.ByteSize = 8;

@@ -1,6 +1,5 @@
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Communication;
-using Telbetor.Devices.Communication.Descriptors;
 using Telbetor.Devices.Specialized.Properties;
 using Telbetor.SF;
 using Telbetor.Utilities;

@@ -262,7 +262,7 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 			}
 			DeviceControlBlock dcb = base.SerialPort.DeviceControlBlock;
 			CommunicationTimeouts communicationTimeouts = base.SerialPort.Timeouts;
-			dcb.BaudRate = Baudrate.Baudrate115200;
+			dcb.BaudRate = Baudrate.Bauds115200;
 			dcb.Parity = Parity.None;
 			dcb.StopBits = StopBits.TwoStopBits;
 			dcb.ByteSize = 8;
@@ -278,7 +278,7 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 			communicationTimeouts.ReadTotalTimeoutMultiplier = 1u;
 			communicationTimeouts.WriteTotalTimeoutConstant = 100u;
 			communicationTimeouts.WriteTotalTimeoutMultiplier = 0u;
-			base.SerialPort.Purge(inBufor: true, outBufor: true, RXCharacter: true, sendDataLast: true);
+			base.SerialPort.Purge(true, true, true, true);
 			base.SerialPort.SetDeviceControlBlock(dcb);
 			base.SerialPort.SetTimeouts(communicationTimeouts, base.SerialPort.Delays);
 			if (!base.SerialPort.SetPortProperties())

@@ -1,7 +1,7 @@
 namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.Azp4DecadeLv
 {
 	using Telbetor.Devices.CrossDevice;
-	using Enums = Telbetor.Devices.CrossDevice.Enums;
+	using Telbetor.Devices.CrossDevice.Enums;
 
 	/// <summary>
 	/// Построения фрейма Эфа-4-М2-ХХХ (АЗП4)
@@ -9,13 +9,13 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.Azp4DecadeLv
 	public class Azp4DecadeLvFrameBuilder : CrossFrameBuilder
 	{
 		/// <summary>
-		/// Frames built here are always addressed to the Azp4DecadeLvAdr module.
+		/// Frames built here are always addressed to the Azp4DecadeLv module.
 		/// </summary>
-		public override Enums.ModulesAdresses ModuleAddress
+		public override ModulesAdresses ModuleAddress
 		{
 			get
 			{
-				return Enums.ModulesAdresses.Azp4DecadeLvAdr;
+				return ModulesAdresses.Azp4DecadeLv;
 			}
 		}
 	}

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using Telbetor.Devices.CrossDevice;
 using Telbetor.Devices.CrossDevice.Containers;
-using System.Text.Json.Serialization;
 
 namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.Azp4DecadeLv;
 

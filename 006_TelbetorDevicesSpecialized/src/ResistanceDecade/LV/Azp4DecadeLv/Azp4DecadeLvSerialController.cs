@@ -1,6 +1,4 @@
-using NationalInstruments.Restricted;
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Container;
 using Telbetor.Devices.CrossDevice;
 using Telbetor.Devices.CrossDevice.Containers;
 using Telbetor.Devices.CrossDevice.Interfaces;
@@ -46,7 +44,7 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.Azp4DecadeLv
             {
                 List<string> namesList = new List<string>();
 
-                GetAllResistors.SafeForEach(x => { namesList.Add(Enum.GetName(typeof(Enums.Resistors), x)); });
+                foreach (var x in GetAllResistors) { namesList.Add(Enum.GetName(typeof(Enums.Resistors), x)); }
 
                 return namesList.ToArray();
             }

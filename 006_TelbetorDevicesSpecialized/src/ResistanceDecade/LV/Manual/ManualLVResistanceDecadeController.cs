@@ -2,6 +2,7 @@ using Telbetor.ComponentModel;
 using Telbetor.Devices;
 using Telbetor.SF;
 using Telbetor.Utilities;
+using Action = System.Action;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -5,7 +5,7 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.Loop.AZP3
 {
 	public class Azp3DecadeLoopFrameBuilder : CrossFrameBuilder
 	{
-		public override ModulesAdresses ModuleAddress => ModulesAdresses.MODULE_DECADE;
+		public override ModulesAdresses ModuleAddress => ModulesAdresses.Azp3DecadeLoop;
 
 		internal byte[] CreateGetVoltageFrame(byte voltages)
 		{

@@ -58,7 +58,7 @@ public class Azp3DecadeLoopResultParametersPort : CrossDevice.Containers.ResultP
     private void SetPortParameters(Ports port)
     {
         const bool readOnlyValue = false;
-        const byte address = AddressProccesorSteering;
+        byte address = AddressProccesorSteering;
 
         // Relay numbers on the processor do not follow the S order; S5 drives relay 27 and S8
         // drives relay 9.

@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using Telbetor.Devices.CrossDevice.Containers;
 using Telbetor.Devices.CrossDevice.Interfaces;
 using Telbetor.Devices.Specialized.Testers.TesterPx.Containers;
 using Telbetor.Devices.Specialized.Testers.TesterPx.Enums;

@@ -1,4 +1,3 @@
-using Telbetor.Devices.Specialized.Testers.TesterPx.TestParameters;
 
 namespace Telbetor.Devices.Specialized.Testers.TesterPx.Interfaces
 {

@@ -5,6 +5,7 @@ using Telbetor.Devices.Base;
 using Telbetor.Devices.Eeprom;
 using Telbetor.Utilities;
 using Telbetor.IO.SerialCommunication;
+using Telbetor.Devices.Products.Communication.PQM.Enums;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ERP1
 {
@@ -32,9 +33,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ERP1
             CommunicationDelays Delays = SerialPort.Delays;
 
             // Default baud rate 
-            DCB.BaudRate = Advanced.Baudrate.CBR_2400;
+            DCB.BaudRate = Advanced.Baudrate.Bauds2400;
             // Default parity 
-            DCB.Parity = Advanced.Parity.EVENPARITY;
+            DCB.Parity = Advanced.Parity.EvenParity;
             // Default stop bit 
             DCB.StopBits = Advanced.StopBits.ONESTOPBIT;
             // Default data bits 
@@ -42,9 +43,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ERP1
             // Default EOF character 
             DCB.EofCharacter = 0xC8;
             // Default RTS control 
-            DCB.RtsControl = Advanced.RtsControl.DISABLE;
+            DCB.RtsControl = Advanced.RtsControl.Disabled;
             // Default DTR control
-            DCB.DtrControl = Advanced.DtrControl.ENABLE;
+            DCB.DtrControl = Advanced.DtrControl.Enabled;
             DCB.OutXCtsFlow = false;
             DCB.OutXDsrFlow = false;
             DCB.InX = false;

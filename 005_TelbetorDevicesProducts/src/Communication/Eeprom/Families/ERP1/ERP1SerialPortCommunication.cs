@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using Telbetor.Devices.Base;
 using Telbetor.Devices.Eeprom;
-using Telbetor.Base;
 using Telbetor.Security;
 using Telbetor.Utilities;
 
@@ -40,7 +39,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ERP1
         {
             get
             {
-                return MemoryValueRepresentation.Unsigned;
+                return MemoryValueRepresentation.LsbToMsb;
             }
         }
 

@@ -52,7 +52,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKD2500
             CommunicationDelays delays = SerialPort.Delays;
 
 
-            dcb.BaudRate = Baudrate.Baudrate115200;
+            dcb.BaudRate = Baudrate.Bauds115200;
             dcb.Parity = Parity.NoParity;
             dcb.StopBits = StopBits.OneStopBit;
             dcb.ByteSize = 8;

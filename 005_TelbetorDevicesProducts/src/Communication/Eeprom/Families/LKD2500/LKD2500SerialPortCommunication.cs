@@ -31,7 +31,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKD2500
 
         public override MemoryValueRepresentation MemoryValueRepresentation
         {
-            get { return MemoryValueRepresentation.LittleEndian; }
+            get { return MemoryValueRepresentation.LsbToMsb; }
         }
 
         public override UInt16 SerialNumberAddress

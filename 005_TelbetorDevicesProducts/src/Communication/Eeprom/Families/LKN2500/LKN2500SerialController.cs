@@ -101,7 +101,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKN2500
             CommunicationTimeouts desiredTimeouts = this.SerialPort.Timeouts;
             CommunicationDelays desiredDelays = this.SerialPort.Delays;
 
-            desiredDcb.BaudRate = Baudrate.BR115200;
+            desiredDcb.BaudRate = Baudrate.Bauds115200;
             desiredDcb.Parity = Parity.None;
             desiredDcb.StopBits = StopBits.One;
             desiredDcb.ByteSize = 8;

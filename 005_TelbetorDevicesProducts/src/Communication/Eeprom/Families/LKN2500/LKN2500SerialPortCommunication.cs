@@ -30,7 +30,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKN2500
 
         public override uint EepromSize => s_EEPROMSize;
 
-        public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.LittleEndian;
+        public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.LsbToMsb;
 
         public override ushort SerialNumberAddress =>0x00;
 

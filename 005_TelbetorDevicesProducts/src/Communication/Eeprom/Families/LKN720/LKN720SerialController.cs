@@ -67,7 +67,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKN720
 
             // 115200 baud, 8 data bits, even parity, one stop bit, with RTS on, DTR off and no
             // hardware or XON/XOFF flow control.
-            desiredDcb.BaudRate = Baudrate.BR115200;
+            desiredDcb.BaudRate = Baudrate.Bauds115200;
             desiredDcb.Parity = Parity.Even;
             desiredDcb.StopBits = StopBits.One;
             desiredDcb.ByteSize = 8;

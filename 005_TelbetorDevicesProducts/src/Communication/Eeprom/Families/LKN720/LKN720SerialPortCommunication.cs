@@ -50,7 +50,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKN720
         {
             get
             {
-                return MemoryValueRepresentation.Float;
+                return MemoryValueRepresentation.LsbToMsb;
             }
         }
 

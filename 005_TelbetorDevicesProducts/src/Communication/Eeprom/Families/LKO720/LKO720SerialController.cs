@@ -50,9 +50,9 @@ public abstract class LKO720SerialController<TSerialPortCommunication, TFrameBui
 		var communicationDelays = SerialPort.Delays;
 
 		// The line is 115200 baud, 8 data bits, even parity and 1 stop bit, with no flow control.
-		deviceControlBlock.BaudRate = Baudrate.CBR115200;
+		deviceControlBlock.BaudRate = Baudrate.Bauds115200;
 		deviceControlBlock.Parity = Parity.Even;
-		deviceControlBlock.StopBits = StopBits.StopBits1;
+		deviceControlBlock.StopBits = StopBits.OneStopBit;
 		deviceControlBlock.ByteSize = 8;
 		deviceControlBlock.EofCharacter = 0xC8;
 		deviceControlBlock.RtsControl = RtsControl.Toggle;

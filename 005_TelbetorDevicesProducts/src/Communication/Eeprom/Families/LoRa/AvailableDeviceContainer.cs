@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Telbetor.Devices.Products.Common;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.LoRa.Container;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa;
@@ -52,9 +51,9 @@ public class AvailableDeviceContainer
             {
                 AvailableDevices[j] = IRM1Converter.SerialNumberFromFramePayloadToString(frame.Payload);
                 // Signal parameters are indexed by the count of accepted frames, not by frame
-                // position: entries 0 and 1 for the first device, then j+1 and j+2.
-                Rssi[j] = float.TryParse(LoRaAnswerContainer.TextReturnSignalParameters[(j > 0) ? j+1 : j], out float parsedRssi) ? parsedRssi : float.NaN;
-                Snr[j] = float.TryParse(LoRaAnswerContainer.TextReturnSignalParameters[(j > 0) ? j+2 : j+1], out float parsedSnr) ? parsedSnr : float.NaN;
+                // position: entries 2j and 2j+1 hold the RSSI and SNR of the j-th accepted frame.
+                Rssi[j] = float.TryParse(LoRaAnswerContainer.TextReturnSignalParameters[2 * j], out float parsedRssi) ? parsedRssi : float.NaN;
+                Snr[j] = float.TryParse(LoRaAnswerContainer.TextReturnSignalParameters[2 * j + 1], out float parsedSnr) ? parsedSnr : float.NaN;
                 j++;
             }
         }

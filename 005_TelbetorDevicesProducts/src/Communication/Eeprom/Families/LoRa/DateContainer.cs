@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Telbetor.Devices.Products.Common;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa
 {
@@ -60,8 +59,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa
                     // out-of-range value throws here, since unlike the fast-log decoder this has
                     // no catch.
                     Date[j] = DateTimeOffset.FromUnixTimeMilliseconds(bin.ReadInt64()).DateTime;
-                    Rssi[j] = float.TryParse(LoRaAnswerContainer.TextReturnSignalParameters[(j > 0) ? j + 1 : j], out float parsedRssi) ? parsedRssi : float.NaN;
-                    Snr[j] = float.TryParse(LoRaAnswerContainer.TextReturnSignalParameters[(j > 0) ? j + 2 : j + 1], out float parsedSnr) ? parsedSnr : float.NaN;
+                    Rssi[j] = float.TryParse(LoRaAnswerContainer.TextReturnSignalParameters[2 * j], out float parsedRssi) ? parsedRssi : float.NaN;
+                    Snr[j] = float.TryParse(LoRaAnswerContainer.TextReturnSignalParameters[2 * j + 1], out float parsedSnr) ? parsedSnr : float.NaN;
                     j++;
                 }
             }            

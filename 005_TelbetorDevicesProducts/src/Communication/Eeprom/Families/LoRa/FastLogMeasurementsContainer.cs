@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Telbetor.Devices.Products.Common;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa
 {
@@ -99,8 +98,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa
                     ResultMemory[j] = bin.ReadByte();
                     // A sample is usable only with a valid date and memory status 6.
                     Result[j] = dateResult && ResultMemory[j] == 6;
-                    Rssi[j] = float.TryParse(LoRaAnswerContainer.TextReturnSignalParameters[(j > 0) ? j+1 : j], out float parsedRssi) ? parsedRssi : float.NaN;
-                    Snr[j] = float.TryParse(LoRaAnswerContainer.TextReturnSignalParameters[(j > 0) ? j+2 : j + 1], out float parsedSnr) ? parsedSnr : float.NaN;
+                    Rssi[j] = float.TryParse(LoRaAnswerContainer.TextReturnSignalParameters[2 * j], out float parsedRssi) ? parsedRssi : float.NaN;
+                    Snr[j] = float.TryParse(LoRaAnswerContainer.TextReturnSignalParameters[2 * j + 1], out float parsedSnr) ? parsedSnr : float.NaN;
                     j++;
                 }
             }

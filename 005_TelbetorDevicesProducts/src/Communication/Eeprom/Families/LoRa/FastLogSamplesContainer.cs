@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Telbetor.Devices.Products.Common;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa
 {
@@ -80,8 +79,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa
                     result = (NumberOfSamples[j] != 0) && (NumberOfSamples[j] < MaxSamplesCount) && (AdressOfFirstSample[j] != 0xFFFF);
 
                     Result[j] = result && (ResultMemory[j] == 6);
-                    Rssi[j] = float.TryParse(LoRaAnswerContainer.TextReturnSignalParameters[(j > 0) ? j+1 : j], out float parsedRssi) ? parsedRssi : float.NaN;
-                    Snr[j] = float.TryParse(LoRaAnswerContainer.TextReturnSignalParameters[(j > 0) ? j+2 : j + 1], out float parsedSnr) ? parsedSnr : float.NaN;
+                    Rssi[j] = float.TryParse(LoRaAnswerContainer.TextReturnSignalParameters[2 * j], out float parsedRssi) ? parsedRssi : float.NaN;
+                    Snr[j] = float.TryParse(LoRaAnswerContainer.TextReturnSignalParameters[2 * j + 1], out float parsedSnr) ? parsedSnr : float.NaN;
 
                     j++;
                 }

@@ -28,7 +28,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa
             {
                 var asciiData = VisibleAsciiBytesEncoding.VisibleAsciiByteToString(data);
 
-                var stringAnswer = asciiData.Split("\r\n");
+                var stringAnswer = asciiData.Split(new[] { "\r\n" }, StringSplitOptions.None);
 
                 for(int i = 0; i < stringAnswer.Length; i++)
                 {
@@ -50,7 +50,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa
             }
             catch (Exception ex)
             {
-                throw new DeviceException("Błąd kodowania ramki odpowiedzi", ex);
+                throw new AnswerIncorrectException(null, "Błąd kodowania ramki odpowiedzi", ex);
             }
 
             return list.ToArray();
@@ -65,6 +65,27 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa
         }
 
         public string[] Answer { get; private set; }
+
+        /// <summary>
+        /// True when the module confirmed the command with an "OK" line.
+        /// </summary>
+        public bool Result => Answer.Contains("OK");
+
+        /// <summary>
+        /// Hex text of each frame received over the air, one per "+EVT:" data line, in arrival order.
+        /// </summary>
+        public string[] TextReturnValue => Answer.Where(x => x.StartsWith(EventPrefix) && !x.StartsWith(SignalPrefix))
+            .Select(x => x.Substring(EventPrefix.Length)).ToArray();
+
+        /// <summary>
+        /// RSSI and SNR of the received frames in turn (rssi0, snr0, rssi1, snr1, ...), taken from the
+        /// "+EVT:RXP2P, RSSI -29, SNR 12" line that comes before each frame.
+        /// </summary>
+        public string[] TextReturnSignalParameters => Answer.Where(x => x.StartsWith(SignalPrefix))
+            .SelectMany(x => x.Split(',').Skip(1).Select(p => p.Trim().Split(' ').Last())).ToArray();
+
+        private const string EventPrefix = "+EVT:";
+        private const string SignalPrefix = "+EVT:RXP2P";
     }
 
 }

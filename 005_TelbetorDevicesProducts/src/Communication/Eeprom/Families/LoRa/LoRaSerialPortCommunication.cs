@@ -305,7 +305,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa
             // returning true stops the read.
             SerialPort.ReadTo(data =>
            {
-               if (data.Length >= lineEnd.Length && data[^lineEnd.Length..].SequenceEqual(lineEnd))
+               if (data.Length >= lineEnd.Length && data.Skip(data.Length - lineEnd.Length).SequenceEqual(lineEnd))
                {
                    currentLines++;
                }
@@ -317,7 +317,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa
                 throw new NoResponseException(Device);
 
             // Only the bytes actually read are passed on; the rest of the input buffer is dropped.
-            return new LoRaAnswerContainer(SerialPort.GetInputBuffer()[..(int)SerialPort.BytesRead], LogToFile);
+            return new LoRaAnswerContainer(SerialPort.GetInputBuffer().Take((int)SerialPort.BytesRead).ToArray(), LogToFile);
         }
 
         /// <summary>

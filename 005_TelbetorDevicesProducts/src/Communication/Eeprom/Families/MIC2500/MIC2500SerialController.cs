@@ -30,6 +30,11 @@ public abstract class MIC2500SerialController<TSerialPortCommunication, TFrameBu
 	/// Коэффициент «b» для программного вычисления напряжения батареи
 	/// </summary>
 	public override string CoeffBBattery => string.Empty;
+
+	public override double GetSupplyVoltageBit()
+	{
+		throw new NotImplementedException();
+	}
 	
 	/// <summary>
 	/// Считать серийный номер
@@ -119,9 +124,9 @@ public abstract class MIC2500SerialController<TSerialPortCommunication, TFrameBu
 		
 		// The line is 2400 baud, 8 data bits, even parity and 2 stop bits, with no hardware or
 		// software flow control.
-		deviceControlBlock.BaudRate = Baudrate.CBR2400;
+		deviceControlBlock.BaudRate = Baudrate.Bauds2400;
 		deviceControlBlock.Parity = Parity.Even;
-		deviceControlBlock.StopBits = StopBits.StopBits2;
+		deviceControlBlock.StopBits = StopBits.TwoStopBits;
 		deviceControlBlock.ByteSize = 8;
 		deviceControlBlock.EofCharacter = 0xC8;
 		deviceControlBlock.RtsControl = RtsControl.Toggle;

@@ -64,8 +64,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2501
             CommunicationTimeouts communicationTimeouts = SerialPort.Timeouts;
             CommunicationDelays communicationDelays = SerialPort.Delays;
 
-            deviceControlBlock.BaudRate = Baudrate.BAUD_115200;
-            deviceControlBlock.Parity = Parity.Odd;
+            deviceControlBlock.BaudRate = Baudrate.Bauds115200;
+            deviceControlBlock.Parity = Parity.OddParity;
             deviceControlBlock.StopBits = StopBits.One;
             deviceControlBlock.ByteSize = 8;
             deviceControlBlock.EofCharacter = 200;

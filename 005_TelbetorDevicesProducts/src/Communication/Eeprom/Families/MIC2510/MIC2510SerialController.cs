@@ -53,8 +53,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2510
             CommunicationTimeouts communicationTimeouts = SerialPort.Timeouts;
             CommunicationDelays communicationDelays = SerialPort.Delays;
 
-            deviceControlBlock.BaudRate = Baudrate.BAUD_256KB;
-            deviceControlBlock.Parity = Parity.Odd;
+            deviceControlBlock.BaudRate = Baudrate.Bauds256000;
+            deviceControlBlock.Parity = Parity.OddParity;
             deviceControlBlock.StopBits = StopBits.One;
             deviceControlBlock.ByteSize = 8;
             deviceControlBlock.EofCharacter = 200;

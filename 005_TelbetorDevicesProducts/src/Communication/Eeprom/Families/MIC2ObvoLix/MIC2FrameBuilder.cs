@@ -1,3 +1,4 @@
+using Telbetor.Devices.Eeprom;
 using Telbetor.Devices.Products.Major.MIC.MIC2ObvoLix.Enums;
 using Telbetor.Security;
 using System;

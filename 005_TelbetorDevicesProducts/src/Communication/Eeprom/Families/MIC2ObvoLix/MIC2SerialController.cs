@@ -103,15 +103,15 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2ObvoLix
             var tempTimeouts = SerialPort.Timeouts;
             var tempDelays = SerialPort.Delays;
 
-            tempDcb.BaudRate = Baudrate.CBR_9600;
-            tempDcb.Parity = Parity.NOPARITY;
+            tempDcb.BaudRate = Baudrate.Bauds9600;
+            tempDcb.Parity = Parity.NoParity;
             tempDcb.StopBits = StopBits.ONESTOPBIT;
             tempDcb.ByteSize = 8;
             // 200 is given as the end-of-file character. Binary replies can contain that byte
             // value too.
             tempDcb.EofCharacter = 200;
-            tempDcb.DtrControl = DtrControl.ENABLE;
-            tempDcb.RtsControl = RtsControl.DISABLE;
+            tempDcb.DtrControl = DtrControl.Enabled;
+            tempDcb.RtsControl = RtsControl.Disabled;
             tempDcb.OutXCtsFlow = false;
             tempDcb.OutXDsrFlow = false;
             tempDcb.InX = false;

@@ -27,7 +27,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2ObvoLix
         /// </summary>
         internal static readonly UInt16 s_EEPROMSize = 0x8000;
         public override UInt16 SerialNumberAddress => 0xFA;
-        public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.FirstEeprom;
+        public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.LsbToMsb;
         public override UInt32 EepromSize => s_EEPROMSize;
 
         protected override Int32 ObtaintDeviceNameReceiveLength => 0x12;

@@ -1,3 +1,4 @@
+using Telbetor.Devices.Eeprom;
 using Telbetor.Security;
 using System.IO;
 

@@ -22,7 +22,7 @@ public abstract class MIC30SerialController<TSerialPortCommunication, TFrameBuil
 
         // Fixed line settings for this family: 9600 baud, 8 data bits, even parity, one stop bit
         // and no flow control.
-        deviceControlBlock.BaudRate = Baudrate.Baud9600;
+        deviceControlBlock.BaudRate = Baudrate.Bauds9600;
         deviceControlBlock.Parity = Parity.Even;
         deviceControlBlock.StopBits = StopBits.One;
         deviceControlBlock.ByteSize = 8;

@@ -15,7 +15,7 @@ public class MIC30SerialPortCommunication<TFrameBuilder> : EepromDeviceSerialPor
 
 	public override ushort SerialNumberAddress => 0x0080;
 
-	public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.Mega32;
+	public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.LsbToMsb;
 
 	protected override int ObtaintDeviceNameReceiveLength => 18;
 

@@ -18,6 +18,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC5010
 
         public override string CoeffBBattery => string.Empty;
 
+        public override double GetSupplyVoltageBit()
+        {
+            throw new NotImplementedException();
+        }
+
         /// <summary>
         /// Обнаружить прибор данного типа
         /// </summary>
@@ -89,7 +94,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC5010
             var timeouts = SerialPort.Timeouts;
             var delays = SerialPort.Delays;
 
-            dcb.BaudRate = Baudrate.Baud9600;
+            dcb.BaudRate = Baudrate.Bauds9600;
             dcb.Parity = Parity.Even;
             dcb.StopBits = StopBits.OneStopBit;
             dcb.ByteSize = 8;

@@ -25,7 +25,7 @@ public class MIC5010SerialPortCommunication<TFrameBuilder> : EepromDeviceSerialP
 
 	public override ushort SerialNumberAddress => 0x10D0;
 
-	public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.Mega32;
+	public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.LsbToMsb;
 
 	public enum ServiceCountersDescriptions
 	{

@@ -69,7 +69,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX
 
 			var frame = new byte[memoryStream.Length + 2];
 			for (var i = 0; i < memoryStream.Length; i++) frame[i] = reader.ReadByte();
-			return CreateFinalFrame(frame, ModulesAdresses.Boot);
+			return CreateFinalFrame(frame, ModulesAdresses.MicRsX);
 		}
 
 		internal byte[] CreateChangeBootUserModeFrame(BootUserMode bootUserMode)
@@ -77,14 +77,14 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX
 			var frame = CreateEmptyFrame(5);
 			frame[1] = 0x42;
 			frame[2] = (byte)bootUserMode;
-			return CreateFinalFrame(frame, ModulesAdresses.Boot);
+			return CreateFinalFrame(frame, ModulesAdresses.MicRsX);
 		}
 
 		internal byte[] CreateIdentificationFrame()
 		{
 			var frame = CreateEmptyFrame(4);
 			frame[1] = 0x56;
-			return CreateFinalFrame(frame, ModulesAdresses.Boot);
+			return CreateFinalFrame(frame, ModulesAdresses.MicRsX);
 		}
 
 		internal byte[] CreateUpdateSuccessFrame()

@@ -18,7 +18,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX
 			_upgrade = upgrade;
 		}
 
-		public decimal Progress => _upgrade.GetFlashSendProgressPercent();
+		public decimal Progress => (decimal)_upgrade.GetFlashSendProgressPercent();
 
 		public void DecodeFile(FileStream inFile, ref string outputFileName)
 		{

@@ -48,14 +48,14 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
 
             // The fixed line format is 19200 baud, 8 data bits, even parity and one stop bit. The
             // device must use the same framing.
-            deviceControlBlock.BaudRate = Baudrate.CBR_19200;
-            deviceControlBlock.Parity = Parity.EVENPARITY;
+            deviceControlBlock.BaudRate = Baudrate.Bauds19200;
+            deviceControlBlock.Parity = Parity.EvenParity;
             deviceControlBlock.StopBits = StopBits.ONESTOPBIT;
             deviceControlBlock.ByteSize = 8;
             //необходимо для включения контроля четности
             deviceControlBlock.EofCharacter = 200;
-            deviceControlBlock.RtsControl = RtsControl.ENABLE;
-            deviceControlBlock.DtrControl = DtrControl.DISABLE;
+            deviceControlBlock.RtsControl = RtsControl.Enabled;
+            deviceControlBlock.DtrControl = DtrControl.Disabled;
             deviceControlBlock.OutXCtsFlow = false;
             deviceControlBlock.OutXDsrFlow = false;
             deviceControlBlock.InX = false;
@@ -371,7 +371,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
             }
             foreach (CrcInfo item in CrcInfo)
             {
-                ushort crc = StandardCrcHelper.ComputeCrc(this.EepromMap, item.StartAddress,
+                ushort crc = StandardCrcHelper.ComputeCrc((byte[])this.EepromMap, item.StartAddress,
                     (ushort)(item.EndAddress - item.StartAddress + 1));
                 // Each checksum is written to its own address. If that address lies inside a later
                 // range, that range's checksum covers the new value.

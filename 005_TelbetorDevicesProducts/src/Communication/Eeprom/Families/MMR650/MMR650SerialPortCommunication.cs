@@ -31,7 +31,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
         /// </summary>
         public override ushort SerialNumberAddress => 0x01e4;
 
-        public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.Hex;
+        public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.LsbToMsb;
 
         /// <summary>
         /// Размер получаемого ответа при запросе имени прибора.

@@ -8,7 +8,7 @@ public class MPI502FrameBuilder : EepromDeviceFrameBuilder
 {
 	internal byte[] CreateRelayOffFrame()
 	{
-        return StandardCrcHelper.AppendCrc(
+        return StandardCrcHelper.AppendCrc((byte[])
         [
             (byte)'g',
             0x00,
@@ -18,7 +18,7 @@ public class MPI502FrameBuilder : EepromDeviceFrameBuilder
 
     internal byte[] CreateMeasurePreVoltageFrame(byte channel)
     {
-        return StandardCrcHelper.AppendCrc(
+        return StandardCrcHelper.AppendCrc((byte[])
         [
             (byte)'A',
             channel,
@@ -34,7 +34,7 @@ public class MPI502FrameBuilder : EepromDeviceFrameBuilder
         BinaryWriter writer = new BinaryWriter(stream);
         writer.Write(channel);
         stream.Position = 0L;
-        return StandardCrcHelper.AppendCrc(
+        return StandardCrcHelper.AppendCrc((byte[])
         [
             (byte)'r',
             reader.ReadByte(),
@@ -47,7 +47,7 @@ public class MPI502FrameBuilder : EepromDeviceFrameBuilder
 
     internal byte[] CreateGenerateRcdCurrentFrame(byte current)
 	{
-        return StandardCrcHelper.AppendCrc(
+        return StandardCrcHelper.AppendCrc((byte[])
         [
             (byte)'K',
             current,
@@ -68,7 +68,7 @@ public class MPI502FrameBuilder : EepromDeviceFrameBuilder
         BinaryWriter writer = new BinaryWriter(stream);
         writer.Write(current);
         stream.Position = 0L;
-        return StandardCrcHelper.AppendCrc(
+        return StandardCrcHelper.AppendCrc((byte[])
         [
             (byte)'K',
             0x40,
@@ -81,7 +81,7 @@ public class MPI502FrameBuilder : EepromDeviceFrameBuilder
 
     internal byte[] CreateRCDREMeasureFrame(byte channel)
     {
-        return StandardCrcHelper.AppendCrc(
+        return StandardCrcHelper.AppendCrc((byte[])
         [
             (byte)'U',
             channel,
@@ -92,7 +92,7 @@ public class MPI502FrameBuilder : EepromDeviceFrameBuilder
 
     internal byte[] CreateLowBatFrame()
     {
-        return StandardCrcHelper.AppendCrc(
+        return StandardCrcHelper.AppendCrc((byte[])
         [
             (byte)'B',
             0x00,
@@ -112,7 +112,7 @@ public class MPI502FrameBuilder : EepromDeviceFrameBuilder
         writer.Write(channel);
         writer.Write(DACValue);
         stream.Position = 0L;
-        return StandardCrcHelper.AppendCrc(
+        return StandardCrcHelper.AppendCrc((byte[])
         [
             (byte)'X',
             reader.ReadByte(),

@@ -118,13 +118,13 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502
             var timeouts = SerialPort.Timeouts;
             var delays = SerialPort.Delays;
 
-            controlBlock.BaudRate = Telbetor.IO.SerialCommunication.Advanced.Baudrate.CBR_9600;
-            controlBlock.Parity = Telbetor.IO.SerialCommunication.Advanced.Parity.EVENPARITY;
+            controlBlock.BaudRate = Telbetor.IO.SerialCommunication.Advanced.Baudrate.Bauds9600;
+            controlBlock.Parity = Telbetor.IO.SerialCommunication.Advanced.Parity.EvenParity;
             controlBlock.StopBits = Telbetor.IO.SerialCommunication.Advanced.StopBits.ONESTOPBIT;
             controlBlock.ByteSize = 8;
             controlBlock.EofCharacter = 0xC8;
-            controlBlock.RtsControl = Telbetor.IO.SerialCommunication.Advanced.RtsControl.RTS_CONTROL_ENABLE;
-            controlBlock.DtrControl = Telbetor.IO.SerialCommunication.Advanced.DtrControl.DTR_CONTROL_DISABLE;
+            controlBlock.RtsControl = Telbetor.IO.SerialCommunication.Advanced.RtsControl.Enabled;
+            controlBlock.DtrControl = Telbetor.IO.SerialCommunication.Advanced.DtrControl.Disabled;
             controlBlock.OutXCtsFlow = false;
             controlBlock.OutXDsrFlow = false;
             controlBlock.InX = false;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502.Enum;
-using Telbetor.Utilities.ObjectModel.ComponentModel;
 using Telbetor.Devices.Products.Properties;
 using Telbetor.Utilities;
 

@@ -17,7 +17,7 @@ public class MPI505FrameBuilder : EepromDeviceFrameBuilder
 		BinaryWriter writer = new BinaryWriter(stream);
 		writer.Write(current);
 		stream.Position = 0L;
-        return StandardCrcHelper.AppendCrc(
+        return StandardCrcHelper.AppendCrc((byte[])
         [
             (byte)'d',
             (byte)'c',

@@ -72,8 +72,8 @@ public abstract class MPI505SerialController<TSerialPortCommunication, TFrameBui
 		DeviceControlBlock dcb = SerialPort.DeviceControlBlock;
 		CommunicationTimeouts communicationTimeouts = SerialPort.Timeouts;
 		CommunicationDelays communicationDelays = SerialPort.Delays;
-        dcb.BaudRate = Baudrate.B19200;
-        dcb.Parity = Parity.NoneParity;
+        dcb.BaudRate = Baudrate.Bauds19200;
+        dcb.Parity = Parity.NoParity;
         dcb.StopBits = StopBits.OneStopBit;
         dcb.ByteSize = 8;
         dcb.EofCharacter = 0xC8;

@@ -15,7 +15,7 @@ public class MPI505SerialPortCommunication<TFrameBuilder> : EepromDeviceSerialPo
 
     public override uint EepromSize => s_EEPROMSize;
 	
-	public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.MspFloat;
+	public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.LsbToMsb;
 
     protected override int ObtaintDeviceNameReceiveLength => 18;
     #endregion

@@ -76,7 +76,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU
 
             // The line runs at 9600 baud with 8 data bits, even parity and one stop bit. MRU20
             // uses 19200 baud with no parity instead.
-            dcb.BaudRate = Baudrate._9600;
+            dcb.BaudRate = Baudrate.Bauds9600;
             dcb.Parity = Parity.EvenParity;
             dcb.StopBits = StopBits.OneStopBit;
             dcb.ByteSize = 8;

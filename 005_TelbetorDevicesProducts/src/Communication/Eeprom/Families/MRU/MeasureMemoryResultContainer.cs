@@ -115,18 +115,18 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU
                     {
                         result = "<";
                         result += VoltAc ? "~" : string.Empty;
-                        result += new UnitsPrefixMetric(UnitPrefixEnum.Kilo, VoltageNosie).TextValue(Units.Volt, "{0:0}");
+                        result += new UnitsPrefixMetric(UnitPrefixEnum.kilo, VoltageNosie).TextValue(Units.Volt, "{0:0}");
                     }
                     else if (VoltageNosie > 100.0f)
                     {
                         result = ">";
                         result += VoltAc ? "~" : string.Empty;
-                        result += new UnitsPrefixMetric(UnitPrefixEnum.Kilo, VoltageNosie).TextValue(Units.Volt, "{0:0}");
+                        result += new UnitsPrefixMetric(UnitPrefixEnum.kilo, VoltageNosie).TextValue(Units.Volt, "{0:0}");
                     }
                     else
                     {
                         result = VoltAc ? "~" : string.Empty;
-                        result += new UnitsPrefixMetric(UnitPrefixEnum.Kilo, VoltageNosie).TextValue(Units.Volt, "{0:0}");
+                        result += new UnitsPrefixMetric(UnitPrefixEnum.kilo, VoltageNosie).TextValue(Units.Volt, "{0:0}");
                     }
                     return result;
                 }
@@ -144,18 +144,18 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU
                 {
                     if (CurrentLeak < 0.1)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Mili, CurrentLeak).TextValue(Units.Ampere, "{0:0.#}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.mili, CurrentLeak).TextValue(Units.Ampere, "{0:0.#}");
                     }
                     if (CurrentLeak < 1)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Mili, CurrentLeak).TextValue(Units.Ampere, "{0:0}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.mili, CurrentLeak).TextValue(Units.Ampere, "{0:0}");
                     }
                     if (CurrentLeak < 5)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, CurrentLeak).TextValue(Units.Ampere, "{0:0.##}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.kilo, CurrentLeak).TextValue(Units.Ampere, "{0:0.##}");
                     }
                     // At or above 5 A the text is fixed at ">5" and the stored value is ignored.
-                    return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, 5).TextValue(Units.Ampere, ">{0:0.##}");
+                    return new UnitsPrefixMetric(UnitPrefixEnum.kilo, 5).TextValue(Units.Ampere, ">{0:0.##}");
                 }
                 return string.Empty;
             }
@@ -173,23 +173,23 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU
                 {
                     if (Re < 20)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, Re).TextValue(Units.Ohm, "{0:0.##}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.kilo, Re).TextValue(Units.Ohm, "{0:0.##}");
                     }
                     if (Re < 200)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, Re).TextValue(Units.Ohm, "{0:0.#}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.kilo, Re).TextValue(Units.Ohm, "{0:0.#}");
                     }
                     if (Re < 2000)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, Re).TextValue(Units.Ohm, "{0:0}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.kilo, Re).TextValue(Units.Ohm, "{0:0}");
                     }
                     // The 2000 and 9999 bands use the same format; at or above 9999 the fixed text
                     // ">9999" replaces the reading.
                     if (Re < 9999)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, Re).TextValue(Units.Ohm, "{0:0}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.kilo, Re).TextValue(Units.Ohm, "{0:0}");
                     }
-                    return ">" + new UnitsPrefixMetric(UnitPrefixEnum.Kilo, 9999).TextValue(Units.Ohm, "{0:0}");
+                    return ">" + new UnitsPrefixMetric(UnitPrefixEnum.kilo, 9999).TextValue(Units.Ohm, "{0:0}");
                 }
                 return string.Empty;
             }
@@ -204,21 +204,21 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU
                     // Continuity uses one decade lower steps than Re and saturates at ">1999".
                     if (RCont < 10)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, RCont).TextValue(Units.Ohm, "{0:0.##}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.kilo, RCont).TextValue(Units.Ohm, "{0:0.##}");
                     }
                     if (RCont < 100)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, RCont).TextValue(Units.Ohm, "{0:0.#}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.kilo, RCont).TextValue(Units.Ohm, "{0:0.#}");
                     }
                     if (RCont < 1000)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, RCont).TextValue(Units.Ohm, "{0:0}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.kilo, RCont).TextValue(Units.Ohm, "{0:0}");
                     }
                     if (RCont < 1999)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, RCont).TextValue(Units.Ohm, "{0:0}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.kilo, RCont).TextValue(Units.Ohm, "{0:0}");
                     }
-                    return ">" + new UnitsPrefixMetric(UnitPrefixEnum.Kilo, 1999).TextValue(Units.Ohm, "{0:0}");
+                    return ">" + new UnitsPrefixMetric(UnitPrefixEnum.kilo, 1999).TextValue(Units.Ohm, "{0:0}");
                 }
                 return string.Empty;
             }
@@ -238,17 +238,17 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU
                     // fixed 19900.
                     if (Rh < 1000)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, Rh).TextValue(Units.Ohm, "{0:0}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.kilo, Rh).TextValue(Units.Ohm, "{0:0}");
                     }
                     if (Rh < 10000)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Mega, Rh).TextValue(Units.Ohm, "{0:0.##}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.mega, Rh).TextValue(Units.Ohm, "{0:0.##}");
                     }
                     if (Rh < 20000)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Mega, Rh).TextValue(Units.Ohm, "{0:0.#}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.mega, Rh).TextValue(Units.Ohm, "{0:0.#}");
                     }
-                    return ">" + new UnitsPrefixMetric(UnitPrefixEnum.Mega, 19900).TextValue(Units.Ohm, "{0:0.#}");
+                    return ">" + new UnitsPrefixMetric(UnitPrefixEnum.mega, 19900).TextValue(Units.Ohm, "{0:0.#}");
                 }
                 return string.Empty;
             }
@@ -265,17 +265,17 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU
                 {
                     if (Rs < 1000)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, Rs).TextValue(Units.Ohm, "{0:0}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.kilo, Rs).TextValue(Units.Ohm, "{0:0}");
                     }
                     if (Rs < 10000)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Mega, Rs).TextValue(Units.Ohm, "{0:0.##}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.mega, Rs).TextValue(Units.Ohm, "{0:0.##}");
                     }
                     if (Rs < 20000)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Mega, Rs).TextValue(Units.Ohm, "{0:0.#}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.mega, Rs).TextValue(Units.Ohm, "{0:0.#}");
                     }
-                    return ">" + new UnitsPrefixMetric(UnitPrefixEnum.Mega, 19900).TextValue(Units.Ohm, "{0:0.#}");
+                    return ">" + new UnitsPrefixMetric(UnitPrefixEnum.mega, 19900).TextValue(Units.Ohm, "{0:0.#}");
                 }
                 return string.Empty;
             }
@@ -293,9 +293,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU
                     // Error is shown in whole percent and saturates at ">100".
                     if (Error < 100.0f)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, Error).TextValue(Units.Percent, "{0:0}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.kilo, Error).TextValue(Units.Percent, "{0:0}");
                     }
-                    return ">" + new UnitsPrefixMetric(UnitPrefixEnum.Kilo, 100).TextValue(Units.Percent, "{0:0}");
+                    return ">" + new UnitsPrefixMetric(UnitPrefixEnum.kilo, 100).TextValue(Units.Percent, "{0:0}");
                 }
                 return string.Empty;
             }
@@ -351,27 +351,27 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU
                     // When the length is 0 the limit is 0, so any positive reading shows as ">0".
                     if (localresisitivity < 10)
                     {
-                        result += new UnitsPrefixMetric(UnitPrefixEnum.Kilo, localresisitivity).TextValue(unitResit, "{0:0.##}");
+                        result += new UnitsPrefixMetric(UnitPrefixEnum.kilo, localresisitivity).TextValue(unitResit, "{0:0.##}");
                     }
                     else if (localresisitivity < 100)
                     {
-                        result += new UnitsPrefixMetric(UnitPrefixEnum.Kilo, localresisitivity).TextValue(unitResit, "{0:0.#}");
+                        result += new UnitsPrefixMetric(UnitPrefixEnum.kilo, localresisitivity).TextValue(unitResit, "{0:0.#}");
                     }
                     else if (localresisitivity < 1000)
                     {
-                        result += new UnitsPrefixMetric(UnitPrefixEnum.Kilo, localresisitivity).TextValue(unitResit, "{0:0}");
+                        result += new UnitsPrefixMetric(UnitPrefixEnum.kilo, localresisitivity).TextValue(unitResit, "{0:0}");
                     }
                     else if (localresisitivity < 10000)
                     {
-                        result += new UnitsPrefixMetric(UnitPrefixEnum.Mega, localresisitivity).TextValue(unitResit, "{0:0.##}");
+                        result += new UnitsPrefixMetric(UnitPrefixEnum.mega, localresisitivity).TextValue(unitResit, "{0:0.##}");
                     }
                     else if (localresisitivity < 100000)
                     {
-                        result += new UnitsPrefixMetric(UnitPrefixEnum.Mega, localresisitivity).TextValue(unitResit, "{0:0.#}");
+                        result += new UnitsPrefixMetric(UnitPrefixEnum.mega, localresisitivity).TextValue(unitResit, "{0:0.#}");
                     }
                     else
                     {
-                        result += new UnitsPrefixMetric(UnitPrefixEnum.Mega, localresisitivity).TextValue(unitResit, "{0:0}");
+                        result += new UnitsPrefixMetric(UnitPrefixEnum.mega, localresisitivity).TextValue(unitResit, "{0:0}");
                     }
                     return result;
                 }
@@ -391,7 +391,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU
                     case MemoryMeasureTypesEnum.Re3pClamps:
                     case MemoryMeasureTypesEnum.Resistivity:
                         // Nominal voltage is the raw stored byte, printed in whole volts.
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, NominalVoltage).TextValue(Units.Volt, "{0:0}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.kilo, NominalVoltage).TextValue(Units.Volt, "{0:0}");
                     case MemoryMeasureTypesEnum.Re2xClamps:
                     case MemoryMeasureTypesEnum.Empty:
                     case MemoryMeasureTypesEnum.Rcont:
@@ -416,7 +416,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU
                         // The mains frequency comes only from the stored flag: 60 when set,
                         // otherwise 50.
                         var value = Result60Hz ? (byte) 60 : (byte) 50;
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, value).TextValue(Units.Hz, "{0:0}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.kilo, value).TextValue(Units.Hz, "{0:0}");
                     case MemoryMeasureTypesEnum.Rcont:
                     case MemoryMeasureTypesEnum.Empty:
                     default:
@@ -433,9 +433,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU
                 {
                     if (ResistivityResultInFeet)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, ResisitivityLength).TextValue(Units.Feet, "{0:0}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.kilo, ResisitivityLength).TextValue(Units.Feet, "{0:0}");
                     }
-                    return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, ResisitivityLength).TextValue(Units.Metre, "{0:0}");
+                    return new UnitsPrefixMetric(UnitPrefixEnum.kilo, ResisitivityLength).TextValue(Units.Metre, "{0:0}");
                 }
                 return string.Empty;
             }
@@ -450,9 +450,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU
                 {
                     if (ResistivityResultInFeet)
                     {
-                        return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, Ld).TextValue(Units.Feet, "{0:0}");
+                        return new UnitsPrefixMetric(UnitPrefixEnum.kilo, Ld).TextValue(Units.Feet, "{0:0}");
                     }
-                    return new UnitsPrefixMetric(UnitPrefixEnum.Kilo, Ld).TextValue(Units.Metre, "{0:0}");
+                    return new UnitsPrefixMetric(UnitPrefixEnum.kilo, Ld).TextValue(Units.Metre, "{0:0}");
                 }
                 return string.Empty;
             }

@@ -77,13 +77,13 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU10x
 			CommunicationTimeouts portTimeouts = SerialPort.Timeouts;
 			// The line runs at 2400 baud, 8 data bits, even parity, two stop bits, with no
 			// hardware or XON/XOFF flow control.
-			mcbPortDcb.BaudRate = Baudrate.CBR_2400;
-			mcbPortDcb.Parity = Parity.EVENPARITY;
-			mcbPortDcb.StopBits = StopBits.TWOSTOPBITS;
+			mcbPortDcb.BaudRate = Baudrate.Bauds2400;
+			mcbPortDcb.Parity = Parity.EvenParity;
+			mcbPortDcb.StopBits = StopBits.TwoStopBits;
 			mcbPortDcb.ByteSize = 8;
 			mcbPortDcb.EofCharacter = 0XC8;
-			mcbPortDcb.RtsControl = RtsControl.RTS_CONTROL_DISABLE;
-			mcbPortDcb.DtrControl = DtrControl.DTR_CONTROL_ENABLE;
+			mcbPortDcb.RtsControl = RtsControl.Disabled;
+			mcbPortDcb.DtrControl = DtrControl.Enabled;
 			mcbPortDcb.OutXCtsFlow = false;
 			mcbPortDcb.OutXDsrFlow = false;
 			mcbPortDcb.InX = false;
@@ -206,7 +206,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU10x
 			}
 			foreach (CrcInfo info in CrcInfo)
 			{
-				ushort crc = StandardCrcHelper.ComputeCrc(EepromMap, (ushort)info.StartAddress, (int)(ushort)(info.EndAddress - info.StartAddress + 1));
+				ushort crc = StandardCrcHelper.ComputeCrc((byte[])EepromMap, (ushort)info.StartAddress, (int)(ushort)(info.EndAddress - info.StartAddress + 1));
 				// Each checksum is written to the device as soon as it is computed, and the pair
 				// is then recorded for the caller.
 				WriteUInt16(info.Address, crc);

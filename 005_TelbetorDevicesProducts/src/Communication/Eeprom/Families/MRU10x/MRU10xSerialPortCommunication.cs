@@ -32,7 +32,7 @@ public class MRU10xSerialPortCommunication<TFrameBuilder> : EepromDeviceSerialPo
 	
 	public override ushort SerialNumberAddress => 0x07FA;
 	
-	public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.MspFloat;
+	public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.LsbToMsb;
 
     protected override int ObtaintDeviceNameReceiveLength => 36;
     #endregion
@@ -202,7 +202,7 @@ public class MRU10xSerialPortCommunication<TFrameBuilder> : EepromDeviceSerialPo
     /// </summary>
     internal byte[] ConvertToMspFloat(byte[] data)
     {
-        Array.Reverse<byte>(data, 0, 4);
+        Array.Reverse(data, 0, 4);
 
         byte tempPower = data[0];
         data[0] = data[1];
@@ -263,14 +263,14 @@ public class MRU10xSerialPortCommunication<TFrameBuilder> : EepromDeviceSerialPo
         try
         {
             result.Status = (byte)(achMeasureData[8] & 0xF0);
-            result.OFL_U = achMeasureData[8].BitTest(7);
-            result.PAT_U = achMeasureData[8].BitTest(6);
-            result.OFL_I = achMeasureData[8].BitTest(5);
-            result.PAT_I = achMeasureData[8].BitTest(4);
+            result.OFL_U = Conversion.BitTest(achMeasureData[8], 7);
+            result.PAT_U = Conversion.BitTest(achMeasureData[8], 6);
+            result.OFL_I = Conversion.BitTest(achMeasureData[8], 5);
+            result.PAT_I = Conversion.BitTest(achMeasureData[8], 4);
             result.ScopeU = (byte)((achMeasureData[8] >> 2) & 0x03);
             result.ScopeI = (byte)(achMeasureData[8] & 0x03);
             // Control bit 2 or 7 asks for raw integer counts instead of floats.
-            result.BitMeasure = m_LastControlUI.BitTest(2) | m_LastControlUI.BitTest(7);
+            result.BitMeasure = Conversion.BitTest(m_LastControlUI, 2) | Conversion.BitTest(m_LastControlUI, 7);
 
             if (result.BitMeasure)
             {
@@ -321,13 +321,13 @@ public class MRU10xSerialPortCommunication<TFrameBuilder> : EepromDeviceSerialPo
         Array.Copy(ConvertFromPRP(SerialPort.GetInputBuffer()), 0, achMeasureData, 0, 9);
 
         result.Status = (byte)(achMeasureData[8] & 0xF0);
-        result.OFL_U = achMeasureData[8].BitTest(7);
-        result.PAT_U = achMeasureData[8].BitTest(6);
-        result.OFL_I = achMeasureData[8].BitTest(5);
-        result.PAT_I = achMeasureData[8].BitTest(4);
+        result.OFL_U = Conversion.BitTest(achMeasureData[8], 7);
+        result.PAT_U = Conversion.BitTest(achMeasureData[8], 6);
+        result.OFL_I = Conversion.BitTest(achMeasureData[8], 5);
+        result.PAT_I = Conversion.BitTest(achMeasureData[8], 4);
         result.ScopeU = (byte)((achMeasureData[8] >> 2) & 0x03);
         result.ScopeI = (byte)(achMeasureData[8] & 0x03);
-        result.BitMeasure = control.BitTest(2) | control.BitTest(7);
+        result.BitMeasure = Conversion.BitTest(control, 2) | Conversion.BitTest(control, 7);
         
         if (result.BitMeasure)
         {

@@ -11,6 +11,19 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU20
     /// </summary>
     public class MRU20FrameBuilder : EepromDeviceFrameBuilder
     {
+        /// <summary>
+        /// Order codes of the MRU-20 measuring functions (the pre-voltage order is the one the
+        /// MZC-305 sends too).
+        /// </summary>
+        private enum FunctionCode : byte
+        {
+            PreVoltageMeasure = 0x75,
+            SetMux = 0x76,
+            MeasureIntegrator = 0x77,
+            SetGenerator = 0x78,
+            SetRelays = 0x79,
+        }
+
         internal Byte[] CreatePreVoltageMeasure(Byte MeasureChannel)
         {
             Byte[] Payload = new Byte[]{

@@ -1,4 +1,3 @@
-using Telbetor.Devices.Products.Measurement;
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU20 {
 	/// <summary>
 	/// Pairs an integration time selector (A) with the generator mask (B) of the matching type; the

@@ -89,7 +89,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU20
 
             // 19200 baud with no parity, unlike the 9600 baud and even parity of the MRU and MRU10
             // controllers.
-            dcb.BaudRate = Baudrate._19200;
+            dcb.BaudRate = Baudrate.Bauds19200;
             dcb.Parity = Parity.NoParity;
             dcb.StopBits = StopBits.OneStopBit;
             dcb.ByteSize = 8;

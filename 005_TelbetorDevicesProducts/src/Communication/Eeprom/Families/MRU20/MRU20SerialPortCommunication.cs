@@ -1,5 +1,4 @@
 using Telbetor.Devices.Eeprom;
-using Telbetor.Devices.Products.Measurement;
 using System.IO;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU20
@@ -29,7 +28,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU20
 			{
 				// Values spanning several bytes in the memory image are read and written least
 				// significant byte first.
-				return Utilities.MemoryValueRepresentation.IntelByteOrder;
+				return Utilities.MemoryValueRepresentation.LsbToMsb;
 			}
 		}
 		/// <summary>

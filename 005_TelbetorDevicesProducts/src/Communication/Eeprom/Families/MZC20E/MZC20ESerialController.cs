@@ -59,7 +59,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MZC20E
             var dcb = SerialPort.DeviceControlBlock;
             var timeOuts = SerialPort.Timeouts;
 
-            dcb.BaudRate = Baudrate.BaudRate9600;
+            dcb.BaudRate = Baudrate.Bauds9600;
             dcb.Parity = Parity.Even;
             dcb.StopBits = StopBits.OneStopBit;
             dcb.ByteSize = 8;

@@ -28,7 +28,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MZC20E
 
         public override ushort SerialNumberAddress => 0x0064;
 
-        public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.Char;
+        public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.LsbToMsb;
 
         protected override int ObtaintDeviceNameReceiveLength => 17;
 

@@ -100,7 +100,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MZC305
             var dcb = SerialPort.DeviceControlBlock;
             var timeOuts = SerialPort.Timeouts;
 
-            dcb.BaudRate = Baudrate.BaudRate19200;
+            dcb.BaudRate = Baudrate.Bauds19200;
             dcb.Parity = Parity.None;
             dcb.StopBits = StopBits.OneStopBit;
             dcb.ByteSize = 8;

@@ -34,7 +34,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MZC305
             get { return s_EEPROMSize; }
         }
 
-        public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.Char;
+        public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.LsbToMsb;
 
         protected override int ObtaintDeviceNameReceiveLength => 18;
 

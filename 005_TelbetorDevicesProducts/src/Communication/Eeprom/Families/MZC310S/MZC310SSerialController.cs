@@ -145,8 +145,8 @@ public abstract class MZC310SSerialController<TSerialPortCommunication> : Eeprom
         var Timeouts = SerialPort.Timeouts;
         var Delays = SerialPort.Delays;
 
-        Dcb.BaudRate = Baudrate._19200;
-        Dcb.Parity = Parity.No_Parity;
+        Dcb.BaudRate = Baudrate.Bauds19200;
+        Dcb.Parity = Parity.NoParity;
         Dcb.StopBits = StopBits.One;
         Dcb.ByteSize = 8;
         Dcb.EofCharacter = 0xC8;

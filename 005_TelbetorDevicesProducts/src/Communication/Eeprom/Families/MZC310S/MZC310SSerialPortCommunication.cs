@@ -34,7 +34,7 @@ public class MZC310SSerialPortCommunication : EepromDeviceSerialPortCommunicatio
 
     public override MemoryValueRepresentation MemoryValueRepresentation
     {
-        get { return MemoryValueRepresentation.HighValue; }
+        get { return MemoryValueRepresentation.MsbToLsb; }
     }
 
     public override ushort SerialNumberAddress

@@ -158,9 +158,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MZC320S
 
             // This family uses 19200 baud, 8N1, DTR on and RTS off, which is the reverse of the P3
             // line settings.
-            dcb.BaudRate = Baudrate.Baud19200;
+            dcb.BaudRate = Baudrate.Bauds19200;
             dcb.Parity = Parity.None;
-            dcb.StopBits = StopBits.StopBits1;
+            dcb.StopBits = StopBits.OneStopBit;
             dcb.ByteSize = 8;
             dcb.EofCharacter = 200;
             dcb.RtsControl = RtsControl.Disable;

@@ -17,7 +17,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MZC320S
         public override MemoryValueRepresentation MemoryValueRepresentation
         {
             // Two bytes read from memory form one value.
-            get { return MemoryValueRepresentation.TwoBytes; }
+            get { return MemoryValueRepresentation.LsbToMsb; }
         }
 
         /// <summary>

@@ -40,9 +40,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.P3
 
             // The P3 link runs at 9600 baud, 8 data bits, even parity, 1 stop bit, with RTS on,
             // DTR off and no hardware or XON/XOFF flow control.
-            dcb.BaudRate = Baudrate.Baud9600;
+            dcb.BaudRate = Baudrate.Bauds9600;
             dcb.Parity = Parity.Even;
-            dcb.StopBits = StopBits.StopBits1;
+            dcb.StopBits = StopBits.OneStopBit;
             dcb.ByteSize = 8;
             dcb.EofCharacter = 200;
             dcb.RtsControl = RtsControl.Enable;

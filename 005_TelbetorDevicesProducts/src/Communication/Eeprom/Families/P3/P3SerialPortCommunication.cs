@@ -39,7 +39,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.P3
         public override MemoryValueRepresentation MemoryValueRepresentation
         {
             // Two bytes read from memory form one value.
-            get { return MemoryValueRepresentation.TwoBytes; }
+            get { return MemoryValueRepresentation.LsbToMsb; }
         }
         /// <summary>
         /// Gets the length of the obtainDeviceName answer for special controllers.

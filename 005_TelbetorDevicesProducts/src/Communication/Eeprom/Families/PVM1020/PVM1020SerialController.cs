@@ -58,7 +58,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1020
             dcb.ByteSize = 8;
             // A device-specific end-of-file character; the device's frames depend on it.
             dcb.EofCharacter = 0xC8;// установка конца файла
-            dcb.RtsControl = RtsControl.RtsEnable;// взаимодействие по Rts
+            dcb.RtsControl = RtsControl.Enabled;// взаимодействие по Rts
             dcb.DtrControl = DtrControl.Disable;// работа по Dtr
             dcb.OutXCtsFlow = false;//триггер Cts
             dcb.OutXDsrFlow = false;//триггер Dsr
@@ -88,8 +88,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1020
 
         public override double GetSupplyVoltageBit()
         {
-            // Supply voltage is the unscaled average measured on the DC_200 range.
-            return SerialCommunication.MeasureNoScaleAvg((byte)Ranges.DC_200);
+            // Supply voltage is the unscaled average measured on the BATTERY range.
+            return SerialCommunication.MeasureNoScaleAvg((byte)Ranges.BATTERY);
         }
         #endregion
 

@@ -41,7 +41,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1020
 
         public override MemoryValueRepresentation MemoryValueRepresentation
         {
-            get { return MemoryValueRepresentation.IntelFormat; }
+            get { return MemoryValueRepresentation.LsbToMsb; }
         }
 
         protected ushort ServiceCountersNumberOf

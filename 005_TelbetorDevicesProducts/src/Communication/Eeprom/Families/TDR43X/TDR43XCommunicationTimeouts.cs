@@ -1,5 +1,4 @@
 using Microsoft.Win32.SafeHandles;
-using Telbetor.Commands;
 using System;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.TDR43X

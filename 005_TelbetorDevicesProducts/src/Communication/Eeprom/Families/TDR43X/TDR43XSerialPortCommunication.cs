@@ -1,9 +1,6 @@
 using Telbetor.Devices.ElvaLix.Container;
 using Telbetor.Devices.ElvaLix.Container.Eeprom;
 using Telbetor.Devices.ElvaLix.IBP;
-using Telbetor.Functional.Container;
-using Telbetor.Messages;
-using Telbetor.Ports;
 using Telbetor.Devices.ElvaLix.Fs;
 using Telbetor.Devices.Products.Communication.FS.Families;
 

@@ -1,4 +1,3 @@
-using Telbetor.Devices.ElvaLix.Fs;
 using Telbetor.Devices.Products.Communication.FS.Families;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.PAT.PAT9XR

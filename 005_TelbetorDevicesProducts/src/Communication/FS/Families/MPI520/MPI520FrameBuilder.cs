@@ -1,4 +1,3 @@
-using Telbetor.Devices.ElvaLix.Fs.Container;
 using Telbetor.Security;
 using System;
 using System.IO;

@@ -1,18 +1,9 @@
-using Telbetor.Commands;
 using Telbetor.ComponentModel;
-using Telbetor.Devices.ElvaLix.Fs;
 using Telbetor.Devices.Products.Communication.FS.Families;
 using Telbetor.Devices.Products.Communication.FS.Families.MPI520;
-using Telbetor.Devices.Products.Major.FT.FT04;
-using Telbetor.Devices.Products.Major.FT.FT04.Metrology;
-using Telbetor.Devices.Products.Proxy;
-using Telbetor.Ports;
 using System;
 using System.Net.NetworkInformation;
 using System.Runtime.CompilerServices;
-using static Telbetor.Devices.Tasks;
-using Telbetor.Devices.Products.Container.Base;
-using Telbetor.Devices.Products.Communication.FS.Families.MPI520.Containers;
 
 namespace Telbetor.Devices.Products.Communication.FS.Families.MPI520
 {

@@ -1,7 +1,4 @@
-using Telbetor.Devices.ElvaLix.Fs;
-using Telbetor.Devices.ElvaLix.Fs.Container;
 using Telbetor.Devices.Products.Communication.FS.Families;
-using Telbetor.Devices.Products.Communication.FS.Families.M52X;
 using Telbetor.Devices.Products.Communication.FS.Families.MPI520;
 
 using System;

@@ -33,7 +33,7 @@ public class MPI525FrameBuilder : FSDeviceFrameBuilder
         writer.Write((ushort)0);
         stream.Position = 0;
         var frame = new BinaryReader(stream).ReadBytes((int)stream.Length);
-        return frame.AppendCrc();
+        return StandardCrcHelper.AppendCrc(frame);
     }
 
     internal byte[] CreateMeasureIntegratorReFrame(byte mode, byte count, ushort IntTime, ushort ZeroTime, byte Shots)
@@ -54,6 +54,6 @@ public class MPI525FrameBuilder : FSDeviceFrameBuilder
         writer.Write((UInt16)0);
         stream.Position = 0;
         var frame = new BinaryReader(stream).ReadBytes((int)stream.Length);
-        return frame.AppendCrc();
+        return StandardCrcHelper.AppendCrc(frame);
     }
 }

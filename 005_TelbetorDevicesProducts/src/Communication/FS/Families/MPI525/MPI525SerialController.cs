@@ -1,11 +1,7 @@
 using Telbetor;
 using Telbetor.ComponentModel;
-using Telbetor.Communication.Dictionaries.Exceptions;
 using Telbetor.Devices;
 using Telbetor.Devices.Communication;
-using Telbetor.Devices.Communication.Serial.Autodetection;
-using Telbetor.Devices.Communication.Serial.Autodetection.Models;
-using Telbetor.Devices.Communication.Serial.Autodetection.Models.SerialParameters;
 using Telbetor.Devices.Properties;
 using System.Security;
 using Telbetor.Security;

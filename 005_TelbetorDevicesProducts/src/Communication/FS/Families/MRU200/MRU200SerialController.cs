@@ -248,7 +248,7 @@ namespace Telbetor.Devices.Products.Communication.FS.Families.MRU200
         /// </summary>
         public override ControllerTestResult TestClosedController()
         {
-            var result = new Measurements.ControllerTestResult();
+            var result = new ControllerTestResult();
             try
             {
                 // deviceType is computed but not used below; the name check runs against fixed

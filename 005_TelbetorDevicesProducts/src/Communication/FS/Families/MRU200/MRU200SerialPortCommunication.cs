@@ -1,7 +1,5 @@
 using System.IO;
 using System.Threading;
-using Telbetor.Communication;
-using Telbetor.Communication.Serial;
 using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Security;
 

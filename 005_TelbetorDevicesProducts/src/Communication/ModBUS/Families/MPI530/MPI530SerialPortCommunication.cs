@@ -1,4 +1,3 @@
-using System.Reflection.Metadata.Ecma335;
 using System.Text;
 
 namespace Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530

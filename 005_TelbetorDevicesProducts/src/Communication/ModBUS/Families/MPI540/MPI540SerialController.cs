@@ -150,8 +150,8 @@ public class MPI540SerialController<TSerialPortCommunication, TFrameBuilder>
 
         // 115200 baud, 8 data bits, even parity, one stop bit, with no hardware or software flow
         // control.
-        config.BaudRate = Baudrate.CBR_115200;
-        config.Parity = Parity.PARITY_EVEN;
+        config.BaudRate = Baudrate.Bauds115200;
+        config.Parity = Parity.EvenParity;
         config.StopBits = StopBits.ONESTOPBIT;
         config.ByteSize = 8;
         config.EofCharacter = 200;
@@ -192,7 +192,7 @@ public class MPI540SerialController<TSerialPortCommunication, TFrameBuilder>
     {
         //33979 ZRCD-400. Бесшовный переход при использовании softkey и EVSE
 
-        DeviceDiscoveryParameters ddp = ObtainDeviceDiscoveryParameters();
+        DeviceDiscoveryResult ddp = ObtainDeviceDiscoveryParameters();
         // The firmware version read from the device decides which register sequence is used.
         if (!DeviceMPI540Info.IsCommunicationProtocolEVSEVersion(ddp.SoftwareVersion))
         {
@@ -263,7 +263,7 @@ public class MPI540SerialController<TSerialPortCommunication, TFrameBuilder>
                     // The match is by substring, so the reported name may hold more text than the
                     // expected name.
                     if (processedConnectedDeviceName.ToUpper().Contains(deviceName))
-                        actionResult.TestMessage = $"{Properties.Resources.M_ConnectionSetWith} {connectedDeviceName}";
+                        actionResult.TestMessage = $"{Devices.Properties.Resources.M_ConnectionSetWith} {connectedDeviceName}";
                     else
                         actionResult.TestResult = false;
                 }

@@ -1,10 +1,6 @@
-using Telbetor.Devices.Products.Communication.PQM.Containers.Calibration;
-using Telbetor.Devices.Products.Communication.PQM.Containers.Settings;
 using Telbetor.Devices.Products.Communication.PQM.Enums;
 using Telbetor.Devices.Products.Communication.PQM.Families.PQM707.Enums;
 using Telbetor.Devices.Settings.Interfaces;
-using Telbetor.IO.Ports;
-using ImportantData = Telbetor.Devices.Products.Communication.PQM.Containers.Calibration.ImportantData;
 
 namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM707
 {

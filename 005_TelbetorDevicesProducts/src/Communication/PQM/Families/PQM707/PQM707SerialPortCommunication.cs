@@ -3,8 +3,6 @@ using System.IO;
 using Telbetor.Devices.Newest.Abstract;
 using Telbetor.Devices.Products.Communication.PQM.Containers;
 using Telbetor.Devices.Products.Communication.PQM.Families.PQM707.Enums;
-using Telbetor.Devices.Products.Communication.PQM.Families.PQM750.Enums.GID.HarmonicSources;
-using Telbetor.Devices.Products.Communication.PQM.Families.PQM750.Enums.GID.PhaseActivePowers;
 
 namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM707
 {

@@ -4,7 +4,7 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
     /// Object identifiers for PQM750 functional groups, one nested enum per subgroup; the numeric
     /// values are wire identifiers and must not be renumbered.
     /// </summary>
-    public static class OID
+    public static partial class OID
     {
         /// <summary>
         /// Vector identifiers are grouped in blocks of 100, one block per quantity; the 00 member

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using Telbetor.Devices.Products.Communication.PQM.Enums;
 using Telbetor.Devices.Products.Communication.PQM.Families.PQM750.Enums;
-using static Telbetor.Devices.Products.Communication.PQM.Families.PQM750.Enums.OID;
+using static Telbetor.Devices.Products.Communication.PQM.Families.PQM750.OID;
 using static Telbetor.Devices.Products.Communication.PQM.Families.PQM750.Enums.GID;
 using System;
 using System.Text;
@@ -842,7 +842,7 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
             var writeBinaryWriter = new BinaryWriter(memoryStream);
             var readBinaryReader = new BinaryReader(memoryStream);
 
-            Int32 oid = (Int32)Families.PQM750.Enums.OID.PqLiveBasic.OID_FN_PQ_BASIC_TEMPERATURE_CPU;
+            Int32 oid = (Int32)Families.PQM750.OID.PqLiveBasic.OID_FN_PQ_BASIC_TEMPERATURE_CPU;
 
             int payloadFrameSize = 5;
             writeBinaryWriter.Write(CreateHeaderFrame(payloadFrameSize));
@@ -862,7 +862,7 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
             var writeBinaryWriter = new BinaryWriter(memoryStream);
             var readBinaryReader = new BinaryReader(memoryStream);
 
-            Int32 oid = (Int32)Families.PQM750.Enums.OID.PqLiveBasic.OID_FN_PQ_BASIC_VOLTAGE_BATTERY;
+            Int32 oid = (Int32)Families.PQM750.OID.PqLiveBasic.OID_FN_PQ_BASIC_VOLTAGE_BATTERY;
 
             int payloadFrameSize = 5;
             writeBinaryWriter.Write(CreateHeaderFrame(payloadFrameSize));
@@ -882,11 +882,11 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
             var writeBinaryWriter = new BinaryWriter(memoryStream);
             var readBinaryReader = new BinaryReader(memoryStream);
 
-            var oids = new List<Int32> { (Int32)Families.PQM750.Enums.OID.PqLiveBasic.OID_FN_PQ_BASIC_VOLTAGE_POE,
-                                         (Int32)Families.PQM750.Enums.OID.PqLiveBasic.OID_FN_PQ_BASIC_VOLTAGE_USB};
+            var oids = new List<Int32> { (Int32)Families.PQM750.OID.PqLiveBasic.OID_FN_PQ_BASIC_VOLTAGE_MAIN,
+                                         (Int32)Families.PQM750.OID.PqLiveBasic.OID_FN_PQ_BASIC_VOLTAGE_POE};
 
-            // Two OIDs give 3 + 2 × 2 = 7. The POE OID comes first, so its value is the first one
-            // requested.
+            // Two OIDs give 3 + 2 × 2 = 7. The main OID comes first, the order in which
+            // ReadMainAndPoeVoltage takes the values.
             int payloadFrameSize = 7;
             writeBinaryWriter.Write(CreateHeaderFrame(payloadFrameSize));
             writeBinaryWriter.Write(CreatePayloadFrame(

@@ -8,7 +8,7 @@ using Telbetor.Devices.Products.Communication.PQM.Containers;
 using Telbetor.Devices.Products.Communication.PQM.Enums;
 using Telbetor.Devices.Products.Communication.PQM.Families.PQM750.Enums;
 using Telbetor.IO.SerialCommunication;
-using Telbetor.Devices.Products.Communication.PQM.Families.PQM750.Enums.GID;
+using static Telbetor.Devices.Products.Communication.PQM.Families.PQM750.Enums.GID;
 
 namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
 {
@@ -249,9 +249,8 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
                 // Readings start at offset 11. Each value is a 2-byte prefix followed by a 4-byte
                 // float, so value k is at 13 + 6k.
                 reader.BaseStream.Position = 11;
-                // i advances by 2, so only the even slots 0, 2, 4, 6 and 8 are filled and the odd
-                // slots stay 0. A short frame ends the loop early and leaves the rest at 0.
-                for (var i = 0; i < factorsCount; i++, i++)
+                // A short frame ends the loop early and leaves the rest at 0.
+                for (var i = 0; i < factorsCount; i++)
                 {
                     reader.ReadBytes(2);
                     result[i] = reader.ReadSingle();
@@ -277,8 +276,7 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
             {
                 using var reader = new BinaryReader(new MemoryStream(frame));
                 reader.BaseStream.Position = 11;
-                // Same stride as the AC reading: five values land in the even slots.
-                for (var i = 0; i < factorsCount; i++, i++)
+                for (var i = 0; i < factorsCount; i++)
                 {
                     reader.ReadBytes(2);
                     result[i] = reader.ReadSingle();

@@ -1,4 +1,3 @@
-using Telbetor.Devices.Products.Communication.CommunicationProtocols;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.EV;
 using Telbetor.SF;
 using Telbetor.ComponentModel;

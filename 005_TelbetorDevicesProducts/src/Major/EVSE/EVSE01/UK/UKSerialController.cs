@@ -1,4 +1,3 @@
-using Telbetor.Devices.Products.Communication.CommunicationProtocols;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.UK;
 using Telbetor.SF;
 using Telbetor.ComponentModel;

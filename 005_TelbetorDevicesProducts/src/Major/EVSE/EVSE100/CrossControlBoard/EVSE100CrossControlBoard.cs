@@ -11,7 +11,8 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Upgrade;
 using Telbetor.Devices.Products.Major.Properties;
-using PredefinedEventContainer = Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers.PredefinedEventContainer;
+using RelayId = Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.CrossControlBoard.Enums.RelayId;
+using Ranges = Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.CrossControlBoard.Enums.Ranges;
 
 namespace Telbetor.Devices.Products.Major.EVSE.EVSE100.CrossControlBoard
 {
@@ -52,6 +53,9 @@ namespace Telbetor.Devices.Products.Major.EVSE.EVSE100.CrossControlBoard
 
         public override bool CheckCalibrationMode()
             => Realizer.CheckCalibrationMode();
+
+        public override bool CheckCheckingMode()
+            => !CheckCalibrationMode();
 
         /// <summary>
         /// Errors are reset before switching to adjustment mode; this order is kept as shown.
@@ -154,6 +158,12 @@ namespace Telbetor.Devices.Products.Major.EVSE.EVSE100.CrossControlBoard
         /// FileContain verification is used for this board's firmware.
         /// </summary>
         public FirmwareVerificationType GetFirmwareVerificationType() => FirmwareVerificationType.FileContain;
+
+        /// <summary>
+        /// This board has no Riso current DAC; only the general purpose DAC is supported.
+        /// </summary>
+        public void SetDacRisoI(ushort dacValue)
+            => throw new NotSupportedException();
 
         public void SetDacGeneralPurpose(ushort dacValue)
             => Realizer.SetDacGeneralPurpose(dacValue);

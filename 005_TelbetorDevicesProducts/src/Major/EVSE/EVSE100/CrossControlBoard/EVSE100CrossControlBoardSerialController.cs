@@ -24,7 +24,7 @@ namespace Telbetor.Devices.Products.Major.EVSE.EVSE100.CrossControlBoard
             EmcController = new EVSE100CrossControlBoardEmcController(this);
 
             // Settings are shown as file only.
-            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.FileOnly;
+            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
             // Adds every Coefficients name with its numeric value as the memory address; two
             // members with equal values give the same name from Enum.GetName, so the second Add
             // would throw on a duplicate key.

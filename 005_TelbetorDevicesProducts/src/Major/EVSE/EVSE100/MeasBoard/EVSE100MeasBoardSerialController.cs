@@ -19,5 +19,13 @@ namespace Telbetor.Devices.Products.Major.EVSE.EVSE100.MeasBoard
         {
         }
 
+        /// <summary>
+        /// Loads the fake device's default protocol profile: fake measurement 67 set to 94.
+        /// </summary>
+        public void SetDefaultProtocol()
+        {
+            FakeMeasurementWrite(67, 94.0f);
+        }
+
     }
 }

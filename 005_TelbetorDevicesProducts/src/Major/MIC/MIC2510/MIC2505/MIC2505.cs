@@ -1,7 +1,6 @@
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2510;
-using Telbetor.Devices.Products.Major.EEPROM;
 using Telbetor.Devices.Products.Major.Properties;
 
 namespace Telbetor.Devices.Products.Major.MIC.MIC2510.MIC2505;

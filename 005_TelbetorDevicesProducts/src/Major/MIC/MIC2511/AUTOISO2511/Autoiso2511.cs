@@ -1,6 +1,5 @@
 using Telbetor.ComponentModel;
 using Telbetor.Devices.ElvaLix;
-using Telbetor.Devices.Core.Base.Controllers;
 using Telbetor.Devices.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
@@ -11,13 +10,14 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.AUTOISO251
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families;
+using System;
 using System.Collections.Generic;
 
 namespace Telbetor.Devices.Products.Major.MIC.MIC2511.AUTOISO2511
 {
     /// <summary>
     /// Device class for the auto-insulation adapter. Unlike the two boards, it does not implement
-    /// ICheckBootloaderMode or SetEvent.
+    /// ICheckBootloaderMode.
     /// </summary>
     [ComponentDataStoragePlace("AUTOISO2511")]
     public class Autoiso2511 : EepromProductPattern<Autoiso2511SerialController, Autoiso2511SerialPortCommunication<Autoiso2511FrameBuilder>, Autoiso2511FrameBuilder>,
@@ -33,7 +33,7 @@ namespace Telbetor.Devices.Products.Major.MIC.MIC2511.AUTOISO2511
         /// This adapter has its own system ID, 0x7B. It still shows the MIC2511 display name.
         /// </summary>
         public override int DeviceSystemId => 0x7B; // 123
-        public override string Name => Properties.Resources.MIC2511;
+        public override string Name => Major.Properties.Resources.MIC2511;
 
 
         #region
@@ -187,6 +187,31 @@ namespace Telbetor.Devices.Products.Major.MIC.MIC2511.AUTOISO2511
         public MeasurementsContainer GetMeasurments()
         {
             return Realizer.GetMeasurmentsContainer();
+        }
+
+        public void SetEvent(EventContainer eventContainer)
+        {
+            Realizer.SetEvent(eventContainer);
+        }
+
+        public override void EnterCalibration()
+        {
+            throw new NotImplementedException();
+        }
+
+        public override void EnterUserMode()
+        {
+            throw new NotImplementedException();
+        }
+
+        public override bool CheckCalibrationMode()
+        {
+            throw new NotImplementedException();
+        }
+
+        public override bool CheckCheckingMode()
+        {
+            throw new NotImplementedException();
         }
         #endregion
     }

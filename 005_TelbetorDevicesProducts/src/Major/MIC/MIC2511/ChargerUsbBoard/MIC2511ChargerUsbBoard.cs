@@ -1,5 +1,4 @@
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Core.Base.Controllers;
 using Telbetor.Devices.ElvaLix;
 using Telbetor.Devices.ElvaLix.Containers;
 using Telbetor.Devices.Interfaces.Emc;
@@ -9,6 +8,7 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.ChargerUsb
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
 using Telbetor.SF;
+using System;
 using System.Collections.Generic;
 
 namespace Telbetor.Devices.Products.Major.MIC.MIC2511.ChargerUsbBoard
@@ -32,7 +32,7 @@ namespace Telbetor.Devices.Products.Major.MIC.MIC2511.ChargerUsbBoard
         /// name.
         /// </summary>
         public override int DeviceSystemId => 0x5B; // 91
-        public override string Name => Properties.Resources.MIC2511;
+        public override string Name => Major.Properties.Resources.MIC2511;
 
 
         #region
@@ -192,6 +192,26 @@ namespace Telbetor.Devices.Products.Major.MIC.MIC2511.ChargerUsbBoard
         public void SetEvent(EventContainer eventContainer)
         {
             Realizer.SetEvent(eventContainer);
+        }
+
+        public override void EnterCalibration()
+        {
+            throw new NotImplementedException();
+        }
+
+        public override void EnterUserMode()
+        {
+            throw new NotImplementedException();
+        }
+
+        public override bool CheckCalibrationMode()
+        {
+            throw new NotImplementedException();
+        }
+
+        public override bool CheckCheckingMode()
+        {
+            throw new NotImplementedException();
         }
         #endregion
     }

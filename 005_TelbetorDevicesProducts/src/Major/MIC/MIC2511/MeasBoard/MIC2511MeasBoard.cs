@@ -1,5 +1,4 @@
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Core.Base.Controllers;
 using Telbetor.Devices.ElvaLix;
 using Telbetor.Devices.ElvaLix.Containers;
 using Telbetor.Devices.Interfaces;
@@ -15,6 +14,8 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.MeasBoard;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.MeasBoard.Enums;
+using Ranges = Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.MeasBoard.Enums.Ranges;
+using RelayId = Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.MeasBoard.Enums.RelayId;
 using Telbetor.Devices.Products.Communication.Eeprom.Families;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.ChargerUsbBoard;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.AUTOISO2511;
@@ -60,13 +61,18 @@ namespace Telbetor.Devices.Products.Major.MIC.MIC2511.MeasBoard
         /// boards apart.
         /// </summary>
         public override int DeviceSystemId => 0x5B; // 91
-        public override string Name => Properties.Resources.MIC2511;
+        public override string Name => Major.Properties.Resources.MIC2511;
 
         #region
 
         public override bool CheckCalibrationMode()
         {
             return Realizer.CheckCalibrationMode();
+        }
+
+        public override bool CheckCheckingMode()
+        {
+            throw new NotImplementedException();
         }
         /// <summary>
         /// Errors are reset before the adjustment-mode event is sent. The two events go out in this

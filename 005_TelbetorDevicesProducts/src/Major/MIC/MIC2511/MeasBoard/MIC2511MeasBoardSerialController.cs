@@ -25,7 +25,7 @@ namespace Telbetor.Devices.Products.Major.MIC.MIC2511.MeasBoard
             // used as the memory location. Two members with the same value would share one
             // location. A repeated name would make Add fail if DeviceParameterMemoryLocation is a
             // dictionary.
-            ControllerVisibleSettingsType = Core.Base.Controllers.ControllerVisibleSettingsTypes.Combo;
+            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
             foreach (var value in Enum.GetValues(typeof(Coefficients)))
                 DeviceParameterMemoryLocation.Add(Enum.GetName(typeof(Coefficients), value), (ushort)(int)value);
         }

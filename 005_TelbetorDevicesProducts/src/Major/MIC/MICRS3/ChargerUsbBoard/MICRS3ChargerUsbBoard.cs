@@ -1,12 +1,10 @@
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.Enum;
 using Telbetor.Devices.Products.Major.MIC.MICRSX.ChargerUsbBoard;
 using Telbetor.Devices.Products.Major.MIC.MICRSX.MICRS3.ChargerUsbBoard;
 using Telbetor.Devices.Products.Major.Properties;
 using Telbetor.SF;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.UniversalM4.Enum;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX.MeasBoard;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX.ChargerUsbBoard;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX.ChargerUsb;
 namespace Telbetor.Devices.Products.Major.MIC.MICRS3.ChargerUsbBoard
 {
     /// <summary>

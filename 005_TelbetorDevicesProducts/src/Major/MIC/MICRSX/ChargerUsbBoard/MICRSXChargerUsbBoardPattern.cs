@@ -8,7 +8,6 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfac
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Upgrade;
 using Telbetor.IO.SerialCommunication;
 using Telbetor.IO.SerialCommunication.Advanced;
-using Telbetor.IO.SerialCommunication.Exception;
 using Telbetor.SF;
 using System;
 using System.Collections.Generic;
@@ -20,7 +19,7 @@ namespace Telbetor.Devices.Products.Major.MIC.MICRSX.ChargerUsbBoard
     /// <summary>
     /// Pattern's descendants - MIC-5, MIC-5/1
     /// </summary>
-    [ComponentDataStoragePlace(nameof(MICRSXCU))]
+    [ComponentDataStoragePlace("MICRSXCU")]
     public abstract class MICRSXChargerUsbBoardPattern<TSerialController>
         : EepromProductPattern<
             TSerialController,
@@ -210,6 +209,34 @@ namespace Telbetor.Devices.Products.Major.MIC.MICRSX.ChargerUsbBoard
         {
             return FirmwareVerificationType.No;
         }
+
+        public int GetUpgradeRC4IndexRandomValue1()
+        {
+            return Pat86UpgradeConsts.GetUpgradeRC4IndexRandomValue1;
+        }
+
+        public int GetUpgradeRC4IndexRandomValue2()
+        {
+            return Pat86UpgradeConsts.GetUpgradeRC4IndexRandomValue2;
+        }
+
+        public byte[] GetUpgradeKeyXor()
+        {
+            return Pat86UpgradeConsts.GetConstKeyXor;
+        }
+
+        public string GetUpgradeInstruction()
+        {
+            return Properties.Resources.M_UpgradeInstruction;
+        }
+
+        /// <summary>
+        /// The charger board is flashed whole by FlashSend (Intel Hex); the page-wise steps do not
+        /// apply to it.
+        /// </summary>
+        public void UpgradeEraseMemoryEnterCalibrationMode() => throw new NotSupportedException();
+        public void UpgradeSendPage(ushort pageNumber, byte[] quarterPage) => throw new NotSupportedException();
+        public void UpgradeSendCrcAndComplete(ushort crc) => throw new NotSupportedException();
         #endregion
 
         public bool CheckBootloaderMode()
@@ -306,7 +333,7 @@ namespace Telbetor.Devices.Products.Major.MIC.MICRSX.ChargerUsbBoard
 
             var communicationDelays = SerialPort.Delays;
 
-            dcb.BaudRate = Baudrate.Baud19200;
+            dcb.BaudRate = Baudrate.Bauds19200;
             dcb.Parity = Parity.Even;
             dcb.StopBits = StopBits.One;
             dcb.ByteSize = 8;

@@ -2,22 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using Telbetor.ComponentModel;
-using Telbetor.Devices.DeviceControllers;
 using Telbetor.Devices.Eeprom;
 using Telbetor.Devices.Interfaces;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Measurments.Enums;
 using Telbetor.Devices.Products.Communication;
 using Telbetor.Devices.Products.Communication.Eeprom.Families;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX.MICRSXFrameDecoders;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2501;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC30;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.Protocol;
 using Telbetor.Devices.Products.Major.MIC.MIC2511;
-using Telbetor.Devices.Products.Major.MIC.MICI.MICI2;
 using Telbetor.Devices.Products.Properties;
-using static Telbetor.Devices.Products.Communication.Eeprom.Families.MIC30.DeviceMemoryInstructionsMIC30;
 
 namespace Telbetor.Devices.Products.Major.MIC.MICRSX.MICRS2;
 

@@ -7,7 +7,6 @@ using System.Threading;
 using Telbetor.ComponentModel;
 using Telbetor.SF;
 using Telbetor.Devices.CrossDevice.Enums;
-using Telbetor.Devices.DeviceControllers;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Measurments.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2501;
@@ -15,7 +14,6 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX.ChargerUsb;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX.MeasBoard;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.Protocol;
 using Telbetor.Devices.Products.Major.MIC.MIC2511;
 using Telbetor.Devices.Products.Major.MIC.MICRS2.ChargerUsbBoard;
 using Telbetor.Devices.Products.Major.MIC.MICRSX.ChargerUsbBoard;
@@ -323,7 +321,7 @@ public class MICRS2SerialController:SerialPortMultiDeviceController<MICRSXSerial
     /// </summary>
     public void PreparationForUpdate()
     {
-        CU.ChangeBootUserMode(BootUserMode.BootMode);
+        CU.ChangeBootUserMode(BootUserMode.Boot);
         Thread.Sleep(CU.GetTimeToDelayToChangeBootMode());
 
         MB.EnterLegacyCommunicationMode();

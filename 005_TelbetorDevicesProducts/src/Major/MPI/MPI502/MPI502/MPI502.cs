@@ -1,5 +1,4 @@
 using Telbetor.Devices.Products.Major.Properties;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.Enum;
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502.Enum;

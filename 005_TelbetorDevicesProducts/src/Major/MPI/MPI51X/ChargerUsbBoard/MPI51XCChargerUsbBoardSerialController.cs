@@ -1,3 +1,9 @@
+using Telbetor.ComponentModel;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.ChargerUsbBoard;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X.ChargerUsbBoard;
+using Telbetor.SF;
+
 namespace Telbetor.Devices.Products.Major.MPI.MPI51X.ChargerUsbBoard;
 
 [DeviceControllerOpenAccessTime(DeviceControllerOpenAccessTime.AfterDeviceOpen)]

@@ -1,3 +1,13 @@
+using Telbetor.ComponentModel;
+using Telbetor.Devices.ElvaLix;
+using Telbetor.Devices.ElvaLix.Containers;
+using Telbetor.Devices.Products.Communication;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X.ChargerUsbBoard;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.Interfaces;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
+using EepromProductUpgrade = Telbetor.Devices.Products.Communication.Eeprom.Families;
+
 namespace Telbetor.Devices.Products.Major.MPI.MPI51X.ChargerUsbBoard;
 
 /// <summary>
@@ -7,7 +17,24 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI51X.ChargerUsbBoard;
 [ComponentDataStoragePlace("MPI51XCU")]
 public class MPI51XChargerUsbBoard : EepromProductPattern<MPI51XCChargerUsbBoardSerialController, MPI51XChargerUsbBoardSerialPortCommunication<MPI51XChargerUsbBoardFrameBuilder>, MPI51XChargerUsbBoardFrameBuilder>, IUnSetAllRelay, IUpgrade, IDiscoverableDeviceController, IControllerTestability, IVirtualableModule, IMeasurementsContainer, IMeterEvent, ICheckBootloaderMode, IChargerUsb
 {
+    public override int DeviceSystemId => 148;
+
     public override string Name => Telbetor.Devices.Products.Major.Properties.Resources.MPI51XCU;
+
+    /// <summary>
+    /// The charger board has no calibration or checking mode of its own.
+    /// </summary>
+    public override void EnterCalibration() => throw new NotSupportedException();
+
+    public override void EnterUserMode() => throw new NotSupportedException();
+
+    public override bool CheckCalibrationMode() => throw new NotSupportedException();
+
+    public override bool CheckCheckingMode() => throw new NotSupportedException();
+
+    public byte GetAccPwrLineStatus() => Realizer.GetAccPwrLineStatus();
+
+    public void SetAccPwrLine(byte bLinesStatus) => Realizer.SetAccPwrLine(bLinesStatus);
 
     public bool VirtualModule { get => Realizer.VirtualModule; set => Realizer.VirtualModule = value; }
 

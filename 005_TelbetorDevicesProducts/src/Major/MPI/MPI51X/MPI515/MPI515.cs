@@ -19,6 +19,9 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI51X.MPI515
     using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
     using Telbetor.Devices.Products.Major.Properties;
     using Telbetor.SF;
+    using Ranges = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X.MeasBoard.Enums.Ranges;
+    using RelayId = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X.MeasBoard.Enums.RelayId;
+    using StateId = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X.MeasBoard.Enums.StateId;
 
     /// <summary>
     /// Device controller that has no logic of its own: every operation is forwarded to the

@@ -16,6 +16,10 @@ using ControlledDevice = Telbetor.Devices.ControlledDevice;
 using ControllerTestResult = Telbetor.Devices.ControllerTestResult;
 using DeviceController = Telbetor.Devices.DeviceController;
 using DeviceDiscoveryResult = Telbetor.Devices.DeviceDiscoveryResult;
+using Ranges = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X.MeasBoard.Enums.Ranges;
+using RelayId = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X.MeasBoard.Enums.RelayId;
+using StateId = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X.MeasBoard.Enums.StateId;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Interfaces;
 
 namespace Telbetor.Devices.Products.Major.MPI.MPI51X.MPI516
 {

@@ -18,6 +18,11 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI51X.MeasBoard
     public class MPI51XMeasBoard : MPIMP1Pattern<MPI51XMeasBoardSerialController, Communication.Eeprom.Families.Mpi.MPI51X.MPI51XSerialPortCommunication<MPI51XMBFrameBuilder>, MPI51XMBFrameBuilder>, IMpi, IStatus, ISetup, IAdapters, IResetAllSetup, ICalibrationDate, INextCalibrationDate, IResetSetupSettings, ISerialNumber, ISetMacAddress, IResetDiagnosticTimers
     {
         #region Public Methods
+        /// <summary>
+        /// System identifier of the MPI-51X; the charger board reports the same one.
+        /// </summary>
+        public override int DeviceSystemId => 148;
+
         /// <inheritdoc cref="IDiscoverableDeviceController.Name"/>
         public override string Name { get => Resources.MPI51XMB; }
 
@@ -31,9 +36,10 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI51X.MeasBoard
 
         /// <summary>
         /// Matching is case-insensitive and by substring, so any device name that contains the
-        /// MPI516 name gets Coefs55e5 and every other name gets Coefs391e5. A null name throws.
+        /// MPI516 name gets the MPI516 default coefficients and every other name the MPI515 ones. A
+        /// null name throws.
         /// </summary>
-        public override object GetDefaultCoeffsEvent(string deviceName) => (deviceName.ToUpper().Contains(Resources.MPI516.ToUpper())) ? Event.Coefs55e5 : Event.Coefs391e5;
+        public override object GetDefaultCoeffsEvent(string deviceName) => (deviceName.ToUpper().Contains(Resources.MPI516.ToUpper())) ? Event.SaveDefaultCoeffMPI516 : Event.SaveDefaultCoeffMPI515;
 
         public void SetsSpdGenerator(object voltage) => this.Realizer.SetsSpdGenerator(voltage);
         #endregion

@@ -38,6 +38,11 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI51X.MeasBoard
         /// </summary>
         public override string DeviceNameSubString(string deviceName) => deviceName.Substring(10, 7);
 
+        /// <summary>
+        /// Loads the fake device's default protocol profile: fake measurement 67 set to 94.
+        /// </summary>
+        public void SetDefaultProtocol() => FakeMeasurementWrite(67, 94.0f);
+
         public override List<string> MeterDeviceNames => MPI51XConsts.MPI51XMeterDeviceNames;
 
         public override List<string> MeterHwTypes => new List<string> { "2430", "FAKE" };

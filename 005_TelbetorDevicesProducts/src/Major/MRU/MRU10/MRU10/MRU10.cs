@@ -1,7 +1,6 @@
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Interfaces;
 using Telbetor.Devices.Measurements;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC30.MIC30;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MRU.MRU10;
 using Telbetor.Devices.Products.Major.Properties;
 

@@ -2,11 +2,9 @@ using Telbetor.ComponentModel;
 using Telbetor.Devices.Eeprom.Measurements.Intems;
 using Telbetor.Devices.Interfaces;
 using Telbetor.Devices.Measurements;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC30.MIC30;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MRU;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
 using Telbetor.Devices.Products.Major.Properties;
-using Telbetor.PluginTools;
 using Telbetor.SF;
 using System.Collections.Generic;
 

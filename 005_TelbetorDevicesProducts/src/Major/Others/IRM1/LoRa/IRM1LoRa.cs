@@ -4,8 +4,6 @@ using Telbetor.Devices.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
-using Telbetor.Devices.Products.Major.Others.Interfaces;
-using Telbetor.Devices.Products.Major.Others.LoRa;
 using Telbetor.Devices.Products.Major.Properties;
 using System.Collections;
 using System.Collections.Generic;

@@ -19,7 +19,7 @@ namespace Telbetor.Devices.Products.Major.Others.IRM1.LoRa
         {
             // No controller settings are shown for this device, and no memory map is set up,
             // unlike the serial IRM1.
-            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.None;
+            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
         }
         #endregion      
 

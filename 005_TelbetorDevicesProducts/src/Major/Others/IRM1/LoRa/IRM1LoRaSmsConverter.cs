@@ -824,7 +824,7 @@ public class IRM1LoRaSmsConverter : IRadioDeviceMeasurementsContainers, IMeterEv
      /// </summary>
      private static void InitMeasurementContainer(MeasurementsContainer container)
      {
-         container.AddToContainer(IdValueEnum.CaptureTime_Date,  DateTime.UnixEpoch);
+         container.AddToContainer(IdValueEnum.CaptureTime_Date,  new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc));
          container.AddToContainer(IdValueEnum.CaptureTime_RadStdDev, Double.NaN);
          container.AddToContainer(IdValueEnum.MeanTemp_Temp,         Double.NaN);
          container.AddToContainer(IdValueEnum.PanelTemp_Temp,        Double.NaN);

@@ -21,7 +21,7 @@ namespace Telbetor.Devices.Products.Major.Others.IRM1.Serial
         {
             // Both the controller settings and the coefficient map come from the device family;
             // each coefficient enum value is its memory address.
-            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.None;
+            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
             foreach (Coefficients parameter in Enum.GetValues(typeof(Coefficients)))
                 DeviceParameterMemoryLocation.Add(Enum.GetName(typeof(Coefficients), parameter), (ushort)parameter);
         }

@@ -8,5 +8,9 @@ public enum RCDReChannel : byte
     RCD_RE_1660 = 0b0001,
     RCD_RE_500 = 0b0010,
     RCD_RE_166 = 0b0011,
-    RCD_RE_100 = 0b0100
+    RCD_RE_100 = 0b0100,
+    /// <summary>
+    /// PE protection check channel, after the Re ranges.
+    /// </summary>
+    ReSrotect = 0b0101
 }

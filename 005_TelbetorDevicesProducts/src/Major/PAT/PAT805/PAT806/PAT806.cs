@@ -1,8 +1,4 @@
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Parameters;
-using Telbetor.Devices.Services.ProductFiles;
-using Telbetor.Devices.Services.ProductFiles.DataStorages;
-using Telbetor.Devices.Systems;
 
 
 using proj = Telbetor.Devices.Products.Major.Properties.Resources;

@@ -1,7 +1,6 @@
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Communication;
 using Telbetor.Devices.Communication.Exceptions;
-using Telbetor.Devices.Parameters;
 using Telbetor.IO.SerialCommunication;
 using Telbetor.Security;
 using Telbetor.SF;

@@ -1,3 +1,4 @@
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.MeasureContainers;
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT815;
 using Telbetor.Devices.Products.Major.Properties;
@@ -25,6 +26,24 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT815.METROiPAT
             // The display name comes from resources so it can be localised.
             get { return Resources.METROiPAT; }
         }
+
+        /// <summary>
+        /// The measurements below come from the serial controller; the checking time is the one
+        /// stamped in the meter's memory.
+        /// </summary>
+        public override WelderVoltageMeasureResult WelderVoltage(WelderVoltageMeasureInput welderVoltageMeasureInput) =>
+            Realizer.WelderVoltage(welderVoltageMeasureInput);
+
+        public override IlMeasureResult Il(IlMeasureInput ilMeasureInput) => Realizer.Il(ilMeasureInput);
+
+        public override void IlStart(IlMeasureInput iMeasureInput) => Realizer.IlStart(iMeasureInput);
+
+        public override IlMeasureResult IlReadResult() => Realizer.IlReadResult();
+
+        public override RpeAutoZeroMeasureResult RpeAutoZero(RpeAutoZeroMeasureInput rpeMeasureAutoZeroInput) =>
+            Realizer.RpeAutoZero(rpeMeasureAutoZeroInput);
+
+        public override System.DateTime GetNextCalibrationDateTime() => Realizer.CalibrationTime;
     }
 
     /// <summary>

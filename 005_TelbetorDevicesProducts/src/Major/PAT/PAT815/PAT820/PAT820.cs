@@ -1,3 +1,4 @@
+using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.MeasureContainers;
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT815;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT815.Enums;
@@ -34,6 +35,24 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT815.PAT820
             // straight through to the realizer.
             Realizer.SetFlashHvGenerator(voltage, pwm);
         }
+
+        /// <summary>
+        /// The measurements below come from the serial controller; the checking time is the one
+        /// stamped in the meter's memory.
+        /// </summary>
+        public override WelderVoltageMeasureResult WelderVoltage(WelderVoltageMeasureInput welderVoltageMeasureInput) =>
+            Realizer.WelderVoltage(welderVoltageMeasureInput);
+
+        public override IlMeasureResult Il(IlMeasureInput ilMeasureInput) => Realizer.Il(ilMeasureInput);
+
+        public override void IlStart(IlMeasureInput iMeasureInput) => Realizer.IlStart(iMeasureInput);
+
+        public override IlMeasureResult IlReadResult() => Realizer.IlReadResult();
+
+        public override RpeAutoZeroMeasureResult RpeAutoZero(RpeAutoZeroMeasureInput rpeMeasureAutoZeroInput) =>
+            Realizer.RpeAutoZero(rpeMeasureAutoZeroInput);
+
+        public override System.DateTime GetNextCalibrationDateTime() => Realizer.CalibrationTime;
     }
 
     /// <summary>

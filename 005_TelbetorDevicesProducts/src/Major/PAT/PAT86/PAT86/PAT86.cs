@@ -1,8 +1,6 @@
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.ModelContainers;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Results;
 using Telbetor.Devices.ElvaLix.Enum;
 
 namespace Telbetor.Devices.Products.Major.PAT.PAT86.PAT86

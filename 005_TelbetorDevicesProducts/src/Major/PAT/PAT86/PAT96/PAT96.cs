@@ -1,6 +1,5 @@
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Results;
 using Telbetor.Devices.ElvaLix.Enum;
 using Telbetor.ComponentModel;
 

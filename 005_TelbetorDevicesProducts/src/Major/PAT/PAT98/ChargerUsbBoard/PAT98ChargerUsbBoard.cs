@@ -9,7 +9,6 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT98.ChargerUsbBoard;
-using Telbetor.Devices.Products.Communication.Eeprom.Interfaces;
 using Telbetor.Devices.Products.Major.Properties;
 using System.Collections.Generic;
 
@@ -382,5 +381,29 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT98.ChargerUsbBoard
 
         #endregion
         #endregion
+
+        /// <summary>
+        /// Calibration and checking modes are not supported on this board, as on the MIC-2511
+        /// charger board.
+        /// </summary>
+        public override void EnterCalibration()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public override void EnterUserMode()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public override bool CheckCalibrationMode()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public override bool CheckCheckingMode()
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

@@ -1,6 +1,5 @@
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
-using Telbetor.Devices.Products.Communication.Eeprom.Interfaces;
 using Telbetor.Devices.Products.Major.PAT.PAT9XMPI;
 using Telbetor.Devices.Products.Major.Properties;
 

@@ -17,7 +17,6 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containe
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
 using Telbetor.Devices.Products.Major.Properties;
-using Telbetor.Log;
 using System;
 using System.Drawing;
 using System.Collections.Generic;

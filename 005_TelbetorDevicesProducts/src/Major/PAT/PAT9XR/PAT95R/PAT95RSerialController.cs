@@ -1,5 +1,4 @@
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Helpers;
 using Telbetor.Devices.Interfaces.Emc;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Interfaces;
@@ -9,10 +8,6 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfac
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT9XR;
 using Telbetor.Devices.Products.Communication.Eeprom.PAT.PAT95R.IStatus;
 using Telbetor.Devices.Products.Communication.Eeprom.PAT.PAT9XR;
-using Telbetor.Devices.Products.Containers;
-using Telbetor.Devices.Products.Controllers;
-using Telbetor.Devices.Products.Discoverable;
-using Telbetor.Devices.Products.Eeprom;
 using Telbetor.Devices.Products.Major.MIC.MIC2511;
 using Telbetor.Devices.Products.Major.PAT.PAT9XR.PAT95R.ChargerUsbBoard;
 using Telbetor.Devices.Products.Major.PAT.PAT9XR.PAT95R.MeasBoard;
@@ -49,7 +44,7 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT9XR.PAT95R
         /// </summary>
         public PAT95RSerialController()
         {
-            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.Fast;
+            ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
             // Copies the port name from the shared serial port into the settings, so the visible
             // settings match the port that both boards use.
             ControllerSettings.PortName   = SerialPort.PortName;

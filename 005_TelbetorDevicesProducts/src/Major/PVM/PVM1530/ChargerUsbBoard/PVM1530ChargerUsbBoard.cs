@@ -14,7 +14,7 @@ using System.Collections.Generic;
 
 namespace Telbetor.Devices.Products.Major.PVM.PVM1530.ChargerUsbBoard
 {
-    [ComponentDataStoragePlaceAttribute(Name = "PVM1530CU")]
+    [ComponentDataStoragePlace("PVM1530CU")]
     public class PVM1530ChargerUsbBoard : EepromProductPattern<PVM1530ChargerUsbBoardSerialController, PVM1530ChargerUsbBoardSerialPortCommunication<PVM1530ChargerUsbBoardFrameBuilder>, PVM1530ChargerUsbBoardFrameBuilder>,
         IUnSetAllRelay, IUpgrade, IDiscoverableDeviceController, IControllerTestability, IVirtualableModule, IMeasurementsContainer, IMeterEvent, ICheckBootloaderMode
 
@@ -208,8 +208,8 @@ namespace Telbetor.Devices.Products.Major.PVM.PVM1530.ChargerUsbBoard
         #endregion 'IMeasurementsContainer' Members
     }
 
-    [ComponentDataStoragePlaceAttribute(Name = "PVM1530CUSerialController")]
-    [ComponentDescriptionAttribute(Resource = "CID_PVM1530CUSerialController")]
+    [ComponentDataStoragePlace("PVM1530CUSerialController")]
+    [ComponentDescription("CID_PVM1530CUSerialController")]
     [SF.DeviceControllerOpenAccessTimeAttribute(time = SF.DeviceControllerOpenAccessTime.ManualRequest)]
     public class PVM1530ChargerUsbBoardSerialController : PVM1530ChargerUsbBoardSerialController<PVM1530ChargerUsbBoardSerialPortCommunication<PVM1530ChargerUsbBoardFrameBuilder>, PVM1530ChargerUsbBoardFrameBuilder>
     {

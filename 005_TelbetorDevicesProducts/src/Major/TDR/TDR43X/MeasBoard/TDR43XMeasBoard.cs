@@ -3,6 +3,7 @@ using Telbetor.Devices.ElvaLix;
 using Telbetor.Devices.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers.PredefinedEventContainer;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.TDR43X.Interfaces;
@@ -13,7 +14,6 @@ using System.Collections.Generic;
 using Telbetor.Devices.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.TDR43X;
-using Telbetor.Devices.Products.Communication.SerialPortCommunication.ControllerSettings;
 using Telbetor.Devices.Products.Major.MIC.MIC2511;
 using IResetSetupSettings = Telbetor.Devices.Products.Communication.Eeprom.Families.IResetSetupSettings;
 using IUpgrade = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces.IUpgrade;
@@ -54,6 +54,11 @@ namespace Telbetor.Devices.Products.Major.TDR.TDR43X.MeasBoard;
         public override bool CheckCalibrationMode()
         {
             return Realizer.CheckCalibrationMode();
+        }
+
+        public override bool CheckCheckingMode()
+        {
+            return !CheckCalibrationMode();
         }
 
         /// <summary>
@@ -202,6 +207,11 @@ namespace Telbetor.Devices.Products.Major.TDR.TDR43X.MeasBoard;
         public void ReloadFirmwareAfterUpgrade()
         {
             Realizer.ReloadFirmwareAfterUpgrade();
+        }
+
+        public void RevertToPreviousFirmware()
+        {
+            Realizer.RevertToPreviousFirmware();
         }
 
         /// <summary>

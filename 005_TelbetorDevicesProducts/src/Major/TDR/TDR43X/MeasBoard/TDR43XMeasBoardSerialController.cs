@@ -7,13 +7,12 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.TDR43X;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.TDR43X.MeasBoard;
-using Telbetor.Devices.Products.Communication.SerialPortCommunication.ControllerSettings;
 using Telbetor.SF;
 
 namespace Telbetor.Devices.Products.Major.TDR.TDR43X.MeasBoard;
 
 /// <summary>
-/// Serial controller for the board. Its visible settings are internal, and its coefficient
+/// Serial controller for the board. Its visible settings are not defined, and its coefficient
 /// addresses are built from the Coefficients enum.
 /// </summary>
 [ComponentDataStoragePlace("TDR43XMeasBoardSerialController")]
@@ -23,7 +22,7 @@ public class TDR43XMeasBoardSerialController : TDR43XMeasBoardSerialController<T
 {
     public TDR43XMeasBoardSerialController()
     {
-        ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.Internal;
+        ControllerVisibleSettingsType = ControllerVisibleSettingsTypes.NotDefined;
         // Each Coefficients member's name maps to its numeric value, which is used as the memory
         // address. Duplicate names or values would make Add throw.
         foreach (Coefficients item in Enum.GetValues(typeof(Coefficients)))

@@ -1,5 +1,4 @@
 using Telbetor.Devices.Communication;
-using Telbetor.Devices.Communication.SerialPort;
 using Telbetor.Devices.Interfaces.Eeprom.Communication;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100;

@@ -1,7 +1,6 @@
 using Telbetor.Devices.ElvaLix;
 using Telbetor.Devices.ElvaLix.Communication;
 using Telbetor.Devices.ElvaLix.Containers;
-using Telbetor.Devices.Products.Common;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86;

@@ -102,13 +102,13 @@ public class FT01FlashTestBoardSerialPortCommunication<TFrameBuilder> : ElvaLixS
     /// These range tests depend on the Ranges values of each channel being contiguous and ordered
     /// as bytes. Inserting a value out of order would change which group a range falls into.
     /// </summary>
-    internal bool IsRangeU(Ranges range) => (byte)range is >= (byte)Ranges.Ch1_Un_6_2V and <= (byte)Ranges.Ch1_Un_1000V;
+    internal bool IsRangeU(Ranges range) => (byte)range is >= (byte)RangesMinMax.UMin and <= (byte)RangesMinMax.UMax;
 
-    internal bool IsRangeI(Ranges range) => (byte)range is >= (byte)Ranges.Ch1_Ia_0_2A and <= (byte)Ranges.Ch1_Ia_20A;
+    internal bool IsRangeI(Ranges range) => (byte)range is >= (byte)RangesMinMax.IMin and <= (byte)RangesMinMax.IMax;
 
-    internal bool IsRangeIAux(Ranges range) => (byte)range is >= (byte)Ranges.ChAux_0_01A and <= (byte)Ranges.ChAux_1_0A;
+    internal bool IsRangeIAux(Ranges range) => (byte)range is >= (byte)RangesMinMax.IAuxMin and <= (byte)RangesMinMax.IAuxMax;
 
-    internal bool IsRangeUAux(Ranges range) => (byte)range is >= (byte)Ranges.ChAux_0_1V and <= (byte)Ranges.ChAux_1000V;
+    internal bool IsRangeUAux(Ranges range) => (byte)range is >= (byte)RangesMinMax.UAuxMin and <= (byte)RangesMinMax.UAuxMax;
 
     /// <summary>
     /// Voltage ranges are tested first, then current, aux voltage and aux current. A range outside
@@ -172,7 +172,7 @@ public class FT01FlashTestBoardSerialPortCommunication<TFrameBuilder> : ElvaLixS
             // numberOfParts * 127.
             remainingBytesLength -= frameMaxLength;
 
-            CommunicateWithCrcConfirmation(FrameBuilder.CreateGetSetupFrame((ushort)(numberOfParts * frameMaxLength), (ushort)partBytesLength));
+            CommunicateWithCrcConfirmation(FrameBuilder.CreateGetSetupFrame((ushort)(numberOfParts * frameMaxLength), (ushort)partBytesLength), partBytesLength);
 
             // The first part's reply is used as it is, and later replies are appended after it. If
             // the setup size is zero, no read is made and null reaches the container.

@@ -1,13 +1,13 @@
-using Telbetor.Devices.Products.Common;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.LoRa.Container;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa;
 using Telbetor.Security;
 using System;
 using System.Linq;
-using Enums = Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.LoRa.Enums;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
 {
+    using Enums = Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.LoRa.Enums;
+
     /// <summary>
     /// Builds request frames for the IRM1 sensor family and sends them as hex text over the LoRa
     /// point-to-point link; each method differs only in frame type byte, payload layout and reply

@@ -33,11 +33,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Serial
             var newDelays = SerialPort.Delays;
 
             // DCB
-            deviceBlock.BaudRate = Baudrate.B115200;
+            deviceBlock.BaudRate = Baudrate.Bauds115200;
             // Line settings: 115200 baud, 8 data bits, even parity, one stop bit, no hardware or
             // software flow control.
             deviceBlock.Parity = Parity.Even;
-            deviceBlock.StopBits = StopBits.OneBit;
+            deviceBlock.StopBits = StopBits.OneStopBit;
             deviceBlock.ByteSize = 8;
             deviceBlock.EofCharacter = 200;
             deviceBlock.RtsControl = RtsControl.Enable;

@@ -28,7 +28,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Serial
 
         public override MemoryValueRepresentation MemoryValueRepresentation
         {
-            get { return MemoryValueRepresentation.LittleEndian; }
+            get { return MemoryValueRepresentation.LsbToMsb; }
         }
 
         protected override int ObtaintDeviceNameReceiveLength

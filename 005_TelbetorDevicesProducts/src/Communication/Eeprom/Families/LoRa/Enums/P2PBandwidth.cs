@@ -18,5 +18,7 @@ public enum P2PBandwidth
     /// <summary>
     /// Ширина канала приёма и передачи 500 кГц
     /// </summary>
-    Bandwidth_500 = 500
+    Bandwidth_500 = 500,
+
+    Bandwidth_Default = Bandwidth_250
 }

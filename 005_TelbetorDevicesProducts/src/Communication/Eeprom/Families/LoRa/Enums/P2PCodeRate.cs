@@ -24,5 +24,7 @@ public enum P2PCodeRate
     /// <summary>
     /// Скорость кодирования 4/8
     /// </summary>
-    CodeRate_4Per8
+    CodeRate_4Per8,
+
+    CodeRate_Default = CodeRate_4Per5
 }

@@ -17,5 +17,6 @@ public enum P2PSpreadingFactor
     Factor_9  = 9,
     Factor_10 = 10,
     Factor_11 = 11,
-    Factor_12 = 12
+    Factor_12 = 12,
+    Factor_Default = Factor_7
 }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Devices.ElvaLix.Containers;
-using Telbetor.Devices.ElvaLix.Interfaces;
-using Telbetor.Devices.Eeprom.Interfaces;
 using Telbetor.Devices.Products.Major.MIC.MIC2511;
 using Telbetor.Devices.Properties;
 
@@ -18,6 +16,14 @@ public abstract class Autoiso2511SerialController<TSerialPortCommunication, TFra
 	public override uint ReadTotalTimeout => MIC2511CommunicationTimeouts.AUTOISO2511CommunicationTimeout;
 
 	public List<string> MeterHwTypes => MIC2511SerialController.MeterHwTypes;
+
+	public override string CoeffABattery => throw new NotImplementedException();
+	public override string CoeffBBattery => throw new NotImplementedException();
+
+	public override double GetSupplyVoltageBit()
+	{
+		throw new NotImplementedException();
+	}
 
 	public void UpgradeEraseMemoryEnterCalibrationMode()
 	{

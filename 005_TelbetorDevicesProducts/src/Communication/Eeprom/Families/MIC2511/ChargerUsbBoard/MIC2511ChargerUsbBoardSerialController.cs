@@ -27,6 +27,14 @@ public abstract class MIC2511ChargerUsbBoardSerialController<TSerialPortCommunic
 
     public List<string> MeterHwTypes => MIC2511SerialController.MeterHwTypes;
 
+    public override string CoeffABattery => throw new NotImplementedException();
+    public override string CoeffBBattery => throw new NotImplementedException();
+
+    public override double GetSupplyVoltageBit()
+    {
+        throw new NotImplementedException();
+    }
+
     #endregion
 
     #endregion

@@ -1,6 +1,5 @@
 using Telbetor.Devices.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.ChargerUsbBoard.Enums;
-using Telbetor.Devices.Shared.Enums;
 using Telbetor.Utilities;
 using System;
 using System.Collections.Generic;

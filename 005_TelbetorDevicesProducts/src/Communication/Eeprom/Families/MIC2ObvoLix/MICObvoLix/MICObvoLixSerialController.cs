@@ -61,18 +61,18 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2ObvoLix.MI
             CommunicationDelays tempDelays = SerialPort.Delays;
 
 
-            tempDcb.BaudRate = Baudrate.CBR_9600;
+            tempDcb.BaudRate = Baudrate.Bauds9600;
             if (Device.Name.Equals(Major.Properties.Resources.MICRS))
             {
                 // MIC-RS is the only model that runs at 38400 baud. All others use 9600.
-                tempDcb.BaudRate = Baudrate.CBR_38400;
+                tempDcb.BaudRate = Baudrate.Bauds38400;
             }
-            tempDcb.Parity = Parity.NOPARITY;
+            tempDcb.Parity = Parity.NoParity;
             tempDcb.StopBits = StopBits.ONESTOPBIT;
             tempDcb.ByteSize = 8;
             tempDcb.EofCharacter = 200;
-            tempDcb.DtrControl = DtrControl.ENABLE;
-            tempDcb.RtsControl = RtsControl.DISABLE;
+            tempDcb.DtrControl = DtrControl.Enabled;
+            tempDcb.RtsControl = RtsControl.Disabled;
             tempDcb.OutXCtsFlow = false;
             tempDcb.OutXDsrFlow = false;
             tempDcb.InX = false;

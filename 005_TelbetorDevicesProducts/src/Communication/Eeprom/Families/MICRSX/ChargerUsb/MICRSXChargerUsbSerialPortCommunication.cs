@@ -1,7 +1,6 @@
 using System.Text;
 
 using Telbetor.Devices.CrossDevice.Enums;
-using Telbetor.Devices.CrossDevice.Helpers;
 using Telbetor.IO.SerialCommunication;
 using Telbetor.Security;
 
@@ -32,9 +31,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX.Charger
                 // The reply for this command is read with an offset of one byte; the finally block
                 // limits that offset to this single exchange.
                 ContentOffset = 1;
-                // Each page waits 500 bytes of reply length setting with up to 5 attempts as
-                // passed here; a failed confirmation surfaces as an exception after the offset is
-                // restored.
+                // Each page's 5-byte reply is read with a 500 ms timeout; a failed confirmation
+                // surfaces as an exception after the offset is restored.
                 CommunicateWithCrcConfirmation(FrameBuilder.CreateFlashPageSendFrame(pageIndex, pageContent), 500, 5);
             }
             finally

@@ -21,9 +21,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX.MeasBoa
 			var timeouts = SerialPort.Timeouts;
 			var delays = SerialPort.Delays;
 
-			deviceControlBlock.BaudRate = Baudrate.Rate19200;
+			deviceControlBlock.BaudRate = Baudrate.Bauds19200;
 			deviceControlBlock.Parity = Parity.Even;
-			deviceControlBlock.StopBits = StopBits.OneBit;
+			deviceControlBlock.StopBits = StopBits.OneStopBit;
 			deviceControlBlock.ByteSize = 8;
 			deviceControlBlock.EofCharacter = 0xC8;
 			deviceControlBlock.RtsControl = RtsControl.Enable;

@@ -11,6 +11,7 @@ public enum MeterModeEnum : byte
     /// </summary>
     USER = 0x00,
     CALIBRATION = 0x01,
+    MEASURING = 0x02,
     UPDATE = 0x03,
     POWER_OFF = 0xFF
 }

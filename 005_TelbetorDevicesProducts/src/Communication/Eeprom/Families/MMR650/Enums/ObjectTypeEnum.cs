@@ -9,5 +9,6 @@ public enum ObjectTypeEnum : byte
     /// INDUCTOR is 0, so default(ObjectTypeEnum) is inductor and not resistance.
     /// </summary>
     RESISTANCE = 0x01,
-    INDUCTOR   = 0x00
+    INDUCTOR   = 0x00,
+    VALVE_CLOSED_MEASURE = 0x02
 }

@@ -48,7 +48,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU.MRU10
             // a local before SetTimeouts.
             CommunicationDelays delays = SerialPort.Delays;
 
-            dcb.BaudRate = Baudrate._9600;
+            dcb.BaudRate = Baudrate.Bauds9600;
             dcb.Parity = Parity.EvenParity;
             dcb.StopBits = StopBits.OneStopBit;
             dcb.ByteSize = 8;

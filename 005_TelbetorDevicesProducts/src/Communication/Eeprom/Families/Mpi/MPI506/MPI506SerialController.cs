@@ -3,7 +3,6 @@ using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Devices.Eeprom;
 using Telbetor.Devices.ElvaLix.Containers;
 using Telbetor.Devices.Measurements.Enums;
-using Telbetor.Devices.Model.Collections;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86;
@@ -25,6 +24,9 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Runtime.ExceptionServices;
+using Ranges = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506.Enums.Ranges;
+using RelayId = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506.Enums.RelayId;
+using StateId = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506.Enums.StateId;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506 {
     public abstract class MPI506SerialController<TSerialPortCommunication, TFrameBuilder>
@@ -85,7 +87,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506 {
                 CommunicationTimeouts timeouts = SerialPort.Timeouts;
                 CommunicationDelays delays = SerialPort.Delays;
 
-                dcb.BaudRate = Baudrate.Serial115200;
+                dcb.BaudRate = Baudrate.Bauds115200;
                 dcb.Parity = Parity.EvenParity;
                 dcb.StopBits = StopBits.One;
                 dcb.ByteSize = 8;
@@ -130,7 +132,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506 {
 
             // The protocol version is chosen once, from the firmware version, and then kept; a
             // version parse failure throws from here because discovery stores no version on error.
-            if (SerialCommunication.PatProtocolVersion == PatProtocolVersion.Undefined) {
+            if (SerialCommunication.PatProtocolVersion == PatProtocolVersion.None) {
                 var versionCulture = new CultureInfo("en-US");
                 string softwareVersion = ObtainDeviceDiscoveryParameters().SoftwareVersion;
                 // The en-US culture makes "." the decimal separator whatever the machine locale

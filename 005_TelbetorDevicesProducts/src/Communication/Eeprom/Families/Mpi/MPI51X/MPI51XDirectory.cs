@@ -3,6 +3,10 @@ using System.Collections.Generic;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X.MeasBoard.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPIMP1.Enums;
 using MpiEnums = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.Enums;
+using Ranges = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X.MeasBoard.Enums.Ranges;
+using RelayId = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X.MeasBoard.Enums.RelayId;
+using RisoVoltage = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X.MeasBoard.Enums.RisoVoltage;
+using StateId = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X.MeasBoard.Enums.StateId;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X;
 

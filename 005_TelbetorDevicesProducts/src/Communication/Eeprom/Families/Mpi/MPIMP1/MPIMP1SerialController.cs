@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
-using Telbetor.Communications.Exceptions;
 using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Devices.Eeprom;
 using Telbetor.Devices.ElvaLix.Containers;
@@ -18,17 +17,15 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.PAT86Protocol;
 using Telbetor.IO.SerialCommunication;
 using Telbetor.IO.SerialCommunication.Advanced;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPIMP1.Enums;
-using Telbetor.IO.SerialCommunication.Advanced.Enums;
-using Telbetor.IO.SerialCommunication.Enums;
 using Telbetor.Devices.Communication.Types;
-using Telbetor.I18nResources;
-using Telbetor.Communications.Types;
 using Telbetor.Devices.Properties;
 using Device = Telbetor.Devices.Device;
+using Ranges = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPIMP1.Enums.Ranges;
+using RelayId = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPIMP1.Enums.RelayId;
+using StateId = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPIMP1.Enums.StateId;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPIMP1;
 
@@ -64,7 +61,7 @@ public abstract class MPIMP1SerialController<TSerialPortCommunication, TFrameBui
         var cTimeouts = SerialPort.Timeouts;
         var cDelays = SerialPort.Delays;
 
-        dcBlock.BaudRate = Baudrate.Baud115200;
+        dcBlock.BaudRate = Baudrate.Bauds115200;
         dcBlock.Parity = Parity.Even;
         dcBlock.StopBits = StopBits.OneStopBit;
         dcBlock.ByteSize = 8;
@@ -100,7 +97,7 @@ public abstract class MPIMP1SerialController<TSerialPortCommunication, TFrameBui
     {
         // RCD combinations are checked only when starting a measurement of RcdIa, RcdTa or RcdRe;
         // every other event and measure type is forwarded unchecked.
-        if (eventPat == Event.MeasuringStart)
+        if (eventPat == Event.Start)
         {
             if (testParameters.MeasureType == MeasureType.RcdIa ||
                 testParameters.MeasureType == MeasureType.RcdTa ||

@@ -10,7 +10,6 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
-using Telbetor.Exceptions;
 using Telbetor.IO.SerialCommunication;
 using Telbetor.Security;
 

@@ -1,5 +1,4 @@
 using Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506.Containers;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.Pat.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Interfaces;

@@ -78,4 +78,46 @@ public class PAT10FrameBuilder : EepromDeviceFrameBuilder
     }
 
     public byte[] CreateReadNextDateCalibrationInSec() => ResultFrameCreator([87]);
+
+    public byte[] CreateReadMeasureMemoryPageFrame(byte bank, byte cell) => ResultFrameCreator([77, bank, cell]);
+
+    // upgrade open
+    public byte[] CreateUpgradeEraseMemoryEnterCalibrationModeFrame()
+    {
+        var frame = new byte[1];
+        frame[0] = (byte)'e';
+        return ResultFrameCreator(frame);
+    }
+
+    public byte[] CreateUpgradeSendPageFrame(ushort pageNumber, byte[] page)
+    {
+        // The firmware page must be exactly 256 bytes, so the frame is always 259 bytes before
+        // framing.
+        if (page.Length != 256)
+            throw new ArgumentOutOfRangeException($"{nameof(page)} length must be 256. Actual {page.Length}");
+        var frame = new byte[3 + page.Length];
+        frame[0] = (byte)'l';
+        // The page number goes little-endian in bytes 1 and 2.
+        frame[1] = (byte)(pageNumber & 0xFF);
+        frame[2] = (byte)((pageNumber >> 8) & 0xFF);
+        Array.Copy(page, 0, frame, 3, page.Length);
+        return ResultFrameCreator(frame);
+    }
+
+    public byte[] CreateUpgradeSendCrcAndCompleteFrame(ushort crc)
+    {
+        var frame = new byte[3];
+        frame[0] = (byte)'Z';
+        frame[1] = (byte)(crc & 0xFF);
+        frame[2] = (byte)((crc >> 8) & 0xFF);
+        return ResultFrameCreator(frame);
+    }
+
+    public virtual byte[] CreateClearMemoryFrame()
+    {
+        var frame = new byte[2];
+        frame[0] = (byte)'K';
+        frame[1] = (byte)'8';
+        return ResultFrameCreator(frame);
+    }
 }

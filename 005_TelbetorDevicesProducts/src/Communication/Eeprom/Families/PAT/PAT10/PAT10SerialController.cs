@@ -95,7 +95,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10
             var deviceControlBlock = SerialPort.DeviceControlBlock;
             var communicationTimeouts = SerialPort.Timeouts;
 
-            deviceControlBlock.BaudRate = Baudrate.Baud115200;    // ustawienie docelowego baudrate 
+            deviceControlBlock.BaudRate = Baudrate.Bauds115200;    // ustawienie docelowego baudrate 
             deviceControlBlock.Parity = Parity.NoParity;          // ustawienie bitu parity
             deviceControlBlock.StopBits = IO.SerialCommunication.Advanced.StopBits.OneStopBit;  // ustawienie bitów stopu
             deviceControlBlock.ByteSize = 8;                      // ustawienie długości ramki
@@ -189,6 +189,39 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10
             // The battery voltage is read raw on the accumulator range. It is later scaled with
             // the BATTERY_A and BATTERY_B coefficients.
             return VoltageNoScaleMeasure(Ranges.RANGE_U_ACU);
+        }
+
+        public void ResetSetupSettings()
+        {
+            SerialCommunication.ResetSettings();
+        }
+
+        public void ClearMemory()
+        {
+            SerialCommunication.ClearMemory();
+        }
+
+        public void UpgradeEraseMemoryEnterCalibrationMode()
+        {
+            SerialCommunication.UpgradeEraseMemoryEnterCalibrationMode();
+        }
+
+        public void UpgradeSendPage(ushort pageNumber, byte[] quarterPage)
+        {
+            SerialCommunication.UpgradeSendPage(pageNumber, quarterPage);
+        }
+
+        public void UpgradeSendCrcAndComplete(ushort crc)
+        {
+            SerialCommunication.UpgradeSendCrcAndComplete(crc);
+        }
+
+        /// <summary>
+        /// The same boot loader check as the PAT-86, on the device name.
+        /// </summary>
+        public bool CheckBootloaderMode()
+        {
+            return PAT86.PAT86Upgrade.CheckBootloaderMode(ObtainDeviceName());
         }
 
         public MeasureMemoryResultContainer ReadMeasureMemoryPage(byte bank, byte cell)

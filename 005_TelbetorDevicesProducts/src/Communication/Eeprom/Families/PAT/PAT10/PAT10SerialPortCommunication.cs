@@ -1,6 +1,5 @@
 using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Devices.Eeprom;
-using Telbetor.Devices.Eeprom.Exceptions;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Enums;
 using Telbetor.Utilities;
 using System;
@@ -35,7 +34,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10
         {
             get
             {
-                return MemoryValueRepresentation.ASCII;
+                return MemoryValueRepresentation.LsbToMsb;
             }
         }
         protected override int ObtaintDeviceNameReceiveLength
@@ -202,6 +201,45 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10
         {
             CommunicateWithCrcConfirmation(FrameBuilder.CreateReadNextDateCalibrationInSec(), ReadTotalTimeoutConstant, GetFrameReceiveLength(4));
             return ExtractReceivedUint();
+        }
+
+        /// <summary>
+        /// The page comes with its CRC, so the record returned is the page length less the CRC.
+        /// </summary>
+        internal byte[] ReadMeasureMemoryPage(byte bank, byte cell, int pageLength)
+        {
+            CommunicateWithCrcConfirmation(FrameBuilder.CreateReadMeasureMemoryPageFrame(bank, cell), ReadTotalTimeoutConstant, pageLength);
+            byte[] retVal = new Byte[pageLength - CrcLength];
+            Array.ConstrainedCopy(GetReceivedFrame, 0, retVal, 0, retVal.Length);
+            return retVal;
+        }
+
+        /// <summary>
+        /// The upgrade orders (the PAT-86 ones) are confirmed like WriteTestParameters: an answer
+        /// byte and its CRC. The erase is confirmed with the boot-mode answer.
+        /// </summary>
+        public virtual void UpgradeEraseMemoryEnterCalibrationMode()
+        {
+            CommunicateWithCrcConfirmation(FrameBuilder.CreateUpgradeEraseMemoryEnterCalibrationModeFrame(), ReadTotalTimeoutConstant, 3);
+            CheckConfirmation((byte)PAT86.Enums.PatUpgradeAnswerCodes.Success);
+        }
+
+        public virtual void UpgradeSendPage(ushort pageNumber, byte[] page)
+        {
+            CommunicateWithCrcConfirmation(FrameBuilder.CreateUpgradeSendPageFrame(pageNumber, page), ReadTotalTimeoutConstant, 3);
+            CheckConfirmation();
+        }
+
+        public virtual void UpgradeSendCrcAndComplete(ushort crc)
+        {
+            CommunicateWithCrcConfirmation(FrameBuilder.CreateUpgradeSendCrcAndCompleteFrame(crc), ReadTotalTimeoutConstant, 3);
+            CheckConfirmation();
+        }
+
+        internal virtual void ClearMemory()
+        {
+            CommunicateWithCrcConfirmation(FrameBuilder.CreateClearMemoryFrame(), ReadTotalTimeoutConstant, 3);
+            CheckConfirmation();
         }
 
         internal bool CheckCalibrationMode()

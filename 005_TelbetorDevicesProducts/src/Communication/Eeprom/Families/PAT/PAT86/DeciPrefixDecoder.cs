@@ -44,23 +44,23 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86
             switch (prefix)
             {
                 case DeciPatPrefix.nano:
-                    return UnitPrefixEnum.Nano;
+                    return UnitPrefixEnum.nano;
                 case DeciPatPrefix.micro:
-                    return UnitPrefixEnum.Micro;
+                    return UnitPrefixEnum.micro;
                 case DeciPatPrefix.mili:
-                    return UnitPrefixEnum.Mili;
+                    return UnitPrefixEnum.mili;
                 case DeciPatPrefix.none:
-                    return UnitPrefixEnum.None;
+                    return UnitPrefixEnum.none;
                 case DeciPatPrefix.kilo:
-                    return UnitPrefixEnum.Kilo;
+                    return UnitPrefixEnum.kilo;
                 case DeciPatPrefix.mega:
-                    return UnitPrefixEnum.Mega;
+                    return UnitPrefixEnum.mega;
                 case DeciPatPrefix.giga:
-                    return UnitPrefixEnum.Giga;
+                    return UnitPrefixEnum.giga;
                 case DeciPatPrefix.tera:
-                    return UnitPrefixEnum.Tera;
+                    return UnitPrefixEnum.tera;
                 default:
-                    return UnitPrefixEnum.None;
+                    return UnitPrefixEnum.none;
             }
         }
 
@@ -72,21 +72,21 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86
         {
             switch (prefix)
             {
-                case UnitPrefixEnum.Nano:
+                case UnitPrefixEnum.nano:
                     return DeciPatPrefix.nano;
-                case UnitPrefixEnum.Micro:
+                case UnitPrefixEnum.micro:
                     return DeciPatPrefix.micro;
-                case UnitPrefixEnum.Mili:
+                case UnitPrefixEnum.mili:
                     return DeciPatPrefix.mili;
-                case UnitPrefixEnum.None:
+                case UnitPrefixEnum.none:
                     return DeciPatPrefix.none;
-                case UnitPrefixEnum.Kilo:
+                case UnitPrefixEnum.kilo:
                     return DeciPatPrefix.kilo;
-                case UnitPrefixEnum.Mega:
+                case UnitPrefixEnum.mega:
                     return DeciPatPrefix.mega;
-                case UnitPrefixEnum.Giga:
+                case UnitPrefixEnum.giga:
                     return DeciPatPrefix.giga;
-                case UnitPrefixEnum.Tera:
+                case UnitPrefixEnum.tera:
                     return DeciPatPrefix.tera;
                 default:
                     return DeciPatPrefix.none;

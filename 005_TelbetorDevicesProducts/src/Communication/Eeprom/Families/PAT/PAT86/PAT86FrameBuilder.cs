@@ -203,38 +203,6 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86
             return ResultFrameCreator(frame);
         }
 
-        // upgrade open
-        public byte[] CreateUpgradeEraseMemoryEnterCalibrationModeFrame()
-        {
-            var frame = new byte[1];
-            frame[0] = (byte)'e';
-            return ResultFrameCreator(frame);
-        }
-
-        public byte[] CreateUpgradeSendPageFrame(ushort pageNumber, byte[] page)
-        {
-            // The firmware page must be exactly 256 bytes, so the frame is always 259 bytes before
-            // framing.
-            if (page.Length != 256)
-                throw new ArgumentOutOfRangeException($"{nameof(page)} length must be 256. Actual {page.Length}");
-            var frame = new byte[3 + page.Length];
-            frame[0] = (byte)'l';
-            // The page number goes little-endian in bytes 1 and 2.
-            frame[1] = (byte)(pageNumber & 0xFF);
-            frame[2] = (byte)((pageNumber >> 8) & 0xFF);
-            Array.Copy(page, 0, frame, 3, page.Length);
-            return ResultFrameCreator(frame);
-        }
-
-        public byte[] CreateUpgradeSendCrcAndCompleteFrame(ushort crc)
-        {
-            var frame = new byte[3];
-            frame[0] = (byte)'Z';
-            frame[1] = (byte)(crc & 0xFF);
-            frame[2] = (byte)((crc >> 8) & 0xFF);
-            return ResultFrameCreator(frame);
-        }
-
         public byte[] CreateSetEventFrame(Event eventPat, TestParameters testParameters)
         {
             // The payload length follows whatever TestParameters.Frame holds, so this frame has no
@@ -336,13 +304,6 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86
             return ResultFrameCreator(frame);
         }
 
-        public virtual byte[] CreateClearMemoryFrame()
-        {
-            var frame = new byte[2];
-            frame[0] = (byte)'K';
-            frame[1] = (byte)'8';
-            return ResultFrameCreator(frame);
-        }
 
         /// <summary>
         /// This uses the same 'l' command byte as the upgrade page frame. Only the length and

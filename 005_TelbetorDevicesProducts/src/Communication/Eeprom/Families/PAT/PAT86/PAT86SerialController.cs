@@ -1,11 +1,6 @@
 using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Devices.Eeprom;
-using Telbetor.Devices.Eeprom.Interfaces;
-using Telbetor.Devices.Eeprom.Tools;
 using Telbetor.Devices.ElvaLix.Containers;
-using Telbetor.Devices.ElvaLix.Interfaces;
-using Telbetor.Devices.Mie3.Containers;
-using Telbetor.Devices.Mie3.Enums;
 using Telbetor.Devices.Properties;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.Enums;
@@ -17,7 +12,6 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containe
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Emc;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
-using Telbetor.Settings;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -74,16 +68,16 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86
 
             IO.SerialCommunication.CommunicationTimeouts communicationsTimeouts = SerialPort.Timeouts;
 
-            deviceControlBlock.BaudRate = IO.SerialCommunication.Advanced.Baudrate.BaudrateHiSpeed;
-            deviceControlBlock.Parity = IO.SerialCommunication.Advanced.Parity.ParityEvenparity;
-            deviceControlBlock.StopBits = IO.SerialCommunication.Advanced.StopBits.StopbitOne;
+            deviceControlBlock.BaudRate = IO.SerialCommunication.Advanced.Baudrate.Bauds115200;
+            deviceControlBlock.Parity = IO.SerialCommunication.Advanced.Parity.EvenParity;
+            deviceControlBlock.StopBits = IO.SerialCommunication.Advanced.StopBits.OneStopBit;
             deviceControlBlock.ByteSize = 8;
 
             // A byte of 0xC8 marks the end of a frame in the port settings.
             deviceControlBlock.EofCharacter = 0xC8;
 
-            deviceControlBlock.RtsControl = IO.SerialCommunication.Advanced.RtsControl.RtsControlEnable;
-            deviceControlBlock.DtrControl = IO.SerialCommunication.Advanced.DtrControl.DtrControlDisable;
+            deviceControlBlock.RtsControl = IO.SerialCommunication.Advanced.RtsControl.Enabled;
+            deviceControlBlock.DtrControl = IO.SerialCommunication.Advanced.DtrControl.Disabled;
 
             deviceControlBlock.OutXCtsFlow = false;
             deviceControlBlock.OutXDsrFlow = false;
@@ -232,6 +226,14 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86
         public void FakeMeasurementWrite(Int32 measurementType, float measValue)
         {
             SerialCommunication.FakeMeasurementWrite(measurementType, measValue);
+        }
+
+        /// <summary>
+        /// Loads the fake device's default protocol profile: fake measurement 67 set to 94.
+        /// </summary>
+        public virtual void SetDefaultProtocol()
+        {
+            SerialCommunication.FakeMeasurementWrite(67, 94.0f);
         }
 
         public void WriteErrorsToFakeDevice(ushort programError, ushort systemErrors, ushort chargingErrors, ushort chargingFlags, uint resultsFlags, ushort statusFlags, ushort batteryState, ushort warnings)
@@ -981,7 +983,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86
                     // Power measured through the socket current uses the non-clamp, non-PRCD
                     // IDelta test rather than a Power test. The L/N inversion flag is cleared on
                     // it, so the cached entry loses that flag for later leakage runs too.
-                    if (((PowerMeasureInput)measureInput).UseCurrentAux == Families.PAT.Enums.UseCurrentAux.Isocket)
+                    if (((PowerMeasureInput)measureInput).UseCurrentAux == Families.PAT.Enums.UseCurrentAux.Yes)
                     {
                         if (test.MeasureType == MeasureType.IDelta && !test.Is(MeasureFlagsType.IleakPrcd) && !test.Is(MeasureFlagsType.IleakClamps))
                         {
@@ -1039,7 +1041,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86
             } while (status.MeterState == MeterState.Measure);
 
             // A reported main error takes priority over the meter state.
-            if (status.MainError != MainErrors.NoError)
+            if (status.MainError != 0)
             {
                 throw new Exception(status.MainErrorText);
             }

@@ -27,7 +27,7 @@ public class PAT86SerialPortCommunication<TFrameBuilder> : PAT10SerialPortCommun
 
     public override ushort SerialNumberAddress => 484;
 
-    public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.Vector;
+    public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.LsbToMsb;
 
     /// <summary>
     /// Чтение всего кадра (в байтах) на upgrade с ожиданием чтения 2 с дополнительного снятия с устройства
@@ -104,7 +104,7 @@ public class PAT86SerialPortCommunication<TFrameBuilder> : PAT10SerialPortCommun
     /// *** Testing ***
     /// Перевод прибора в режим калибровки. Содержимое последней страницы не очищается.
     /// </summary>
-    public void UpgradeEraseMemoryEnterCalibrationMode()
+    public override void UpgradeEraseMemoryEnterCalibrationMode()
     {
         CommunicateWithCrcConfirmation(FrameBuilder.CreateUpgradeEraseMemoryEnterCalibrationModeFrame(),
             UpgradeReadTotalTimeout, FrameSimpleReceiveLength);
@@ -118,7 +118,7 @@ public class PAT86SerialPortCommunication<TFrameBuilder> : PAT10SerialPortCommun
     /// </summary>
     /// <param name="pageNumber">Номер страницы</param>
     /// <param name="page">страница</param>
-    public void UpgradeSendPage(ushort pageNumber, byte[] page)
+    public override void UpgradeSendPage(ushort pageNumber, byte[] page)
     {
         CommunicateWithCrcConfirmation(FrameBuilder.CreateUpgradeSendPageFrame(pageNumber, page),
             UpgradeReadTotalTimeout, FrameSimpleReceiveLength);
@@ -130,7 +130,7 @@ public class PAT86SerialPortCommunication<TFrameBuilder> : PAT10SerialPortCommun
     /// Передать CRC на АЦП. Если CRC верный будет возвращено Кол-во мС стирания памяти для постановки флага переключения калибровки.
     /// </summary>
     /// <param name="crc">crc</param>
-    public void UpgradeSendCrcAndComplete(ushort crc)
+    public override void UpgradeSendCrcAndComplete(ushort crc)
     {
         CommunicateWithCrcConfirmation(FrameBuilder.CreateUpgradeSendCrcAndCompleteFrame(crc),
             UpgradeReadTotalTimeout, FrameSimpleReceiveLength);
@@ -526,7 +526,7 @@ public class PAT86SerialPortCommunication<TFrameBuilder> : PAT10SerialPortCommun
         CheckConfirmation();
     }
 
-    internal void ClearMemory()
+    internal override void ClearMemory()
     {
         CommunicateWithCrcConfirmation(FrameBuilder.CreateClearMemoryFrame(),
             FrameSimpleReceiveLength);

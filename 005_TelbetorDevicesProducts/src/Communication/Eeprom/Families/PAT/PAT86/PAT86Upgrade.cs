@@ -312,7 +312,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86
 
             //test typu miernika (jesli to wymagane)
             var type = string.Empty;
-            if (_upgrade.GetFirmwareVerificationType() != FirmwareVerificationType.None)
+            if (_upgrade.GetFirmwareVerificationType() != FirmwareVerificationType.No)
             {
                 string verificatedObject;
                 switch (_upgrade.GetFirmwareVerificationType())

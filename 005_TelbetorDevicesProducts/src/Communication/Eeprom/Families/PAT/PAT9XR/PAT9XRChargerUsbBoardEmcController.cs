@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Telbetor.Devices.Bl.Communication;
 using Telbetor.Devices.Containers.Emc;
 using Telbetor.Devices.Eeprom;
 using Telbetor.Devices.ElvaLix.Containers;
@@ -12,6 +11,9 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT9XR.Charger
 using Telbetor.Utilities;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT9XR;
+
+// Inside the namespace, so that Enums names the PAT-86 enums rather than the Families.PAT.Enums namespace.
+using Enums = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 
 public class PAT9XRChargerUsbBoardEmcController : IEmcOrders
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Telbetor.Devices.Containers.Emc;
-using Telbetor.Devices.Bl.Communication;
 using Telbetor.Devices.Containers;
 using Telbetor.Devices.Eeprom;
 using Telbetor.Devices.Interfaces.Emc;
@@ -12,6 +11,9 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT9XR.MeasBoard;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT9XR ;
+
+// Inside the namespace, so that Enums names the PAT-86 enums rather than the Families.PAT.Enums namespace.
+using Enums = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 
 /// <summary>
 /// Exposes the measurement board's tests that match Patterns for EMC runs and reports results only

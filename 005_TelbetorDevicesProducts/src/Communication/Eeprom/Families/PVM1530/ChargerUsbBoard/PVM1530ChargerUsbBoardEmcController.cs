@@ -55,7 +55,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.Charge
             MeasurementsContainer measure = _PVM1530ChargeUsbController.GetMeasurmentsContainer();
 
             //digital inputs || значения входных цифровых сигналов
-            var powerKey = measure.GetValue<byte>(IdValueEnum.WKP_ON_INPUT_FLAG) > 0;
+            var powerKey = measure.GetValue<byte>(IdValueEnum.ID_VALUE_UINT8_STATE_KEY_POWER) > 0;
             // A pressed power key is cleared on the device after each read, so every poll reports
             // only a fresh press.
             if (powerKey)
@@ -65,7 +65,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.Charge
             dicsFlags.Add("Power key");
             measFlags.Add(powerKey);
             dicsFlags.Add("Charging status");
-            measFlags.Add(measure.GetValue<byte>(IdValueEnum.CHARGING_ON_INPUT_FLAG) != 0);
+            measFlags.Add(measure.GetValue<byte>(IdValueEnum.ID_VALUE_UINT8_CHARGING_STATUS) != 0);
 
             // Flag names and values are added in matching order; the two lists must stay the same
             // length.
@@ -76,41 +76,41 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.Charge
             List<string> valStr = new List<string>();
             List<string> descr = new List<string>();
 
-            float val = measure.GetValue<float>(IdValueEnum.U2T_UBAT); // UBAT
+            float val = measure.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_U_BAT_UBAT); // UBAT
 
             res.Add(val);
             // Infinite readings skip the unit formatter and are shown as the raw float text.
             valStr.Add(float.IsInfinity(val) ? val.ToString() :
-                UnitsConverter.CreateCompleteValueFormat(measure.GetValue<float>(IdValueEnum.U2T_UBAT),
+                UnitsConverter.CreateCompleteValueFormat(measure.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_U_BAT_UBAT),
                     4, false, Units.Volt));
             descr.Add("U_BAT_UBAT");
 
-            val = measure.GetValue<float>(IdValueEnum.U2T_BATTMON); // BATTMON
+            val = measure.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_U_BAT_BATTMON); // BATTMON
 
             res.Add(val);
             valStr.Add(float.IsInfinity(val) ? val.ToString() :
-                UnitsConverter.CreateCompleteValueFormat(measure.GetValue<float>(IdValueEnum.U2T_BATTMON),
+                UnitsConverter.CreateCompleteValueFormat(measure.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_U_BAT_BATTMON),
                     4, false, Units.Volt));
             descr.Add("U_BAT_BATTMON");
 
             // The battery level is read as a signed byte and widened to float, so a reading of -1
             // stays -1.
-            val = measure.GetValue<sbyte>((IdValueEnum)ElvaLixStandardVariableAddressList.BATTERY_RELATIVE_LEVEL);
+            val = measure.GetValue<sbyte>(IdValueEnum.ID_VALUE_INT8_PERCENTAGE_STATE_OF_CHARGE);
 
             res.Add(val);
             valStr.Add(UnitsConverter.CreateCompleteValueFormat(
-                measure.GetValue<sbyte>((IdValueEnum)ElvaLixStandardVariableAddressList.BATTERY_RELATIVE_LEVEL), 4, false, Units.Percent));
+                measure.GetValue<sbyte>(IdValueEnum.ID_VALUE_INT8_PERCENTAGE_STATE_OF_CHARGE), 4, false, Units.Percent));
             descr.Add("PERCENTAGE_STATE_OF_CHARGE");
 
-            val = measure.GetValue<float>(IdValueEnum.U2T_TEMP_CHARGER);
+            val = measure.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_T_INSIDE_DEVICE);
 
             res.Add(val);
             valStr.Add(float.IsInfinity(val) ? val.ToString() :
-                UnitsConverter.CreateCompleteValueFormat(measure.GetValue<float>(IdValueEnum.U2T_TEMP_CHARGER),
+                UnitsConverter.CreateCompleteValueFormat(measure.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_T_INSIDE_DEVICE),
                     4, false, Units.Celsius));
             // The temperature uses the enum name as its description, unlike the fixed labels
             // above.
-            descr.Add(IdValueEnum.U2T_TEMP_CHARGER.ToString());
+            descr.Add(IdValueEnum.ID_VALUE_FLOAT_T_INSIDE_DEVICE.ToString());
 
             _MeasuresResults.AddResult(res, valStr, descr, DateTime.Now);
             return _MeasuresResults;

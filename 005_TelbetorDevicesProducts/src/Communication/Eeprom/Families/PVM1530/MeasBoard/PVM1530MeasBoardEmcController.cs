@@ -46,8 +46,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
         {
             var container = _PVM1530MBController.GetMeasurmentsContainer();
             // Any nonzero value of the first flags byte counts as a stop-key press.
-            var flags0 = container.GetValue<byte>(IdValueEnum.VIS_FLAGS_0) > 0;
-            var flags1 = container.GetValue<byte>(IdValueEnum.VIS_FLAGS_1);
+            var flags0 = container.GetValue<byte>(IdValueEnum.ID_VALUE_UINT8_STATE_KEY_STOP) > 0;
+            var flags1 = container.GetValue<byte>(IdValueEnum.ID_VALUE_UINT8_FLAGS1);
 
             // Flags are reset on the device once they have been read, so each event appears in one
             // reading only. A later reading shows false unless the event happens again.
@@ -95,51 +95,51 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
             var measuresText = new List<string>();
             var nameMeasures = new List<string>();
 
-            var U_RMS_VALUE = container.GetValue<float>(IdValueEnum.VIS_U_RMS);
+            var U_RMS_VALUE = container.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_U_RMS);
             measures.Add(U_RMS_VALUE);
             // Infinite values are printed as raw text instead of going through the unit formatter.
-            measuresText.Add(float.IsInfinity(U_RMS_VALUE) ? U_RMS_VALUE.ToString() : Utilities.UnitsConverter.CreateCompleteValueFormat(container.GetValue<float>(IdValueEnum.VIS_U_RMS), 4, false, Utilities.Units.Volt));
+            measuresText.Add(float.IsInfinity(U_RMS_VALUE) ? U_RMS_VALUE.ToString() : Utilities.UnitsConverter.CreateCompleteValueFormat(container.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_U_RMS), 4, false, Utilities.Units.Volt));
             nameMeasures.Add("U_RMS");
 
-            var I_RMS_VALUE = container.GetValue<float>(IdValueEnum.VIS_I_RMS);
+            var I_RMS_VALUE = container.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_I_RMS);
             measures.Add(I_RMS_VALUE);
             measuresText.Add(float.IsInfinity(I_RMS_VALUE) ? I_RMS_VALUE.ToString() : Utilities.UnitsConverter.CreateCompleteValueFormat(I_RMS_VALUE, 4, false, Utilities.Units.Ampere));
             nameMeasures.Add("I_RMS");
 
             // Derived resistance. Example: 10 V / 2 A gives 5 Ω. A zero current gives infinity, or
             // NaN when the voltage is zero too.
-            var R_RMS_VALUE = container.GetValue<float>(IdValueEnum.VIS_U_RMS) / container.GetValue<float>(IdValueEnum.VIS_I_RMS);
+            var R_RMS_VALUE = container.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_U_RMS) / container.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_I_RMS);
             measures.Add(R_RMS_VALUE);
             measuresText.Add(float.IsInfinity(R_RMS_VALUE) ? R_RMS_VALUE.ToString() : Utilities.UnitsConverter.CreateCompleteValueFormat(R_RMS_VALUE, 4, false, Utilities.Units.Ohm));
             nameMeasures.Add("R[U_RMS/I_RMS]");
 
-            // Temperatures are signed bytes at four consecutive ids starting from VIS_T_VALUES.
-            var T_VALUE_1 = container.GetValue<sbyte>(IdValueEnum.VIS_T_VALUES + 0);
+            // Temperatures are signed bytes at four consecutive ids starting from ID_VALUE_INT8_T_VALUE1.
+            var T_VALUE_1 = container.GetValue<sbyte>(IdValueEnum.ID_VALUE_INT8_T_VALUE1 + 0);
             measures.Add(T_VALUE_1);
             measuresText.Add(float.IsInfinity(T_VALUE_1) ? T_VALUE_1.ToString() : Utilities.UnitsConverter.CreateCompleteValueFormat(T_VALUE_1, 4, false, Utilities.Units.Celsius));
             nameMeasures.Add("T_VALUE_1");
 
-            var T_VALUE_2 = container.GetValue<sbyte>(IdValueEnum.VIS_T_VALUES + 1);
+            var T_VALUE_2 = container.GetValue<sbyte>(IdValueEnum.ID_VALUE_INT8_T_VALUE1 + 1);
             measures.Add(T_VALUE_2);
             measuresText.Add(float.IsInfinity(T_VALUE_1) ? T_VALUE_2.ToString() : Utilities.UnitsConverter.CreateCompleteValueFormat(T_VALUE_2, 4, false, Utilities.Units.Celsius));
             nameMeasures.Add("T_VALUE_2");
 
-            var T_VALUE_3 = container.GetValue<sbyte>(IdValueEnum.VIS_T_VALUES + 2);
+            var T_VALUE_3 = container.GetValue<sbyte>(IdValueEnum.ID_VALUE_INT8_T_VALUE1 + 2);
             measures.Add(T_VALUE_3);
             measuresText.Add(float.IsInfinity(T_VALUE_3) ? T_VALUE_3.ToString() : Utilities.UnitsConverter.CreateCompleteValueFormat(T_VALUE_3, 4, false, Utilities.Units.Celsius));
             nameMeasures.Add("T_VALUE_3");
 
-            var T_VALUE_4 = container.GetValue<sbyte>(IdValueEnum.VIS_T_VALUES + 3);
+            var T_VALUE_4 = container.GetValue<sbyte>(IdValueEnum.ID_VALUE_INT8_T_VALUE1 + 3);
             measures.Add(T_VALUE_4);
             measuresText.Add(float.IsInfinity(T_VALUE_4) ? T_VALUE_4.ToString() : Utilities.UnitsConverter.CreateCompleteValueFormat(T_VALUE_4, 4, false, Utilities.Units.Celsius));
             nameMeasures.Add("T_VALUE_4");
 
-            var U_PLUS_AVG_VALUE = container.GetValue<float>(IdValueEnum.VIS_U_PLUS_AVG);
+            var U_PLUS_AVG_VALUE = container.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_U_PLUS_AVG);
             measures.Add(U_PLUS_AVG_VALUE);
             measuresText.Add(float.IsInfinity(U_PLUS_AVG_VALUE) ? U_PLUS_AVG_VALUE.ToString() : Utilities.UnitsConverter.CreateCompleteValueFormat(U_PLUS_AVG_VALUE, 4, false, Utilities.Units.Volt));
             nameMeasures.Add("U_PLUS_AVG");
 
-            var U_MINUS_AVG_VALUE = container.GetValue<float>(IdValueEnum.VIS_U_MINUS_AVG);
+            var U_MINUS_AVG_VALUE = container.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_U_MINUS_AVG);
             measures.Add(U_MINUS_AVG_VALUE);
             measuresText.Add(float.IsInfinity(U_MINUS_AVG_VALUE) ? U_MINUS_AVG_VALUE.ToString() : Utilities.UnitsConverter.CreateCompleteValueFormat(U_MINUS_AVG_VALUE, 4, false, Utilities.Units.Volt));
             nameMeasures.Add("U_MINUS_AVG");

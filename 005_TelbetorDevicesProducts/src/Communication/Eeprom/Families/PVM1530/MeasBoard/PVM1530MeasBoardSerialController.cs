@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Telbetor.Devices.Communication.Exceptions;
-using Telbetor.Devices.Communication.SerialPort.Families.FirstGeneration.Frame;
 using Telbetor.Devices.ElvaLix.Containers;
 using Telbetor.Devices.ElvaLix.Containers.SnapShot;
 using Telbetor.Devices.Eeprom;

@@ -137,11 +137,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
         {
             if (IsRangeU(range))
             {
-                return (IdValueEnum.U_avg, IdValueEnum.U_rms);
+                return (IdValueEnum.ID_VALUE_FLOAT_U_AVG, IdValueEnum.ID_VALUE_FLOAT_U_RMS);
             }
             else if (IsRangeI(range))
             {
-                return (IdValueEnum.I_avg, IdValueEnum.I_rms);
+                return (IdValueEnum.ID_VALUE_FLOAT_I_AVG, IdValueEnum.ID_VALUE_FLOAT_I_RMS);
             }
             throw new NotImplementedException();
         }
@@ -174,7 +174,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
             IsErrors(measurements);
             // The check passes only when the board echoes the same relay id and reports a nonzero
             // state.
-            if (measurements.GetValue<byte>(IdValueEnum.ID) == (byte)relayId && measurements.GetValue<byte>(IdValueEnum.STATE) > 0)
+            if (measurements.GetValue<byte>(IdValueEnum.ID_VALUE_UINT8_TEMPORARY_INDEX) == (byte)relayId && measurements.GetValue<byte>(IdValueEnum.ID_VALUE_UINT8_TEMPORARY_STATE) > 0)
                 return true;
             return false;
         }
@@ -184,7 +184,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
             SetEvent(new PredefinedEventContainer.AdjustmentSetIoCheck((byte)stateId));
             var measurements = GetMeasurements();
             IsErrors(measurements);
-            if (measurements.GetValue<byte>(IdValueEnum.ID) == (byte)stateId && measurements.GetValue<byte>(IdValueEnum.STATE) > 0)
+            if (measurements.GetValue<byte>(IdValueEnum.ID_VALUE_UINT8_TEMPORARY_INDEX) == (byte)stateId && measurements.GetValue<byte>(IdValueEnum.ID_VALUE_UINT8_TEMPORARY_STATE) > 0)
                 return true;
             return false;
         }
@@ -198,7 +198,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
             IsErrors(measurements);
             // The return is true if the echoed id differs from testId, or if the state is nonzero.
             // It is false only when the ids match and the state is 0.
-            return measurements.GetValue<byte>(IdValueEnum.ID) != testId || measurements.GetValue<byte>(IdValueEnum.STATE) > 0;
+            return measurements.GetValue<byte>(IdValueEnum.ID_VALUE_UINT8_TEMPORARY_INDEX) != testId || measurements.GetValue<byte>(IdValueEnum.ID_VALUE_UINT8_TEMPORARY_STATE) > 0;
         }
 
         internal RmsAvgResult MeasureNoScaleRmsAvg(Ranges range)
@@ -216,7 +216,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
             System.Threading.Thread.Sleep(200);
             var measurements = GetMeasurements();
             IsErrors(measurements);
-            return new IUTriggerResult(measurements.GetValue<float>(IdValueEnum.I_rms), measurements.GetValue<float>(IdValueEnum.U_rms), measurements.GetValue<float>(IdValueEnum.TripTime));
+            return new IUTriggerResult(measurements.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_I_RMS), measurements.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_U_RMS), measurements.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_TIME_VOLTAGE_CUTOFF));
         }
         /// <summary>
         /// Reads only the trip time from the current measurements and sends no event first.
@@ -225,7 +225,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
         {
             var measurements = GetMeasurements();
             IsErrors(measurements);
-            return measurements.GetValue<float>(IdValueEnum.TripTime);
+            return measurements.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_TIME_VOLTAGE_CUTOFF);
         }
 
         internal void SetState(StateId stateId, bool state)

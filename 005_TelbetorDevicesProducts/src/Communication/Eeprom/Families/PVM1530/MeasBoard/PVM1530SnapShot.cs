@@ -20,9 +20,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
         public override List<SnapShotFieldDefinitionHelper> GetSnapShotStructureDefinition(SnapShotStructureVersionsEnum structVersion)
         {
             var structure = new List<SnapShotFieldDefinitionHelper>();
-            // StructureVersion_1 is the only version supported; every other version throws
+            // VERSION_1 is the only version supported; every other version throws
             // ArgumentOutOfRangeException.
-            if (structVersion == SnapShotStructureVersionsEnum.StructureVersion_1)
+            if (structVersion == SnapShotStructureVersionsEnum.VERSION_1)
             {
                 structure = PVM1530SnapShotStructureVersion1.PVM1530GetSnapShotStructure();
             }

@@ -1,7 +1,5 @@
 using Telbetor.Devices.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Helpers;
-using Telbetor.Devices.Products.Containers;
 using System;
 using System.Collections.Generic;
 using Telbetor.Devices.Interfaces;

@@ -46,6 +46,15 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.TDR43X.MeasBoa
             return ResultFrameCreator(frame);
         }
 
+        //# Метод: CreateRevertToPreviousFirmwareFrame
+        //# Группа: Обновление прошивки
+        //# Описание: Сформировать кадр отката к предыдущей версии ПО.
+        public byte[] CreateRevertToPreviousFirmwareFrame()
+        {
+            var frame = new byte[] { (byte)'R', (byte)'o' };
+            return ResultFrameCreator(frame);
+        }
+
         //# Метод: CreateUpgradeSendPageFrame
         //# Группа: Обновление прошивки
         //# Описание: Сформировать кадр страницы данных при обновлении.

@@ -223,6 +223,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.TDR43X.MeasBoa
             ((TDR43XMeasBoardSerialPortCommunication<TFrameBuilder>)SerialCommunication).ReloadFirmwareAfterUpgrade();
         }
 
+        public void RevertToPreviousFirmware()
+        {
+            ((TDR43XMeasBoardSerialPortCommunication<TFrameBuilder>)SerialCommunication).RevertToPreviousFirmware();
+        }
+
         #region Методы для плат
 
         public void SetNewPhase(ushort value)

@@ -6,7 +6,6 @@ using Telbetor.Devices.Eeprom;
 using Telbetor.Devices.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.TDR40X.MeasBoard;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.TDR43X.MeasBoard;
 
@@ -135,6 +134,12 @@ public class TDR43XMeasBoardSerialPortCommunication<TFrameBuilder> : ElvaLixSeri
             var frame = FrameBuilder.CreateResetSetupSettingsFrame();
             CommunicateWithCrcConfirmation(frame, FrameSimpleReceiveLength);
         });
+    }
+
+    public void RevertToPreviousFirmware()
+    {
+        // No reply is awaited, so nothing here confirms that the board reverted.
+        CommunicateWithoutReceive(FrameBuilder.CreateRevertToPreviousFirmwareFrame());
     }
 
     public void ReloadFirmwareAfterUpgrade()

@@ -1,5 +1,4 @@
 using Telbetor.Devices.CrossDevice.Enums;
-using Telbetor.Devices.DeviceControllers;
 using Telbetor.Devices.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2501;

@@ -1,15 +1,10 @@
 using Telbetor.ComponentModel;
-using Telbetor.Devices.Helpers;
 using Telbetor.Devices.Interfaces.Emc;
 using Telbetor.Devices.Products.Communication;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.ChargerUsbBoard;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT9XR.ChargerUsbBoard;
-using Telbetor.Devices.Products.Containers;
-using Telbetor.Devices.Products.Controllers;
-using Telbetor.Devices.Products.Discoverable;
-using Telbetor.Devices.Products.Eeprom;
 using Telbetor.Devices.Products.Major.Properties;
 using System.Collections.Generic;
 
@@ -233,6 +228,30 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT9XR.PAT95R.ChargerUsbBoard
         public void SetAccPwrLine(byte bLinesStatus)
         {
             Realizer.SetAccPwrLine(bLinesStatus);
+        }
+
+        /// <summary>
+        /// Calibration and checking modes are not supported on this board, as on the MIC-2511
+        /// charger board.
+        /// </summary>
+        public override void EnterCalibration()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public override void EnterUserMode()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public override bool CheckCalibrationMode()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public override bool CheckCheckingMode()
+        {
+            throw new System.NotImplementedException();
         }
     }
 }

@@ -1,8 +1,6 @@
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT9XR;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT9XR.ChargerUsbBoard;
-using Telbetor.Devices.Products.Controllers;
-using Telbetor.Devices.Products.Eeprom;
 using Telbetor.SF;
 
 namespace Telbetor.Devices.Products.Major.PAT.PAT9XR.PAT95R.ChargerUsbBoard

@@ -1,10 +1,6 @@
 using Telbetor.ComponentModel;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT9XR;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT9XR.MeasBoard;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT9XR.MeasBoard.Settings;
-using Telbetor.Devices.Products.Controllers;
-using Telbetor.Devices.Products.Eeprom;
-using Telbetor.Interop;
 using Telbetor.SF;
 using System.Collections.Generic;
 using System.Linq;

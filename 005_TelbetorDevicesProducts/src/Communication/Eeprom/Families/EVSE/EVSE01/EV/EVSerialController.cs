@@ -10,7 +10,7 @@ using Telbetor.Devices.Eeprom;
 using Telbetor.Devices.Communication;
 using Telbetor.Devices.Communication.Exceptions;
 
-using Telbetor.About;
+using CommonEnums = Telbetor.Devices.Products.Major.EVSE.EVSE01.CommonEnums;
 
 using Telbetor.Devices.Products.Major.EVSE.EVSE01;
 using Telbetor.Devices.Products.Major.EVSE.EVSE01.EV;
@@ -65,7 +65,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.EV
       IO.SerialCommunication.CommunicationTimeouts l_CommunicationTimeouts = SerialPort.Timeouts;
       IO.SerialCommunication.CommunicationDelays l_CommunicationDelays = SerialPort.Delays;
 
-      l_DeviceControlBlock.BaudRate = IO.SerialCommunication.Advanced.Baudrate.Baud19200;
+      l_DeviceControlBlock.BaudRate = IO.SerialCommunication.Advanced.Baudrate.Bauds19200;
       l_DeviceControlBlock.Parity = IO.SerialCommunication.Advanced.Parity.Even;
       l_DeviceControlBlock.StopBits = IO.SerialCommunication.Advanced.StopBits.OneStopBit;
       l_DeviceControlBlock.ByteSize = (byte)8;

@@ -34,7 +34,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.EV
     }
 
     public override MemoryValueRepresentation MemoryValueRepresentation {
-      get { return MemoryValueRepresentation.MemoryMapIndex; }
+      get { return MemoryValueRepresentation.LsbToMsb; }
     }
 
     public override uint EepromSize

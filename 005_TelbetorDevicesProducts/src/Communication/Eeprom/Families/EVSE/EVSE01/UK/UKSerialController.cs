@@ -85,13 +85,13 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.UK
 
             // The link runs at 19200 baud, 8 data bits, even parity and one stop bit, with no
             // hardware or XON/XOFF flow control.
-            dcb.BaudRate = Baudrate.CBR_19200;
-            dcb.Parity = Parity.EVENPARITY;
+            dcb.BaudRate = Baudrate.Bauds19200;
+            dcb.Parity = Parity.EvenParity;
             dcb.StopBits = StopBits.ONESTOPBIT;
             dcb.ByteSize = 8;
             dcb.EofCharacter = 0xC8;
-            dcb.DtrControl = DtrControl.ENABLE;
-            dcb.RtsControl = RtsControl.DISABLE;
+            dcb.DtrControl = DtrControl.Enabled;
+            dcb.RtsControl = RtsControl.Disabled;
             dcb.OutXCtsFlow = false;
             dcb.OutXDsrFlow = false;
             dcb.InX = false;

@@ -21,7 +21,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.UK
 
         public override UInt16 SerialNumberAddress { get { return 0; } }
 
-        public override MemoryValueRepresentation MemoryValueRepresentation { get { return MemoryValueRepresentation.MemoryRelated; } }
+        public override MemoryValueRepresentation MemoryValueRepresentation { get { return MemoryValueRepresentation.LsbToMsb; } }
 
         public override uint EepromSize { get { return s_EEPROMSize; } }
 

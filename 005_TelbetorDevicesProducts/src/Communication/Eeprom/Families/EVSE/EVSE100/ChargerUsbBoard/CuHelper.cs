@@ -27,18 +27,18 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.C
             // plain press, and 0 clears both flags. The two flags are never set together.
             if ((byte)container.ContainerResults[IdValueEnum.POWER_KEY_PRESS_NUM] == 2)
             {
-                status.SetStatusFlags(Status.FlagPowerKeyShortPressed, true);
-                status.SetStatusFlags(Status.FlagPowerKeyPressed, false);
+                status.SetStatusFlags((uint)Status.FlagPowerKeyShortPressed, true);
+                status.SetStatusFlags((uint)Status.FlagPowerKeyPressed, false);
             }
             else if ((byte)container.ContainerResults[IdValueEnum.POWER_KEY_PRESS_NUM] > 0)
             {
-                status.SetStatusFlags(Status.FlagPowerKeyPressed, true);
-                status.SetStatusFlags(Status.FlagPowerKeyShortPressed, false);
+                status.SetStatusFlags((uint)Status.FlagPowerKeyPressed, true);
+                status.SetStatusFlags((uint)Status.FlagPowerKeyShortPressed, false);
             }
             else
             {
-                status.SetStatusFlags(Status.FlagPowerKeyPressed, false);
-                status.SetStatusFlags(Status.FlagPowerKeyShortPressed, false);
+                status.SetStatusFlags((uint)Status.FlagPowerKeyPressed, false);
+                status.SetStatusFlags((uint)Status.FlagPowerKeyShortPressed, false);
             }
         }
         private static void ModifyBatteryChargingStatus(MeasurementsContainer container, Status status)

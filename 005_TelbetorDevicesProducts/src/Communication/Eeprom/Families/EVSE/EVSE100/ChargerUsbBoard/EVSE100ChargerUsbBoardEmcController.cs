@@ -86,22 +86,22 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.C
             // units. The same pattern is used for the other float readings.
             texts.Add(float.IsInfinity(container.GetValue<float>(IdValueEnum.BATTERY_VOLTAGE))? 
                 container.GetValue<float>(IdValueEnum.BATTERY_VOLTAGE).ToString() :
-                UnitsConverter.CreateCompleteValueFormat(container.GetValue<float>(IdValueEnum.BATTERY_VOLTAGE), digits: 4, unit: Utilities.Units.Volt));
+                UnitsConverter.CreateCompleteValueFormat(container.GetValue<float>(IdValueEnum.BATTERY_VOLTAGE), 4, false, Utilities.Units.Volt));
             unitsList.Add("U_BAT_UBAT");
             measures.Add(container.GetValue<float>(IdValueEnum.BATTERY_VOLTAGE_V));
             texts.Add(float.IsInfinity(container.GetValue<float>(IdValueEnum.BATTERY_VOLTAGE_V)) ? 
                 container.GetValue<float>(IdValueEnum.BATTERY_VOLTAGE_V).ToString() :
-                UnitsConverter.CreateCompleteValueFormat(container.GetValue<float>(IdValueEnum.BATTERY_VOLTAGE_V), digits: 4, unit: Utilities.Units.Volt));
+                UnitsConverter.CreateCompleteValueFormat(container.GetValue<float>(IdValueEnum.BATTERY_VOLTAGE_V), 4, false, Utilities.Units.Volt));
             unitsList.Add($"U_BAT_BATTMON");
             // The state of charge is an integer percentage and is formatted without the infinity
             // check.
             measures.Add(container.GetValue<sbyte>(IdValueEnum.BATTERY_STATE_VALUE));
-            texts.Add(UnitsConverter.CreateCompleteValueFormat(container.GetValue<sbyte>(IdValueEnum.BATTERY_STATE_VALUE), digits: 4, unit: Utilities.Units.Percent));
+            texts.Add(UnitsConverter.CreateCompleteValueFormat(container.GetValue<sbyte>(IdValueEnum.BATTERY_STATE_VALUE), 4, false, Utilities.Units.Percent));
             unitsList.Add("PERCENTAGE_STATE_OF_CHARGE");
             measures.Add(container.GetValue<float>(IdValueEnum.TEMPERATURE));
             texts.Add(float.IsInfinity(container.GetValue<float>(IdValueEnum.TEMPERATURE)) ?
                 container.GetValue<float>(IdValueEnum.TEMPERATURE).ToString() :
-                UnitsConverter.CreateCompleteValueFormat(container.GetValue<float>(IdValueEnum.TEMPERATURE), digits: 4, unit: Utilities.Units.Celsius));
+                UnitsConverter.CreateCompleteValueFormat(container.GetValue<float>(IdValueEnum.TEMPERATURE), 4, false, Utilities.Units.Celsius));
             unitsList.Add(IdValueEnum.TEMPERATURE.ToString());
             // The four values, their texts and their labels share one index each, so all three
             // lists have to be added to in the same order.

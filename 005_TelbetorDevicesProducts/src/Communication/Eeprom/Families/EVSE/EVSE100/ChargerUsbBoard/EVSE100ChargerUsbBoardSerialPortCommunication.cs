@@ -4,7 +4,6 @@ using System.IO;
 using Telbetor.Devices.Eeprom;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.ChargerUsbBoard.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.ChargerUsbBoard;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI86;
 using Telbetor.Utilities;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.ChargerUsbBoard

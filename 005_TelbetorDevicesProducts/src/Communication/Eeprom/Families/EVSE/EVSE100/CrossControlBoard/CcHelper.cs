@@ -370,7 +370,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.C
             var wasOutUL1NVoltagePresent = (_prevSocketOutLedFlags & (byte)SetLedSocketOutEventEnum.LED_SOCKET_OUT_L1) > 0;
             var wasOutUL2NVoltagePresent = (_prevSocketOutLedFlags & (byte)SetLedSocketOutEventEnum.LED_SOCKET_OUT_L2) > 0;
             var wasOutUL3NVoltagePresent = (_prevSocketOutLedFlags & (byte)SetLedSocketOutEventEnum.LED_SOCKET_OUT_L3) > 0;
-            var wasOutUNPeVoltagePresent = (_prevSocketOutLedFlags & (byte)SetLedSocketOutEventEnum.LED_SOCKET_OUT_NPe) > 0;
+            var wasOutUNPeVoltagePresent = (_prevSocketOutLedFlags & (byte)SetLedSocketOutEventEnum.LED_SOCKET_OUT_N) > 0;
 
             // disable all socket out flags
             ledOut = 0;
@@ -394,7 +394,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.C
                     }
                     if (IsVoltagePresent(preMeasure.NPe.Value, wasOutUNPeVoltagePresent))
                     {
-                        ledOut |= (byte)SetLedSocketOutEventEnum.LED_SOCKET_OUT_NPe;
+                        ledOut |= (byte)SetLedSocketOutEventEnum.LED_SOCKET_OUT_N;
                     }
                     break;
                 }
@@ -414,7 +414,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.C
                     }
                     if (IsVoltagePresent(preMeasure.NPe.Value, wasOutUNPeVoltagePresent))
                     {
-                        ledOut |= (byte)SetLedSocketOutEventEnum.LED_SOCKET_OUT_NPe;
+                        ledOut |= (byte)SetLedSocketOutEventEnum.LED_SOCKET_OUT_N;
                     }
                     break;
                 }
@@ -575,7 +575,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.C
 
             if (IsVoltagePresent(preMeasure.UNPe.Value, wasOutNpeVoltagePresent))
             {
-                result |= (byte)SetLedSocketOutEventEnum.LED_SOCKET_OUT_NPe;
+                result |= (byte)SetLedSocketOutEventEnum.LED_SOCKET_OUT_N;
             }
 
             return result;

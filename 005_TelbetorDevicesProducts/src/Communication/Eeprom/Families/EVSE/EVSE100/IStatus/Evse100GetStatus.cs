@@ -90,9 +90,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.I
             // Alert* states below are then never set from premeasure.
             _premeasureWithAlerts = !mbStatus.PreMeasure.Is(MeasureFlagsGlobal.ForceReady);
 
-            if (mbStatus.MeterState == MeterState.Ready)
+            if (mbStatus.MeterState == MeterState.Idle)
             {
-                // In Ready no test is running, so all cached results are dropped.
+                // In Idle no test is running, so all cached results are dropped.
                 SetStationMeasurementsToNull();
             }
 
@@ -150,7 +150,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.I
                             // A hazard is reset only outside Ready and premeasure, never for the
                             // measure-range hazards, never after a CP fault, and only without an
                             // out element.
-                            if (mbStatus.MeterState != MeterState.Ready && IsMeterStatePremeasure(mbStatus.MeterState) == false &&
+                            if (mbStatus.MeterState != MeterState.Idle && IsMeterStatePremeasure(mbStatus.MeterState) == false &&
                                 IsMeterStateMeasureHazard(mbStatus.MeterState) == false && !_wasCpFault && hasOutElementEvse == 0)
                             {
                                 _cc.SetEvent(new PredefinedEventContainer.ResetHazardEventContainer());
@@ -169,7 +169,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.I
                     if (validateMainsVoltageLN && testParameterPreMeasureActuall.Is(MeasureFlagsType.EvseChargerOutWithMains))
                     {
                         // Необходимо что бы мы не попали на блок ББ Т,Э и сунули в розетку, которая на 10А
-                        if (mbStatus.MeterState != MeterState.Ready
+                        if (mbStatus.MeterState != MeterState.Idle
                             && IsMeterStatePremeasure(mbStatus.MeterState) == false && hasOutElementEvse == 0)
                         {
                             ResetHazards(ref mbStatus);
@@ -199,7 +199,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.I
                             }
                             if (cpIsNegative)
                             {
-                                if (mbStatus.MeterState != MeterState.Ready && IsMeterStatePremeasure(mbStatus.MeterState) == false &&
+                                if (mbStatus.MeterState != MeterState.Idle && IsMeterStatePremeasure(mbStatus.MeterState) == false &&
                                     IsMeterStateMeasureHazard(mbStatus.MeterState) == false && !_wasCpFault && hasOutElementEvse == 0)
                                 {
                                     _cc.SetEvent(new PredefinedEventContainer.ResetHazardEventContainer());
@@ -428,10 +428,10 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.I
 
         private bool ValidateSupply(TestParameters testParameterPreMeasureActuall, Status status, MeasurementsContainer ccresult)
         {
-            // The supply value is compared as a number, so every code at or below NetworkNotExists
+            // The supply value is compared as a number, so every code at or below SUPPLY_STATUS_WAIT_FOR_SUPPLY
             // counts as missing mains. Only tests that need mains (the charger-out or charger-in
             // flags with mains) treat this as a failure.
-            if ((byte)ccresult.ContainerResults[IdValueEnum.MES_SUPPLY] <= (byte)SupplyFlags.NetworkNotExists)
+            if ((byte)ccresult.ContainerResults[IdValueEnum.MES_SUPPLY] <= (byte)SupplyStatus.SUPPLY_STATUS_WAIT_FOR_SUPPLY)
             {
                 if (testParameterPreMeasureActuall.Is(MeasureFlagsType.EvseChargerOutWithMains) || testParameterPreMeasureActuall.Is(MeasureFlagsType.EvseChargerInWithMains))
                 {
@@ -533,10 +533,10 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.I
 
         private static bool IsMeterStateHazardToMask(MeterState meterState)
         {
-            // This is also a numeric range over MeterState, from HazardDeviceB1 to
-            // HazardPositiveHalfWave. HazardUdet, HazardTemperature and HazardWaitConnectWires are
+            // This is also a numeric range over MeterState, from HazardsIndexStart to
+            // HazardsIndexStop. HazardUdet, HazardTemperature and HazardWaitConnectWires are
             // excluded, so those hazards are never overwritten or reset here.
-            return meterState >= MeterState.HazardDeviceB1 && meterState <= MeterState.HazardPositiveHalfWave && meterState != MeterState.HazardUdet && meterState != MeterState.HazardTemperature && meterState != MeterState.HazardWaitConnectWires;
+            return meterState >= MeterState.HazardsIndexStart && meterState <= MeterState.HazardsIndexStop && meterState != MeterState.HazardUdet && meterState != MeterState.HazardTemperature && meterState != MeterState.HazardWaitConnectWires;
         }
 
         private static bool IsMeterStateMeasureHazard(MeterState meterState)

@@ -3,7 +3,6 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.Cross
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
-using Telbetor.Devices.Products.Enums;
 using Telbetor.Devices.Products.Major.EVSE.EVSE100.ChargerUsbBoard;
 using Telbetor.Devices.Products.Major.EVSE.EVSE100.CrossControlBoard;
 using Telbetor.Devices.Products.Major.EVSE.EVSE100.MeasBoard;

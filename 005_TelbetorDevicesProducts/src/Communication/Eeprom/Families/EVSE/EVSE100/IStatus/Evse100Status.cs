@@ -1,15 +1,11 @@
 using System.Collections.Generic;
 using Telbetor.Devices.ElvaLix.Services;
-using Telbetor.Devices.Products.Communication.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
-using Telbetor.Devices.Products.Enums;
-using Telbetor.Devices.Products.Interfaces;
 using Telbetor.Devices.Products.Major.EVSE.EVSE100.ChargerUsbBoard;
 using Telbetor.Devices.Products.Major.EVSE.EVSE100.CrossControlBoard;
 using Telbetor.Devices.Products.Major.EVSE.EVSE100.MeasBoard;

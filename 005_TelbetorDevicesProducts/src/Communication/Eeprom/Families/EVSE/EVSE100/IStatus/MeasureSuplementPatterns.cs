@@ -1,10 +1,17 @@
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.IStatus;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
-using ElvaLix.Containers;
+using Telbetor.Devices.ElvaLix.Containers;
 
 public class MeasureSuplementPatterns
 {
+    /// <summary>
+    /// Without event containers: only the flags are matched and supplemented.
+    /// </summary>
+    public MeasureSuplementPatterns(MeasureType measureType, MeasureFlag measureFlagPattern, MeasureFlag measureFlagSuplement)
+        : this(measureType, measureFlagPattern, (ulong)measureFlagPattern, measureFlagSuplement, null, null, 0)
+    { }
+
     /// <summary>
     /// With no mask given, the mask is the flag's own bits, so only those bits are checked. The one
     /// container serves both before and during the measurement, and the global extra flags are 0.

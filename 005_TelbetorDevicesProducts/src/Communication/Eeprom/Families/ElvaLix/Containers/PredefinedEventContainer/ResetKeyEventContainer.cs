@@ -9,7 +9,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 /// </summary>
 public class ResetKeyEventContainer : EventContainer
 {
-  public ResetKeyEventContainer(byte keyId)
+  public ResetKeyEventContainer(byte keyId = 0)
     : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetKey, (object) keyId), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
   {
   }

@@ -23,5 +23,18 @@ public enum StateId
     STATE_LED_B,
     STATE_IS_ENABLED,
     STATE_IS_PROBE_CONNECTED,
-    STATE_IS_SUPPLY
+    STATE_IS_SUPPLY,
+
+    /// <summary>
+    /// Read-only states of the board's state register, in the bit order of StatusRegisterStates.
+    /// </summary>
+    ME_BOARD_UI_12V,
+    ME_BOARD_UI_SL,
+    ME_BOARD_RLY_STATES,
+    ME_BOARD_OTHER_HARDWARE,
+    ME_BOARD_OPTOS_STATES,
+    ME_BOARD_MULTI_CHANNEL_GEN,
+    BATT_OFF,
+    BATT_CHARGING_ERRORS,
+    BATT_CALIBRATION
 }

@@ -5,7 +5,6 @@ using System.Threading;
 using Telbetor.Devices.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.FT;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.FT.Utilis;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.ChargerUsbBoard.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers;
@@ -51,7 +50,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
 
             bool usbbatteryChargingStatus = containerResults.Contains(IdValueEnum.FT01_ASK_USB_CHARGING_STATUS) &&
                                             (byte)containerResults[IdValueEnum.FT01_ASK_USB_CHARGING_STATUS] > 0;
-            status.SetStatusFlags(Status.FlagAdapterReady, usbbatteryChargingStatus);
+            status.SetStatusFlags((uint)Status.FlagAdapterReady, usbbatteryChargingStatus);
 
 
             if (CheckPremeasurement(containerFull))
@@ -119,7 +118,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
                     // The last measure built is kept in a field, so a poll with no new fast
                     // readings reports the previous result until the measure type leaves the flash
                     // tests. NoneMeasure is used only before the first readings arrive.
-                    status.Measure = _flashTestFastMeasure ?? (MeasurePrototype)new NoneMeasure();
+                    status.Measure = _flashTestFastMeasure ?? (MeasurePrototype)new NoneMeasure(null);
                     if (!CheckPremeasurement(containerFull))
                     {
                         SetMeasureState(testParameterMeasureActuall, ref status, containerFull, status.Measure);
@@ -167,7 +166,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
                         };
                     }
 
-                    status.Measure = _flashTestRampMeasure ?? (MeasurePrototype)new NoneMeasure();
+                    status.Measure = _flashTestRampMeasure ?? (MeasurePrototype)new NoneMeasure(null);
                     if (!CheckPremeasurement(containerFull))
                     {
                         SetMeasureState(testParameterMeasureActuall, ref status, containerFull, status.Measure);
@@ -286,7 +285,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
                 status.MeterState = MeterState.Error;
                 // Errors overwrite any previous result with fail and interrupted. The breakdown
                 // check is still added so that a breakdown current stays visible.
-                measure.Results = ResultsFlags.Fail | ResultsFlags.Interrupted;
+                measure.Results = (uint)(ResultsFlags.Fail | ResultsFlags.Interrupted);
                 measure.Results |= CheckBreakdown(ihv, testParameterMeasureActuall);
                 return;
             }
@@ -301,7 +300,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
                 // This keeps the state that CheckErrorsAndWarnings just set for a warning, so that
                 // it can be held for about 2 s after the warning clears.
                 _meterStateWarning = status.MeterState;
-                measure.Results = ResultsFlags.Fail | ResultsFlags.Interrupted;
+                measure.Results = (uint)(ResultsFlags.Fail | ResultsFlags.Interrupted);
                 measure.Results |= CheckBreakdown(ihv, testParameterMeasureActuall);
                 return;
             }
@@ -323,7 +322,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
 
                 case IdMeasStateTypeEnum.MEAS_STATE_IN_PROGRESS:
                     {
-                        measure.Results = ResultsFlags.InProgress;
+                        measure.Results = (uint)ResultsFlags.InProgress;
                         measure.Results |= CheckBreakdown(ihv, testParameterMeasureActuall);
                         status.MeterState = MeterState.Measure;
                         break;
@@ -351,7 +350,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
                         CheckIdle(ref status);
                         // The flag is added with OR, so the results already on the measure are
                         // kept.
-                        measure.Results |= ResultsFlags.Interrupted;
+                        measure.Results |= (uint)ResultsFlags.Interrupted;
                         measure.Results |= CheckBreakdown(ihv, testParameterMeasureActuall);
                         break;
                     }
@@ -366,7 +365,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
                         {
                             _sw.Restart();
                         }
-                        measure.Results |= ResultsFlags.Fail | ResultsFlags.Interrupted;
+                        measure.Results |= (uint)(ResultsFlags.Fail | ResultsFlags.Interrupted);
                         measure.Results |= CheckBreakdown(ihv, testParameterMeasureActuall);
                         break;
                     }
@@ -592,24 +591,24 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
             // limit.
             if (!limitDownFlag && !limitUpFlag)
             {
-                flag |= ResultsFlags.Indefinable;
+                flag |= (uint)ResultsFlags.Indefinable;
             }
             else if (decipat.IsTooHigh && !limitUpFlag && limitDownFlag)
             {
-                flag |= ResultsFlags.Pass;
+                flag |= (uint)ResultsFlags.Pass;
             }
             else if (decipat.IsTooLow && limitUpFlag && !limitDownFlag)
             {
-                flag |= ResultsFlags.Pass;
+                flag |= (uint)ResultsFlags.Pass;
             }
             else if ((decipat.Value > limitUp && limitUpFlag) || (decipat.Value < limitDown && limitDownFlag) || decipat.IsTooLow || decipat.IsTooHigh)
             {
-                flag |= ResultsFlags.Fail;
-                flag |= ResultsFlags.Limit;
+                flag |= (uint)ResultsFlags.Fail;
+                flag |= (uint)ResultsFlags.Limit;
             }
             else
             {
-                flag |= ResultsFlags.Pass;
+                flag |= (uint)ResultsFlags.Pass;
             }
 
             return flag;
@@ -625,7 +624,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
             // out of range high. A null reading never sets the flag.
             if (decipat != null && (decipat.Value > limitUp || decipat.IsTooHigh) && limitUpFlag)
             {
-                flag |= ResultsFlags.IBreakdown;
+                flag |= (uint)ResultsFlags.IBreakdown;
             }
 
             return flag;
@@ -633,7 +632,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
 
         private static uint CheckNoise(DeciPat iC, DeciPat iR)
         {
-            return (iC?.Empty == false && iR?.Empty == false) ? 0 : ResultsFlags.Noise;
+            return (iC?.Empty == false && iR?.Empty == false) ? 0 : (uint)ResultsFlags.Noise;
         }
 
         private static bool CheckPremeasurement(MeasurementsContainer container)
@@ -660,7 +659,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
         {
             // Ready requires the PreMeasure state, a valid voltage and no warning count at all. A
             // warning count that is present but zero still blocks Ready.
-            status.SetStatusFlags(Status.FlagReady, status.MeterState == MeterState.PreMeasure
+            status.SetStatusFlags((uint)Status.FlagReady, status.MeterState == MeterState.PreMeasure
                 && !float.IsNaN(volatage)
                 && !container.WarningsCount.HasValue);
         }
@@ -675,7 +674,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
                 status.MeterState = MeterState.AlertIncorrectMainsVoltage;
                 status.PreMeasure = new PreFlashTestMeasure(testParameterPreMeasureActuall.MeasureType,
                                                             testParameterPreMeasureActuall.FlagsGlobal,
-                                                            testParameterPreMeasureActuall.FlagsType)
+                                                            testParameterPreMeasureActuall.FlagsType, 0)
                 { U = new DeciPat() };
                 return iVoltage;
             }
@@ -690,7 +689,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
             iVoltage = float.IsNaN(fVDc) || float.IsNaN(fVAc) ? float.NaN : isAc ? fVAc : fVDc;
             status.PreMeasure = new PreFlashTestMeasure(testParameterPreMeasureActuall.MeasureType,
                                                         testParameterPreMeasureActuall.FlagsGlobal,
-                                                        testParameterPreMeasureActuall.FlagsType)
+                                                        testParameterPreMeasureActuall.FlagsType, 0)
             { U = float.IsNaN(iVoltage) ? new DeciPat() : DeciPatRanges.FloatToDeciPat(FT01Ranges.Ft01PreMeasRanges(IdValueEnum.FT01_ASK_VDC, iVoltage, isAc)) };
             return iVoltage;
         }

@@ -1,8 +1,8 @@
 using DeciPatRanges = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.DeciPatRanges;
-using Enums = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using IdValueEnum = Telbetor.Devices.ElvaLix.Containers.IdValueEnum;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatus;
+using Enums = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 
 /// <summary>
 /// Maps measured and premeasured values to display ranges for the flash test board. Each table

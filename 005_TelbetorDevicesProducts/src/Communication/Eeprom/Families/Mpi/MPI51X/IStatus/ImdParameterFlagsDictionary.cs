@@ -51,7 +51,7 @@ public static class ImdParameterFlagsDictionary
         
         // 640000 cannot be built from the base values, which reach only 635000, so it is added
         // separately with every flag set, including Imd5kR2.
-        const ulong value640000 = (ulong)(MeasureFlagsType.Imd5kR1 | MeasureFlagsType.Imd5kR2 | MeasureFlagsType.Imd10k | MeasureFlagsType.Imd20k |
+        ulong value640000 = (ulong)(MeasureFlagsType.Imd5kR1 | MeasureFlagsType.Imd5kR2 | MeasureFlagsType.Imd10k | MeasureFlagsType.Imd20k |
                                           MeasureFlagsType.Imd40k | MeasureFlagsType.Imd80k | MeasureFlagsType.Imd160k | MeasureFlagsType.Imd320k);
         
         _imdDictionary[_imdMaxValue] = value640000;

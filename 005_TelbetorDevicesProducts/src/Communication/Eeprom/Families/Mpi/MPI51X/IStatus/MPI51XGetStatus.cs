@@ -1,7 +1,6 @@
 using Telbetor.Devices.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.ChargerUsbBoard;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.CommunicationModule;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Major.MPI.MPI51X.ChargerUsbBoard;

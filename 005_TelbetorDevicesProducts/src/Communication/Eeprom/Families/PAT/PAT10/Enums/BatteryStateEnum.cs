@@ -16,6 +16,10 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Enum
         Battery50,
         Battery75,
         Battery100,
+        /// <summary>
+        /// The battery reports a fault; the next level value after Battery100.
+        /// </summary>
+        BatteryError,
         BatteryCharging = 16,
         BatteryDisconnected = 32,
         /// <summary>

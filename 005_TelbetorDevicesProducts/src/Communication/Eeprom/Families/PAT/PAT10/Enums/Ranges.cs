@@ -66,6 +66,19 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Enum
         /// </summary>
         RANGE_U_ACU = 128,
         RANGE_U_SUPPLY,
-        RANGE_U_TEMPERATURE
+        RANGE_U_TEMPERATURE,
+
+        /// <summary>
+        /// Slots of the manual test's parameter block, one per function in FunctionTypeEnum order
+        /// (slot = function code - 1); they share their numbers with the first ranges above.
+        /// </summary>
+        RANGE_ITOUCH = 0,
+        RANGE_IDELTA,
+        RANGE_ISUB,
+        RANGE_RLN,
+        RANGE_RPE10A,
+        RANGE_RPE200mA,
+        RANGE_RISOLOW,
+        RANGE_RISOHIGH
     }
 }

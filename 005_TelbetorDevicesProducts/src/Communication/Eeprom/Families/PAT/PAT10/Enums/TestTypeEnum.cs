@@ -6,8 +6,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Enum
     public enum TestTypeEnum : int
     {
         /// <summary>
-        /// Numbering starts at 1, so default(TestTypeEnum) = 0 matches no member.
+        /// No test type (an empty record); the test types are numbered from 1.
         /// </summary>
+        None = 0,
         Manual = 1,
         CLI,
         CLII,

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Telbetor.Devices.Products.Communication.Eeprom.Exceptions;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.Measures.Prototypes;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.Measures;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.PreMeasures.Prototypes;
@@ -12,8 +11,6 @@ using Telbetor.Utilities;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.ChargerUsbBoard;
 using System.IO;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.ChargerUsbBoard.Enums;
-using Telbetor.Measurements.Structures;
-using Telbetor.Utilities.PlatformDependent;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers
 {

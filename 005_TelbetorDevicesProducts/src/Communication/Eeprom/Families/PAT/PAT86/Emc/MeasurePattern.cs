@@ -8,9 +8,10 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Emc
     public class MeasurePattern
     {
         /// <summary>
-        /// With no separate mask given, the mask equals the required flags.
+        /// With no separate mask given, the mask equals the required flags; with no flags given,
+        /// none are required.
         /// </summary>
-        public MeasurePattern(MeasureType functionType, ulong flagsType)
+        public MeasurePattern(MeasureType functionType, ulong flagsType = 0)
         {
             FunctionType = functionType;
             FlagsType = flagsType;

@@ -1,8 +1,9 @@
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 
 /// <summary>
-/// The states fall into bands: 0 to 6 are operating states, 50 to 99 are hazards, 100 to 126 are
-/// alerts and errors, 128 to 135 are warnings, and 200 is calibration.
+/// The states fall into bands: 0 to 12 are operating states, 50 to 99 are hazards, 100 to 126 are
+/// alerts and errors, 128 to 135 are warnings, 140 to 143 are flash test alerts, and 200 is
+/// calibration.
 /// </summary>
 public enum MeterState
 {
@@ -13,6 +14,18 @@ public enum MeterState
     Error                                = 4,
     Measure                              = 5,
     PreMeasure                           = 6,
+
+    /// <summary>
+    /// None: no state reported, the same value as Idle. 7 to 12: the MPI measuring boards preparing
+    /// their channels and putting out the RCD or Z-loop measurement.
+    /// </summary>
+    None                                 = Idle,
+    PrepareClampChannel                  = 7,
+    OutRcd                               = 8,
+    PrepareCurrentChannel                = 9,
+    PrepareVoltageChannel                = 10,
+    OutZloop                             = 11,
+    RestaurePrepareClampChannel          = 12,
 
     /// <summary>
     /// Hazards fill 50 to 75, inside the HazardsIndexStart to HazardsIndexStop range, so a range
@@ -44,6 +57,13 @@ public enum MeterState
     HazardTemperature                    = 73,
     TurnOnDut                            = 74,
     HazardWaitConnectWires               = 75,
+
+    /// <summary>
+    /// Hazards met during a measurement (charging stations), from HazardVoltageUdop to
+    /// HazardFuseBlow.
+    /// </summary>
+    HazardVoltageUdop                    = 76,
+    HazardFuseBlow                       = 77,
 
     /// <summary>
     /// Warning1 is 101 and Warning4 is 104, so 102 and 103 are unused.
@@ -86,6 +106,14 @@ public enum MeterState
     WarningVoltBadFreq                   = 133,
     WarningVoltSupply                    = 134,
     WarningVoltLnInv                     = 135,
+
+    /// <summary>
+    /// Alerts of the flash (high voltage) test.
+    /// </summary>
+    AlertShortCircuit                    = 140,
+    AlertOverloadPTG                     = 141,
+    AlertOverCapacitance                 = 142,
+    AlertInterruptedByVoltage            = 143,
 
     Calibration                          = 200,
     

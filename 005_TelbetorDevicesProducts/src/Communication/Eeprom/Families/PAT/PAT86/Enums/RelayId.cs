@@ -44,4 +44,27 @@ public enum RelayId : byte
     /// </summary>
     REL_K_N    =  0x1d,
     REL_K_PG   =  0x1e,
+
+    /// <summary>
+    /// Numbered names of the same relays (RelayN is the relay with ID N), as the calibration relay
+    /// lists name them.
+    /// </summary>
+    Relay0 = REL_K_1,
+    Relay1 = REL_K_2,
+    Relay2 = REL_K_3,
+    Relay3 = REL_K_4,
+    Relay9 = REL_K_ISO,
+    Relay10 = REL_K_IT,
+    Relay13 = REL_K_RPE200m,
+    Relay14 = REL_K_RPE25A,
+    Relay15 = REL_K_RPEB,
+    Relay16 = REL_K_RPEI,
+    Relay17 = REL_K_UW,
+    Relay19 = REL_K_L,
+    Relay20 = REL_K_PE,
+    Relay23 = REL_K_UPK,
+    Relay25 = REL_K_ILB,
+    Relay27 = REL_K_16_25A,
+    Relay29 = REL_K_N,
+    Relay30 = REL_K_PG,
 }

@@ -1,6 +1,4 @@
-using Telbetor.Devices.Products.Communication.Eeprom.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
-using Telbetor.Devices.Products.Containers;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
 

@@ -1,8 +1,5 @@
 using Telbetor.Devices.CrossDevice.Interfaces;
-using Telbetor.Devices.Products.Communication.Eeprom.Containers;
-using Telbetor.Devices.Products.Communication.Eeprom.Controllers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
-using Telbetor.Devices.Products.Containers;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
 

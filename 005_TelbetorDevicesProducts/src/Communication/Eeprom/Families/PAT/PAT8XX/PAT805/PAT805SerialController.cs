@@ -23,9 +23,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
 			CommunicationTimeouts communicationOut = SerialPort.Timeouts;
 			// These fields are modified on local copies; nothing reaches the port until
 			// SetDeviceControlBlock and SetTimeouts are called below.
-			deviceControlBlock.BaudRate = Baudrate.Bd256000;
+			deviceControlBlock.BaudRate = Baudrate.Bauds256000;
 			deviceControlBlock.Parity = Parity.NoParity;
-			deviceControlBlock.StopBits = StopBits.StopBit1;
+			deviceControlBlock.StopBits = StopBits.OneStopBit;
 			deviceControlBlock.ByteSize = 8;
 			deviceControlBlock.EofCharacter = 0xC8;
 			deviceControlBlock.OutXCtsFlow = false;

@@ -145,7 +145,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
                 bw.Write((byte)test);
                 // For uB without a test, 0xFFFFFFFF fills the resistance field in place of a
                 // float.
-                if (measureType == RcdMeasureTypeEnum.uB && !generateTestRcd)
+                if (measureType == RcdMeasureTypeEnum.UbRe && !generateTestRcd)
                 {
                     bw.Write((uint)UInt32.MaxValue);
                 }
@@ -214,7 +214,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
                 test |= currenTemp;
                 bw.Write((byte)wantedByteOne);
                 bw.Write((byte)test);
-                if (measureType == RcdMeasureTypeEnum.uB && !generateTestRcd)
+                if (measureType == RcdMeasureTypeEnum.UbRe && !generateTestRcd)
                 {
                     bw.Write((uint)UInt32.MaxValue);
                 }

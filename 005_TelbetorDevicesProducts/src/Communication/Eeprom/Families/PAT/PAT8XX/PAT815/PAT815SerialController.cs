@@ -101,7 +101,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
 
             // The settings are 115200 baud, 8 data bits, even parity, one stop bit and no flow
             // control. The unit has to use the same framing.
-            dcb.BaudRate = Telbetor.IO.SerialCommunication.Advanced.Baudrate.Baud115200;
+            dcb.BaudRate = Telbetor.IO.SerialCommunication.Advanced.Baudrate.Bauds115200;
             dcb.Parity = Telbetor.IO.SerialCommunication.Advanced.Parity.Even;
             dcb.StopBits = Telbetor.IO.SerialCommunication.Advanced.StopBits.One;
             dcb.RtsControl = Telbetor.IO.SerialCommunication.Advanced.RtsControl.Enable;
@@ -1106,7 +1106,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
             StatusResult statusResult = this.CheckStatus();
 
             // czy rozpocząć pomiar awaryjnie, gdy urządzenie jest w trakcie pomiaru?
-            if (statusResult.MeasureType != Enums.MeasureTypeEnum.Inactive)
+            if (statusResult.MeasureType != Enums.MeasureTypeEnum.Monitoring)
             {
                 this.StopMeasure();
                 statusResult = this.CheckStatus();

@@ -1,12 +1,8 @@
 using Telbetor.Devices.Communication;
 using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Devices.Eeprom;
-using Telbetor.Devices.Eeprom.Exceptions;
-using Telbetor.Devices.Events.CommunicationEventArgs;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT815.Enums;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT815.Exceptions;
-using Telbetor.Devices.Products.Enums;
 using Telbetor.Security;
 using Telbetor.Utilities;
 using System;
@@ -60,7 +56,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
         /// <summary>
         /// Gets the memory value representation.
         /// </summary>
-        public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.Signed;
+        public override MemoryValueRepresentation MemoryValueRepresentation => MemoryValueRepresentation.LsbToMsb;
 
         /// <summary><inheritdoc /></summary>
         public bool CommunicationBlock { get; set; }

@@ -1,7 +1,6 @@
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers.PredefinedEventContainer;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT9XR.Containers;
 using Telbetor.Devices.Products.Major.PAT.PAT9XR.PAT95R.ChargerUsbBoard;
 using Telbetor.Devices.Products.Major.PAT.PAT9XR.PAT95R.MeasBoard;
 

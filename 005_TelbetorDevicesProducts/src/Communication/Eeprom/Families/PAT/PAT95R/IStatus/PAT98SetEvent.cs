@@ -106,7 +106,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT95R.ISt
                     _ft.SetEvent(eventPat, testParameter);
                     // Here the cross-control board is reached through SetEvent, not through
                     // Realizer as in the other branches.
-                    _cc.SetEvent(new CrossSetRelaysContainer());
+                    _cc.SetEvent(new CrossSetRelaysContainer(0));
                     testParameterPremeasureActuall = new TestParameters();
                     testParameterMeasureActuall = new TestParameters();
                     break;

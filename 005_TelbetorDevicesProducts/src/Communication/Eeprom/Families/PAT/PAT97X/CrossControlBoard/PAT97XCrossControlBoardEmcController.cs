@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Telbetor.Devices.ElvaLix.Containers;
-using Telbetor.Devices.ElvaLix.Serialization;
 using Telbetor.Devices.Interfaces.Emc;
 using Telbetor.Devices.Containers.Emc;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT97X.CrossControlBoard.Enums;

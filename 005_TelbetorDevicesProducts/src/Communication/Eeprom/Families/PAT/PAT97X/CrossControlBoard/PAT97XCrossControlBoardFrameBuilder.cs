@@ -1,5 +1,4 @@
 using System;
-using Telbetor.Devices.Communication.Protocols.PortCommunication;
 using Telbetor.Devices.ElvaLix.Containers;
 using Telbetor.Devices.Eeprom;
 using Telbetor.Security;

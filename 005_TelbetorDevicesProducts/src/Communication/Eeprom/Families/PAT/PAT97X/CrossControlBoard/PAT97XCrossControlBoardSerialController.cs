@@ -8,7 +8,6 @@ using Telbetor.Devices.Interfaces.Emc;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT97X.CrossControlBoard.Enums;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PATCommon;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT97X.CrossControlBoard;
 

@@ -1,4 +1,3 @@
-using System.Runtime.InteropServices;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.IStatus;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86;
@@ -27,23 +26,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT98.ISta
             var third = testParameters3;
             var totalCount = first.Count + second.Count + third.Count;
             var mergedList = new List<TestParameters>(totalCount);
-            // SetCount fills the list with null slots so the span below can be written directly.
-            // Every slot is overwritten by the three copies because their lengths sum to
-            // totalCount.
-            CollectionsMarshal.SetCount(mergedList, totalCount);
-            var span = CollectionsMarshal.AsSpan(mergedList);
-            var index = 0;
-            // These spans alias the source lists' backing arrays, so the inputs must not be
-            // resized while the copy runs.
-            var firstSpan = CollectionsMarshal.AsSpan(first);
-            firstSpan.CopyTo(span.Slice(index, firstSpan.Length));
-            index += firstSpan.Length;
-            var secondSpan = CollectionsMarshal.AsSpan(second);
-            secondSpan.CopyTo(span.Slice(index, secondSpan.Length));
-            index += secondSpan.Length;
-            var thirdSpan = CollectionsMarshal.AsSpan(third);
-            thirdSpan.CopyTo(span.Slice(index, thirdSpan.Length));
-            index += thirdSpan.Length;
+            // AddRange copies in argument order (CollectionsMarshal, which copied through spans,
+            // is not part of .NET Framework).
+            mergedList.AddRange(first);
+            mergedList.AddRange(second);
+            mergedList.AddRange(third);
             return mergedList;
         }
 

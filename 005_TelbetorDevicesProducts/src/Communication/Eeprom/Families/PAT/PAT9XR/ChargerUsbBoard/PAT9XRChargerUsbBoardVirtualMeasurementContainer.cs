@@ -1,5 +1,4 @@
 using System;
-using Telbetor.Bytes;
 using Telbetor.Devices.ElvaLix.Containers;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT9XR.ChargerUsbBoard;

@@ -1,8 +1,6 @@
 using System;
-using Telbetor.Bytes;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT9X.Containers;
 using Telbetor.IO.SerialCommunication;
 using Telbetor.Security;
 

@@ -1,4 +1,3 @@
-using Telbetor.Devices.Products.Communication.Eeprom.Families.NMP14.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86;
@@ -30,13 +29,13 @@ public class PAT9XRMeasBoardSerialController<TSerialPortCommunication, TFrameBui
         var timeouts = SerialPort.Timeouts;
         var delays = SerialPort.Delays;
 
-        dcb.BaudRate = Baudrate.Baudrate115200;
-        dcb.Parity = Parity.No;
+        dcb.BaudRate = Baudrate.Bauds115200;
+        dcb.Parity = Parity.NoParity;
         dcb.StopBits = StopBits.One;
         dcb.ByteSize = 8;
         dcb.EofCharacter = 0xC8;
-        dcb.RtsControl = RtsControl.OperationFlowDisable;
-        dcb.DtrControl = DtrControl.HangupFlowEnable;
+        dcb.RtsControl = RtsControl.Disabled;
+        dcb.DtrControl = DtrControl.Enabled;
         dcb.OutXCtsFlow = false;
         dcb.OutXDsrFlow = false;
         dcb.InX = false;
@@ -70,10 +69,10 @@ public class PAT9XRMeasBoardSerialController<TSerialPortCommunication, TFrameBui
     /// <summary>
     /// Sets the communication protocol to the default one.
     /// </summary>
-    public void SetDefaultProtocol()
+    public override void SetDefaultProtocol()
     {
-        // This sends the legacy fake measurement write frame through the communication layer; a
-        // Classic setting sends nothing.
-        SerialCommunication.SetProtocol(Devices.ElvaLix.Enum.Protocol.LegacyFake);
+        // This sends the legacy fake measurement write frame through the communication layer; an
+        // IbProtocol setting sends nothing.
+        SerialCommunication.SetProtocol(Devices.ElvaLix.Enum.Protocol.Legacy);
     }
 }

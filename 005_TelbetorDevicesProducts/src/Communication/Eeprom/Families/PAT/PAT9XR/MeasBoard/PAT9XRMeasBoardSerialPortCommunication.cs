@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Telbetor.Bytes;
 using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86;
@@ -69,16 +68,16 @@ public class PAT9XRMeasBoardSerialPortCommunication<TFrameBuilder> : PAT86Serial
     /// Sets the PAT9xR communication protocol.
     /// </summary>
     /// <param name="protocol">Protocol to set.</param>
-    public void SetProtocol(ElvaLix.Enum.Protocol protocol)
+    public void SetProtocol(Devices.ElvaLix.Enum.Protocol protocol)
     {
         switch (protocol)
         {
-            case ElvaLix.Enum.Protocol.LegacyFake:
+            case Devices.ElvaLix.Enum.Protocol.Legacy:
                 CommunicateWithCrcConfirmation(
                     FrameBuilder.CreateLegacyFakeMeasurementWriteFrame(67, 94.0f), 0);
                 break;
 
-            case ElvaLix.Enum.Protocol.Classic:
+            case Devices.ElvaLix.Enum.Protocol.IbProtocol:
                 break;
         }
     }
@@ -285,7 +284,7 @@ public class PAT9XRMeasBoardSerialPortCommunication<TFrameBuilder> : PAT86Serial
                         }
 
                         // The CRC covers every byte read except the trailing CRC itself.
-                        if (!SerialPort.GetInputBuffer().DataCorrect(SerialPort.BytesRead - CrcLength))
+                        if (!StandardCrcHelper.DataCorrect(SerialPort.GetInputBuffer(), SerialPort.BytesRead - CrcLength))
                         {
                             if (communicationAttempt == CommunicationAttempts - 1)
                             {

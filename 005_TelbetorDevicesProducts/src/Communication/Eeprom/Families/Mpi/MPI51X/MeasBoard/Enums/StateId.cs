@@ -50,5 +50,14 @@ public enum StateId
     IS_ANALOG_PRESENT,
     STOP_SW,
     Z_SCR_ON,
-    ISO_SC_CURR_SEL
+    ISO_SC_CURR_SEL,
+
+    // States the meter only reports; MPI51XDirectory.StatesReadOnlyMpi lists them.
+    ReadError,
+    ReadSuccess,
+    WriteError,
+    WriteSuccess,
+    PAError,
+    InternalLve,
+    InternalLveAc
 }

@@ -50,8 +50,8 @@ public class IDeltaMeasureType : CheckMeasureType
     /// that one decimal.
     /// </summary>
     public string LimituAText => LimituA <= 3990 ?
-         "Limit = " + (new UnitsPrefixMetric(UnitPrefixEnum.Milli, LimituA / 1e+6d)).TextValue(Units.Ampere, "{0:F2}") :
-         "Limit = " + (new UnitsPrefixMetric(UnitPrefixEnum.Milli, LimituA / 1e+6d)).TextValue(Units.Ampere, "{0:F1}");
+         "Limit = " + (new UnitsPrefixMetric(UnitPrefixEnum.mili, LimituA / 1e+6d)).TextValue(Units.Ampere, "{0:F2}") :
+         "Limit = " + (new UnitsPrefixMetric(UnitPrefixEnum.mili, LimituA / 1e+6d)).TextValue(Units.Ampere, "{0:F1}");
     public float IDelta { get; private set; }
     /// <summary>
     /// The reading is clamped for display: at or below 0.1 mA it shows "&lt;0.10 mA", and above
@@ -59,12 +59,12 @@ public class IDeltaMeasureType : CheckMeasureType
     /// </summary>
     public string IDeltaText =>
         IDelta <= 0.0001d ? 
-            "Idelta < " + (new UnitsPrefixMetric(UnitPrefixEnum.Milli, 0.0001d)).TextValue(Units.Ampere, "{0:F2}"):
+            "Idelta < " + (new UnitsPrefixMetric(UnitPrefixEnum.mili, 0.0001d)).TextValue(Units.Ampere, "{0:F2}"):
         IDelta < 0.004d ?
-            "Idelta = " + (new UnitsPrefixMetric(UnitPrefixEnum.Milli, IDelta)).TextValue(Units.Ampere, "{0:F2}"):
+            "Idelta = " + (new UnitsPrefixMetric(UnitPrefixEnum.mili, IDelta)).TextValue(Units.Ampere, "{0:F2}"):
         IDelta <= 0.0199d ?
-            "Idelta = " + (new UnitsPrefixMetric(UnitPrefixEnum.Milli, IDelta)).TextValue(Units.Ampere, "{0:F1}"):
-            "Idelta > " + (new UnitsPrefixMetric(UnitPrefixEnum.Milli, 0.0199d)).TextValue(Units.Ampere, "{0:F1}");
+            "Idelta = " + (new UnitsPrefixMetric(UnitPrefixEnum.mili, IDelta)).TextValue(Units.Ampere, "{0:F1}"):
+            "Idelta > " + (new UnitsPrefixMetric(UnitPrefixEnum.mili, 0.0199d)).TextValue(Units.Ampere, "{0:F1}");
     public float IDeltaInv { get; private set; }
     #endregion
 }

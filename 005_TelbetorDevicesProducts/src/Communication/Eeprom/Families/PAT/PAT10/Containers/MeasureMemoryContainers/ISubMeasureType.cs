@@ -41,18 +41,18 @@ public class ISubMeasureType : CheckMeasureType
     #region Public properties
     public uint LimituA { get; private set; }
     public string LimituAText => LimituA <= 3990 ?
-        "Limit = " + (new UnitsPrefixMetric(UnitPrefixEnum.Milli, LimituA / 1e+6d)).TextValue(Units.Ampere, "{0:F2}") :
-        "Limit = " + (new UnitsPrefixMetric(UnitPrefixEnum.Milli, LimituA / 1e+6d)).TextValue(Units.Ampere, "{0:F1}");
+        "Limit = " + (new UnitsPrefixMetric(UnitPrefixEnum.mili, LimituA / 1e+6d)).TextValue(Units.Ampere, "{0:F2}") :
+        "Limit = " + (new UnitsPrefixMetric(UnitPrefixEnum.mili, LimituA / 1e+6d)).TextValue(Units.Ampere, "{0:F1}");
     public float ISub { get; private set; }
     /// <summary>
     /// Unlike IDeltaText, there is no lower clamp, so any value below 4 mA is shown as is with two
     /// decimals. Above 19.9 mA it shows "&gt;19.9 mA".
     /// </summary>
     public string ISubText => ISub < 0.004d ?
-            "ISub = " + (new UnitsPrefixMetric(UnitPrefixEnum.Milli, ISub)).TextValue(Units.Ampere, "{0:F2}") :
+            "ISub = " + (new UnitsPrefixMetric(UnitPrefixEnum.mili, ISub)).TextValue(Units.Ampere, "{0:F2}") :
             ISub <= 0.0199d ?
-            "ISub = " + (new UnitsPrefixMetric(UnitPrefixEnum.Milli, ISub)).TextValue(Units.Ampere, "{0:F1}") :
-            "ISub > " + (new UnitsPrefixMetric(UnitPrefixEnum.Milli, 0.0199d)).TextValue(Units.Ampere, "{0:F1}");
+            "ISub = " + (new UnitsPrefixMetric(UnitPrefixEnum.mili, ISub)).TextValue(Units.Ampere, "{0:F1}") :
+            "ISub > " + (new UnitsPrefixMetric(UnitPrefixEnum.mili, 0.0199d)).TextValue(Units.Ampere, "{0:F1}");
     public float USub { get; private set; }
     #endregion
 }

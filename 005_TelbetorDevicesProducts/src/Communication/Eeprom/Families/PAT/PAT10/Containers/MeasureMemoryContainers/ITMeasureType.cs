@@ -42,14 +42,14 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Cont
         /// <summary>
         /// Always two decimals. There is no range switch here, unlike the other limits.
         /// </summary>
-        public string LimituAText => "Limit = " + (new UnitsPrefixMetric(UnitPrefixEnum.Milli, LimituA / 1e+6d)).TextValue(Units.Ampere, "{0:F2}");
+        public string LimituAText => "Limit = " + (new UnitsPrefixMetric(UnitPrefixEnum.mili, LimituA / 1e+6d)).TextValue(Units.Ampere, "{0:F2}");
         public float IT { get; private set; }
         /// <summary>
         /// Three decimals up to 4.999 mA. Anything larger is shown as "&gt; 4.999 mA".
         /// </summary>
         public string ITText => IT <= 0.004999d ?
-             "IT = " + (new UnitsPrefixMetric(UnitPrefixEnum.Milli, IT)).TextValue(Units.Ampere, "{0:F3}") :
-            "IT > " + (new UnitsPrefixMetric(UnitPrefixEnum.Milli, 0.004999d)).TextValue(Units.Ampere, "{0:F3}");
+             "IT = " + (new UnitsPrefixMetric(UnitPrefixEnum.mili, IT)).TextValue(Units.Ampere, "{0:F3}") :
+            "IT > " + (new UnitsPrefixMetric(UnitPrefixEnum.mili, 0.004999d)).TextValue(Units.Ampere, "{0:F3}");
         public float ITInv { get; private set; }
         #endregion
     }

@@ -83,12 +83,12 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Cont
                             // "> 300" instead of the value.
                             if (PRcdTimeResult <= 300)
                             {
-                                s += "= " + new UnitsPrefixMetric(UnitPrefixEnum.m, PRcdTimeResult / 1000.0)
+                                s += "= " + new UnitsPrefixMetric(UnitPrefixEnum.mili, PRcdTimeResult / 1000.0)
                                                   .TextValue(Units.Second, @"{0:F0}");
                             }
                             else
                             {
-                                s += "> " + new UnitsPrefixMetric(UnitPrefixEnum.m, 300 / 1000.0)
+                                s += "> " + new UnitsPrefixMetric(UnitPrefixEnum.mili, 300 / 1000.0)
                                                   .TextValue(Units.Second, @"{0:F0}");
                             }
                         }
@@ -97,12 +97,12 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Cont
                             // With x5, only times up to 40 ms are shown as a value.
                             if (PRcdTimeResult <= 40)
                             {
-                                s += "= " + new UnitsPrefixMetric(UnitPrefixEnum.m, PRcdTimeResult / 1000.0)
+                                s += "= " + new UnitsPrefixMetric(UnitPrefixEnum.mili, PRcdTimeResult / 1000.0)
                                                   .TextValue(Units.Second, @"{0:F0}");
                             }
                             else
                             {
-                                s += "> " + new UnitsPrefixMetric(UnitPrefixEnum.m, 100 / 1000.0)
+                                s += "> " + new UnitsPrefixMetric(UnitPrefixEnum.mili, 100 / 1000.0)
                                                   .TextValue(Units.Second, @"{0:F0}");
                             }
                         }
@@ -114,12 +114,12 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Cont
                         {
                             if (PRcdTimeResult <= 300)
                             {
-                                s += "= " + new UnitsPrefixMetric(UnitPrefixEnum.m, PRcdTimeResult / 1000.0)
+                                s += "= " + new UnitsPrefixMetric(UnitPrefixEnum.mili, PRcdTimeResult / 1000.0)
                                                   .TextValue(Units.Second, @"{0:F0}");
                             }
                             else
                             {
-                                s += "> " + new UnitsPrefixMetric(UnitPrefixEnum.m, 300 / 1000.0)
+                                s += "> " + new UnitsPrefixMetric(UnitPrefixEnum.mili, 300 / 1000.0)
                                                   .TextValue(Units.Second, @"{0:F0}");
                             }
                         }
@@ -127,12 +127,12 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Cont
                         {
                             if (PRcdTimeResult <= 40)
                             {
-                                s += "= " + new UnitsPrefixMetric(UnitPrefixEnum.m, PRcdTimeResult / 1000.0)
+                                s += "= " + new UnitsPrefixMetric(UnitPrefixEnum.mili, PRcdTimeResult / 1000.0)
                                                   .TextValue(Units.Second, @"{0:F0}");
                             }
                             else
                             {
-                                s += "> " + new UnitsPrefixMetric(UnitPrefixEnum.m, 40 / 1000.0)
+                                s += "> " + new UnitsPrefixMetric(UnitPrefixEnum.mili, 40 / 1000.0)
                                                   .TextValue(Units.Second, @"{0:F0}");
                             }
                         }

@@ -61,18 +61,18 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Cont
                 // Values under 10 Ω show as "< 10". Up to 999 they are plain ohms, up to 4990 they
                 // use the k prefix, and above 4990 they show as "> 4990".
                 if (RLN < 10)
-                    return @"R L-N < " + new UnitsPrefixMetric(UnitPrefixEnum.None, 10).TextValue(
+                    return @"R L-N < " + new UnitsPrefixMetric(UnitPrefixEnum.none, 10).TextValue(
                     Units.Ohm, @"{0:F0}");
 
                 if (RLN <= 999)
-                    return @"R L-N = " + new UnitsPrefixMetric(UnitPrefixEnum.None, RLN).TextValue(
+                    return @"R L-N = " + new UnitsPrefixMetric(UnitPrefixEnum.none, RLN).TextValue(
                     Units.Ohm, @"{0:F0}");
 
                 if (RLN <= 4990)
-                    return @"R L-N = " + new UnitsPrefixMetric(UnitPrefixEnum.k, RLN).TextValue(
+                    return @"R L-N = " + new UnitsPrefixMetric(UnitPrefixEnum.kilo, RLN).TextValue(
                     Units.Ohm, @"{0:F2}");
 
-                return @"R L-N > " + new UnitsPrefixMetric(UnitPrefixEnum.k, 4990).TextValue(
+                return @"R L-N > " + new UnitsPrefixMetric(UnitPrefixEnum.kilo, 4990).TextValue(
                     Units.Ohm, @"{0:F2}");
             }
         }

@@ -67,11 +67,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Cont
                 // 2000 kΩ becomes 2.0e6 Ω. Above 9990 kΩ only one decimal place is shown.
                 if (LimitkOhm <= 9990)
                     return @"Limit = " +
-                           new UnitsPrefixMetric(UnitPrefixEnum.M, LimitkOhm * 1000.0).TextValue(
+                           new UnitsPrefixMetric(UnitPrefixEnum.mega, LimitkOhm * 1000.0).TextValue(
                                Units.Ohm, @"{0:F2}");
 
                 return @"Limit = " +
-                       new UnitsPrefixMetric(UnitPrefixEnum.M, LimitkOhm * 1000.0).TextValue(
+                       new UnitsPrefixMetric(UnitPrefixEnum.mega, LimitkOhm * 1000.0).TextValue(
                            Units.Ohm, @"{0:F1}");
             }
         }
@@ -94,17 +94,17 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Cont
                 if (RisoR <= 9990 * 1000.0)
                 {
                     return @"RISO = " +
-                           new UnitsPrefixMetric(UnitPrefixEnum.M, RisoR).TextValue(Units.Ohm,
+                           new UnitsPrefixMetric(UnitPrefixEnum.mega, RisoR).TextValue(Units.Ohm,
                                 @"{0:F2}");
                 }
                 if (RisoR <= 9990 * 10000.0)
                 {
                     return @"RISO = " +
-                           new UnitsPrefixMetric(UnitPrefixEnum.M, RisoR).TextValue(Units.Ohm,
+                           new UnitsPrefixMetric(UnitPrefixEnum.mega, RisoR).TextValue(Units.Ohm,
                                 @"{0:F1}");
                 }
                 return @"RISO > " +
-                       new UnitsPrefixMetric(UnitPrefixEnum.M, 9990 * 10000.0).TextValue(Units.Ohm,
+                       new UnitsPrefixMetric(UnitPrefixEnum.mega, 9990 * 10000.0).TextValue(Units.Ohm,
                             @"{0:F1}");
             }
         }

@@ -65,7 +65,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Cont
             get
             {
                 // The limit is stored in milliohms, so 100 gives "Limit = 0.10" Ω.
-                return @"Limit = " + new UnitsPrefixMetric(UnitPrefixEnum.None, LimitmOhm / 1000.0).TextValue(
+                return @"Limit = " + new UnitsPrefixMetric(UnitPrefixEnum.none, LimitmOhm / 1000.0).TextValue(
                     Units.Ohm, @"{0:F2}");
             }
         }
@@ -89,16 +89,16 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Cont
                 {
                     if (RpeR <= 0.999)
                     {
-                        return @"RPE = " + new UnitsPrefixMetric(UnitPrefixEnum.None, RpeR).TextValue(
+                        return @"RPE = " + new UnitsPrefixMetric(UnitPrefixEnum.none, RpeR).TextValue(
                                 Units.Ohm, @"{0:F3}");
                     }
                     if (RpeR <= 1.99)
                     {
-                        return @"RPE = " + new UnitsPrefixMetric(UnitPrefixEnum.None, RpeR).TextValue(
+                        return @"RPE = " + new UnitsPrefixMetric(UnitPrefixEnum.none, RpeR).TextValue(
                                 Units.Ohm, @"{0:F2}");
                     }
 
-                    return @"RPE > " + new UnitsPrefixMetric(UnitPrefixEnum.None, 1.99).TextValue(
+                    return @"RPE > " + new UnitsPrefixMetric(UnitPrefixEnum.none, 1.99).TextValue(
                             Units.Ohm, @"{0:F2}");
                 }
 
@@ -106,11 +106,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Cont
                 {
                     if (RpeR <= 19.99)
                     {
-                        return @"RPE = " + new UnitsPrefixMetric(UnitPrefixEnum.None, RpeR).TextValue(
+                        return @"RPE = " + new UnitsPrefixMetric(UnitPrefixEnum.none, RpeR).TextValue(
                                 Units.Ohm, @"{0:F2}");
                     }
 
-                    return @"RPE > " + new UnitsPrefixMetric(UnitPrefixEnum.None, 19.99).TextValue(
+                    return @"RPE > " + new UnitsPrefixMetric(UnitPrefixEnum.none, 19.99).TextValue(
                             Units.Ohm, @"{0:F2}");
                 }
 

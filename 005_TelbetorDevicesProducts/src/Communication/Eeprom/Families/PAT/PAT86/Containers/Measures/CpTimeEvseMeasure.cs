@@ -57,6 +57,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
 
         #region properties
         /// <summary>
+        /// The 14-byte header and the five 6-byte mains readings: 14 + 30 = 44.
+        /// </summary>
+        public override int FrameShortLength => 44;
+
+        /// <summary>
         /// This list and the names list must stay the same length and order, because each name
         /// labels the value at its index.
         /// </summary>

@@ -54,6 +54,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
 
         #region properties
         /// <summary>
+        /// The 14-byte header and the five 6-byte mains readings: 14 + 30 = 44.
+        /// </summary>
+        public override int FrameShortLength => 44;
+
+        /// <summary>
         /// Values and names are paired by index, so adding or removing a reading means editing both
         /// lists in the same position.
         /// </summary>

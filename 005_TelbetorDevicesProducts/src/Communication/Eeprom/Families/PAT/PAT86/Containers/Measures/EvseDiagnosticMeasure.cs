@@ -59,6 +59,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
 
         #region properties
         /// <summary>
+        /// The 14-byte header and the five 6-byte mains readings: 14 + 30 = 44.
+        /// </summary>
+        public override int FrameShortLength => 44;
+
+        /// <summary>
         /// Index order pairs each value with its label in the names list below.
         /// </summary>
         public override List<DeciPat> MeasuresValuesToShow => new List<DeciPat>() { UL1N, UL2N, UL3N, NPe, Frequency, CpPlus, CpMinus, Duty, FEvse, IEvse };

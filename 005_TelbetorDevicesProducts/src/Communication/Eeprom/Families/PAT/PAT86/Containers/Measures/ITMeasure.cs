@@ -70,5 +70,25 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
         public DeciPat S { get; private set; }
 
         #endregion
+
+        /// <summary>
+        /// Logs current, mains voltage and neutral current as one row, like IdeltaMeasure.
+        /// </summary>
+        public override void AddEmcMeasureResults(EmcMeasureResults measures, List<double> results, List<string> resultsText, List<string> measureNames)
+        {
+            results.Add(IT.Value);
+            results.Add(UMainsLN.Value);
+            results.Add(IN.Value);
+
+            resultsText.Add(IT.TextValue);
+            resultsText.Add(UMainsLN.TextValue);
+            resultsText.Add(IN.TextValue);
+
+            measureNames.Add("IT");
+            measureNames.Add("UMainsLN");
+            measureNames.Add("IN");
+
+            measures.AddResult(results, resultsText, measureNames, System.DateTime.Now);
+        }
     }
 }

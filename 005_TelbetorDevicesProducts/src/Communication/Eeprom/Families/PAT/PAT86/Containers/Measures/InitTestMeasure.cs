@@ -1,3 +1,4 @@
+using Telbetor.Devices.Containers.Emc;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.Measures.Prototypes;
 using System.Collections.Generic;
 using System.IO;
@@ -62,6 +63,28 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
         public DeciPat RpeU { get; private set; }
         public DeciPat RpeI200mA { get; private set; }
         public DeciPat RpeI10A { get; private set; }
+
+        /// <summary>
+        /// Logs the ten self-test readings as one row, in frame order.
+        /// </summary>
+        public override void AddEmcMeasureResults(EmcMeasureResults measures, List<double> results, List<string> resultsText, List<string> measureNames)
+        {
+            var readings = new List<(DeciPat Value, string Name)>
+            {
+                (IsubInternal47k, nameof(IsubInternal47k)), (IsubDisconnected1, nameof(IsubDisconnected1)),
+                (IsubDisconnected2, nameof(IsubDisconnected2)), (IL, nameof(IL)), (RisoI, nameof(RisoI)),
+                (RisoU, nameof(RisoU)), (RpeU, nameof(RpeU)), (RpeI200mA, nameof(RpeI200mA)),
+                (IsubUDisconnected1, nameof(IsubUDisconnected1)), (RpeI10A, nameof(RpeI10A)),
+            };
+            foreach (var reading in readings)
+            {
+                results.Add(reading.Value.Value);
+                resultsText.Add(reading.Value.TextValue);
+                measureNames.Add(reading.Name);
+            }
+
+            measures.AddResult(results, resultsText, measureNames, System.DateTime.Now);
+        }
         #endregion
     }
 }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using Telbetor.Devices.Containers.Emc;
-using Telbetor.Devices.Cross;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.Measures.Prototypes;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 

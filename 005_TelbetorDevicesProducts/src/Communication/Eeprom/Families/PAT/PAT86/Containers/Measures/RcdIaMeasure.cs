@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Telbetor.Devices.Containers.Emc;
-using Telbetor.Devices.Cross;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.Measures.Prototypes;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 
@@ -72,5 +71,20 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
         public DeciPat TAI { get; private set; }
 
         #endregion
+
+        /// <summary>
+        /// Logs the trip current, and tAI when the frame carries it, as one row.
+        /// </summary>
+        public override void AddEmcMeasureResults(EmcMeasureResults measures, List<double> results, List<string> resultsText, List<string> measureNames)
+        {
+            foreach (var (value, name) in MeasuresValuesToShow.Zip(MeasuresNamesToShow, (value, name) => (value, name)))
+            {
+                results.Add(value.Value);
+                resultsText.Add(value.TextValue);
+                measureNames.Add(name);
+            }
+
+            measures.AddResult(results, resultsText, measureNames, DateTime.Now);
+        }
     }
 }

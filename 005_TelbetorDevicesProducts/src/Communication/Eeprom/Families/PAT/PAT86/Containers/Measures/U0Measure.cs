@@ -1,6 +1,4 @@
 using Telbetor.Devices.Containers.Emc;
-using Telbetor.Devices.Containers.Measure.FlagsInformation.ContentTexts;
-using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.Cooperation;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.Measures.Prototypes;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using System.IO;

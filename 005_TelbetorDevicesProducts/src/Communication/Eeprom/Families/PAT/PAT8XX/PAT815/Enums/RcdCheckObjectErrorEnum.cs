@@ -7,6 +7,11 @@ public enum RcdCheckObjectErrorEnum
 {
     /// <summary> В начале измерения при проверке объекта объединенный тест не был запущен</summary>
     START_TEST_OK = 0,
+
+    /// <summary>
+    /// No error: the same value as START_TEST_OK.
+    /// </summary>
+    NoError = START_TEST_OK,
     
     START_TEST_ULN_INVALID = 2,
     

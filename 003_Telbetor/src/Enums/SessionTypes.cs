@@ -1,0 +1,11 @@
+namespace Telbetor.Enums;
+
+/// <summary>
+/// Kinds of test session.
+/// </summary>
+public enum SessionTypes
+{
+    Smu,
+    Pqs,
+    PqsDca
+}

@@ -1,0 +1,9 @@
+namespace Telbetor.Devices.Products.Communication;
+
+/// <summary>
+/// Reads the meter's service counters (measurements, switchings and the like).
+/// </summary>
+public interface IServiceCounters
+{
+    List<ServiceCountersContainer> ServiceCountersGet();
+}
