@@ -195,13 +195,12 @@ public static partial class UncertaintyOfMeasurement
                     // of 20 and 2.
                     calculatedResistance = 230d / measurmentValue;
 
-                    // When R is non-zero, the error is R plus the offset, with no 0.05 factor. The
-                    // offset alone is used only when 0.05*R is exactly zero, that is, when R is 0.
+                    // The error is 5 % of R plus the offset, as for the impedance in these brackets.
                     // As an example, I = 23 gives R = 10, which lands in the [1.2, 12) bracket, so
-                    // the error is 10 + 0.1 = 10.1.
-                    void func1() { error = 0.05d * (double)calculatedResistance == 0d ? (5) : ((double)calculatedResistance + (5)); range = 39.9; }
-                    void func2() { error = 0.05d * (double)calculatedResistance == 0d ? (0.1) : ((double)calculatedResistance + (0.1)); range = 4; }
-                    void func3() { error = 0.05d * (double)calculatedResistance == 0d ? (0.01) : ((double)calculatedResistance + (0.01)); range = 0.39; }
+                    // the error is 0.05 * 10 + 0.1 = 0.6.
+                    void func1() { error = 0.05d * (double)calculatedResistance == 0d ? (5) : ((0.05d * (double)calculatedResistance) + (5)); range = 39.9; }
+                    void func2() { error = 0.05d * (double)calculatedResistance == 0d ? (0.1) : ((0.05d * (double)calculatedResistance) + (0.1)); range = 4; }
+                    void func3() { error = 0.05d * (double)calculatedResistance == 0d ? (0.01) : ((0.05d * (double)calculatedResistance) + (0.01)); range = 0.39; }
                     new Dictionary<Func<double, bool>, Action>()
                     {
                         { value => value >= 12d, func1 },

@@ -40,11 +40,11 @@ namespace Telbetor.Devices
                     // and the result is the same because the key is called with that same value.
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue > 0 && measurmentValue <= 0.1, () => { range = 0.1; resolution = 0.03e-3; error = 0.4 / 100 * measurmentValue + 50 / 100 * resolution; } },
-                        { _ => measurmentValue > 0.1 && measurmentValue <= 1, () => { range = 1.0; resolution = 0.3e-3; error = 0.4 / 100 * measurmentValue + 50 / 100 * resolution; } },
-                        { _ => measurmentValue > 1 && measurmentValue <= 10, () => { range = 10.0; resolution = 3e-3; error = 0.3 / 100 * measurmentValue + 20 / 100 * resolution; } },
-                        { _ => measurmentValue > 10 && measurmentValue <= 100, () => { range = 100.0; resolution = 30e-3; error = 0.4 / 100 * measurmentValue + 20 / 100 * resolution; } },
-                        { _ => measurmentValue > 100 && measurmentValue <= 1000, () => { range = 1000; resolution = 0.3; error = 0.4 / 100 * measurmentValue + 20 / 100 * resolution; } },
+                        { _ => measurmentValue > 0 && measurmentValue <= 0.1, () => { range = 0.1; resolution = 0.03e-3; error = 0.4 / 100 * measurmentValue + 50.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 0.1 && measurmentValue <= 1, () => { range = 1.0; resolution = 0.3e-3; error = 0.4 / 100 * measurmentValue + 50.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 1 && measurmentValue <= 10, () => { range = 10.0; resolution = 3e-3; error = 0.3 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 10 && measurmentValue <= 100, () => { range = 100.0; resolution = 30e-3; error = 0.4 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 100 && measurmentValue <= 1000, () => { range = 1000; resolution = 0.3; error = 0.4 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
                     break;
 
@@ -53,35 +53,35 @@ namespace Telbetor.Devices
                 case MeasurementFunction.GenerateVoltageAcRange100mV:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue > 0 && measurmentValue <= 0.1, () => { range = 0.1; resolution = 0.03e-3; error = 0.4 / 100 * measurmentValue + 50 / 100 * resolution; } },
+                        { _ => measurmentValue > 0 && measurmentValue <= 0.1, () => { range = 0.1; resolution = 0.03e-3; error = 0.4 / 100 * measurmentValue + 50.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
                     break;
 
                 case MeasurementFunction.GenerateVoltageAcRange1V:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue > 0.1 && measurmentValue <= 1, () => { range = 1.0; resolution = 0.3e-3; error = 0.4 / 100 * measurmentValue + 50 / 100 * resolution; } },
+                        { _ => measurmentValue > 0.1 && measurmentValue <= 1, () => { range = 1.0; resolution = 0.3e-3; error = 0.4 / 100 * measurmentValue + 50.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
                     break;
 
                 case MeasurementFunction.GenerateVoltageAcRange10V:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue > 1 && measurmentValue <= 10, () => { range = 10.0; resolution = 3e-3; error = 0.3 / 100 * measurmentValue + 20 / 100 * resolution; } },
+                        { _ => measurmentValue > 1 && measurmentValue <= 10, () => { range = 10.0; resolution = 3e-3; error = 0.3 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
                     break;
 
                 case MeasurementFunction.GenerateVoltageAcRange100V:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue > 10 && measurmentValue <= 100, () => { range = 100.0; resolution = 30e-3; error = 0.4 / 100 * measurmentValue + 20 / 100 * resolution; } },
+                        { _ => measurmentValue > 10 && measurmentValue <= 100, () => { range = 100.0; resolution = 30e-3; error = 0.4 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
                     break;
 
                 case MeasurementFunction.GenerateVoltageAcRange1000V:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue > 100 && measurmentValue <= 1000, () => { range = 1000.0; resolution = 0.3; error = 0.4 / 100 * measurmentValue + 20 / 100 * resolution; } },
+                        { _ => measurmentValue > 100 && measurmentValue <= 1000, () => { range = 1000.0; resolution = 0.3; error = 0.4 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
                     break;
 
@@ -90,34 +90,34 @@ namespace Telbetor.Devices
                 case MeasurementFunction.GenerateVoltageDc:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue >= -0.1 && measurmentValue <= 0.1, () => { range = 0.1; resolution = 30e-6; error = 0.4 / 100 * measurmentValue + 4 / 100 * resolution; } },
-                        { _ => measurmentValue > 0.1 && measurmentValue <= 1, () => { range = 1.0; resolution = 300e-6; error = 0.4 / 100 * measurmentValue + 4 / 100 * resolution; } },
-                        { _ => measurmentValue > 1 && measurmentValue <= 10, () => { range = 10.0; resolution = 3e-3; error = 0.3 / 100 * measurmentValue + 40 / 100 * resolution; } },
-                        { _ => measurmentValue > 10 && measurmentValue <= 100, () => { range = 100.0; resolution = 3e-3; error = 0.4 / 100 * measurmentValue + 4 / 100 * resolution; } },
-                        { _ => measurmentValue > 100 && measurmentValue <= 1000, () => { range = 1000; resolution = 30e-3; error = 0.4 / 100 * measurmentValue + 4 / 100 * resolution; } },
+                        { _ => measurmentValue >= -0.1 && measurmentValue <= 0.1, () => { range = 0.1; resolution = 30e-6; error = 0.4 / 100 * measurmentValue + 4.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 0.1 && measurmentValue <= 1, () => { range = 1.0; resolution = 300e-6; error = 0.4 / 100 * measurmentValue + 4.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 1 && measurmentValue <= 10, () => { range = 10.0; resolution = 3e-3; error = 0.3 / 100 * measurmentValue + 40.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 10 && measurmentValue <= 100, () => { range = 100.0; resolution = 3e-3; error = 0.4 / 100 * measurmentValue + 4.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 100 && measurmentValue <= 1000, () => { range = 1000; resolution = 30e-3; error = 0.4 / 100 * measurmentValue + 4.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
                     break;
 
                 case MeasurementFunction.GenerateCurrentAc:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue > 0 && measurmentValue <= 2, () => { range = 2.0; resolution = 30e-6; error = 0.6  / 100 * measurmentValue + 50 / 100 * resolution; } },
-                        { _ => measurmentValue > 2 && measurmentValue <= 12, () => { range = 12.0; resolution = 300e-6; error = 0.5  / 100 * measurmentValue + 20 / 100 * resolution; } },
-                        { _ => measurmentValue > 12 && measurmentValue <= 120, () => { range = 120.0; resolution = 30e-3; error = 0.5  / 100 * measurmentValue + 20 / 100 * resolution; } },
-                        { _ => measurmentValue > 120 && measurmentValue <= 1200, () => { range = 1200.0; resolution = 300e-3; error = 0.5  / 100 * measurmentValue + 20 / 100 * resolution; } },
-                        { _ => measurmentValue > 1200 && measurmentValue <= 10e3, () => { range = 10e3; resolution = 3; error = 0.7  / 100 * measurmentValue + 20 / 100 * resolution; } },
-                        { _ => measurmentValue > 10e3 && measurmentValue <= 30e3, () => { range = 30e3; resolution = 3; error = 1.2 / 100 * measurmentValue + 20 / 100 * resolution; } },
+                        { _ => measurmentValue > 0 && measurmentValue <= 2, () => { range = 2.0; resolution = 30e-6; error = 0.6  / 100 * measurmentValue + 50.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 2 && measurmentValue <= 12, () => { range = 12.0; resolution = 300e-6; error = 0.5  / 100 * measurmentValue + 20.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 12 && measurmentValue <= 120, () => { range = 120.0; resolution = 30e-3; error = 0.5  / 100 * measurmentValue + 20.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 120 && measurmentValue <= 1200, () => { range = 1200.0; resolution = 300e-3; error = 0.5  / 100 * measurmentValue + 20.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 1200 && measurmentValue <= 10e3, () => { range = 10e3; resolution = 3; error = 0.7  / 100 * measurmentValue + 20.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 10e3 && measurmentValue <= 30e3, () => { range = 30e3; resolution = 3; error = 1.2 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
                     break;
 
                 case MeasurementFunction.GenerateCurrentDc:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue >= -2 && measurmentValue <= 2, () => { range = 2.0; resolution = 30e-6; error = 0.3 / 100 * measurmentValue + 20 / 100 * resolution; } },
-                        { _ => measurmentValue > 2 && measurmentValue <= 12, () => { range = 12.0; resolution = 300e-6; error = 0.3 / 100 * measurmentValue + 5 / 100 * resolution; } },
-                        { _ => measurmentValue > 12 && measurmentValue <= 120, () => { range = 120.0; resolution = 30e-3; error = 0.3 / 100 * measurmentValue + 5 / 100 * resolution; } },
-                        { _ => measurmentValue > 120 && measurmentValue <= 1200, () => { range = 1200; resolution = 30e-3; error = 0.3 / 100 * measurmentValue + 5 / 100 * resolution; } },
-                        { _ => measurmentValue > 1200 && measurmentValue <= 10e3, () => { range = 10e3; resolution = 300e-3; error = 0.4 / 100 * measurmentValue + 20 / 100 * resolution; } },
+                        { _ => measurmentValue >= -2 && measurmentValue <= 2, () => { range = 2.0; resolution = 30e-6; error = 0.3 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 2 && measurmentValue <= 12, () => { range = 12.0; resolution = 300e-6; error = 0.3 / 100 * measurmentValue + 5.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 12 && measurmentValue <= 120, () => { range = 120.0; resolution = 30e-3; error = 0.3 / 100 * measurmentValue + 5.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 120 && measurmentValue <= 1200, () => { range = 1200; resolution = 30e-3; error = 0.3 / 100 * measurmentValue + 5.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 1200 && measurmentValue <= 10e3, () => { range = 10e3; resolution = 300e-3; error = 0.4 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
                     break;
 

@@ -33,12 +33,12 @@ namespace Telbetor.Devices
                     new Dictionary<Func<double, bool>, Action>()
                     {
                         { _ => measurmentValue < 0.2, () => { range = 200e-3; resolution = 10e-9; error = 0.35 / 100 * measurmentValue + 100 / 100 * resolution; } },
-                        { _ => measurmentValue >= 0.2 && measurmentValue < 2, () => { range = 2.0; resolution = 100e-9; error = 0.2 / 100 * measurmentValue + 50 / 100 * resolution; } },
-                        { _ => measurmentValue >= 2 && measurmentValue < 20, () => { range = 20.0; resolution = 1e-6; error = 0.2 / 100 * measurmentValue + 20 / 100 * resolution; } },
-                        { _ => measurmentValue >= 20 && measurmentValue < 200, () => { range = 200.0; resolution = 10e-6; error = 0.2 / 100 * measurmentValue + 20 / 100 * resolution; } },
-                        { _ => measurmentValue >= 200 & measurmentValue < 2e3, () => { range = 2e3; resolution = 100e-6; error = 0.35 / 100 * measurmentValue + 20 / 100 * resolution; } },
-                        { _ => measurmentValue >= 2e3 && measurmentValue < 20e3, () => { range = 20e3; resolution = 1e-3; error = 1.0 / 100 * measurmentValue + 20 / 100 * resolution; } },
-                        { _ => measurmentValue >= 20e3, () => { range = 20e3; resolution = 1e-3; error = 1.0 / 100 * measurmentValue + 30 / 100 * resolution; } },
+                        { _ => measurmentValue >= 0.2 && measurmentValue < 2, () => { range = 2.0; resolution = 100e-9; error = 0.2 / 100 * measurmentValue + 50.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 2 && measurmentValue < 20, () => { range = 20.0; resolution = 1e-6; error = 0.2 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 20 && measurmentValue < 200, () => { range = 200.0; resolution = 10e-6; error = 0.2 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 200 & measurmentValue < 2e3, () => { range = 2e3; resolution = 100e-6; error = 0.35 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 2e3 && measurmentValue < 20e3, () => { range = 20e3; resolution = 1e-3; error = 1.0 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 20e3, () => { range = 20e3; resolution = 1e-3; error = 1.0 / 100 * measurmentValue + 30.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
 
                     // An extra 0.55 % of the value is added after the bracket error, so the
@@ -52,13 +52,13 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureCurrentDc:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue < 0.2, () => { range = 200e-3; resolution = 10e-9; error = 0.2 / 100 * measurmentValue + 35 / 100 * resolution; } },
-                        { _ => measurmentValue >= 0.2 && measurmentValue < 2, () => { range = 2.0; resolution = 100e-9; error = 0.15 / 100 * measurmentValue + 10 / 100 * resolution; } },
-                        { _ => measurmentValue >= 2 && measurmentValue < 20, () => { range = 20.0; resolution = 1e-6; error = 0.15 / 100 * measurmentValue + 5 / 100 * resolution; } },
-                        { _ => measurmentValue >= 20 && measurmentValue < 200, () => { range = 200.0; resolution = 10e-6; error = 0.2 / 100 * measurmentValue + 5 / 100 * resolution; } },
-                        { _ => measurmentValue >= 200 & measurmentValue < 2e3, () => { range = 2e3; resolution = 100e-6; error = 0.2 / 100 * measurmentValue + 5 / 100 * resolution; } },
-                        { _ => measurmentValue >= 2e3 && measurmentValue < 20e3, () => { range = 20e3; resolution = 1e-3; error = 0.3 / 100 * measurmentValue + 30 / 100 * resolution; } },
-                        { _ => measurmentValue >= 20e3, () => { range = 20e3; resolution = 1e-3; error = 0.3 / 100 * measurmentValue + 30 / 100 * resolution; } },
+                        { _ => measurmentValue < 0.2, () => { range = 200e-3; resolution = 10e-9; error = 0.2 / 100 * measurmentValue + 35.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 0.2 && measurmentValue < 2, () => { range = 2.0; resolution = 100e-9; error = 0.15 / 100 * measurmentValue + 10.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 2 && measurmentValue < 20, () => { range = 20.0; resolution = 1e-6; error = 0.15 / 100 * measurmentValue + 5.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 20 && measurmentValue < 200, () => { range = 200.0; resolution = 10e-6; error = 0.2 / 100 * measurmentValue + 5.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 200 & measurmentValue < 2e3, () => { range = 2e3; resolution = 100e-6; error = 0.2 / 100 * measurmentValue + 5.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 2e3 && measurmentValue < 20e3, () => { range = 20e3; resolution = 1e-3; error = 0.3 / 100 * measurmentValue + 30.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 20e3, () => { range = 20e3; resolution = 1e-3; error = 0.3 / 100 * measurmentValue + 30.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
 
                     break;
@@ -66,11 +66,11 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureVoltageAc:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue < 200e-3, () => { range = 200e-3; resolution = 10e-6; error = 0.35 / 100 * measurmentValue + 50 / 100 * resolution; } },
-                        { _ => measurmentValue >= 200e-3 && measurmentValue < 2, () => { range = 2.0; resolution = 100e-6; error = 0.2 / 100 * measurmentValue + 50 / 100 * resolution; } },
-                        { _ => measurmentValue >= 2 && measurmentValue < 20, () => { range = 20.0; resolution = 1e-3; error = 0.2 / 100 * measurmentValue + 20 / 100 * resolution; } },
-                        { _ => measurmentValue >= 20 && measurmentValue < 200, () => { range = 200.0; resolution = 10e-3; error = 0.2 / 100 * measurmentValue + 20 / 100 * resolution; } },
-                        { _ => measurmentValue >= 200, () => { range = 750; resolution = 100e-3; error = 0.35 / 100 * measurmentValue + 20 / 100 * resolution; } },
+                        { _ => measurmentValue < 200e-3, () => { range = 200e-3; resolution = 10e-6; error = 0.35 / 100 * measurmentValue + 50.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 200e-3 && measurmentValue < 2, () => { range = 2.0; resolution = 100e-6; error = 0.2 / 100 * measurmentValue + 50.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 2 && measurmentValue < 20, () => { range = 20.0; resolution = 1e-3; error = 0.2 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 20 && measurmentValue < 200, () => { range = 200.0; resolution = 10e-3; error = 0.2 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 200, () => { range = 750; resolution = 100e-3; error = 0.35 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
 
                     // The same 0.55 % surcharge as for AC current is applied to the AC voltage
@@ -83,11 +83,11 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureVoltageDc:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue < 200e-3, () => { range = 200e-3; resolution = 10e-6; error = 0.1 / 100 * measurmentValue + 35 / 100 * resolution; } },
-                        { _ => measurmentValue >= 200e-3 && measurmentValue < 2, () => { range = 2.0; resolution = 100e-6; error = 0.05 / 100 * measurmentValue + 10 / 100 * resolution; } },
-                        { _ => measurmentValue >= 2 && measurmentValue < 20, () => { range = 20.0; resolution = 1e-3; error = 0.04 / 100 * measurmentValue + 5 / 100 * resolution; } },
-                        { _ => measurmentValue >= 20 && measurmentValue < 200, () => { range = 200.0; resolution = 10e-3; error = 0.05 / 100 * measurmentValue + 5 / 100 * resolution; } },
-                        { _ => measurmentValue >= 200, () => { range = 1000.0; resolution = 100e-3; error = 0.04 / 100 * measurmentValue + 5 / 100 * resolution; } },
+                        { _ => measurmentValue < 200e-3, () => { range = 200e-3; resolution = 10e-6; error = 0.1 / 100 * measurmentValue + 35.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 200e-3 && measurmentValue < 2, () => { range = 2.0; resolution = 100e-6; error = 0.05 / 100 * measurmentValue + 10.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 2 && measurmentValue < 20, () => { range = 20.0; resolution = 1e-3; error = 0.04 / 100 * measurmentValue + 5.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 20 && measurmentValue < 200, () => { range = 200.0; resolution = 10e-3; error = 0.05 / 100 * measurmentValue + 5.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 200, () => { range = 1000.0; resolution = 100e-3; error = 0.04 / 100 * measurmentValue + 5.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
 
                     break;
@@ -97,10 +97,10 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureFrequency:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue > 0 && measurmentValue < 2e3, () => { range = 2e3; resolution = 10e-3; error = 0.01 / 100 * measurmentValue + 50 / 100 * resolution; } },
-                        { _ => measurmentValue >= 2e3 && measurmentValue < 20e3, () => { range = 20e3; resolution = 100e-3; error = 0.01 / 100 * measurmentValue + 50 / 100 * resolution; } },
-                        { _ => measurmentValue >= 20e3 && measurmentValue < 200e3, () => { range = 200e3; resolution = 1; error = 0.01 / 100 * measurmentValue + 50 / 100 * resolution; } },
-                        { _ => measurmentValue >= 200e3, () => { range = 750e3; resolution = 100; error = 0.01 / 100 * measurmentValue + 50 / 100 * resolution; } },
+                        { _ => measurmentValue > 0 && measurmentValue < 2e3, () => { range = 2e3; resolution = 10e-3; error = 0.01 / 100 * measurmentValue + 50.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 2e3 && measurmentValue < 20e3, () => { range = 20e3; resolution = 100e-3; error = 0.01 / 100 * measurmentValue + 50.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 20e3 && measurmentValue < 200e3, () => { range = 200e3; resolution = 1; error = 0.01 / 100 * measurmentValue + 50.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 200e3, () => { range = 750e3; resolution = 100; error = 0.01 / 100 * measurmentValue + 50.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
 
                     // Frequency also gets the extra 0.55 %. For 1e3 Hz this adds 5.5 on top of 0.1
@@ -113,13 +113,13 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureResistance:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue < 200, () => { range = 200.0; resolution = 100e-6; error = 0.08 / 100 * measurmentValue + 35 / 100 * resolution; } },
-                        { _ => measurmentValue >= 200 && measurmentValue < 2e3, () => { range = 2e3; resolution = 1e-3; error = 0.05 / 100 * measurmentValue + 20 / 100 * resolution; } },
-                        { _ => measurmentValue >= 2e3 && measurmentValue < 20e3, () => { range = 20e3; resolution = 10e-3; error = 0.05 / 100 * measurmentValue + 5 / 100 * resolution; } },
-                        { _ => measurmentValue >= 20e3 && measurmentValue < 200e3, () => { range = 200e3; resolution = 100e-3; error = 0.05 / 100 * measurmentValue + 5 / 100 * resolution; } },
-                        { _ => measurmentValue >= 200e3 && measurmentValue < 2e6, () => { range = 2e6; resolution = 1; error = 0.1 / 100 * measurmentValue + 15 / 100 * resolution; } },
-                        { _ => measurmentValue >= 2e6 && measurmentValue < 20e6, () => { range = 20e6; resolution = 10; error = 0.8 / 100 * measurmentValue + 15 / 100 * resolution; } },
-                        { _ => measurmentValue >= 20e6 && measurmentValue < 200e6, () => { range = 200e6; resolution = 100; error = 8.0 / 100 * measurmentValue + 35 / 100 * resolution; } },
+                        { _ => measurmentValue < 200, () => { range = 200.0; resolution = 100e-6; error = 0.08 / 100 * measurmentValue + 35.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 200 && measurmentValue < 2e3, () => { range = 2e3; resolution = 1e-3; error = 0.05 / 100 * measurmentValue + 20.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 2e3 && measurmentValue < 20e3, () => { range = 20e3; resolution = 10e-3; error = 0.05 / 100 * measurmentValue + 5.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 20e3 && measurmentValue < 200e3, () => { range = 200e3; resolution = 100e-3; error = 0.05 / 100 * measurmentValue + 5.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 200e3 && measurmentValue < 2e6, () => { range = 2e6; resolution = 1; error = 0.1 / 100 * measurmentValue + 15.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 2e6 && measurmentValue < 20e6, () => { range = 20e6; resolution = 10; error = 0.8 / 100 * measurmentValue + 15.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 20e6 && measurmentValue < 200e6, () => { range = 200e6; resolution = 100; error = 8.0 / 100 * measurmentValue + 35.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
                     break;
 

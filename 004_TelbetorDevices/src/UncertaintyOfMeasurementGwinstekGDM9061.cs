@@ -32,13 +32,13 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureCurrentAc:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue < 180e-3, () => { range = 200e-3; resolution = 10e-9; error = 2.1 / 100 * measurmentValue + 30 / 100 * resolution; } },
-                        { _ => measurmentValue >= 180e-3 && measurmentValue < 1.8, () => { range = 2.0; resolution = 100e-9; error = 1.2 / 100 * measurmentValue + 30 / 100 * resolution; } },
-                        { _ => measurmentValue >= 1.8 && measurmentValue < 18, () => { range = 20.0; resolution = 1e-6; error = 1.0 / 100 * measurmentValue + 30 / 100 * resolution; } },
-                        { _ => measurmentValue >= 18 && measurmentValue < 180, () => { range = 200.0; resolution = 10e-6;  error = 1.0 / 100 * measurmentValue + 30 / 100 * resolution; } },
-                        { _ => measurmentValue >= 180 && measurmentValue < 1.8e3, () => { range = 2e3; resolution = 100e-6; error = 2.1 / 100 * measurmentValue + 30 / 100 * resolution; } },
-                        { _ => measurmentValue >= 1.8e3 && measurmentValue < 18e3, () => { range = 20e3; resolution = 1e-3; error = 2.1 / 100 * measurmentValue + 30 / 100 * resolution; } },
-                        { _ => measurmentValue >= 18e3, () => { range = 20e3; resolution = 1e-3; error = 2.1 / 100 * measurmentValue + 30 / 100 * resolution; } },
+                        { _ => measurmentValue < 180e-3, () => { range = 200e-3; resolution = 10e-9; error = 2.1 / 100 * measurmentValue + 30.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 180e-3 && measurmentValue < 1.8, () => { range = 2.0; resolution = 100e-9; error = 1.2 / 100 * measurmentValue + 30.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 1.8 && measurmentValue < 18, () => { range = 20.0; resolution = 1e-6; error = 1.0 / 100 * measurmentValue + 30.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 18 && measurmentValue < 180, () => { range = 200.0; resolution = 10e-6;  error = 1.0 / 100 * measurmentValue + 30.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 180 && measurmentValue < 1.8e3, () => { range = 2e3; resolution = 100e-6; error = 2.1 / 100 * measurmentValue + 30.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 1.8e3 && measurmentValue < 18e3, () => { range = 20e3; resolution = 1e-3; error = 2.1 / 100 * measurmentValue + 30.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 18e3, () => { range = 20e3; resolution = 1e-3; error = 2.1 / 100 * measurmentValue + 30.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
 
                     // The first two conditions need a value that is both above and below
@@ -56,12 +56,12 @@ namespace Telbetor.Devices
                     // throw.
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue <= 180e-3, () => { range = 200e-3; resolution = 10e-9; error = 0.2 / 100 * measurmentValue + 10 / 100 * resolution; } },
-                        { _ => measurmentValue > 180e-3 && measurmentValue < 1.8, () => { range = 2.0; resolution = 100e-9; error = 0.10 / 100 * measurmentValue + 24 / 100 * resolution; } },
-                        { _ => measurmentValue >= 1.8 && measurmentValue < 18, () => { range = 20.0; resolution = 1e-6; error = 0.08 / 100 * measurmentValue + 10 / 100 * resolution; } },
-                        { _ => measurmentValue >= 18 && measurmentValue < 180, () => { range = 200.0; resolution = 10e-6; error = 0.08 / 100 * measurmentValue + 10 / 100 * resolution; } },
-                        { _ => measurmentValue >= 180 && measurmentValue < 1.8e3, () => { range = 2e3; resolution = 100e-6; error = 0.10 / 100 * measurmentValue + 24 / 100 * resolution; } },
-                        { _ => measurmentValue >= 1.8e3 && measurmentValue < 18e3, () => { range = 20e3; resolution = 1e-3; error = 0.175 / 100 * measurmentValue + 10 / 100 * resolution; } },
+                        { _ => measurmentValue <= 180e-3, () => { range = 200e-3; resolution = 10e-9; error = 0.2 / 100 * measurmentValue + 10.0 / 100 * resolution; } },
+                        { _ => measurmentValue > 180e-3 && measurmentValue < 1.8, () => { range = 2.0; resolution = 100e-9; error = 0.10 / 100 * measurmentValue + 24.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 1.8 && measurmentValue < 18, () => { range = 20.0; resolution = 1e-6; error = 0.08 / 100 * measurmentValue + 10.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 18 && measurmentValue < 180, () => { range = 200.0; resolution = 10e-6; error = 0.08 / 100 * measurmentValue + 10.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 180 && measurmentValue < 1.8e3, () => { range = 2e3; resolution = 100e-6; error = 0.10 / 100 * measurmentValue + 24.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 1.8e3 && measurmentValue < 18e3, () => { range = 20e3; resolution = 1e-3; error = 0.175 / 100 * measurmentValue + 10.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
 
                     break;
@@ -69,11 +69,11 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureVoltageAc:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue < 180e-3, () => { range = 200e-3; resolution = 10e-6; error = 2.1 / 100 * measurmentValue + 30 / 100 * resolution; } },
-                        { _ => measurmentValue >= 180e-3 && measurmentValue < 1.8, () => { range = 2.0; resolution = 100e-6; error = 1.2 / 100 * measurmentValue + 30 / 100 * resolution; } },
-                        { _ => measurmentValue >= 1.8 && measurmentValue < 18, () => { range = 20.0; resolution = 1e-3; error = 1e-2 / 100 * measurmentValue + 30 / 100 * resolution; } },
-                        { _ => measurmentValue >= 18 && measurmentValue < 180, () => { range = 200.0; resolution = 10e-3; error = 1.2 / 100 * measurmentValue + 30 / 100 * resolution; } },
-                        { _ => measurmentValue >= 180, () => { range = 700.0; resolution = 100e-3; error = 2.1 / 100 * measurmentValue + 30 / 100 * resolution; } },
+                        { _ => measurmentValue < 180e-3, () => { range = 200e-3; resolution = 10e-6; error = 2.1 / 100 * measurmentValue + 30.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 180e-3 && measurmentValue < 1.8, () => { range = 2.0; resolution = 100e-6; error = 1.2 / 100 * measurmentValue + 30.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 1.8 && measurmentValue < 18, () => { range = 20.0; resolution = 1e-3; error = 1e-2 / 100 * measurmentValue + 30.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 18 && measurmentValue < 180, () => { range = 200.0; resolution = 10e-3; error = 1.2 / 100 * measurmentValue + 30.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 180, () => { range = 700.0; resolution = 100e-3; error = 2.1 / 100 * measurmentValue + 30.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
 
                     // This adds 0.06 % of the value on top of the bracket error. en1 has the same
@@ -87,11 +87,11 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureVoltageDc:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue < 180e-3, () => { range = 200e-3; resolution = 10e-6; error = 0.2 / 100 * measurmentValue + 10 / 100 * resolution; } },
-                        { _ => measurmentValue >= 180e-3 && measurmentValue < 1.8, () => { range = 2.0; resolution = 100e-6; error = 0.10 / 100 * measurmentValue + 24 / 100 * resolution; } },
-                        { _ => measurmentValue >= 1.8 && measurmentValue < 18, () => { range = 20.0; resolution = 1e-3; error = 0.08 / 100 * measurmentValue + 10 / 100 * resolution; } },
-                        { _ => measurmentValue >= 18 && measurmentValue < 180, () => { range = 200.0; resolution = 10e-3; error = 0.10 / 100 * measurmentValue + 24 / 100 * resolution; } },
-                        { _ => measurmentValue >= 180, () => { range = 1000.0; resolution = 100e-3; error = 0.175 / 100 * measurmentValue + 10 / 100 * resolution; } },
+                        { _ => measurmentValue < 180e-3, () => { range = 200e-3; resolution = 10e-6; error = 0.2 / 100 * measurmentValue + 10.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 180e-3 && measurmentValue < 1.8, () => { range = 2.0; resolution = 100e-6; error = 0.10 / 100 * measurmentValue + 24.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 1.8 && measurmentValue < 18, () => { range = 20.0; resolution = 1e-3; error = 0.08 / 100 * measurmentValue + 10.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 18 && measurmentValue < 180, () => { range = 200.0; resolution = 10e-3; error = 0.10 / 100 * measurmentValue + 24.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 180, () => { range = 1000.0; resolution = 100e-3; error = 0.175 / 100 * measurmentValue + 10.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
 
                     break;
@@ -101,10 +101,10 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureFrequency:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue < 1.8e3, () => { range = 2e3; resolution = 10e-3; error = 0.15 / 100 * measurmentValue + 10 / 100 * resolution; } },
-                        { _ => measurmentValue >= 1.8e3 && measurmentValue < 18e3, () => { range = 20e3; resolution = 100e-3; error = 0.15 / 100 * measurmentValue + 10 / 100 * resolution; } },
-                        { _ => measurmentValue >= 18e3 && measurmentValue < 180e3, () => { range = 200e3; resolution = 1; error = 0.15 / 100 * measurmentValue + 10 / 100 * resolution; } },
-                        { _ => measurmentValue >= 180e3, () => { range = 200e3; resolution = 1; error = 0.15 / 100 * measurmentValue + 10 / 100 * resolution; } },
+                        { _ => measurmentValue < 1.8e3, () => { range = 2e3; resolution = 10e-3; error = 0.15 / 100 * measurmentValue + 10.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 1.8e3 && measurmentValue < 18e3, () => { range = 20e3; resolution = 100e-3; error = 0.15 / 100 * measurmentValue + 10.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 18e3 && measurmentValue < 180e3, () => { range = 200e3; resolution = 1; error = 0.15 / 100 * measurmentValue + 10.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 180e3, () => { range = 200e3; resolution = 1; error = 0.15 / 100 * measurmentValue + 10.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
 
                     break;
@@ -114,13 +114,13 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureResistance:
                     new Dictionary<Func<double, bool>, Action>()
                     {
-                        { _ => measurmentValue < 180, () => { range = 200.0; resolution = 10e-3; error = 0.2 / 100 * measurmentValue + 16 / 100 * resolution; } },
-                        { _ => measurmentValue >= 180 && measurmentValue < 1.8e3, () => { range = 2e3; resolution = 100e-3; error = 0.2 / 100 * measurmentValue + 16 / 100 * resolution; } },
-                        { _ => measurmentValue >= 1.8e3 && measurmentValue < 18e3, () => { range = 20e3; resolution = 1; error = 0.2 / 100 * measurmentValue + 16 / 100 * resolution; } },
-                        { _ => measurmentValue >= 18e3 && measurmentValue < 180e3, () => { range = 200e3; resolution = 10; error = 0.2 / 100 * measurmentValue + 16 / 100 * resolution; } },
-                        { _ => measurmentValue >= 180e3 && measurmentValue < 1.8e6, () => { range = 2e6; resolution = 100; error = 0.3 / 100 * measurmentValue + 16 / 100 * resolution; } },
-                        { _ => measurmentValue >= 1.8e6 && measurmentValue < 18e6, () => { range = 20e6; resolution = 1000; error = 0.3 / 100 * measurmentValue + 16 / 100 * resolution; } },
-                        { _ => measurmentValue >= 18e6, () => { range = 200e6; resolution = 10000; error = 0.8 / 100 * measurmentValue + 24 / 100 * resolution; } },
+                        { _ => measurmentValue < 180, () => { range = 200.0; resolution = 10e-3; error = 0.2 / 100 * measurmentValue + 16.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 180 && measurmentValue < 1.8e3, () => { range = 2e3; resolution = 100e-3; error = 0.2 / 100 * measurmentValue + 16.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 1.8e3 && measurmentValue < 18e3, () => { range = 20e3; resolution = 1; error = 0.2 / 100 * measurmentValue + 16.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 18e3 && measurmentValue < 180e3, () => { range = 200e3; resolution = 10; error = 0.2 / 100 * measurmentValue + 16.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 180e3 && measurmentValue < 1.8e6, () => { range = 2e6; resolution = 100; error = 0.3 / 100 * measurmentValue + 16.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 1.8e6 && measurmentValue < 18e6, () => { range = 20e6; resolution = 1000; error = 0.3 / 100 * measurmentValue + 16.0 / 100 * resolution; } },
+                        { _ => measurmentValue >= 18e6, () => { range = 200e6; resolution = 10000; error = 0.8 / 100 * measurmentValue + 24.0 / 100 * resolution; } },
                     }.First(kv => kv.Key(measurmentValue)).Value();
                     break;
 

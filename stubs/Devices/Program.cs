@@ -5,6 +5,15 @@ namespace Stubs.Devices
     {
         private static readonly Dictionary<string, Func<SerialDevice>> s_Devices = new Dictionary<string, Func<SerialDevice>>(StringComparer.OrdinalIgnoreCase)
         {
+            ["micrs2"] = () => new MIC.Micrs2Meter(),
+            ["evse01"] = () => new FamiliesA.Evse01Tester(),
+            ["evse01uk"] = () => new FamiliesA.Evse01Calibrator(),
+            ["irm1"] = () => new FamiliesA.Irm1Meter(),
+            ["akutester1"] = () => new FamiliesA.AkuTester1(),
+            ["mmr6500"] = () => new FamiliesA.MmrMeter("AFE100"),
+            ["erp1"] = () => new FamiliesA.Erp1Meter(),
+            ["mrp201"] = () => new FamiliesA.Mrp201Meter(),
+            ["lora"] = () => new FamiliesA.LoRaModule { InRange = { new FamiliesA.Irm1Radio("L20071", -29, 12) } },
         };
 
         private static int Main(string[] args)

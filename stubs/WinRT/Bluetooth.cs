@@ -1,9 +1,12 @@
 // Stand-in for the WinRT Bluetooth LE API (Windows.Devices.Bluetooth, its GenericAttributeProfile
 // and Advertisement namespaces, Windows.Devices.Enumeration, Windows.Devices.Radios,
 // Windows.Storage.Streams, Windows.Foundation), which is not served here. It is the OS's radio:
-// one adapter whose radio can be switched on and off, and no devices in range, so no
-// advertisement is ever received and no device is found. Only the members that
-// Telbetor.Hal.Windows calls are here; the asynchronous WinRT operations are plain Tasks.
+// one adapter whose radio can be switched on and off, and the devices in range that a test puts
+// there with BluetoothRange.Add (none by default, so then no advertisement is received and no
+// device is found). Only the members that Telbetor.Hal.Windows calls are here; the asynchronous
+// WinRT operations are plain Tasks.
+
+using System.Collections.Concurrent;
 
 namespace Windows.Foundation
 {
@@ -180,27 +183,79 @@ namespace Windows.Devices.Bluetooth
     }
 
     /// <summary>
-    /// A device in range; there are none, so FromBluetoothAddressAsync gives null, as WinRT does
-    /// for an address that does not answer.
+    /// The Bluetooth LE devices in range. A device stand-in advertises localName from address and
+    /// serves one GATT service with the given characteristics; each write to a characteristic is
+    /// handed to onWrite with a callback that sends a notification from a characteristic.
+    /// </summary>
+    public static class BluetoothRange
+    {
+        private static readonly ConcurrentDictionary<ulong, BluetoothLEDevice> s_Devices = new ConcurrentDictionary<ulong, BluetoothLEDevice>();
+
+        public static void Add(ulong address, string localName, Guid service, Guid[] characteristics, Action<Guid, byte[], Action<Guid, byte[]>> onWrite)
+        {
+            s_Devices[address] = new BluetoothLEDevice(address, localName, new GattDeviceService(service, characteristics, onWrite));
+        }
+
+        /// <summary>
+        /// The device goes out of range: its link drops.
+        /// </summary>
+        public static void Remove(ulong address)
+        {
+            if (s_Devices.TryRemove(address, out var device))
+            {
+                device.SetConnected(false);
+            }
+        }
+
+        internal static IEnumerable<BluetoothLEDevice> Devices => s_Devices.Values;
+
+        internal static bool InRange(BluetoothLEDevice device) => s_Devices.TryGetValue(device.BluetoothAddress, out var inRange) && inRange == device;
+    }
+
+    /// <summary>
+    /// A device in range; FromBluetoothAddressAsync gives null for an address nobody answers from,
+    /// as WinRT does. It is connected while its service is open and it stays in range.
     /// </summary>
     public sealed class BluetoothLEDevice : IDisposable
     {
-        private BluetoothLEDevice()
+        private readonly GattDeviceService m_Service;
+
+        internal BluetoothLEDevice(ulong address, string localName, GattDeviceService service)
         {
+            BluetoothAddress = address;
+            LocalName = localName;
+            m_Service = service;
+            service.Device = this;
         }
 
         public event TypedEventHandler<BluetoothLEDevice, object> ConnectionStatusChanged;
 
-        public BluetoothConnectionStatus ConnectionStatus => BluetoothConnectionStatus.Disconnected;
+        public ulong BluetoothAddress { get; }
+
+        internal string LocalName { get; }
+
+        public BluetoothConnectionStatus ConnectionStatus { get; private set; }
 
         public static Task<BluetoothLEDevice> FromBluetoothAddressAsync(ulong bluetoothAddress)
         {
-            return Task.FromResult<BluetoothLEDevice>(null);
+            return Task.FromResult(BluetoothRange.Devices.FirstOrDefault(x => x.BluetoothAddress == bluetoothAddress));
         }
 
         public Task<GattDeviceServicesResult> GetGattServicesForUuidAsync(Guid serviceUuid, BluetoothCacheMode cacheMode)
         {
-            return Task.FromResult(new GattDeviceServicesResult());
+            return Task.FromResult(!BluetoothRange.InRange(this)
+                ? new GattDeviceServicesResult(GattCommunicationStatus.Unreachable)
+                : new GattDeviceServicesResult(GattCommunicationStatus.Success, m_Service.Uuid == serviceUuid ? m_Service : null));
+        }
+
+        internal void SetConnected(bool connected)
+        {
+            var status = connected ? BluetoothConnectionStatus.Connected : BluetoothConnectionStatus.Disconnected;
+            if (status != ConnectionStatus)
+            {
+                ConnectionStatus = status;
+                ConnectionStatusChanged?.Invoke(this, null);
+            }
         }
 
         public void Dispose()
@@ -249,21 +304,30 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
         Indicate
     }
 
-    /// <summary>
-    /// No device answers, so every result reports the device unreachable.
-    /// </summary>
     public sealed class GattDeviceServicesResult
     {
-        public GattCommunicationStatus Status => GattCommunicationStatus.Unreachable;
+        internal GattDeviceServicesResult(GattCommunicationStatus status, GattDeviceService service = null)
+        {
+            Status = status;
+            Services = service == null ? new GattDeviceService[0] : new[] { service };
+        }
 
-        public IReadOnlyList<GattDeviceService> Services { get; } = new GattDeviceService[0];
+        public GattCommunicationStatus Status { get; }
+
+        public IReadOnlyList<GattDeviceService> Services { get; }
     }
 
     public sealed class GattCharacteristicsResult
     {
-        public GattCommunicationStatus Status => GattCommunicationStatus.Unreachable;
+        internal GattCharacteristicsResult(GattCommunicationStatus status, IReadOnlyList<GattCharacteristic> characteristics)
+        {
+            Status = status;
+            Characteristics = characteristics;
+        }
 
-        public IReadOnlyList<GattCharacteristic> Characteristics { get; } = new GattCharacteristic[0];
+        public GattCommunicationStatus Status { get; }
+
+        public IReadOnlyList<GattCharacteristic> Characteristics { get; }
     }
 
     public sealed class GattSession
@@ -273,9 +337,18 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
 
     public sealed class GattDeviceService
     {
-        private GattDeviceService()
+        private readonly GattCharacteristic[] m_Characteristics;
+
+        internal GattDeviceService(Guid uuid, Guid[] characteristics, Action<Guid, byte[], Action<Guid, byte[]>> onWrite)
         {
+            Uuid = uuid;
+            m_Characteristics = characteristics.Select(x => new GattCharacteristic(x, this)).ToArray();
+            OnWrite = onWrite;
         }
+
+        internal Windows.Devices.Bluetooth.BluetoothLEDevice Device { get; set; }
+
+        internal Action<Guid, byte[], Action<Guid, byte[]>> OnWrite { get; }
 
         public Guid Uuid { get; }
 
@@ -283,29 +356,50 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
 
         public Task<GattCharacteristicsResult> GetCharacteristicsAsync(Windows.Devices.Bluetooth.BluetoothCacheMode cacheMode)
         {
-            return Task.FromResult(new GattCharacteristicsResult());
+            return Task.FromResult(Windows.Devices.Bluetooth.BluetoothRange.InRange(Device)
+                ? new GattCharacteristicsResult(GattCommunicationStatus.Success, m_Characteristics)
+                : new GattCharacteristicsResult(GattCommunicationStatus.Unreachable, new GattCharacteristic[0]));
         }
 
         public Task<GattOpenStatus> OpenAsync(GattSharingMode sharingMode)
         {
-            return Task.FromResult(GattOpenStatus.NotFound);
+            Device.SetConnected(true);
+            return Task.FromResult(GattOpenStatus.Success);
         }
 
         public Task<DeviceAccessStatus> RequestAccessAsync()
         {
             return Task.FromResult(DeviceAccessStatus.Allowed);
         }
+
+        internal void Notify(Guid characteristic, byte[] value)
+        {
+            m_Characteristics.FirstOrDefault(x => x.Uuid == characteristic)?.Notify(value);
+        }
     }
 
     public sealed class GattValueChangedEventArgs
     {
+        internal GattValueChangedEventArgs(IBuffer value)
+        {
+            CharacteristicValue = value;
+        }
+
         public IBuffer CharacteristicValue { get; }
     }
 
+    /// <summary>
+    /// Writes go to the device; notifications come only after the client enabled them.
+    /// </summary>
     public sealed class GattCharacteristic
     {
-        private GattCharacteristic()
+        private readonly GattDeviceService m_Service;
+        private bool m_Notifying;
+
+        internal GattCharacteristic(Guid uuid, GattDeviceService service)
         {
+            Uuid = uuid;
+            m_Service = service;
         }
 
         public event TypedEventHandler<GattCharacteristic, GattValueChangedEventArgs> ValueChanged;
@@ -314,12 +408,26 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
 
         public Task<GattCommunicationStatus> WriteValueAsync(IBuffer value)
         {
-            return Task.FromResult(GattCommunicationStatus.Unreachable);
+            if (!Windows.Devices.Bluetooth.BluetoothRange.InRange(m_Service.Device))
+            {
+                return Task.FromResult(GattCommunicationStatus.Unreachable);
+            }
+            m_Service.OnWrite(Uuid, ((MemoryBuffer)value).Data, m_Service.Notify);
+            return Task.FromResult(GattCommunicationStatus.Success);
         }
 
         public Task<GattCommunicationStatus> WriteClientCharacteristicConfigurationDescriptorAsync(GattClientCharacteristicConfigurationDescriptorValue clientCharacteristicConfigurationDescriptorValue)
         {
-            return Task.FromResult(GattCommunicationStatus.Unreachable);
+            m_Notifying = clientCharacteristicConfigurationDescriptorValue == GattClientCharacteristicConfigurationDescriptorValue.Notify;
+            return Task.FromResult(GattCommunicationStatus.Success);
+        }
+
+        internal void Notify(byte[] value)
+        {
+            if (m_Notifying)
+            {
+                Task.Run(() => ValueChanged?.Invoke(this, new GattValueChangedEventArgs(new MemoryBuffer(value))));
+            }
         }
     }
 }
@@ -340,6 +448,11 @@ namespace Windows.Devices.Bluetooth.Advertisement
 
     public sealed class BluetoothLEAdvertisementReceivedEventArgs
     {
+        internal BluetoothLEAdvertisementReceivedEventArgs(ulong address)
+        {
+            BluetoothAddress = address;
+        }
+
         public ulong BluetoothAddress { get; }
     }
 
@@ -348,8 +461,8 @@ namespace Windows.Devices.Bluetooth.Advertisement
     }
 
     /// <summary>
-    /// Watches for advertisements; with no device in range it receives none, and Stop raises
-    /// Stopped.
+    /// Watches for advertisements: on Start each device in range whose local name passes the filter
+    /// is received (on another thread, as WinRT raises it); Stop raises Stopped.
     /// </summary>
     public sealed class BluetoothLEAdvertisementWatcher
     {
@@ -366,6 +479,11 @@ namespace Windows.Devices.Bluetooth.Advertisement
         public void Start()
         {
             m_Started = true;
+            var name = AdvertisementFilter.Advertisement.LocalName;
+            foreach (var device in Windows.Devices.Bluetooth.BluetoothRange.Devices.Where(x => string.IsNullOrEmpty(name) || x.LocalName == name))
+            {
+                Task.Run(() => Received?.Invoke(this, new BluetoothLEAdvertisementReceivedEventArgs(device.BluetoothAddress)));
+            }
         }
 
         public void Stop()

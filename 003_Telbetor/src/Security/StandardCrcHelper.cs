@@ -64,11 +64,10 @@ public static class StandardCrcHelper
     {
         if (data.Count > 0)
         {
-            // The List overload appends the high byte first, which is the opposite order to the
-            // array overloads and to DataCorrect.
+            // Low byte first, as the array overloads write it and DataCorrect reads it.
             ushort crc = ComputeCrc(data.ToArray(), data.Count);
-            data.Add((byte)(crc >> 8));
             data.Add((byte)crc);
+            data.Add((byte)(crc >> 8));
             return;
         }
 

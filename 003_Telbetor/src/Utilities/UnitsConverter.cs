@@ -339,9 +339,9 @@ public static class UnitsConverter
         // prefix letter.
         double ret = double.NaN;
         // rozdzielenie pomiędzy liczby i znak prefiksu
-        if (double.TryParse(value, out ret)) // konwersja "2,3E-2" na double
+        if (double.TryParse(value, out var number)) // konwersja "2,3E-2" na double
         {
-            return ret;
+            return number;
         }
 
         // The pattern is anchored only at the end, so leading text is allowed; a trailing unit
@@ -384,9 +384,9 @@ public static class UnitsConverter
         double ret = double.NaN;
 
         // rozdzielenie pomiędzy liczby i znak prefiksu
-        if (double.TryParse(value, out ret)) // konwersja "2,3E-2" na double
+        if (double.TryParse(value, out var number)) // konwersja "2,3E-2" na double
         {
-            return ret;
+            return number;
         }
 
         var regexprefix = new Regex(@"[+\-]?(?:0|[1-9]\d*)(?:[\,\.]\d*)?%$");

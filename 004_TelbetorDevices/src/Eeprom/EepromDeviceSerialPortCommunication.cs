@@ -313,12 +313,13 @@ namespace Telbetor.Devices.Eeprom
         }
 
         /// <summary>
-        /// The first length content bytes of a page of the measurement memory.
+        /// A page of the measurement memory; length is the page as the device sends it, its CRC
+        /// included, so the record returned is length - 2 bytes (as the callers' containers take it).
         /// </summary>
         public byte[] ReadMeasureMemoryPage(byte bank, byte cell, int length)
         {
-            CommunicateWithCrcConfirmation(FrameBuilder.CreateReadMeasureMemoryPageFrame(bank, cell), GetFrameReceiveLength(length));
-            return GetReceivedFrameWithLength(length);
+            CommunicateWithCrcConfirmation(FrameBuilder.CreateReadMeasureMemoryPageFrame(bank, cell), GetFrameReceiveLength(length - CrcLength));
+            return GetReceivedFrameWithLength(length - CrcLength);
         }
 
         public byte GetLastBusyCellForBank(byte bank)

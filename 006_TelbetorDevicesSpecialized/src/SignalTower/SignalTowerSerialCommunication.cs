@@ -21,14 +21,18 @@ public abstract class SignalTowerSerialCommunication<TFrameBuilder> : SerialPort
 
     protected virtual int CommunicationAttempts => 1;
 
-    protected int NumberOfBytesToRead { get; set; }
+    /// <summary>
+    /// An ACK or a one-byte answer with its CRC is 3 bytes; only the name is longer.
+    /// </summary>
+    protected int NumberOfBytesToRead { get; set; } = 3;
 
     public virtual string ObtainDeviceName()
     {
-        // Sets the read length used by every later command on this instance until it is changed.
+        // The name answer is 15 bytes; the other commands read the 3-byte answer again after it.
         NumberOfBytesToRead = 15;
 
         this.CommunicateWithCrcConfirmation(this.FrameBuilder!.CreateIdentificationFrame());
+        NumberOfBytesToRead = 3;
 
         // Only the first 13 bytes are decoded. The remaining bytes of the 15-byte read are not
         // part of the name.

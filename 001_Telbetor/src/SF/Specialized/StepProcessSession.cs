@@ -147,7 +147,9 @@ namespace Telbetor.SF.Specialized
         /// </summary>
         public double CMCUncertainty(double measurmentValue, MeasurementFunction measurementFunction, double frequency, double voltage)
         {
-            var name = measurementFunction.ToString();
+            // Other names share the values of the Measure/Generate ones, so ToString may give an alias.
+            var name = System.Enum.GetNames(typeof(MeasurementFunction)).FirstOrDefault(n => (n.StartsWith("Measure") || n.StartsWith("Generate"))
+                && System.Enum.Parse(typeof(MeasurementFunction), n).Equals(measurementFunction)) ?? measurementFunction.ToString();
             name = name.StartsWith("Measure") ? "IW01_" + name.Substring(7) : name.StartsWith("Generate") ? "IW02_" + name.Substring(8) : name;
             if (!System.Enum.TryParse(name, out CMCMeasurementFunction function))
             {

@@ -275,8 +275,7 @@ namespace Telbetor.Hal.GrpcSerialPort
 
         }
         /// <summary>
-        /// Returns true when a discard failed, the opposite of Flush. Both calls share one 2000 ms
-        /// token.
+        /// Returns false when a discard failed, as Flush does. Both calls share one 2000 ms token.
         /// </summary>
         public bool Purge(bool clearTX, bool clearRX, bool abortTX, bool abortRX)
         {
@@ -297,7 +296,7 @@ namespace Telbetor.Hal.GrpcSerialPort
                 err |= response.Error != string.Empty;
             }
 
-            return err;
+            return !err;
         }
         public bool Flush()
         {

@@ -179,9 +179,11 @@ internal sealed class UnixSerialLine : SerialLine
     private const int CSIZE = 0x30, CSTOPB = 0x40, CREAD = 0x80, PARENB = 0x100, PARODD = 0x200, CLOCAL = 0x800;
     private const uint CRTSCTS = 0x80000000, CMSPAR = 0x40000000;
     private const int IXON = 0x400, IXOFF = 0x1000, TCSANOW = 0, TCIFLUSH = 0, TCOFLUSH = 1;
-    private const uint FIONREAD = 0x541B, TIOCMGET = 0x5415, TIOCMSET = 0x5418;
+    private const uint FIONREAD = 0x541B, TIOCMGET = 0x5415, TIOCMSET = 0x5418, TCGETS2 = 0x802C542A, TCSETS2 = 0x402C542B;
+    private const uint CBAUD = 0x100F, BOTHER = 0x1000, B38400 = 15;
     private const int TIOCM_DTR = 2, TIOCM_RTS = 4;
     private const short POLLIN = 1, POLLOUT = 4;
+    private const int EINTR = 4;
 
     private static readonly Dictionary<int, uint> s_Speeds = new Dictionary<int, uint>
     {
@@ -191,6 +193,8 @@ internal sealed class UnixSerialLine : SerialLine
     };
 
     private int m_Fd = -1;
+
+    private bool m_PseudoTerminal;
 
     public override bool IsOpen => m_Fd >= 0;
 
@@ -211,6 +215,7 @@ internal sealed class UnixSerialLine : SerialLine
             throw new IOException("Cannot open " + PortName + ": error " + Marshal.GetLastWin32Error());
         }
         m_Fd = fd;
+        m_PseudoTerminal = Marshal.PtrToStringAnsi(ttyname(fd))?.StartsWith("/dev/pts/") == true;
         try
         {
             ApplySettings();
@@ -224,15 +229,16 @@ internal sealed class UnixSerialLine : SerialLine
 
     public override void ApplySettings()
     {
-        if (!s_Speeds.TryGetValue(BaudRate, out var speed) || DataBits < 5 || DataBits > 8)
+        var standardRate = s_Speeds.TryGetValue(BaudRate, out var speed);
+        if (BaudRate <= 0 || DataBits < 5 || DataBits > 8)
         {
             throw new ArgumentException("Unsupported serial settings");
         }
         var termios = new byte[64];
         Check(tcgetattr(m_Fd, termios));
         cfmakeraw(termios);
-        Check(cfsetispeed(termios, speed));
-        Check(cfsetospeed(termios, speed));
+        Check(cfsetispeed(termios, standardRate ? speed : B38400));
+        Check(cfsetospeed(termios, standardRate ? speed : B38400));
         var iflag = BitConverter.ToUInt32(termios, 0) & ~(uint)(IXON | IXOFF);
         var cflag = BitConverter.ToUInt32(termios, 8) & ~(uint)(CSIZE | CSTOPB | PARENB | PARODD) & ~(CRTSCTS | CMSPAR);
         cflag |= (uint)(((DataBits - 5) << 4) | CREAD | CLOCAL);
@@ -244,7 +250,27 @@ internal sealed class UnixSerialLine : SerialLine
         iflag |= Handshake == Handshake.XOnXOff || Handshake == Handshake.RequestToSendXOnXOff ? (uint)(IXON | IXOFF) : 0u;
         BitConverter.GetBytes(iflag).CopyTo(termios, 0);
         BitConverter.GetBytes(cflag).CopyTo(termios, 8);
-        Check(tcsetattr(m_Fd, TCSANOW, termios));
+        if (tcsetattr(m_Fd, TCSANOW, termios) < 0)
+        {
+            // A pseudo-terminal keeps 8 data bits without parity and refuses a change of those
+            // alone: the rest is applied with the line's own size and parity (as for DTR/RTS).
+            var line = new byte[64];
+            Check(tcgetattr(m_Fd, line));
+            const uint fixedBits = CSIZE | PARENB | PARODD;
+            cflag = (cflag & ~fixedBits) | (BitConverter.ToUInt32(line, 8) & fixedBits);
+            BitConverter.GetBytes(cflag).CopyTo(termios, 8);
+            Check(tcsetattr(m_Fd, TCSANOW, termios));
+        }
+        if (!standardRate)
+        {
+            // A rate with no Bxxx constant (e.g. 256000) is set by number through termios2.
+            var termios2 = new byte[44];
+            Check(ioctl(m_Fd, TCGETS2, termios2));
+            BitConverter.GetBytes((BitConverter.ToUInt32(termios2, 8) & ~CBAUD) | BOTHER).CopyTo(termios2, 8);
+            BitConverter.GetBytes((uint)BaudRate).CopyTo(termios2, 36);
+            BitConverter.GetBytes((uint)BaudRate).CopyTo(termios2, 40);
+            Check(ioctl(m_Fd, TCSETS2, termios2));
+        }
     }
 
     public override void ApplyLines()
@@ -292,7 +318,9 @@ internal sealed class UnixSerialLine : SerialLine
 
     public override void Discard(bool output, bool input)
     {
-        if (output)
+        // On a pseudo-terminal the written bytes are sent at once, and TCOFLUSH would throw away
+        // those the other end has not read yet.
+        if (output && !m_PseudoTerminal)
         {
             tcflush(m_Fd, TCOFLUSH);
         }
@@ -316,7 +344,13 @@ internal sealed class UnixSerialLine : SerialLine
     private bool Poll(short events, int timeout)
     {
         var fds = new[] { new PollFd { Fd = m_Fd, Events = events } };
-        return poll(fds, 1, timeout) > 0 && (fds[0].Revents & events) != 0;
+        var watch = System.Diagnostics.Stopwatch.StartNew();
+        int result;
+        // A signal (the runtime's own, such as the collector's) ends poll early: wait out the rest.
+        while ((result = poll(fds, 1, timeout < 0 ? -1 : Math.Max(0, timeout - (int)watch.ElapsedMilliseconds))) < 0 && Marshal.GetLastWin32Error() == EINTR)
+        {
+        }
+        return result > 0 && (fds[0].Revents & events) != 0;
     }
 
     private static void Check(int result)
@@ -342,6 +376,9 @@ internal sealed class UnixSerialLine : SerialLine
     private static extern int close(int fd);
 
     [DllImport("libc", SetLastError = true)]
+    private static extern IntPtr ttyname(int fd);
+
+    [DllImport("libc", SetLastError = true)]
     private static extern IntPtr read(int fd, byte[] buffer, IntPtr count);
 
     [DllImport("libc", SetLastError = true)]
@@ -352,6 +389,9 @@ internal sealed class UnixSerialLine : SerialLine
 
     [DllImport("libc", SetLastError = true)]
     private static extern int ioctl(int fd, uint request, ref int argument);
+
+    [DllImport("libc", SetLastError = true)]
+    private static extern int ioctl(int fd, uint request, byte[] argument);
 
     [DllImport("libc", SetLastError = true)]
     private static extern int tcgetattr(int fd, byte[] termios);

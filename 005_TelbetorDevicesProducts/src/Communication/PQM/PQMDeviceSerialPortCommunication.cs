@@ -245,8 +245,8 @@ namespace Telbetor.Devices.Products.Communication.PQM
                     throw new ArgumentOutOfRangeException();
             }
 
-            // The two iharm blocks each add 4 more bytes to the expected length, but only
-            // countOfDots bytes are parsed from them.
+            // The two iharm blocks each hold one value more (4 bytes); the tables take the first
+            // countOfDots bytes of them, and the extra value is skipped before the next block.
             if (iharmi) NumberOfBytesToRead += countOfDots + 4;
             if (iharmu) NumberOfBytesToRead += countOfDots + 4;
             if (harmq) NumberOfBytesToRead += countOfDots;
@@ -313,7 +313,7 @@ namespace Telbetor.Devices.Products.Communication.PQM
                     Q = new Harmonic(new byte[countOfDots], harmonicCount);
 
                 if (iharmu)
-                    Iharmu = new Harmonic(binaryReader.ReadBytes(countOfDots), harmonicCount);
+                    Iharmu = new Harmonic(binaryReader.ReadBytes(countOfDots + 4), harmonicCount);
                 else
                     Iharmu = new Harmonic(new byte[countOfDots], harmonicCount);
 

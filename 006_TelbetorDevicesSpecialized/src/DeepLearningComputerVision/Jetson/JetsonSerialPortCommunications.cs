@@ -21,9 +21,9 @@ namespace Telbetor.Devices.Specialized.DeepLearningComputerVision.Jetson
             // is found.
             int startindex = SerialPortReadUntilCharacter(ref xml, 0, StartText);
             int lastindex = SerialPortReadUntilCharacter(ref xml, startindex, EndText);
-            // After reading, the slice is taken from the last header to the first closing tag
-            // after it. This skips any earlier partial document.
-            startindex = xml.LastIndexOf(StartText);
+            // After reading, the slice is the last complete document: the last header before the
+            // last closing tag, up to that tag. This skips any partial document before or after it.
+            startindex = xml.LastIndexOf(StartText, xml.LastIndexOf(EndText));
             lastindex = xml.IndexOf(EndText, startindex);
 
             // The length includes the closing tag itself, so the slice ends exactly after "</a>".
@@ -50,9 +50,9 @@ namespace Telbetor.Devices.Specialized.DeepLearningComputerVision.Jetson
                     break;
                 }
 
-                // Up to 4096 bytes are appended per read, until the marker appears. A read that
-                // returns no data throws rather than looping forever.
-                if (!this.SerialPort!.Read(4096, 0))
+                // Up to 2048 bytes (the port's input buffer) are appended per read, until the marker
+                // appears. A read that returns no data throws rather than looping forever.
+                if (!this.SerialPort!.Read(2048, 0))
                 {
                     throw new PortOperationException();
                 }

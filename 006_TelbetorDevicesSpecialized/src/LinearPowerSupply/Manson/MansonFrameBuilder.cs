@@ -52,15 +52,16 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Manson
         {
 
             byte[] order = new byte[] { 0x53, 0x4f, 0x55, 0x54 }; //SOUT
-            // The output flag goes out as a raw 0x00 or 0x01 byte, not as an ASCII digit.
+            // The output flag goes out as an ASCII digit like the other values: '0' output on,
+            // '1' output off.
             byte[] frame = new byte[1];
             if (state)
             {
-                frame[0] = 0x01;
+                frame[0] = 0x31;
             }
             else
             {
-                frame[0] = 0x00;
+                frame[0] = 0x30;
             }
 
             return CreateAllframe(order, frame);

@@ -101,7 +101,7 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Manson
             SetDCPlusVoltage(voltage);
             SetDCPlusMaxCurrent(maxCurrent);
             // Standby false means output on: the argument goes straight to SetOutputState, and
-            // 0x00 switches the output off.
+            // '0' switches the output on.
             SetPowerSupplyStandby(false);
         }
 

@@ -22,7 +22,7 @@ namespace Telbetor.Devices.Specialized.Ohmmeter.Manual
         {
             // The single entered value is stored in both fields, so the second field carries no
             // deviation.
-            InputBoxResult inputboxResult = GetDouble(Resources.M_Ammeter_GetACCurrent + $" ({Units.Ampere})");
+            InputBoxResult inputboxResult = GetDouble(Resources.M_Measurements_GetResistance + $" ({Units.Ohm})");
             var result = new MeasurmentPair();
             if (inputboxResult.DialogResult == DialogResultCross.OK)
             {
@@ -37,7 +37,7 @@ namespace Telbetor.Devices.Specialized.Ohmmeter.Manual
 
         public MeasurmentPair GetResistance4W(bool twoDirection)
         {
-            InputBoxResult inputboxResult = GetDouble(Resources.M_Ammeter_GetACCurrent + $" ({Units.Ampere})");
+            InputBoxResult inputboxResult = GetDouble(Resources.M_Measurements_GetResistance + $" ({Units.Ohm})");
             var result = new MeasurmentPair();
             if (inputboxResult.DialogResult == DialogResultCross.OK)
             {

@@ -30,7 +30,7 @@ public class ManualSolarSimulatorController : ManualDeviceController<ManualSimpl
 	/// <summary>
 	/// Switch off fan.
 	/// </summary>
-	public void SwitchOffFan() => ShowInfo(Properties.Resources.M_FanOn);
+	public void SwitchOffFan() => ShowInfo(Properties.Resources.M_FanOff);
 
 	/// <summary>
 	/// Switch on lamp.

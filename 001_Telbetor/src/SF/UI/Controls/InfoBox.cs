@@ -96,9 +96,9 @@ namespace Telbetor.SF.UI.Controls
             TaskDialogButton btnYes = new(Resources.C_Yes, true, true) { Tag = DialogResult.Yes };
             TaskDialogButton btnNo = new(Resources.C_No, true, true) { Tag = DialogResult.No };
 
-            // The default button is always the one that does not go ahead: Abort, Cancel or No. If
-            // no case matches, the collection stays empty and the untitled placeholder stays the
-            // default.
+            // The default button is the one that does not go ahead (Abort, Cancel or No), or OK when
+            // it is the only one. If no case matches, the collection stays empty and the untitled
+            // placeholder stays the default.
             switch (buttons)
             {
                 case MessageBoxButtonsCross.AbortRetryIgnore:
@@ -108,8 +108,11 @@ namespace Telbetor.SF.UI.Controls
                     defaultBtn = btnCancel;
                     break;
 
-                // OK and OKCancel both show OK together with Cancel.
                 case MessageBoxButtonsCross.OK:
+                    controls.Add(btnOk);
+                    defaultBtn = btnOk;
+                    break;
+
                 case MessageBoxButtonsCross.OKCancel:
                     controls.Add(btnOk);
                     controls.Add(btnCancelStd);
@@ -173,7 +176,7 @@ namespace Telbetor.SF.UI.Controls
                 {
                     now_process_stop = false; // the process/message should be stopped, cancelled
                 }
-                else if (processWillBeContinue && confirmation == false)
+                else if (processWillBeContinue && confirmation)
                 {
                     // Passing false shows the nested question once, so it never re-enters this
                     // loop.

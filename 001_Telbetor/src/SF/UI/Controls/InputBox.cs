@@ -712,7 +712,10 @@ public class InputBox : DialogBox, IInputBox
                 }
             }
 
-            if (flag)
+            // A filled grid is accepted only when each row's value passes the rule of its row; the
+            // first row that fails is named in the error.
+            var rejected = flag ? grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(row => !m_DecimalValidationRules[row.Index](Convert.ToDouble(row.Cells[1].Value, CultureInfo.CurrentCulture))) : null;
+            if (flag && rejected == null)
             {
                 DialogResult = DialogResult.OK;
                 Finished = true;
@@ -720,7 +723,7 @@ public class InputBox : DialogBox, IInputBox
             else
             {
                 m_ErrorProvider.SetIconPadding(m_ButtonAccept, -20);
-                m_ErrorProvider.SetError(m_ButtonAccept, Telbetor.Properties.Resources.M_NoInputData);
+                m_ErrorProvider.SetError(m_ButtonAccept, flag ? m_InvalidDataText + " [" + rejected.Cells[0].Value + "]" : Telbetor.Properties.Resources.M_NoInputData);
             }
         }
         else

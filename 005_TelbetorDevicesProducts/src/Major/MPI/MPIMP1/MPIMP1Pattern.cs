@@ -350,7 +350,7 @@ namespace Telbetor.Devices.Products.Major.MPI.MPIMP1
 			convert.Add(CommonMeterCalibrationSetting.RisoCurrent3, Coefficients.I_SD2_RISO_3_B);
 			convert.Add(CommonMeterCalibrationSetting.ReCurrent, Coefficients.I_SD2_RE_16kS_INT_B);
 			convert.Add(CommonMeterCalibrationSetting.RcdGenerator5mA, Coefficients.GeneratorRcd0_B);
-			convert.Add(CommonMeterCalibrationSetting.RcdGenerator500mA, Coefficients.GeneratorRcd0_B);
+			convert.Add(CommonMeterCalibrationSetting.RcdGenerator500mA, Coefficients.GeneratorRcd1_B);
 			convert.Add(CommonMeterCalibrationSetting.RcdRe5000, Coefficients.RcdRe5000_B);
 			convert.Add(CommonMeterCalibrationSetting.RcdRe3333, Coefficients.RcdRe3333_B);
 			convert.Add(CommonMeterCalibrationSetting.RcdRe1660, Coefficients.RcdRe1660_B);

@@ -362,13 +362,7 @@ namespace Telbetor.Devices.Products.Major.Others.MRP201
         /// <param name="clearCounters">True - прочитать счётчики, False - очистить счётчики.</param>
         public void CountersReadReset(bool clearCounters, out int NrPwrUp, out int NrRCD,  out int MaxStack,  out int CurrSrcErr)
         {
-            // The counts read are overwritten with zero right after the call, so callers always
-            // receive zeros.
             SerialCommunication.CountersReadReset(clearCounters, out NrPwrUp, out NrRCD, out MaxStack,  out CurrSrcErr);
-            NrPwrUp = 0;
-            NrRCD = 0;
-            MaxStack = 0;
-            CurrSrcErr = 0;
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502.Enum;
 using Telbetor.IO.SerialCommunication;
+using Telbetor.Utilities;
 using System;
 using System.IO;
 using System.Text;
@@ -464,15 +465,14 @@ namespace Telbetor.Devices.Products.Major.Others.MRP201
             BinaryReader br = new BinaryReader(fs);
 
 
-            // Twelve buffer bytes are copied so the four 2-byte reads below have data. ReadChar
-            // decodes with the reader's default UTF-8 encoding, so each value is a decoded
-            // character, not a fixed 16-bit field.
+            // Twelve buffer bytes are copied so the four 2-byte reads below have data. Each value
+            // is a 16-bit field in the device's byte order.
             bw.Write(SerialPort.GetInputBuffer(), 0, 12);
             fs.Position = 0;
-            numberPwrUp = br.ReadChar();
-            numberRcd = br.ReadChar();
-            maxStack = br.ReadChar();
-            currSrcErr = br.ReadChar();
+            numberPwrUp = Conversion.BytesToUShort(br.ReadBytes(2), MemoryValueRepresentation);
+            numberRcd = Conversion.BytesToUShort(br.ReadBytes(2), MemoryValueRepresentation);
+            maxStack = Conversion.BytesToUShort(br.ReadBytes(2), MemoryValueRepresentation);
+            currSrcErr = Conversion.BytesToUShort(br.ReadBytes(2), MemoryValueRepresentation);
          
         }
     }

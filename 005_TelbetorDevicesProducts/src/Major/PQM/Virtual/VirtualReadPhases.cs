@@ -133,8 +133,7 @@ public class VirtualReadPhases
         CalculateComplementaryPhasesL123(phaseL2, PhaseConnectorsEnum.L2, isPhaseL2);
         CalculateComplementaryPhasesL123(phaseL3, PhaseConnectorsEnum.L3, isPhaseL3);
         CalculateComplementaryPhasesN(phaseN, PhaseConnectorsEnum.LNPe, isPhaseN);
-        // Totals are built from the neutral phase, which never gets Dpf, P, Q or S set in this
-        // class.
+        // Totals take the neutral's voltage and current with the total displacement factor.
         CalculateComplementaryPhasesTotal(aggregate, phaseN);
 
         // Starts the next energy interval; all energy added during this read used the same
@@ -266,10 +265,10 @@ public class VirtualReadPhases
 
     private void CalculateComplementaryPhasesTotal(TotalPhase aggregate, Phase phaseN)
     {
-        aggregate.P = phaseN.Urms * phaseN.Irms * phaseN.Dpf;
-        aggregate.Q = phaseN.Urms * phaseN.Irms * (float)Math.Sqrt(1 - Math.Pow(phaseN.Dpf, 2));
-        aggregate.S = (float)Math.Sqrt(Math.Pow(phaseN.P, 2) + Math.Pow(phaseN.Q, 2));
-        aggregate.D = (float)Math.Sqrt(Math.Pow(phaseN.S, 2) - Math.Pow(phaseN.Urms * phaseN.Irms, 2));
+        aggregate.P = phaseN.Urms * phaseN.Irms * aggregate.Dpf;
+        aggregate.Q = phaseN.Urms * phaseN.Irms * (float)Math.Sqrt(1 - Math.Pow(aggregate.Dpf, 2));
+        aggregate.S = (float)Math.Sqrt(Math.Pow(aggregate.P, 2) + Math.Pow(aggregate.Q, 2));
+        aggregate.D = (float)Math.Sqrt(Math.Pow(aggregate.S, 2) - Math.Pow(phaseN.Urms * phaseN.Irms, 2));
 
         var ep = PeriodTime * aggregate.P;
         _epPlus += float.IsNaN(ep) ? 0 : ep;

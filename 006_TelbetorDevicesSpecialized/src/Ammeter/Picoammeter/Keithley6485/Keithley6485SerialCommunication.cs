@@ -326,9 +326,8 @@ namespace Telbetor.Devices.Specialized.Ammeter.Picoammeter.Keithley6485
             Visa.Timeout = 500;
             Boolean parseFlag = false;
             NumberStyles styles;
-            // Only a decimal point is allowed. A reply with an exponent or a sign will fail to
-            // parse, and the method will return false.
-            styles = NumberStyles.AllowDecimalPoint;
+            // The instrument sends its readings signed and in exponent form (+1.234567E-09).
+            styles = NumberStyles.Float;
             data = Double.NaN;
 
             Visa.Write("READ?");

@@ -191,9 +191,8 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z
 
             }
             // Reads one comma-terminated value per pass. The loop ends on the first exception,
-            // which happens when no comma is left or a value fails to parse. The text after the
-            // last comma is therefore never added, and an empty or comma-free reply gives an empty
-            // list.
+            // which happens when no comma is left or a value fails to parse; the text after the
+            // last comma is the last sample.
             while (true)
             {
                 try
@@ -209,7 +208,8 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z
                     break;
                 }
             }
-
+            if (double.TryParse(value, NumberStyles.Float, new CultureInfo("en-US"), out var last))
+                result.Add(last);
 
             return result;
         }

@@ -257,7 +257,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKN2500
             // decoded with BitConverter, which uses machine byte order.
             foreach (CoefficientsAddressesEnum coefficient in Enum.GetValues(typeof(CoefficientsAddressesEnum)))
             {
-                Byte[] bytes = SerialCommunication.ReadEeprom((UInt16)((Byte)coefficient), 8);
+                Byte[] bytes = SerialCommunication.ReadEeprom((UInt16)((Byte)coefficient * 8), 8);
 
                 m_MemoryValues[coefficient.ToString() + "_A"] = BitConverter.ToSingle(bytes, 0);
                 m_MemoryValues[coefficient.ToString()+"_B"] = BitConverter.ToSingle(bytes, 4);

@@ -9,9 +9,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa
     {
         private static double TreLoRa(uint freq, uint spreadFactor, uint bandwith, uint codeRate, uint preamble)
         {
-            // For example, SF7 at bandwidth 250 gives 128 / 250 * 1000 = 512 before the later
-            // factors are applied.
-            var result = Math.Pow(2, spreadFactor) / bandwith * 1000.0;
+            // Symbol time in ms (bandwidth in kHz): SF7 at bandwidth 250 gives 128 / 250 = 0.512
+            // before the later factors are applied.
+            var result = Math.Pow(2, spreadFactor) / bandwith;
             // Operator precedence makes this codeRate + 4.2, not (codeRate + 4) * 1.05.
             result *= codeRate + 4 * 1.05;
             // Adds the preamble time on top of the running result.

@@ -48,7 +48,7 @@ public class MIC2500SerialPortCommunication<TFrameBuilder> : Devices.Eeprom.Eepr
 		return new Collection<CrcInfo>
 		{
 			new CrcInfo(0x0000, 0x007D, 0x007E),
-			new CrcInfo(0x0080, 0x00FD, 0x00FD),
+			new CrcInfo(0x0080, 0x00FD, 0x00FE),
 			new CrcInfo(0x0100, 0x02ED, 0x02EE),
 			new CrcInfo(0x0300, 0x04ED, 0x04EE)
 		};

@@ -71,7 +71,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2ObvoLix
         internal void DeleteMemoryBlock(Byte blockNumber)
         {
             m_NumberOfBytesToRead = 1;
-            CommunicateWithoutCrcConfirmation(FrameBuilder.CreateDeleteMemoryBlockFrame(blockNumber), 500);
+            CommunicateWithoutCrcConfirmation(FrameBuilder.CreateDeleteMemoryBlockFrame(blockNumber), 500, m_NumberOfBytesToRead);
 
             // A single byte of 6 is the acknowledgement. Any other reply is treated as a failed
             // command.
@@ -108,7 +108,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2ObvoLix
         internal void SaveMemory(Byte[] memory, Byte address)
         {
             m_NumberOfBytesToRead = 1;
-            CommunicateWithoutCrcConfirmation(FrameBuilder.CreateSaveMemoryFrame(memory, address), 500);
+            CommunicateWithoutCrcConfirmation(FrameBuilder.CreateSaveMemoryFrame(memory, address), 500, m_NumberOfBytesToRead);
 
             if (SerialPort.InputBufferBytes[0] != 6)
             {

@@ -54,8 +54,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502
 
         /// <summary>
         /// The device sends either a 14-byte reply without the current source error counter or a
-        /// 16-byte one with it; any other length is rejected. Each counter is read as one char from
-        /// the payload before the trailing bytes.
+        /// 16-byte one with it; any other length is rejected. Each counter is a 16-bit value in the
+        /// meter's byte order.
         /// </summary>
         internal DeviceCounters ReadResetCounters(Boolean clearCounters)
         {
@@ -69,12 +69,12 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502
                 case 14:
                     writer.Write(SerialPort.GetInputBuffer(), 0, 12);
                     msReceived.Position = 0;
-                    result.PowerUpCounter = reader.ReadChar();
-                    result.MainLoopCounter = reader.ReadChar();
-                    result.RcdLoopCounter = reader.ReadChar();
-                    result.RcdCounter = reader.ReadChar();
-                    result.RContCounter = reader.ReadChar(); //r cont
-                    result.MaximumStackCounter = reader.ReadChar();
+                    result.PowerUpCounter = Conversion.BytesToUShort(reader.ReadBytes(2), MemoryValueRepresentation);
+                    result.MainLoopCounter = Conversion.BytesToUShort(reader.ReadBytes(2), MemoryValueRepresentation);
+                    result.RcdLoopCounter = Conversion.BytesToUShort(reader.ReadBytes(2), MemoryValueRepresentation);
+                    result.RcdCounter = Conversion.BytesToUShort(reader.ReadBytes(2), MemoryValueRepresentation);
+                    result.RContCounter = Conversion.BytesToUShort(reader.ReadBytes(2), MemoryValueRepresentation); //r cont
+                    result.MaximumStackCounter = Conversion.BytesToUShort(reader.ReadBytes(2), MemoryValueRepresentation);
                     // The short reply has no current source error field, so it is set to zero
                     // rather than left at its default.
                     result.CurrSrcErr = 0;
@@ -82,13 +82,13 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502
                 case 16:
                     writer.Write(SerialPort.GetInputBuffer(), 0, 14);
                     msReceived.Position = 0;
-                    result.PowerUpCounter = reader.ReadChar();
-                    result.MainLoopCounter = reader.ReadChar();
-                    result.RcdLoopCounter = reader.ReadChar();
-                    result.RcdCounter = reader.ReadChar();
-                    result.RContCounter = reader.ReadChar(); //r cont
-                    result.MaximumStackCounter = reader.ReadChar();
-                    result.CurrSrcErr = reader.ReadChar();
+                    result.PowerUpCounter = Conversion.BytesToUShort(reader.ReadBytes(2), MemoryValueRepresentation);
+                    result.MainLoopCounter = Conversion.BytesToUShort(reader.ReadBytes(2), MemoryValueRepresentation);
+                    result.RcdLoopCounter = Conversion.BytesToUShort(reader.ReadBytes(2), MemoryValueRepresentation);
+                    result.RcdCounter = Conversion.BytesToUShort(reader.ReadBytes(2), MemoryValueRepresentation);
+                    result.RContCounter = Conversion.BytesToUShort(reader.ReadBytes(2), MemoryValueRepresentation); //r cont
+                    result.MaximumStackCounter = Conversion.BytesToUShort(reader.ReadBytes(2), MemoryValueRepresentation);
+                    result.CurrSrcErr = Conversion.BytesToUShort(reader.ReadBytes(2), MemoryValueRepresentation);
                     break;
                 default: throw new AnswerIncorrectException(Device);
             }

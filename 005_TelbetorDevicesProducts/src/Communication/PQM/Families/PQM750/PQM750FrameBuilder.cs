@@ -1151,7 +1151,7 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
             oids.Add((int)Enum.Parse(typeof(PqLiveBasic), $"OID_FN_PQ_BASIC_CURRENT_THDR_I{phase}"));
             oids.Add((int)Enum.Parse(typeof(PqLiveBasic), $"OID_FN_PQ_BASIC_CURRENT_THDF0_I{phase}"));
             oids.Add((int)Enum.Parse(typeof(PqLiveBasic), $"OID_FN_PQ_BASIC_VOLTAGE_TIDR_U{(phase == "N" ? "1" : phase)}N"));
-            oids.Add((int)Enum.Parse(typeof(PqLiveBasic), $"OID_FN_PQ_BASIC_VOLTAGE_TIDR_U{(phase == "N" ? "1" : phase)}N"));
+            oids.Add((int)Enum.Parse(typeof(PqLiveBasic), $"OID_FN_PQ_BASIC_VOLTAGE_TIDF_U{(phase == "N" ? "1" : phase)}N"));
             oids.Add((int)Enum.Parse(typeof(PqLiveBasic), $"OID_FN_PQ_BASIC_CURRENT_TIDR_I{phase}"));
             oids.Add((int)Enum.Parse(typeof(PqLiveBasic), $"OID_FN_PQ_BASIC_CURRENT_TIDF_I{phase}"));
             oids.Add((int)Enum.Parse(typeof(PqLiveBasic), $"OID_FN_PQ_BASIC_FACTORK_I{phase}"));

@@ -86,9 +86,9 @@ public class PAT86SerialPortCommunication<TFrameBuilder> : PAT10SerialPortCommun
     }
 
     /// <summary>
-    /// Длина ответа при запросе наименования прибора
+    /// Длина ответа при запросе наименования прибора: строка 25 байт с заголовком и CRC
     /// </summary>
-    protected override int ObtaintDeviceNameReceiveLength => 25;
+    protected override int ObtaintDeviceNameReceiveLength => GetFrameReceiveLength(25);
     
     #endregion
     #region Functions

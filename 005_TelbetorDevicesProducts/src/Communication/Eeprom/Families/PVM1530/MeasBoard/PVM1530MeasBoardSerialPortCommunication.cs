@@ -131,17 +131,17 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
         }
         /// <summary>
         /// Range bytes 0 to 63 are voltage ranges and 64 to 127 are current ranges. Any other value
-        /// throws.
+        /// throws. The pair is (RMS id, average id), the order RmsAvgResult takes them in.
         /// </summary>
         internal (IdValueEnum, IdValueEnum) FindIdValueFromRange(Ranges range, bool noScale)
         {
             if (IsRangeU(range))
             {
-                return (IdValueEnum.ID_VALUE_FLOAT_U_AVG, IdValueEnum.ID_VALUE_FLOAT_U_RMS);
+                return (IdValueEnum.ID_VALUE_FLOAT_U_RMS, IdValueEnum.ID_VALUE_FLOAT_U_AVG);
             }
             else if (IsRangeI(range))
             {
-                return (IdValueEnum.ID_VALUE_FLOAT_I_AVG, IdValueEnum.ID_VALUE_FLOAT_I_RMS);
+                return (IdValueEnum.ID_VALUE_FLOAT_I_RMS, IdValueEnum.ID_VALUE_FLOAT_I_AVG);
             }
             throw new NotImplementedException();
         }

@@ -175,10 +175,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.EV
       l_BinaryWriter.Write(serialNumber[0]);
       l_BinaryWriter.Write(serialNumber[1]);
 
-      // Convert.ToUInt32 throws FormatException on non-digits; the value is written as four
-      // little-endian bytes, so bytes 2 to 5 are used, not the two that ReadMemoryPartial writes
-      // there.
-      var l_Temp = Convert.ToUInt32(serialNumber.Remove(0, 2));
+      // Convert.ToUInt16 throws FormatException on non-digits; the value takes bytes 2 and 3, as
+      // ReadMemoryPartial writes it.
+      var l_Temp = Convert.ToUInt16(serialNumber.Remove(0, 2));
       l_BinaryWriter.Write(l_Temp);
     }
 
@@ -196,12 +195,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.EV
     {
       var l_MemoryStream = new MemoryStream(m_MemoryValues);
       var l_BinaryWriter = new BinaryWriter(l_MemoryStream);
-      // Year goes to address 4 and week to 5, the reverse of the week-then-year order written by
-      // ReadMemoryPartial.
+      // Week goes to address 4 and year to 5, the order ReadMemoryPartial writes.
       l_MemoryStream.Position = 4;
 
-      l_BinaryWriter.Write(Convert.ToByte(year));
       l_BinaryWriter.Write(Convert.ToByte(week));
+      l_BinaryWriter.Write(Convert.ToByte(year));
     }
 
     public override double GetSupplyVoltageBit()

@@ -245,8 +245,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.EV
 
     internal void MeasureCodingResistor(out float resistance)
     {
-      // Unlike the others, the expected length here equals the float alone, with no extra bytes.
-      m_NumberOfBytesToRead = 4;
+      m_NumberOfBytesToRead = 6;
 
       CommunicateWithCrcConfirmation(FrameBuilder.CreateMeasCodingResistion(), 28000u, m_NumberOfBytesToRead);
       var MemoryStream = new MemoryStream();

@@ -13,9 +13,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.UK
 
         public byte[] CreateSaveMemoryFrame(byte[] memory, byte blockAddress)
         {
-            // The frame is the 4-byte header plus the data, plus one extra byte at the end. Byte 2
-            // is left zero.
-            byte[] frame = new byte[memory.Length + 5];
+            // The frame is the 4-byte header plus the data, then the two CRC bytes. Byte 2 is
+            // left zero.
+            byte[] frame = new byte[memory.Length + 6];
             frame[0] = 0x61;
             frame[1] = blockAddress;
             // The length fits one byte, so memory must be at most 255 bytes or the count wraps.

@@ -66,7 +66,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.UK
         internal void SaveMemory(byte[] memory, byte address)
         {
             m_NumberOfBytesToRead = 1;
-            CommunicateWithoutCrcConfirmation(FrameBuilder.CreateSaveMemoryFrame(memory, address), 500);
+            CommunicateWithoutCrcConfirmation(FrameBuilder.CreateSaveMemoryFrame(memory, address), 500u, m_NumberOfBytesToRead);
 
             // The device answers with one byte: 0x18 means busy and 0x06 means accepted. Anything
             // else is treated as an incorrect answer.
@@ -78,9 +78,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.UK
 
         internal float MeasRefResistance()
         {
-            m_NumberOfBytesToRead = 4;
-            // The measurement gets 5000 ms, ten times the identification timeout, and returns 4
-            // bytes.
+            m_NumberOfBytesToRead = 6;
+            // The measurement gets 5000 ms, ten times the identification timeout, and returns a
+            // 4-byte float and its CRC.
             CommunicateWithCrcConfirmation(FrameBuilder.CreateMeasureRefResistance(), 5000, m_NumberOfBytesToRead);
 
             MemoryStream ms = new MemoryStream();

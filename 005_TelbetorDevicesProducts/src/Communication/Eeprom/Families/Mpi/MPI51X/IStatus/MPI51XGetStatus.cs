@@ -44,7 +44,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51X.ISt
             // Both boards are reset only on the fifth consecutive mismatch, so short lags after an
             // event do not trigger it. The status is then read again so the reply reflects the
             // reset.
-            if (_wrongStatusCounter > 3)
+            if (_wrongStatusCounter > 4)
             {
                 _mb.SetEvent(Event.ClearErrorsStateIdle, new TestParameters());
                 _cu.SetEvent(new PredefinedEventContainer.InitEventContainer());

@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Stubs.Devices;
+using Stubs.Devices.Devices;
+using Telbetor.Devices.Communication.Exceptions;
+using Telbetor.Devices.CrossDevice.Containers;
+using Telbetor.Devices.CrossDevice.Enums;
+using Telbetor.Devices.Specialized.Testers.TesterPx;
+using Telbetor.Devices.Specialized.Testers.TesterPx.Enums;
+using Xunit;
+
+namespace Telbetor.Tests.Devices
+{
+    /// <summary>
+    /// The cross protocol as the TesterPx board speaks it: device -> TesterPx controller -> cross
+    /// communication -> frame builder -> serial port -> socat line -> board stand-in.
+    /// </summary>
+    [Collection("Devices")]
+    public class CrossProtocolTests
+    {
+        private static TesterPxSerialController Controller(PtyPair pair)
+        {
+            var device = new TesterPxDevice();
+            device.ApplySettings();
+            var controller = (TesterPxSerialController)device.Controller;
+            controller.ControllerSettings.PortName = pair.PortA;
+            controller.ApplySettings();
+            Assert.True(device.OpenAccess(null));
+            return controller;
+        }
+
+        private static CrossBoard Board(PtyPair pair, string identification = "TesterPxDevice v1.05Us")
+        {
+            var board = new CrossBoard((byte)ModulesAdresses.TesterPx, identification);
+            board.Start(pair.PortB);
+            return board;
+        }
+
+        [Fact]
+        public void BoardIsRecognisedAndSwitchesItsPorts()
+        {
+            using (var pair = new PtyPair())
+            using (var board = Board(pair))
+            {
+                var controller = Controller(pair);
+
+                var test = controller.TestOpenedController();
+                Assert.True(test.TestResult, test.TestMessage);
+                controller.SetGroupStates(new List<PortStates>
+                {
+                    new PortStates(new TesterPxResultParametersPort(Ports.K1), true),
+                    new PortStates(new TesterPxResultParametersPort(Ports.K02), true),
+                    new PortStates(new TesterPxResultParametersPort(Ports.Buzzer), true)
+                });
+                controller.SetState(new TesterPxResultParametersPort(Ports.K02), false);
+
+                Assert.Equal(new[] { (0, 6), (0xFF, 22) }, board.PortsOn.Select(p => ((int)p.Item1, (int)p.Item2)).OrderBy(p => p));
+                Assert.Equal(new[] { true, false, true },
+                    controller.GetGroupStates(new[] { Ports.K1, Ports.K02, Ports.Buzzer }.Select(p => (ResultParametersPort)new TesterPxResultParametersPort(p)).ToList()).Select(s => s.State));
+                controller.ClearAll();
+                Assert.Empty(board.PortsOn);
+                controller.CloseAccess(null);
+            }
+        }
+
+        [Fact]
+        public void SerialNumberCoefficientsWorkTimeAndEepromGoThroughTheBoard()
+        {
+            using (var pair = new PtyPair())
+            using (var board = Board(pair))
+            {
+                board.WorkTimeMs = 3723004;
+                var controller = Controller(pair);
+
+                controller.SetSerialNumber("PX0042");
+                controller.SetCoefficients(3, 1.5, -0.25);
+                controller.GetCoefficients(3, out var a, out var b);
+                var eeprom = Enumerable.Range(0, 1024).Select(i => (byte)(i * 7)).ToList();
+                controller.EepromSend(eeprom);
+
+                Assert.Equal("PX0042", board.SerialNumber);
+                var found = controller.ObtainDeviceDiscoveryParameters();
+                Assert.Equal(("PX0042", "v1.05Us"), (found.SerialNumber, found.SoftwareVersion));
+                Assert.Equal((1.5, -0.25), (a, b));
+                Assert.Equal(new TimeSpan(0, 1, 2, 3, 4), controller.GetWorkTime());
+                Assert.Equal(eeprom, board.Eeprom);
+                Assert.Equal(eeprom, controller.EepromRead());
+                controller.CloseAccess(null);
+            }
+        }
+
+        [Fact]
+        public void BoardInBootloaderFailsTheTestWithNeedUpdate()
+        {
+            using (var pair = new PtyPair())
+            using (var board = Board(pair, "TesterPxDevice v1.0Btl"))
+            {
+                var controller = Controller(pair);
+
+                var test = controller.TestOpenedController();
+
+                Assert.False(test.TestResult);
+                Assert.Equal(new DeviceNeedUpdateException(controller.Device).Message, test.TestMessage);
+                controller.CloseAccess(null);
+            }
+        }
+
+        [Theory]
+        [InlineData(0x07, typeof(I2CErrorException))]
+        [InlineData(0x08, typeof(AdcErrorException))]
+        [InlineData(0x09, typeof(OneWireErrorException))]
+        [InlineData(0x0A, typeof(MemoryCrcErrorException))]
+        [InlineData(0x0B, typeof(StabilisationErrorException))]
+        [InlineData(0x0C, typeof(ProgramErrorException))]
+        [InlineData(0x0D, typeof(SupplyErrorException))]
+        [InlineData(0x21, typeof(AnswerIncorrectException))]
+        public void StatusCodesOfTheBoardBecomeTheirExceptions(int status, Type expected)
+        {
+            using (var pair = new PtyPair())
+            using (var board = Board(pair))
+            {
+                var controller = Controller(pair);
+                board.Fault = (byte)status;
+
+                Assert.IsType(expected, Record.Exception(() => controller.ClearAll()));
+                // A status frame where a longer answer was expected is decoded the same way.
+                Assert.IsType(expected, Record.Exception(() => controller.SerialCommunication.GetSerialNumber()));
+                controller.CloseAccess(null);
+            }
+        }
+
+        [Fact]
+        public void SilentBoardGivesNoResponse()
+        {
+            using (var pair = new PtyPair())
+            {
+                var controller = Controller(pair);
+
+                Assert.IsType<NoResponseException>(Record.Exception(() => controller.SerialCommunication.GetSerialNumber()));
+                controller.CloseAccess(null);
+            }
+        }
+
+        [Fact]
+        public void PortsAreCheckedBeforeAnythingIsSwitched()
+        {
+            using (var pair = new PtyPair())
+            using (var board = Board(pair))
+            {
+                var controller = Controller(pair);
+                var k1 = new TesterPxResultParametersPort(Ports.K1);
+                k1.ResultParametersPortBlocked.Add(new TesterPxResultParametersPort(Ports.K2));
+                controller.SetState(new TesterPxResultParametersPort(Ports.K2), true);
+
+                Assert.Throws<InvalidOperationException>(() => controller.SetGroupStates(new List<PortStates> { new PortStates(new TesterPxResultParametersPort(Ports.K30), true), new PortStates(k1, true) }));
+                Assert.Throws<ArgumentOutOfRangeException>(() => controller.SetState(new TesterPxResultParametersPort(Ports.HvOc), true));
+                Assert.Equal(new[] { ((byte)0, (byte)7) }, board.PortsOn);
+                controller.SetState(k1, false);
+                Assert.Equal(new[] { ((byte)0, (byte)7) }, board.PortsOn);
+                controller.CloseAccess(null);
+            }
+        }
+    }
+}

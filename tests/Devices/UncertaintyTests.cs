@@ -1,0 +1,98 @@
+using System;
+using System.Reflection;
+using Telbetor.Devices;
+using Telbetor.Devices.Measurements;
+using Telbetor.Devices.Measurments.Enums;
+using Xunit;
+
+namespace Telbetor.Tests.Devices
+{
+    /// <summary>
+    /// The instruments' uncertainty tables: a reading and a function give range, resolution,
+    /// intrinsic error and the two standard uncertainties (resolution / 2√3, error / √3, or error / 2
+    /// for the calibrators). Expected values are worked out by hand from each table's row.
+    /// </summary>
+    [Collection("Devices")]
+    public class UncertaintyTests
+    {
+        private static UncertaintyOfMeasurementResult Table(string table, MeasurementFunction function, double reading)
+        {
+            try
+            {
+                return (UncertaintyOfMeasurementResult)typeof(UncertaintyOfMeasurement).GetMethod(table).Invoke(null, new object[] { reading, function });
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        /// <param name="sigmas">"3": error / √3, "2": error / 2 (calibrators), "-": error / √3 and no
+        /// resolution part (decades).</param>
+        [Theory]
+        // The first row that contains the reading wins: 1.5 skips 0..0.4 and 0.4..0.8.
+        [InlineData("UncertaintyMMR640", MeasurementFunction.MeasureResistance, 1.5, 2, 0.0002, 0.04 * 1.5 + 2e-4 * 2, "3")]
+        [InlineData("UncertaintyOfRN1PS", MeasurementFunction.GenerateResistance, 10, 20, 0.0001, 0.04 * 10 + 1.3e-4 * 20, "-")]
+        [InlineData("UncertaintyOfCalmetC300", MeasurementFunction.GenerateVoltageAc, 1.0, 6, 0.001, 3e-4 * 1 + 5e-4, "2")]
+        [InlineData("UncertaintyOfFluke5520A", MeasurementFunction.GenerateVoltageDc, 5, 11, 1e-15, 1.4e-4 * 5 + 1.4e-5, "3")]
+        [InlineData("UncertaintyOfFluke5502A", MeasurementFunction.GenerateVoltageDc, 100, 320, 1e-8, 4.3e-4 * 100 + 1.8e-6, "2")]
+        // Named instruments: % of reading plus a share of the resolution (digits).
+        [InlineData("UncertaintyOfCalmetC101", MeasurementFunction.GenerateVoltageAc, 0.05, 0.1, 0.03e-3, 0.004 * 0.05 + 0.5 * 0.03e-3, "2")]
+        [InlineData("UncertaintyOfCalmetC101", MeasurementFunction.GenerateVoltageAc, 0.1, 0.1, 0.03e-3, 0.004 * 0.1 + 0.5 * 0.03e-3, "2")]
+        [InlineData("UncertaintyOfCalmetC101", MeasurementFunction.GenerateCurrentDc, 5, 12, 300e-6, 0.003 * 5 + 0.05 * 300e-6, "2")]
+        [InlineData("UncertaintyOfCalmetC101", MeasurementFunction.GenerateFrequency, 50e3, 60e3, 0.01, 1e-4 * 50e3 + 0.01, "2")]
+        [InlineData("UncertaintyFluke8845", MeasurementFunction.MeasureCurrentAc, 1.0, 2, 100e-9, 0.002 * 1 + 0.5 * 100e-9 + 0.0055 * 1, "3")]
+        [InlineData("UncertaintyFluke8845", MeasurementFunction.MeasureResistance, 1000, 2e3, 1e-3, 0.0005 * 1000 + 0.2 * 1e-3, "3")]
+        [InlineData("UncertaintyFluke8845", MeasurementFunction.MeasureFrequency, 1000, 2e3, 10e-3, 1e-4 * 1000 + 0.5 * 10e-3 + 0.0055 * 1000, "3")]
+        [InlineData("UncertaintyGwinstekGDM9061", MeasurementFunction.MeasureCurrentDc, 0.18, 0.2, 10e-9, 0.002 * 0.18 + 0.1 * 10e-9, "3")]
+        [InlineData("UncertaintyGwinstekGDM9061", MeasurementFunction.MeasureVoltageAc, 100, 200, 10e-3, 0.012 * 100 + 0.3 * 10e-3 + 0.0006 * 100, "3")]
+        [InlineData("UncertaintyGwinstekGDM9061", MeasurementFunction.MeasureResistance, 1e6, 2e6, 100, 0.003 * 1e6 + 0.16 * 100, "3")]
+        [InlineData("UncertaintyGwinstekGDM9061", MeasurementFunction.MeasureFrequency, 1000, 2e3, 10e-3, 0.0015 * 1000 + 0.1 * 10e-3, "3")]
+        // Meters of the device parts.
+        [InlineData("UncertaintySiglentSDM3065X", MeasurementFunction.MeasureVoltageDc, 10, 22, 1e-5, 0.003 + 0.008 + 0.0044, "3")]
+        [InlineData("UncertaintyMMR650", MeasurementFunction.MeasureResistance, 10000, 30000, 1, 100 + 0.02 * 30000, "3")]
+        [InlineData("UncertaintyMIC2ObvoLix", MeasurementFunction.MeasureIsulationResistance, 500000, double.NaN, 1000, 0.03 * 500000 + 8 * 1000, "3")]
+        [InlineData("UncertaintyMIC5050", MeasurementFunction.UnknowFunction, 10, 20, 0.05, 10 * 0.02 + 0.05 * 0.2, "3")]
+        [InlineData("UncertaintyCMP1010", MeasurementFunction.MeasureVoltageDc, 0.3, double.NaN, 1e-4, 0.005 * 0.3 + 5 * 1e-4, "3")]
+        // Short-circuit current: the row is chosen by the loop resistance 230 / I = 10 Ohm.
+        [InlineData("UncertaintyMPI520", MeasurementFunction.MeasureProspectiveShortCircuitCurrentLoopLPERCD, 23, 4, 100, 0.05 * 10 + 0.1, "3")]
+        [InlineData("UncertaintyMPI506", MeasurementFunction.MeasureProspectiveShortCircuitCurrentLoopLPERCD, 23, 40, 0.1, 0.03 * 10 + 0.05, "3")]
+        [InlineData("UncertaintyMZC304", MeasurementFunction.MeasureVoltageAc, 230, double.NaN, 0.1, 230 * 0.025, "3")]
+        [InlineData("UncertaintyPVM1020", MeasurementFunction.MeasureResistance, 500, 2000, 0.1, 0.01 * 500 + 0.03, "3")]
+        [InlineData("UncertaintyPVM1530", MeasurementFunction.MeasurePower, 1200, 2000, 0.1, 0.025 * 1200 + 0.05, "3")]
+        [InlineData("UncertaintyPQM700", MeasurementFunction.MeasureVoltageAcPq, 300, 400, 0.01, 300 * 0.004 + 0.2, "3")]
+        [InlineData("UncertaintyCMP1015PV", MeasurementFunction.MeasureVoltageAc, 230, double.NaN, 0.1, 230 * 0.012 + 5 * 0.1, "3")]
+        [InlineData("UncertaintyCMM11", MeasurementFunction.MeasureCapacity, 10e-9, double.NaN, 10e-12, 10e-9 * 0.05 + 35 * 10e-12, "3")]
+        [InlineData("UncertaintyCMP2000", MeasurementFunction.MeasureResistance, 1000, double.NaN, 1, 1000 * 0.01 + 5 * 1, "3")]
+        [InlineData("UncertaintyCMP402", MeasurementFunction.MeasureFrequency, 500, double.NaN, 0.1, 500 * 0.01 + 5 * 0.1, "3")]
+        [InlineData("UncertaintyTPPDKW083", MeasurementFunction.GenerateResistance, 2, 3, 0.0001, 1e-4 + 6e-4, "-")]
+        [InlineData("UncertaintyIRM1", MeasurementFunction.MeasureIrradiance, 0.5, 0.8, 0.0001, 0.08 * 0.5, "-")]
+        public void ReadingIsPlacedInItsRowAndItsUncertaintiesDerived(string table, MeasurementFunction function, double reading,
+            double range, double resolution, double error, string sigmas)
+        {
+            var result = Table(table, function, reading);
+
+            Assert.Equal(range, result.Range, 12);
+            Assert.Equal(resolution, result.ResolutionOnRange, 15);
+            Assert.Equal(error, result.IntrinsicError, 12);
+            Assert.Equal(sigmas == "2" ? error / 2 : error / Math.Sqrt(3), result.SigmaWw, 12);
+            Assert.Equal(sigmas == "-" ? double.NaN : resolution / (2 * Math.Sqrt(3)), result.SigmaWx, 15);
+        }
+
+        [Theory]
+        [InlineData("UncertaintyMMR640", MeasurementFunction.MeasureVoltageDc, 1.0, typeof(NotImplementedException))]
+        [InlineData("UncertaintyOfCalmetC101", MeasurementFunction.MeasureVoltageDc, 1.0, typeof(NotImplementedException))]
+        [InlineData("UncertaintyFluke8845", MeasurementFunction.GenerateVoltageDc, 1.0, typeof(NotImplementedException))]
+        [InlineData("UncertaintyGwinstekGDM9061", MeasurementFunction.MeasureCapacity, 1.0, typeof(NotImplementedException))]
+        [InlineData("UncertaintyMIC5050", MeasurementFunction.MeasureVoltageAc, 1.0, typeof(NotImplementedException))]
+        // A reading in no row of a function the table has.
+        [InlineData("UncertaintyOfCalmetC300", MeasurementFunction.GenerateVoltageAc, 0.59995, typeof(InvalidOperationException))]
+        [InlineData("UncertaintyFluke8845", MeasurementFunction.MeasureResistance, 200e6, typeof(InvalidOperationException))]
+        [InlineData("UncertaintyGwinstekGDM9061", MeasurementFunction.MeasureCurrentDc, 18e3, typeof(InvalidOperationException))]
+        [InlineData("UncertaintyOfCalmetC101", MeasurementFunction.GenerateVoltageAc, 0, typeof(InvalidOperationException))]
+        public void FunctionOrReadingATableLacksThrows(string table, MeasurementFunction function, double reading, Type expected)
+        {
+            Assert.IsType(expected, Record.Exception(() => Table(table, function, reading)));
+        }
+    }
+}

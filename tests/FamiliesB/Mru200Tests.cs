@@ -1,0 +1,74 @@
+using System.Text;
+using Stubs.Devices.MPI;
+using Telbetor.Devices;
+using Telbetor.Devices.Products.Communication.FS.Families.MRU200;
+using Telbetor.Devices.Products.Major.MRU.MRU120;
+using Telbetor.Devices.Products.Major.MRU.MRU200;
+using Xunit;
+
+namespace Telbetor.Tests.FamiliesB
+{
+    /// <summary>
+    /// The MRU-200 and MRU-120 speak the FS protocol of the MPI-520 (its stand-in, FsMeter, is
+    /// shared with the MPI tests); their products and coefficient maps are their own.
+    /// </summary>
+    public class Mru200Tests
+    {
+        private static ControlledDevice Join(Bench<FsMeter> bench, string model) => model == "MRU-200"
+            ? bench.Join(new MRU200(), new MRU200SerialController())
+            : bench.Join(new MRU120(), new MRU120SerialController());
+
+        [Theory]
+        [InlineData("MRU-200")]
+        [InlineData("MRU-120")]
+        public void EachMruOfTheFsLineIsIdentifiedAndItsControllerTested(string model)
+        {
+            using var bench = new Bench<FsMeter>(new FsMeter(model + " 1.02", 0x80));
+            bench.Meter.Files["SYSTEM/SERIAL"] = Encoding.ASCII.GetBytes("MR0200");
+            var mru = Join(bench, model);
+
+            var test = ((IControllerTestability)mru).TestOpenedController();
+            var found = ((IDiscoverableDeviceController)mru).ObtainDeviceDiscoveryParameters();
+
+            Assert.True(test.TestResult, test.TestMessage);
+            Assert.Equal((model, "MR0200", "1.02"), (found.DeviceName, found.SerialNumber, found.SoftwareVersion));
+        }
+
+        /// <summary>
+        /// Searching the ports, the MRU-200 controller takes any earth meter of the line (MRU or
+        /// GMG) and nothing else, and leaves the port closed.
+        /// </summary>
+        [Theory]
+        [InlineData("GMG-500 1.00", true)]
+        [InlineData("MPI-520 1.05", false)]
+        public void TheClosedControllerTestTakesOnlyEarthMeters(string identity, bool accepted)
+        {
+            using var bench = new Bench<FsMeter>(new FsMeter(identity, 0x80));
+            var mru = bench.Join(new MRU200(), new MRU200SerialController());
+
+            Assert.Equal(accepted, mru.TestClosedController().TestResult);
+            Assert.False(mru.Realizer.SerialPort.IsOpen);
+        }
+
+        [Theory]
+        [InlineData("MRU-200", 0x76)]
+        [InlineData("MRU-120", 118)]
+        public void CoefficientsStepsAndSerialNumberAreStoredInTheMeter(string model, int batterySlot)
+        {
+            using var bench = new Bench<FsMeter>(new FsMeter(model + " 1.02", 0x80));
+            var mru = Join(bench, model);
+            var calibration = (Telbetor.Devices.Products.Communication.FS.ICoefficientsKnobOperation)mru;
+
+            var index = calibration.GetMemoryLocation("COEF_BATTERY_R0_B");
+            calibration.SaveCoeffcients(index, 0.0125f, 96f);
+            calibration.LoadCoeffcients(ref index, out var a, out var b);
+            calibration.WriteCalibratedSteps((byte)CalibratedStepsEnum.GENERATOR);
+            calibration.SetSerialNumber("MR4711");
+
+            Assert.Equal((batterySlot, 0.0125f, 96f), ((int)index, a, b));
+            Assert.Equal(new[] { 0.0125f, 96f }, bench.Meter.Slots[(ushort)batterySlot].Take(2));
+            Assert.Equal(new byte[] { 0x04 }, bench.Meter.Files["SYSTEM/CALSTEPS"]);
+            Assert.Equal("MR4711", Encoding.ASCII.GetString(bench.Meter.Files["SYSTEM/SERIAL"]));
+        }
+    }
+}
