@@ -14,11 +14,15 @@ namespace Stubs.Devices.FamiliesA
 
         public Dictionary<byte, IbBoard> Boards { get; }
 
-        protected override int Handle(byte[] received)
+        /// <summary>
+        /// The length of the IB frame received begins with: 0 while it is incomplete, -1 when its
+        /// first byte starts no frame.
+        /// </summary>
+        public static int FrameLength(byte[] received)
         {
             if (received[0] != 0xAB || received.Length > 1 && received[1] != 0xCD)
             {
-                return 1;
+                return -1;
             }
             if (received.Length < 4)
             {
@@ -27,11 +31,17 @@ namespace Stubs.Devices.FamiliesA
             var length = received[2] | received[3] << 8;
             if (length < 9)
             {
-                return 1;
+                return -1;
             }
-            if (received.Length < length)
+            return received.Length < length ? 0 : length;
+        }
+
+        protected override int Handle(byte[] received)
+        {
+            var length = FrameLength(received);
+            if (length <= 0)
             {
-                return 0;
+                return -length;
             }
             if (CommandMeter.Crc(received, 0, length - 2) == BitConverter.ToUInt16(received, length - 2)
                 && Boards.TryGetValue(received[5], out var board))

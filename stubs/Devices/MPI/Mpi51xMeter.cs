@@ -61,22 +61,10 @@ namespace Stubs.Devices.MPI
 
         protected override int Handle(byte[] received)
         {
-            if (received[0] != 0xAB || received.Length > 1 && received[1] != 0xCD)
+            var length = FamiliesA.IbBoards.FrameLength(received);
+            if (length <= 0)
             {
-                return 1;
-            }
-            if (received.Length < 4)
-            {
-                return 0;
-            }
-            var length = received[2] | received[3] << 8;
-            if (length < 9)
-            {
-                return 1;
-            }
-            if (received.Length < length)
-            {
-                return 0;
+                return -length;
             }
             if (MpiCrc.Ends(MpiCrc.Ccitt, received, 0, length - 2) && received[4] == s_Computer)
             {
