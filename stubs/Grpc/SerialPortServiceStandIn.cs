@@ -1,6 +1,7 @@
 // Stand-in for the remote serial-port service: each client id holds one serial line of this
 // machine, opened as its device file; the settings are kept and reported back as the client set them.
 using System.Collections.Concurrent;
+using System.Runtime.InteropServices;
 using Google.Protobuf;
 using Grpc.Core;
 
@@ -14,7 +15,8 @@ namespace SerialPortGrpc
         public virtual Task<ListAvailableSerialPortsResponse> ListAvailableSerialPorts(Empty request, ServerCallContext context)
         {
             var response = new ListAvailableSerialPortsResponse();
-            response.Ports.AddRange(Directory.GetFiles("/dev", "ttyS*").Concat(Directory.GetFiles("/tmp", "tty*")).Where(File.Exists).OrderBy(x => x));
+            // The serial devices that the program lists on Linux (links made there to a socat pty too).
+            response.Ports.AddRange(new[] { "ttyS*", "ttyUSB*", "ttyACM*" }.SelectMany(pattern => Directory.GetFiles("/dev", pattern)).Where(File.Exists).OrderBy(x => x));
             return Task.FromResult(response);
         }
 
@@ -107,11 +109,14 @@ namespace SerialPortGrpc
         private sealed class Line : IDisposable
         {
             private readonly FileStream m_Stream;
+            private readonly Thread m_Reader;
+            private volatile bool m_Closing;
 
             public Line(string portName)
             {
                 m_Stream = new FileStream(portName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
-                new Thread(Receive) { IsBackground = true }.Start();
+                m_Reader = new Thread(Receive) { IsBackground = true };
+                m_Reader.Start();
             }
 
             public BlockingCollection<byte> Received { get; } = new BlockingCollection<byte>();
@@ -141,11 +146,19 @@ namespace SerialPortGrpc
             private void Receive()
             {
                 var buffer = new byte[256];
+                // Waits for data at most 50 ms at a time, so that Dispose stops the reader: one left
+                // blocked in Read would take the first bytes of the next client of the same port.
+                var line = new PollFd { Fd = (int)m_Stream.SafeFileHandle.DangerousGetHandle(), Events = 1 };
                 try
                 {
-                    int n;
-                    while ((n = m_Stream.Read(buffer, 0, buffer.Length)) > 0)
+                    int n = 1;
+                    while (!m_Closing && n > 0)
                     {
+                        if (poll(ref line, 1, 50) <= 0)
+                        {
+                            continue;
+                        }
+                        n = m_Stream.Read(buffer, 0, buffer.Length);
                         foreach (var b in buffer.Take(n))
                         {
                             Received.Add(b);
@@ -157,7 +170,23 @@ namespace SerialPortGrpc
                 }
             }
 
-            public void Dispose() => m_Stream.Dispose();
+            public void Dispose()
+            {
+                m_Closing = true;
+                m_Reader.Join();
+                m_Stream.Dispose();
+            }
+
+            [StructLayout(LayoutKind.Sequential)]
+            private struct PollFd
+            {
+                public int Fd;
+                public short Events;
+                public short Revents;
+            }
+
+            [DllImport("libc")]
+            private static extern int poll(ref PollFd fd, uint count, int timeout);
         }
     }
 }

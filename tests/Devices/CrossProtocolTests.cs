@@ -58,6 +58,8 @@ namespace Telbetor.Tests.Devices
                 Assert.Equal(new[] { (0, 6), (0xFF, 22) }, board.PortsOn.Select(p => ((int)p.Item1, (int)p.Item2)).OrderBy(p => p));
                 Assert.Equal(new[] { true, false, true },
                     controller.GetGroupStates(new[] { Ports.K1, Ports.K02, Ports.Buzzer }.Select(p => (ResultParametersPort)new TesterPxResultParametersPort(p)).ToList()).Select(s => s.State));
+                board.Voltages[2] = 3.25f;
+                Assert.Equal(3.25f, controller.GetVoltageScale(2));
                 controller.ClearAll();
                 Assert.Empty(board.PortsOn);
                 controller.CloseAccess(null);

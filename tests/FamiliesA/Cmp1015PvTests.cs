@@ -21,7 +21,8 @@ namespace Telbetor.Tests.FamiliesA
                 var cmp = new Cmp1015Pv { Realizer = new Cmp1015PvController() };
                 var readings = new List<string>();
                 var links = new List<bool>();
-                cmp.AttachCommunication(readings.Add, links.Add);
+                // A slow receiver of the reading: the ping returns only once the reading is handed on.
+                cmp.AttachCommunication(text => { Thread.Sleep(200); readings.Add(text); }, links.Add);
 
                 var found = cmp.Realizer.ObtainDeviceDiscoveryParameters();
 

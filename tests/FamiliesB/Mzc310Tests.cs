@@ -14,7 +14,7 @@ namespace Telbetor.Tests.FamiliesB
     {
         private static Bench<Mzc310Meter> Mzc310S(out MZC310S mzc)
         {
-            var bench = new Bench<Mzc310Meter>(new Mzc310Meter("MZC-310S 1.03", 0x1A0B, true));
+            var bench = new Bench<Mzc310Meter>(new Mzc310Meter("MZC-310S 1.03", 0xBEEF, true));
             mzc = bench.Join(new MZC310S(), new MZC310SSerialController());
             return bench;
         }
@@ -29,7 +29,7 @@ namespace Telbetor.Tests.FamiliesB
             var found = mzc.ObtainDeviceDiscoveryParameters();
 
             Assert.True(test.TestResult, test.TestMessage);
-            Assert.Equal(("MZC-310S", "310042", "1.03", "1A0B"), (found.DeviceName, found.SerialNumber, found.SoftwareVersion, mzc.Sum()));
+            Assert.Equal(("MZC-310S", "310042", "1.03", "BEEF"), (found.DeviceName, found.SerialNumber, found.SoftwareVersion, mzc.Sum()));
         }
 
         [Fact]

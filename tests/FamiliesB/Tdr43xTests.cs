@@ -12,7 +12,7 @@ namespace Telbetor.Tests.FamiliesB
         private static Bench<IbMeter> Tdr430(out TDR43X tdr)
         {
             var meter = new IbMeter();
-            meter.Boards[MeasBoard] = new IbMeter.Board { Identification = "TD00421020TDR430  2507", CalibrationDays = (42, 40) };
+            meter.Boards[MeasBoard] = new IbMeter.Board { Identification = "TD00421020TDR430 2507 ", CalibrationDays = (42, 40) };
             var bench = new Bench<IbMeter>(meter);
             var product = new TDR43X { Controller = new TDR43XSerialController() };
             tdr = bench.Join(product, product.Realizer);
@@ -28,7 +28,7 @@ namespace Telbetor.Tests.FamiliesB
             var found = tdr.ObtainDeviceDiscoveryParameters();
 
             Assert.True(test.TestResult, test.TestMessage);
-            Assert.Equal(("TDR430", "TD0042", "1.02"), (found.DeviceName, found.SerialNumber, found.SoftwareVersion));
+            Assert.Equal(("TDR430", "TD0042", "1.02", "2507"), (found.DeviceName, found.SerialNumber, found.SoftwareVersion, found.HardwareVersion));
         }
 
         [Fact]

@@ -4,8 +4,11 @@
 // own address and ignores requests for other modules. Orders: 'V' identification, 'C' all ports
 // off, 'S' count (address, port, state)... switch ports, 'G' count (address, port)... port states
 // (one byte each), "msg" / "mss" serial number, "mcg" / "mcs" range and two coefficients (floats),
-// 't' work time in ms, "mes" / "meg" index a 128-byte half page of its EEPROM. Orders that change nothing else are confirmed by a status frame (one byte:
-// 0x06 ACK); while the board is in a fault state every order gets that fault's status code.
+// 't' work time in ms, "mes" / "meg" index a 128-byte half page of its EEPROM, 'A' selector the
+// voltage it measures there (not scaled and scaled, two floats; this board has no scale of its own,
+// so both are the voltage it holds). Orders that change nothing else are confirmed by a status
+// frame (one byte: 0x06 ACK); while the board is in a fault state every order gets that fault's
+// status code.
 using System.Text;
 
 namespace Stubs.Devices.Devices
@@ -34,6 +37,11 @@ namespace Stubs.Devices.Devices
         public uint WorkTimeMs { get; set; }
 
         public byte[] Eeprom { get; } = new byte[1024];
+
+        /// <summary>
+        /// Voltage measured by selector (the mask or temperature byte of 'A').
+        /// </summary>
+        public Dictionary<byte, float> Voltages { get; } = new Dictionary<byte, float>();
 
         /// <summary>
         /// Status code the board answers every order with while it has this fault (0x07 I2C,
@@ -109,6 +117,11 @@ namespace Stubs.Devices.Devices
             else if (order == "meg")
             {
                 Answer(Eeprom.Skip(received[5] * 128).Take(128).ToArray());
+            }
+            else if (order[0] == 'A')
+            {
+                var volts = BitConverter.GetBytes(Voltages.TryGetValue(received[3], out var held) ? held : 0);
+                Answer(volts.Concat(volts).ToArray());
             }
             else if (order[0] == 't')
             {

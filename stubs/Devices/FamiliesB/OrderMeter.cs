@@ -4,7 +4,6 @@
 // text, 'o' address(lo, hi) reads a memory word, 'z' address(lo, hi) byte byte writes it (ACK
 // 0x06); the families add their own orders. Answers carry the same CRC unless the order expects a
 // bare confirmation byte.
-using System.Text;
 using Stubs.Devices.Devices;
 
 namespace Stubs.Devices.FamiliesB
@@ -68,7 +67,7 @@ namespace Stubs.Devices.FamiliesB
             switch ((char)order[0])
             {
                 case 'V':
-                    return Sealed(Encoding.ASCII.GetBytes(Identification));
+                    return Sealed(Identification.Select(c => (byte)c).ToArray());
                 case 'o':
                     return Sealed(Memory[address], Memory[address + 1]);
                 case 'z':

@@ -128,7 +128,7 @@ public abstract class Cmp1015PvController<TFrameDecoder, TFrameBuilder> : Parame
 
         Measurements.AddToContainer(IdValueEnum.ID_VALUE_FLOAT_MAIN_VALUE, value);
         Measurements.AddToContainer(IdValueEnum.ID_VALUE_UINT8_KNOB_POSITION, (byte)function);
-        _frameReceived.TrySetResult(true);
         _measureObtained?.Invoke(_decoder.ToText(function, value));
+        _frameReceived.TrySetResult(true);
     }
 }
