@@ -1,7 +1,5 @@
 // Base of the serial device stand-ins: reads what the program sends on its end of the line and
 // answers each complete request as the device's protocol requires.
-using System.Runtime.InteropServices;
-
 namespace Stubs.Devices
 {
     public abstract class SerialDevice : IDisposable
@@ -42,15 +40,13 @@ namespace Stubs.Devices
         private void Run()
         {
             var buffer = new byte[4096];
-            // The reader waits for data at most 50 ms at a time, so that Dispose can stop it before
-            // the line is closed: a read left blocked on a closed descriptor is restarted by the
-            // runtime's signals on whatever file reuses that number, such as the next stand-in's line.
-            var line = new PollFd { Fd = (int)m_Line.SafeFileHandle.DangerousGetHandle(), Events = 1 };
             try
             {
                 while (!m_Stopping)
                 {
-                    if (poll(ref line, 1, 50) <= 0)
+                    // At most 50 ms at a time, so that Dispose stops the reader before the line is
+                    // closed.
+                    if (!LinePoll.Wait(m_Line, 50))
                     {
                         continue;
                     }
@@ -87,16 +83,5 @@ namespace Stubs.Devices
             m_Thread?.Join();
             m_Line?.Dispose();
         }
-
-        [StructLayout(LayoutKind.Sequential)]
-        private struct PollFd
-        {
-            public int Fd;
-            public short Events;
-            public short Revents;
-        }
-
-        [DllImport("libc")]
-        private static extern int poll(ref PollFd fd, uint count, int timeout);
     }
 }

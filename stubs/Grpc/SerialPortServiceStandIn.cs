@@ -1,9 +1,9 @@
 // Stand-in for the remote serial-port service: each client id holds one serial line of this
 // machine, opened as its device file; the settings are kept and reported back as the client set them.
 using System.Collections.Concurrent;
-using System.Runtime.InteropServices;
 using Google.Protobuf;
 using Grpc.Core;
+using Stubs.Devices;
 
 namespace SerialPortGrpc
 {
@@ -146,15 +146,14 @@ namespace SerialPortGrpc
             private void Receive()
             {
                 var buffer = new byte[256];
-                // Waits for data at most 50 ms at a time, so that Dispose stops the reader: one left
-                // blocked in Read would take the first bytes of the next client of the same port.
-                var line = new PollFd { Fd = (int)m_Stream.SafeFileHandle.DangerousGetHandle(), Events = 1 };
                 try
                 {
                     int n = 1;
                     while (!m_Closing && n > 0)
                     {
-                        if (poll(ref line, 1, 50) <= 0)
+                        // At most 50 ms at a time, so that Dispose stops the reader: one left blocked
+                        // in Read would take the first bytes of the next client of the same port.
+                        if (!LinePoll.Wait(m_Stream, 50))
                         {
                             continue;
                         }
@@ -176,17 +175,6 @@ namespace SerialPortGrpc
                 m_Reader.Join();
                 m_Stream.Dispose();
             }
-
-            [StructLayout(LayoutKind.Sequential)]
-            private struct PollFd
-            {
-                public int Fd;
-                public short Events;
-                public short Revents;
-            }
-
-            [DllImport("libc")]
-            private static extern int poll(ref PollFd fd, uint count, int timeout);
         }
     }
 }
