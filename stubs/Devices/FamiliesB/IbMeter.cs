@@ -3,7 +3,8 @@
 // AB CD, its whole length (16 bits, low byte first), sender, receiver, order, arguments and the CRC
 // of all before it; a board answers with the addresses swapped, the order echoed and: 'V' its
 // identification (serial 0-5, version 6-8, mode 9 - 'B' in the bootloader -, model 10-16,
-// hardware 18-21, on the TDR-43x 17-20), 'm' its measurement records (16-bit id, low byte first, and the value in the
+// hardware 18-21, on the TDR-43x 17-20), 'm' its measurement records (16-bit id, low byte
+// first, and the value in the
 // width the id's top hex digit gives), 'g' start size column a slice of one column of its last
 // measurement series (start in values, size in bytes), 'o' address a memory word, 'U' offset size
 // a slice of its setup block, and ACK 0x06 to 'z' address word (memory write), 'E' event records
