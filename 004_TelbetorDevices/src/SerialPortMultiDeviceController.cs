@@ -27,31 +27,7 @@ public abstract class SerialPortMultiDeviceController<TSerialPortCommunication, 
     /// Opens the port named in the settings and tests the device only if that succeeded. The port
     /// is closed afterwards whatever the outcome, and failures come back in the result.
     /// </summary>
-    public virtual ControllerTestResult TestClosedController()
-    {
-        var testResult = new ControllerTestResult();
-        try
-        {
-            SerialPort.PortName = ControllerSettings.PortName;
-            testResult.TestResult = InitializeSerialPort();
-            if (testResult.TestResult)
-            {
-                testResult = TestOpenedController();
-            }
-        }
-        catch (Exception exception)
-        {
-            testResult.TestMessage = exception.Message;
-            testResult.TestResult = false;
-        }
-
-        if (SerialPort.IsOpen)
-        {
-            SerialPort.Close();
-        }
-
-        return testResult;
-    }
+    public virtual ControllerTestResult TestClosedController() => TestClosedPort(TestOpenedController);
 
     public ControllerTestResult TestClosedControllerInBackground() =>
         RunInBackground(TestClosedController, Resources.M_TestingDeviceControllerSettings);
@@ -66,19 +42,6 @@ public abstract class SerialPortMultiDeviceController<TSerialPortCommunication, 
     /// Without a background procedure controller (access not opened through a user interface) the
     /// work runs at once on the calling thread.
     /// </summary>
-    private TResult RunInBackground<TResult>(Func<TResult> work, string message)
-    {
-        if (BackgroundProcedureController is null)
-        {
-            return work();
-        }
-
-        var result = default(TResult);
-        BackgroundProcedureController.Run(() =>
-        {
-            result = work();
-            return null;
-        }, message);
-        return result;
-    }
+    protected override TResult RunInBackground<TResult>(Func<TResult> work, string message) =>
+        BackgroundProcedureController is null ? work() : base.RunInBackground(work, message);
 }

@@ -368,26 +368,7 @@ namespace Telbetor.Devices.Products.Communication.FS
 
         #region Test, discovery, autodetection
 
-        public virtual ControllerTestResult TestClosedController()
-        {
-            var testResult = new ControllerTestResult();
-            try
-            {
-                SerialPort.PortName = ControllerSettings.PortName;
-                testResult.TestResult = InitializeSerialPort();
-                if (testResult.TestResult)
-                {
-                    testResult = TestOpenedController();
-                }
-            }
-            catch (Exception exception)
-            {
-                testResult.TestMessage = exception.Message;
-                testResult.TestResult = false;
-            }
-            if (SerialPort.IsOpen) { SerialPort.Close(); }
-            return testResult;
-        }
+        public virtual ControllerTestResult TestClosedController() => TestClosedPort(TestOpenedController);
 
         /// <summary>
         /// Passes when the name the meter reports, without dashes, contains Device.Name without
@@ -395,38 +376,17 @@ namespace Telbetor.Devices.Products.Communication.FS
         /// </summary>
         public virtual ControllerTestResult TestOpenedController()
         {
-            var testResult = new ControllerTestResult();
-            try
-            {
-                string deviceName = SerialCommunication.ObtainDeviceName();
-                if (deviceName.Length > 0 && deviceName.Replace("-", string.Empty).Contains(Device.Name.Replace("-", string.Empty)))
-                {
-                    testResult.TestMessage = string.Format(CultureInfo.InvariantCulture, "{0} {1}", DevicesResources.M_ConnectionSetWith, deviceName);
-                    testResult.TestResult = true;
-                }
-            }
-            catch (Exception exception)
-            {
-                testResult.TestMessage = exception.Message;
-                testResult.TestResult = false;
-            }
+            var testResult = TestReportedName(ObtainDeviceName,
+                deviceName => deviceName.Replace("-", string.Empty).Contains(Device.Name.Replace("-", string.Empty)));
             SerialPort.SetBusyPortName(Device.Name, SerialPort.PortName, testResult.TestResult);
             return testResult;
         }
 
-        public ControllerTestResult TestClosedControllerInBackground()
-        {
-            var result = new ControllerTestResult();
-            BackgroundProcedureController.Run(() => { result = TestClosedController(); return null; }, DevicesResources.M_TestingDeviceControllerSettings);
-            return result;
-        }
+        public ControllerTestResult TestClosedControllerInBackground() =>
+            RunInBackground(TestClosedController, DevicesResources.M_TestingDeviceControllerSettings);
 
-        public ControllerTestResult TestOpenedControllerInBackground()
-        {
-            var result = new ControllerTestResult();
-            BackgroundProcedureController.Run(() => { result = TestOpenedController(); return null; }, DevicesResources.M_TestingDeviceControllerSettings);
-            return result;
-        }
+        public ControllerTestResult TestOpenedControllerInBackground() =>
+            RunInBackground(TestOpenedController, DevicesResources.M_TestingDeviceControllerSettings);
 
         public string ObtainDeviceName()
         {
@@ -439,61 +399,18 @@ namespace Telbetor.Devices.Products.Communication.FS
         /// </summary>
         public virtual DeviceDiscoveryResult ObtainDeviceDiscoveryParameters()
         {
-            var result = new DeviceDiscoveryResult();
-            try
+            return DiscoverByName(() =>
             {
-                string name = SerialCommunication.ObtainDeviceName();
+                string name = ObtainDeviceName();
                 int zero = name.IndexOf('\0');
-                name = zero >= 0 ? name.Substring(0, zero) : name;
-                int space = name.IndexOf(' ');
-                if (space > 0)
-                {
-                    result.SoftwareVersion = name.Substring(space + 1);
-                    name = name.Substring(0, space);
-                }
-                result.DeviceName = name;
-                result.SerialNumber = ObtainSerialNumber();
-                result.OperationResult = true;
-            }
-            catch (Exception exception)
-            {
-                result.OperationResult = false;
-                result.ErrorMessage = exception.Message;
-            }
-            return result;
+                return zero >= 0 ? name.Substring(0, zero) : name;
+            }, ObtainSerialNumber);
         }
 
-        public DeviceDiscoveryResult ObtainDeviceDiscoveryParametersInBackground()
-        {
-            var result = new DeviceDiscoveryResult();
-            BackgroundProcedureController.Run(() => { result = ObtainDeviceDiscoveryParameters(); return null; }, DevicesResources.M_GettingDeviceAdditionalInformations);
-            return result;
-        }
+        public DeviceDiscoveryResult ObtainDeviceDiscoveryParametersInBackground() =>
+            RunInBackground(ObtainDeviceDiscoveryParameters, DevicesResources.M_GettingDeviceAdditionalInformations);
 
-        /// <summary>
-        /// Tries the ports one by one, the current one first, until TestClosedController passes;
-        /// otherwise the port name in the settings is put back.
-        /// </summary>
-        public bool AutoDetectSettings(BackgroundWorker worker)
-        {
-            if (SerialPort.IsOpen && !SerialPort.Close())
-            {
-                return false;
-            }
-            string currentPortName = ControllerSettings.PortName;
-            var portNames = SerialPortHelpers.GetPortNames().OrderBy(x => x == currentPortName ? 0 : 1).ToList();
-            for (int i = 0; i < portNames.Count && !worker.CancellationPending; i++)
-            {
-                worker.ReportProgress((i + 1) * 100 / portNames.Count, string.Format(CultureInfo.InvariantCulture, "{0}, [{1}/{2}]", portNames[i], i + 1, portNames.Count));
-                ControllerSettings.PortName = portNames[i];
-                if (TestClosedController().TestResult)
-                {
-                    return true;
-                }
-            }
-            ControllerSettings.PortName = currentPortName;
-            return false;
-        }
+        public bool AutoDetectSettings(BackgroundWorker worker) => DetectPort(worker, TestClosedController);
 
         #endregion
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Globalization;
 using System.Linq;
 using Telbetor.Devices.Measurements;
 using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530;
@@ -166,26 +165,7 @@ public abstract class ModBUSDeviceSerialController<TSerialPortCommunication, TFr
 
     #region Test, discovery, autodetection
 
-    public virtual ControllerTestResult TestClosedController()
-    {
-        var testResult = new ControllerTestResult();
-        try
-        {
-            SerialPort.PortName = ControllerSettings.PortName;
-            testResult.TestResult = InitializeSerialPort();
-            if (testResult.TestResult)
-            {
-                testResult = TestOpenedController();
-            }
-        }
-        catch (Exception exception)
-        {
-            testResult.TestMessage = exception.Message;
-            testResult.TestResult = false;
-        }
-        if (SerialPort.IsOpen) { SerialPort.Close(); }
-        return testResult;
-    }
+    public virtual ControllerTestResult TestClosedController() => TestClosedPort(TestOpenedController);
 
     /// <summary>
     /// Passes when the name the meter reports contains Device.Name, both taken without dashes and
@@ -193,38 +173,17 @@ public abstract class ModBUSDeviceSerialController<TSerialPortCommunication, TFr
     /// </summary>
     public virtual ControllerTestResult TestOpenedController()
     {
-        var testResult = new ControllerTestResult();
-        try
-        {
-            string deviceName = ObtainDeviceName();
-            if (deviceName.Length > 0 && deviceName.Replace("-", string.Empty).ToUpper().Contains(Device.Name.Replace("-", string.Empty).ToUpper()))
-            {
-                testResult.TestMessage = string.Format(CultureInfo.InvariantCulture, "{0} {1}", DevicesResources.M_ConnectionSetWith, deviceName);
-                testResult.TestResult = true;
-            }
-        }
-        catch (Exception exception)
-        {
-            testResult.TestMessage = exception.Message;
-            testResult.TestResult = false;
-        }
+        var testResult = TestReportedName(ObtainDeviceName,
+            deviceName => deviceName.Replace("-", string.Empty).ToUpper().Contains(Device.Name.Replace("-", string.Empty).ToUpper()));
         SerialPort.SetBusyPortName(Device.Name, SerialPort.PortName, testResult.TestResult);
         return testResult;
     }
 
-    public ControllerTestResult TestClosedControllerInBackground()
-    {
-        var result = new ControllerTestResult();
-        BackgroundProcedureController.Run(() => { result = TestClosedController(); return null; }, DevicesResources.M_TestingDeviceControllerSettings);
-        return result;
-    }
+    public ControllerTestResult TestClosedControllerInBackground() =>
+        RunInBackground(TestClosedController, DevicesResources.M_TestingDeviceControllerSettings);
 
-    public ControllerTestResult TestOpenedControllerInBackground()
-    {
-        var result = new ControllerTestResult();
-        BackgroundProcedureController.Run(() => { result = TestOpenedController(); return null; }, DevicesResources.M_TestingDeviceControllerSettings);
-        return result;
-    }
+    public ControllerTestResult TestOpenedControllerInBackground() =>
+        RunInBackground(TestOpenedController, DevicesResources.M_TestingDeviceControllerSettings);
 
     public string ObtainDeviceName()
     {
@@ -234,61 +193,12 @@ public abstract class ModBUSDeviceSerialController<TSerialPortCommunication, TFr
     /// <summary>
     /// Text after the first space of the reported name is the software version.
     /// </summary>
-    public virtual DeviceDiscoveryResult ObtainDeviceDiscoveryParameters()
-    {
-        var result = new DeviceDiscoveryResult();
-        try
-        {
-            string name = ObtainDeviceName();
-            int space = name.IndexOf(' ');
-            if (space > 0)
-            {
-                result.SoftwareVersion = name.Substring(space + 1);
-                name = name.Substring(0, space);
-            }
-            result.DeviceName = name;
-            result.SerialNumber = GetSerialNumber();
-            result.OperationResult = true;
-        }
-        catch (Exception exception)
-        {
-            result.OperationResult = false;
-            result.ErrorMessage = exception.Message;
-        }
-        return result;
-    }
+    public virtual DeviceDiscoveryResult ObtainDeviceDiscoveryParameters() => DiscoverByName(ObtainDeviceName, GetSerialNumber);
 
-    public DeviceDiscoveryResult ObtainDeviceDiscoveryParametersInBackground()
-    {
-        var result = new DeviceDiscoveryResult();
-        BackgroundProcedureController.Run(() => { result = ObtainDeviceDiscoveryParameters(); return null; }, DevicesResources.M_GettingDeviceAdditionalInformations);
-        return result;
-    }
+    public DeviceDiscoveryResult ObtainDeviceDiscoveryParametersInBackground() =>
+        RunInBackground(ObtainDeviceDiscoveryParameters, DevicesResources.M_GettingDeviceAdditionalInformations);
 
-    /// <summary>
-    /// Tries the ports one by one, the current one first, until TestClosedController passes;
-    /// otherwise the port name in the settings is put back.
-    /// </summary>
-    public bool AutoDetectSettings(BackgroundWorker worker)
-    {
-        if (SerialPort.IsOpen && !SerialPort.Close())
-        {
-            return false;
-        }
-        string currentPortName = ControllerSettings.PortName;
-        var portNames = SerialPortHelpers.GetPortNames().OrderBy(x => x == currentPortName ? 0 : 1).ToList();
-        for (int i = 0; i < portNames.Count && !worker.CancellationPending; i++)
-        {
-            worker.ReportProgress((i + 1) * 100 / portNames.Count, string.Format(CultureInfo.InvariantCulture, "{0}, [{1}/{2}]", portNames[i], i + 1, portNames.Count));
-            ControllerSettings.PortName = portNames[i];
-            if (TestClosedController().TestResult)
-            {
-                return true;
-            }
-        }
-        ControllerSettings.PortName = currentPortName;
-        return false;
-    }
+    public bool AutoDetectSettings(BackgroundWorker worker) => DetectPort(worker, TestClosedController);
 
     #endregion
 }

@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Devices.Properties;
@@ -94,88 +93,24 @@ public abstract class LoRaSerialController<TSerialPortCommunication, TFrameBuild
         return result;
     }
 
-    public DeviceDiscoveryResult ObtainDeviceDiscoveryParametersInBackground()
-    {
-        var result = new DeviceDiscoveryResult();
-        BackgroundProcedureController.Run(() =>
-        {
-            result = ObtainDeviceDiscoveryParameters();
-            return null;
-        }, Resources.M_GettingDeviceAdditionalInformations);
-        return result;
-    }
+    public DeviceDiscoveryResult ObtainDeviceDiscoveryParametersInBackground() =>
+        RunInBackground(ObtainDeviceDiscoveryParameters, Resources.M_GettingDeviceAdditionalInformations);
 
     /// <summary>
     /// Opens the port by the controller settings, tests the link and closes the port again.
     /// </summary>
-    public ControllerTestResult TestClosedController()
-    {
-        var testResult = new ControllerTestResult();
-        try
-        {
-            SerialPort.PortName = ControllerSettings.PortName;
-            testResult.TestResult = InitializeSerialPort();
-            if (testResult.TestResult)
-            {
-                testResult = TestOpenedController();
-            }
-        }
-        catch (Exception exception)
-        {
-            testResult.TestMessage = exception.Message;
-            testResult.TestResult = false;
-        }
-
-        if (SerialPort.IsOpen) { SerialPort.Close(); }
-
-        return testResult;
-    }
+    public ControllerTestResult TestClosedController() => TestClosedPort(TestOpenedController);
 
     /// <summary>
     /// The link works when the module answers the version query with a value.
     /// </summary>
-    public ControllerTestResult TestOpenedController()
-    {
-        var testResult = new ControllerTestResult();
-        try
-        {
-            var deviceName = ObtainDeviceName();
-            if (deviceName.Length > 0)
-            {
-                testResult.TestMessage = string.Format(CultureInfo.InvariantCulture, "{0} {1}", Resources.M_ConnectionSetWith, deviceName);
-                testResult.TestResult = true;
-            }
-        }
-        catch (Exception exception)
-        {
-            testResult.TestMessage = exception.Message;
-            testResult.TestResult = false;
-        }
+    public ControllerTestResult TestOpenedController() => TestReportedName(ObtainDeviceName, deviceName => true);
 
-        return testResult;
-    }
+    public ControllerTestResult TestClosedControllerInBackground() =>
+        RunInBackground(TestClosedController, Resources.M_TestingDeviceControllerSettings);
 
-    public ControllerTestResult TestClosedControllerInBackground()
-    {
-        var result = new ControllerTestResult();
-        BackgroundProcedureController.Run(() =>
-        {
-            result = TestClosedController();
-            return null;
-        }, Resources.M_TestingDeviceControllerSettings);
-        return result;
-    }
-
-    public ControllerTestResult TestOpenedControllerInBackground()
-    {
-        var result = new ControllerTestResult();
-        BackgroundProcedureController.Run(() =>
-        {
-            result = TestOpenedController();
-            return null;
-        }, Resources.M_TestingDeviceControllerSettings);
-        return result;
-    }
+    public ControllerTestResult TestOpenedControllerInBackground() =>
+        RunInBackground(TestOpenedController, Resources.M_TestingDeviceControllerSettings);
 
     /// <summary>
     /// The value of a query answer: the text after '=' of its first line other than "OK". An
