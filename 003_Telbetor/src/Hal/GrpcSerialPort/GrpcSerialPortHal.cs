@@ -410,16 +410,7 @@ namespace Telbetor.Hal.GrpcSerialPort
         /// </summary>
         public bool ReadTo(string value, int lines, int inputBufferStartIndex)
         {
-            var pattern = Encoding.ASCII.GetBytes(value);
-            var found = 0;
-            return ReadTo(data =>
-            {
-                if (data.Length >= pattern.Length && data.Skip(data.Length - pattern.Length).SequenceEqual(pattern))
-                {
-                    found++;
-                }
-                return found >= lines;
-            }, inputBufferStartIndex);
+            return ReadTo(SerialPortMultiPlatform.EndsWith(value, lines), inputBufferStartIndex);
         }
         public bool Write(int numberOfBytesToWrite)
         {

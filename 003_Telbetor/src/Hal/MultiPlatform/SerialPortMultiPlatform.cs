@@ -219,16 +219,24 @@ public class SerialPortMultiPlatform : ISerialPortHal, IDisposable
     /// </summary>
     public bool ReadTo(string value, int lines, int inputBufferStartIndex)
     {
+        return ReadTo(EndsWith(value, lines), inputBufferStartIndex);
+    }
+
+    /// <summary>
+    /// The predicate of ReadTo(string, ...), here and in GrpcSerialPortHal.
+    /// </summary>
+    internal static Func<byte[], bool> EndsWith(string value, int lines)
+    {
         var pattern = Encoding.ASCII.GetBytes(value);
         var found = 0;
-        return ReadTo(data =>
+        return data =>
         {
             if (data.Length >= pattern.Length && data.Skip(data.Length - pattern.Length).SequenceEqual(pattern))
             {
                 found++;
             }
             return found >= lines;
-        }, inputBufferStartIndex);
+        };
     }
 
     /// <summary>
