@@ -6,6 +6,7 @@
 // floats of two registers, most significant byte first. A frame for another slave or with a wrong CRC
 // is ignored; a register outside the map is answered with exception 2.
 using System.Text;
+using Stubs.Devices.MPI;
 
 namespace Stubs.Devices.MIC
 {
@@ -37,7 +38,7 @@ namespace Stubs.Devices.MIC
             {
                 return 0;
             }
-            if (r[0] != Slave || Crc(r, length - 2) != (r[length - 2] | r[length - 1] << 8))
+            if (r[0] != Slave || !MpiCrc.Ends(MpiCrc.Modbus, r, 0, length - 2))
             {
                 return length;
             }
@@ -77,24 +78,6 @@ namespace Stubs.Devices.MIC
             }
         }
 
-        private void Answer(params byte[] frame)
-        {
-            var crc = Crc(frame, frame.Length);
-            Send(frame.Concat(new[] { (byte)crc, (byte)(crc >> 8) }).ToArray());
-        }
-
-        private static int Crc(byte[] data, int count)
-        {
-            var crc = 0xFFFF;
-            for (var i = 0; i < count; i++)
-            {
-                crc ^= data[i];
-                for (var bit = 0; bit < 8; bit++)
-                {
-                    crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xA001 : crc >> 1;
-                }
-            }
-            return crc;
-        }
+        private void Answer(params byte[] frame) => Send(MpiCrc.Append(MpiCrc.Modbus, frame));
     }
 }

@@ -78,16 +78,7 @@ namespace Stubs.Devices.MIC
             {
                 return 0;
             }
-            var crc = 0xFFFF;
-            for (var i = 0; i < 6; i++)
-            {
-                crc ^= received[i];
-                for (var bit = 0; bit < 8; bit++)
-                {
-                    crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xA001 : crc >> 1;
-                }
-            }
-            if (crc == (received[6] | received[7] << 8) && received[1] == 6 && (received[2] << 8 | received[3]) == 0x0226)
+            if (MPI.MpiCrc.Ends(MPI.MpiCrc.Modbus, received, 0, 6) && received[1] == 6 && (received[2] << 8 | received[3]) == 0x0226)
             {
                 var value = received[4] << 8 | received[5];
                 LegacyMode |= value == 0x80;

@@ -1,6 +1,6 @@
 // The two checksums the MPI meters put on their serial frames: CRC-16 with polynomial 0x1021 and
-// start 0 (Eeprom, IB and FS frames) and the Modbus CRC-16 (reflected 0xA001, start 0xFFFF); both
-// travel low byte first.
+// start 0 (Eeprom, IB and FS frames) and the Modbus CRC-16 (reflected 0xA001, start 0xFFFF; also
+// that of the MIC-RS2, MIC-RS485 and PQM stand-ins); both travel low byte first.
 namespace Stubs.Devices.MPI
 {
     public static class MpiCrc

@@ -162,18 +162,6 @@ namespace Stubs.Devices.PQM
         }
 
         /// <summary> Modbus CRC-16 of the first count bytes. </summary>
-        public static int Crc(byte[] data, int count)
-        {
-            var crc = 0xFFFF;
-            for (var i = 0; i < count; i++)
-            {
-                crc ^= data[i];
-                for (var bit = 0; bit < 8; bit++)
-                {
-                    crc = (crc & 1) != 0 ? crc >> 1 ^ 0xA001 : crc >> 1;
-                }
-            }
-            return crc;
-        }
+        public static int Crc(byte[] data, int count) => MPI.MpiCrc.Modbus(data, 0, count);
     }
 }

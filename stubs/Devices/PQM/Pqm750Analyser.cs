@@ -11,6 +11,7 @@
 // OID 0x23E9 reloads it and locks it again; GID 0x0060 writes a configuration value while unlocked,
 // the OID carrying its type (0x2000 byte, 0x7000 float) above the number.
 using System.Text;
+using Stubs.Devices.MPI;
 
 namespace Stubs.Devices.PQM
 {
@@ -42,7 +43,7 @@ namespace Stubs.Devices.PQM
             {
                 return 0;
             }
-            if (r[0] != 0x53 || !Ends(r, 0, 6))
+            if (r[0] != 0x53 || !MpiCrc.Ends(MpiCrc.Modbus, r, 0, 6))
             {
                 return 1;
             }
@@ -51,7 +52,7 @@ namespace Stubs.Devices.PQM
             {
                 return 0;
             }
-            if (!Ends(r, 8, length))
+            if (!MpiCrc.Ends(MpiCrc.Modbus, r, 8, length))
             {
                 return 8 + length + 2;
             }
@@ -122,20 +123,8 @@ namespace Stubs.Devices.PQM
 
         private void Reply(byte[] body)
         {
-            var header = WithCrc(new byte[] { 0x53, 0x02, 0x02, 0x0A, (byte)body.Length, (byte)(body.Length >> 8) });
-            Send(header.Concat(WithCrc(body)).ToArray());
-        }
-
-        private static byte[] WithCrc(byte[] data)
-        {
-            var crc = Pqm707Analyser.Crc(data, data.Length);
-            return data.Concat(new[] { (byte)crc, (byte)(crc >> 8) }).ToArray();
-        }
-
-        private static bool Ends(byte[] data, int offset, int count)
-        {
-            return data.Length >= offset + count + 2
-                && Pqm707Analyser.Crc(data.Skip(offset).ToArray(), count) == (data[offset + count] | data[offset + count + 1] << 8);
+            var header = MpiCrc.Append(MpiCrc.Modbus, 0x53, 0x02, 0x02, 0x0A, (byte)body.Length, (byte)(body.Length >> 8));
+            Send(header.Concat(MpiCrc.Append(MpiCrc.Modbus, body)).ToArray());
         }
     }
 }
