@@ -30,18 +30,10 @@ namespace Stubs.Devices.Devices
 
         protected override int Handle(byte[] received)
         {
-            if (received[0] != 0xAB || received.Length > 1 && received[1] != 0xCD)
+            var length = FamiliesA.IbBoards.FrameLength(received);
+            if (length <= 0 || !Boards.TryGetValue(received[5], out var board))
             {
-                return 1; // not the start of a frame
-            }
-            if (received.Length < 4 || received.Length < (received[2] | received[3] << 8))
-            {
-                return 0;
-            }
-            var length = received[2] | received[3] << 8;
-            if (!Crc16.Check(received, 0, length - 2) || !Boards.TryGetValue(received[5], out var board))
-            {
-                return length;
+                return Math.Abs(length);
             }
 
             var order = received[6];
@@ -82,11 +74,7 @@ namespace Stubs.Devices.Devices
                     break;
             }
 
-            var answer = new List<byte> { 0xAB, 0xCD, 0, 0, received[5], received[4], order };
-            answer.AddRange(content);
-            answer[2] = (byte)(answer.Count + 2);
-            answer[3] = (byte)(answer.Count + 2 >> 8);
-            Send(Crc16.Seal(answer, 0));
+            Send(FamiliesA.IbBoards.Frame(received[5], received[4], order, content));
             return length;
         }
     }

@@ -2,7 +2,8 @@
 // EVSE-100 and FT-01 testers: a frame is the signature AB CD, its whole length (16 bits, low byte
 // first), sender and receiver address, the payload and a CRC-16 (polynomial 0x1021, start 0) of
 // the rest, low byte first. The first payload byte is the order; the answer repeats it with the
-// addresses swapped. Each board answers the frames addressed to it.
+// addresses swapped. Each board answers the frames addressed to it. FrameLength and Frame read and
+// build the IB frames of the other IB stand-ins as well (ElvaLix, IB, MIC-2511 and MPI-51x meters).
 namespace Stubs.Devices.FamiliesA
 {
     public sealed class IbBoards : SerialDevice
@@ -15,8 +16,8 @@ namespace Stubs.Devices.FamiliesA
         public Dictionary<byte, IbBoard> Boards { get; }
 
         /// <summary>
-        /// The length of the IB frame received begins with: 0 while it is incomplete, -1 when its
-        /// first byte starts no frame.
+        /// The length of the whole IB frame received begins with; 0 while it is incomplete, and
+        /// minus the bytes to drop when its first byte starts no frame (-1) or its CRC is wrong.
         /// </summary>
         public static int FrameLength(byte[] received)
         {
@@ -33,7 +34,23 @@ namespace Stubs.Devices.FamiliesA
             {
                 return -1;
             }
-            return received.Length < length ? 0 : length;
+            if (received.Length < length)
+            {
+                return 0;
+            }
+            return Devices.Crc16.Check(received, 0, length - 2) ? length : -length;
+        }
+
+        /// <summary>
+        /// The IB frame from sender to receiver with the order, its content and the CRC.
+        /// </summary>
+        public static byte[] Frame(byte sender, byte receiver, byte order, IEnumerable<byte> content)
+        {
+            var frame = new List<byte> { 0xAB, 0xCD, 0, 0, sender, receiver, order };
+            frame.AddRange(content);
+            frame[2] = (byte)(frame.Count + 2);
+            frame[3] = (byte)(frame.Count + 2 >> 8);
+            return Devices.Crc16.Seal(frame, 0);
         }
 
         protected override int Handle(byte[] received)
@@ -43,16 +60,13 @@ namespace Stubs.Devices.FamiliesA
             {
                 return -length;
             }
-            if (CommandMeter.Crc(received, 0, length - 2) == BitConverter.ToUInt16(received, length - 2)
-                && Boards.TryGetValue(received[5], out var board))
+            if (Boards.TryGetValue(received[5], out var board))
             {
                 var payload = received.Skip(6).Take(length - 8).ToArray();
                 var content = board.Answer(payload);
                 if (content != null)
                 {
-                    var frame = new byte[] { 0xAB, 0xCD, (byte)(content.Length + 9), (byte)((content.Length + 9) >> 8), received[5], received[4], payload[0] }
-                        .Concat(content).ToArray();
-                    Send(CommandMeter.WithCrc(frame));
+                    Send(Frame(received[5], received[4], payload[0], content));
                 }
             }
             return length;

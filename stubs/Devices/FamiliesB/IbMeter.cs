@@ -12,7 +12,6 @@
 // in the setup block where the board keeps them), 'C' command float and 'K' service orders; 'C' 7
 // (GO) answers with the board's echo samples (16-bit) instead. Other orders get NAck 0x15.
 using System.Text;
-using Stubs.Devices.Devices;
 
 namespace Stubs.Devices.FamiliesB
 {
@@ -56,18 +55,10 @@ namespace Stubs.Devices.FamiliesB
 
         protected override int Handle(byte[] received)
         {
-            if (received[0] != 0xAB || received.Length > 1 && received[1] != 0xCD)
+            var length = FamiliesA.IbBoards.FrameLength(received);
+            if (length <= 0 || !Boards.TryGetValue(received[5], out var board))
             {
-                return 1;
-            }
-            if (received.Length < 4 || received.Length < (received[2] | received[3] << 8))
-            {
-                return 0;
-            }
-            var length = received[2] | received[3] << 8;
-            if (!Crc16.Check(received, 0, length - 2) || !Boards.TryGetValue(received[5], out var board))
-            {
-                return length;
+                return Math.Abs(length);
             }
             var order = (char)received[6];
             var arguments = received.Skip(7).Take(length - 9).ToArray();
@@ -113,11 +104,7 @@ namespace Stubs.Devices.FamiliesB
                     content = new byte[] { 0x15 };
                     break;
             }
-            var answer = new List<byte> { 0xAB, 0xCD, 0, 0, received[5], received[4], received[6] };
-            answer.AddRange(content);
-            answer[2] = (byte)(answer.Count + 2);
-            answer[3] = (byte)(answer.Count + 2 >> 8);
-            Send(Crc16.Seal(answer, 0));
+            Send(FamiliesA.IbBoards.Frame(received[5], received[4], received[6], content));
             return length;
         }
     }

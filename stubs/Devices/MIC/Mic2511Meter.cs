@@ -31,18 +31,10 @@ namespace Stubs.Devices.MIC
 
         protected override int Handle(byte[] r)
         {
-            if (r[0] != 0xAB || r.Length > 1 && r[1] != 0xCD)
+            var length = FamiliesA.IbBoards.FrameLength(r);
+            if (length <= 0 || !Memory.TryGetValue(r[5], out var memory))
             {
-                return 1;
-            }
-            if (r.Length < 4 || r.Length < (r[2] | r[3] << 8))
-            {
-                return 0;
-            }
-            var length = r[2] | r[3] << 8;
-            if (MicMeter.Crc(r, 0, length - 2) != (r[length - 2] | r[length - 1] << 8) || !Memory.TryGetValue(r[5], out var memory))
-            {
-                return length;
+                return Math.Abs(length);
             }
             var board = r[5];
             var arguments = r.Skip(7).Take(length - 9).ToArray();
@@ -74,11 +66,7 @@ namespace Stubs.Devices.MIC
                     content = new byte[] { 0x15 };
                     break;
             }
-            var answer = new List<byte> { 0xAB, 0xCD, 0, 0, board, r[4], r[6] };
-            answer.AddRange(content);
-            answer[2] = (byte)(answer.Count + 2);
-            answer[3] = (byte)((answer.Count + 2) >> 8);
-            Send(answer.Concat(BitConverter.GetBytes(MicMeter.Crc(answer, 0, answer.Count))).ToArray());
+            Send(FamiliesA.IbBoards.Frame(board, r[4], r[6], content));
             return length;
         }
 

@@ -66,7 +66,7 @@ namespace Stubs.Devices.MPI
             {
                 return -length;
             }
-            if (MpiCrc.Ends(MpiCrc.Ccitt, received, 0, length - 2) && received[4] == s_Computer)
+            if (received[4] == s_Computer)
             {
                 var order = new BinaryReader(new MemoryStream(received, 7, length - 9));
                 if (received[5] == s_MeasuringBoard)
@@ -166,10 +166,6 @@ namespace Stubs.Devices.MPI
             Reply(s_ChargerBoard, order, content.ToArray());
         }
 
-        private void Reply(byte node, byte order, byte[] content)
-        {
-            var length = content.Length + 9;
-            Send(MpiCrc.Append(MpiCrc.Ccitt, new byte[] { 0xAB, 0xCD, (byte)length, (byte)(length >> 8), node, s_Computer, order }.Concat(content).ToArray()));
-        }
+        private void Reply(byte node, byte order, byte[] content) => Send(FamiliesA.IbBoards.Frame(node, s_Computer, order, content));
     }
 }
