@@ -1,27 +1,27 @@
 // Stand-in for a bench multimeter on the VISA bus speaking SCPI (the meters the Keysight 3458 /
 // Rigol DM3000 controller drives): plug its Answer into NationalInstruments.VisaNS.VisaBus.Connect.
-// "*IDN?" gives its identity, ":FUNC?" the active function (DCV, ACV, DCI, ACI, 2WR, FREQ), the
-// ":FUNC:..." commands switch it, and ":MEAS:...?" answers the reading of the active function.
+// It is the Rigol DM3 of ScpiModels, starting on ACV, its FUNC? answer quoted and its readings in
+// six digits.
 using System.Globalization;
 
 namespace Stubs.Devices.Devices
 {
     public sealed class ScpiMultimeter
     {
-        private static readonly Dictionary<string, string> s_Functions = new Dictionary<string, string>
-        {
-            [":FUNC:VOLT:DC"] = "DCV", [":FUNC:VOLT:AC"] = "ACV", [":FUNC:CURR:DC"] = "DCI",
-            [":FUNC:CURR:AC"] = "ACI", [":FUNC:RES"] = "2WR", [":FUNC:FREQ"] = "FREQ"
-        };
+        private readonly Instruments.ScpiMultimeter m_Meter;
 
         public ScpiMultimeter(string identity)
         {
-            Identity = identity;
+            m_Meter = Instruments.ScpiModels.RigolDm3(identity);
+            m_Meter.Function = "VOLT:AC";
+            m_Meter.Format = v => v.ToString("E6", CultureInfo.InvariantCulture);
+            m_Meter.On(@"^FUNC\?$", m => "\"" + Function + "\"");
         }
 
-        public string Identity { get; }
-
-        public string Function { get; private set; } = "ACV";
+        /// <summary>
+        /// The active function: DCV, ACV, DCI, ACI, 2WR or FREQ.
+        /// </summary>
+        public string Function => Instruments.ScpiModels.RigolNames[m_Meter.Function];
 
         /// <summary>
         /// What the meter reads in each function.
@@ -36,24 +36,11 @@ namespace Stubs.Devices.Devices
         public string Answer(string command)
         {
             Commands.Add(command);
-            if (s_Functions.TryGetValue(command, out var function))
+            foreach (var name in Instruments.ScpiModels.RigolNames.Where(x => Readings.ContainsKey(x.Value)))
             {
-                Function = function;
-                return null;
+                m_Meter.Inputs[name.Key] = Readings[name.Value];
             }
-            if (command == "*IDN?")
-            {
-                return Identity + "\n";
-            }
-            if (command == ":FUNC?")
-            {
-                return "\"" + Function + "\"\n";
-            }
-            if (command.StartsWith(":MEAS:") && command.EndsWith("?"))
-            {
-                return Readings[Function].ToString("E6", CultureInfo.InvariantCulture) + "\n";
-            }
-            return null;
+            return m_Meter.Respond(command);
         }
     }
 }

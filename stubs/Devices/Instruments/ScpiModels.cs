@@ -1,19 +1,21 @@
 // Stand-in tables of the SCPI instruments: each factory gives one model its identity, its names
-// and its reply format on top of the common SCPI parser (ScpiInstrument / ScpiMultimeter).
+// and its reply format on top of the common SCPI parser (ScpiInstrument / ScpiMultimeter). The Rigol
+// DM3 and Fluke 5502A models also serve the SCPI multimeter of Devices and the calibration bench.
 using System.Globalization;
 
 namespace Stubs.Devices.Instruments
 {
     public static class ScpiModels
     {
-        private static readonly Dictionary<string, string> s_RigolNames = new Dictionary<string, string>
+        /// <summary> The Rigol DM3's names of the functions, as its FUNC? answers them. </summary>
+        public static readonly Dictionary<string, string> RigolNames = new Dictionary<string, string>
         {
             ["VOLT:DC"] = "DCV", ["VOLT:AC"] = "ACV", ["CURR:DC"] = "DCI", ["CURR:AC"] = "ACI", ["RES"] = "2WR", ["FREQ"] = "FREQ"
         };
 
         /// <summary> Rigol DM3058/DM3068 (VISA): FUNC? answers DCV, ACV, DCI, ACI, 2WR, FREQ. </summary>
-        public static ScpiMultimeter RigolDm3() =>
-            new ScpiMultimeter("RIGOL TECHNOLOGIES,DM3068,DM3D123456789,01.01.00.01.00.00", f => s_RigolNames[f]);
+        public static ScpiMultimeter RigolDm3(string identity = "RIGOL TECHNOLOGIES,DM3068,DM3D123456789,01.01.00.01.00.00") =>
+            new ScpiMultimeter(identity, f => RigolNames[f]);
 
         /// <summary> Keithley 2000 on RS-232: FUNC? answers the quoted long name; replies end in CR. </summary>
         public static ScpiMultimeter Keithley2000()
@@ -143,11 +145,11 @@ namespace Stubs.Devices.Instruments
     
         /// <summary>
         /// Fluke 5502A calibrator on RS-232: OUT value unit, frequency Hz sets the output (0 Hz is DC),
-        /// OPER / STBY switch it to the terminals or off, OPER? answers 1 or 0.
+        /// OPER / STBY (or *RST) switch it to the terminals or off, OPER? answers 1 or 0.
         /// </summary>
-        public static ScpiInstrument Fluke5502A()
+        public static ScpiInstrument Fluke5502A(string identity = "FLUKE,5502A,1234567,1.4")
         {
-            var calibrator = new ScpiInstrument("FLUKE,5502A,1234567,1.4") { ReplyEnd = "\r\n" };
+            var calibrator = new ScpiInstrument(identity) { ReplyEnd = "\r\n" };
             calibrator.Settings["OPER"] = "0";
             calibrator.On(@"^OUT (?<v>[-+0-9.]+) (?<u>V|A), (?<f>[0-9.]+) HZ$", m =>
             {
@@ -155,7 +157,7 @@ namespace Stubs.Devices.Instruments
                 return null;
             });
             calibrator.On(@"^OPER$", m => { calibrator.Settings["OPER"] = "1"; return null; });
-            calibrator.On(@"^STBY$", m => { calibrator.Settings["OPER"] = "0"; return null; });
+            calibrator.On(@"^(STBY|\*RST)$", m => { calibrator.Settings["OPER"] = "0"; return null; });
             return calibrator;
         }
     
