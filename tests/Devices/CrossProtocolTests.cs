@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Stubs.Devices;
 using Stubs.Devices.Devices;
 using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Devices.CrossDevice.Containers;
@@ -19,31 +18,25 @@ namespace Telbetor.Tests.Devices
     [Collection("Devices")]
     public class CrossProtocolTests
     {
-        private static TesterPxSerialController Controller(PtyPair pair)
+        /// <summary> Opened through the device (TesterPxDevice.OpenAccess), not the controller. </summary>
+        private static TesterPxSerialController Controller(Bench<CrossBoard> bench)
         {
             var device = new TesterPxDevice();
             device.ApplySettings();
-            var controller = (TesterPxSerialController)device.Controller;
-            controller.ControllerSettings.PortName = pair.PortA;
-            controller.ApplySettings();
+            var controller = bench.Attach((TesterPxSerialController)device.Controller, open: false, apply: true);
             Assert.True(device.OpenAccess(null));
             return controller;
         }
 
-        private static CrossBoard Board(PtyPair pair, string identification = "TesterPxDevice v1.05Us")
-        {
-            var board = new CrossBoard((byte)ModulesAdresses.TesterPx, identification);
-            board.Start(pair.PortB);
-            return board;
-        }
+        private static Bench<CrossBoard> Board(string identification = "TesterPxDevice v1.05Us", bool answering = true) =>
+            new Bench<CrossBoard>(new CrossBoard((byte)ModulesAdresses.TesterPx, identification), answering);
 
         [Fact]
         public void BoardIsRecognisedAndSwitchesItsPorts()
         {
-            using (var pair = new PtyPair())
-            using (var board = Board(pair))
+            using (var bench = Board())
             {
-                var controller = Controller(pair);
+                var controller = Controller(bench);
 
                 var test = controller.TestOpenedController();
                 Assert.True(test.TestResult, test.TestMessage);
@@ -55,25 +48,23 @@ namespace Telbetor.Tests.Devices
                 });
                 controller.SetState(new TesterPxResultParametersPort(Ports.K02), false);
 
-                Assert.Equal(new[] { (0, 6), (0xFF, 22) }, board.PortsOn.Select(p => ((int)p.Item1, (int)p.Item2)).OrderBy(p => p));
+                Assert.Equal(new[] { (0, 6), (0xFF, 22) }, bench.Meter.PortsOn.Select(p => ((int)p.Item1, (int)p.Item2)).OrderBy(p => p));
                 Assert.Equal(new[] { true, false, true },
                     controller.GetGroupStates(new[] { Ports.K1, Ports.K02, Ports.Buzzer }.Select(p => (ResultParametersPort)new TesterPxResultParametersPort(p)).ToList()).Select(s => s.State));
-                board.Voltages[2] = 3.25f;
+                bench.Meter.Voltages[2] = 3.25f;
                 Assert.Equal(3.25f, controller.GetVoltageScale(2));
                 controller.ClearAll();
-                Assert.Empty(board.PortsOn);
-                controller.CloseAccess(null);
+                Assert.Empty(bench.Meter.PortsOn);
             }
         }
 
         [Fact]
         public void SerialNumberCoefficientsWorkTimeAndEepromGoThroughTheBoard()
         {
-            using (var pair = new PtyPair())
-            using (var board = Board(pair))
+            using (var bench = Board())
             {
-                board.WorkTimeMs = 3723004;
-                var controller = Controller(pair);
+                bench.Meter.WorkTimeMs = 3723004;
+                var controller = Controller(bench);
 
                 controller.SetSerialNumber("PX0042");
                 controller.SetCoefficients(3, 1.5, -0.25);
@@ -81,30 +72,27 @@ namespace Telbetor.Tests.Devices
                 var eeprom = Enumerable.Range(0, 1024).Select(i => (byte)(i * 7)).ToList();
                 controller.EepromSend(eeprom);
 
-                Assert.Equal("PX0042", board.SerialNumber);
+                Assert.Equal("PX0042", bench.Meter.SerialNumber);
                 var found = controller.ObtainDeviceDiscoveryParameters();
                 Assert.Equal(("PX0042", "v1.05Us"), (found.SerialNumber, found.SoftwareVersion));
                 Assert.Equal((1.5, -0.25), (a, b));
                 Assert.Equal(new TimeSpan(0, 1, 2, 3, 4), controller.GetWorkTime());
-                Assert.Equal(eeprom, board.Eeprom);
+                Assert.Equal(eeprom, bench.Meter.Eeprom);
                 Assert.Equal(eeprom, controller.EepromRead());
-                controller.CloseAccess(null);
             }
         }
 
         [Fact]
         public void BoardInBootloaderFailsTheTestWithNeedUpdate()
         {
-            using (var pair = new PtyPair())
-            using (var board = Board(pair, "TesterPxDevice v1.0Btl"))
+            using (var bench = Board("TesterPxDevice v1.0Btl"))
             {
-                var controller = Controller(pair);
+                var controller = Controller(bench);
 
                 var test = controller.TestOpenedController();
 
                 Assert.False(test.TestResult);
                 Assert.Equal(new DeviceNeedUpdateException(controller.Device).Message, test.TestMessage);
-                controller.CloseAccess(null);
             }
         }
 
@@ -119,48 +107,43 @@ namespace Telbetor.Tests.Devices
         [InlineData(0x21, typeof(AnswerIncorrectException))]
         public void StatusCodesOfTheBoardBecomeTheirExceptions(int status, Type expected)
         {
-            using (var pair = new PtyPair())
-            using (var board = Board(pair))
+            using (var bench = Board())
             {
-                var controller = Controller(pair);
-                board.Fault = (byte)status;
+                var controller = Controller(bench);
+                bench.Meter.Fault = (byte)status;
 
                 Assert.IsType(expected, Record.Exception(() => controller.ClearAll()));
                 // A status frame where a longer answer was expected is decoded the same way.
                 Assert.IsType(expected, Record.Exception(() => controller.SerialCommunication.GetSerialNumber()));
-                controller.CloseAccess(null);
             }
         }
 
         [Fact]
         public void SilentBoardGivesNoResponse()
         {
-            using (var pair = new PtyPair())
+            using (var bench = Board(answering: false))
             {
-                var controller = Controller(pair);
+                var controller = Controller(bench);
 
                 Assert.IsType<NoResponseException>(Record.Exception(() => controller.SerialCommunication.GetSerialNumber()));
-                controller.CloseAccess(null);
             }
         }
 
         [Fact]
         public void PortsAreCheckedBeforeAnythingIsSwitched()
         {
-            using (var pair = new PtyPair())
-            using (var board = Board(pair))
+            using (var bench = Board())
             {
-                var controller = Controller(pair);
+                var controller = Controller(bench);
                 var k1 = new TesterPxResultParametersPort(Ports.K1);
                 k1.ResultParametersPortBlocked.Add(new TesterPxResultParametersPort(Ports.K2));
                 controller.SetState(new TesterPxResultParametersPort(Ports.K2), true);
 
                 Assert.Throws<InvalidOperationException>(() => controller.SetGroupStates(new List<PortStates> { new PortStates(new TesterPxResultParametersPort(Ports.K30), true), new PortStates(k1, true) }));
                 Assert.Throws<ArgumentOutOfRangeException>(() => controller.SetState(new TesterPxResultParametersPort(Ports.HvOc), true));
-                Assert.Equal(new[] { ((byte)0, (byte)7) }, board.PortsOn);
+                Assert.Equal(new[] { ((byte)0, (byte)7) }, bench.Meter.PortsOn);
                 controller.SetState(k1, false);
-                Assert.Equal(new[] { ((byte)0, (byte)7) }, board.PortsOn);
-                controller.CloseAccess(null);
+                Assert.Equal(new[] { ((byte)0, (byte)7) }, bench.Meter.PortsOn);
             }
         }
     }

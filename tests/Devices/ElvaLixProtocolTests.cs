@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Stubs.Devices;
 using Stubs.Devices.Devices;
 using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Devices.ElvaLix.Containers;
@@ -21,22 +20,21 @@ namespace Telbetor.Tests.Devices
         private const byte ChargerBoard = 0x02;
         private const byte MeasuringBoard = 0x03;
 
-        private static ElvaLixMeter Meter(PtyPair pair, params (byte Address, string Identification)[] boards)
+        private static Bench<ElvaLixMeter> Meter(params (byte Address, string Identification)[] boards)
         {
             var meter = new ElvaLixMeter();
             foreach (var board in boards)
             {
                 meter.Boards[board.Address] = new ElvaLixMeter.Board { Identification = board.Identification };
             }
-            meter.Start(pair.PortB);
-            return meter;
+            return new Bench<ElvaLixMeter>(meter);
         }
 
-        private static MIC2511MeasBoardSerialController Board(PtyPair pair)
+        private static MIC2511MeasBoardSerialController Board(Bench<ElvaLixMeter> bench)
         {
             var board = new MIC2511MeasBoard();
             board.ApplySettings();
-            board.Realizer.SerialPort.PortName = pair.PortA;
+            board.Realizer.SerialPort.PortName = bench.Port;
             Assert.True(board.Realizer.InitializeSerialPort());
             return board.Realizer;
         }
@@ -44,13 +42,9 @@ namespace Telbetor.Tests.Devices
         [Fact]
         public void MeterOfTwoBoardsIsRecognisedAsOneDevice()
         {
-            using (var pair = new PtyPair())
-            using (Meter(pair, (MeasuringBoard, "AB1234105UMIC25112106.."), (ChargerBoard, "AB1234105UMIC25112106..")))
+            using (var bench = Meter((MeasuringBoard, "AB1234105UMIC25112106.."), (ChargerBoard, "AB1234105UMIC25112106..")))
             {
-                var controller = new MIC2511SerialController();
-                controller.ControllerSettings.PortName = pair.PortA;
-                controller.ApplySettings();
-                Assert.True(controller.OpenAccess(null));
+                var controller = bench.Attach(new MIC2511SerialController(), apply: true);
 
                 var test = controller.TestOpenedController();
                 var found = controller.ObtainDeviceDiscoveryParameters();
@@ -58,7 +52,6 @@ namespace Telbetor.Tests.Devices
                 Assert.True(test.TestResult, test.TestMessage);
                 Assert.EndsWith(" MIC-2511, AB1234", test.TestMessage);
                 Assert.Equal(("MIC-2511", "AB1234", "1.05", true), (found.DeviceName, found.SerialNumber, found.SoftwareVersion, found.OperationResult));
-                controller.CloseAccess(null);
             }
         }
 
@@ -68,34 +61,28 @@ namespace Telbetor.Tests.Devices
         [InlineData("AB1234105UMIC25112106..", null, "AB1234", false)]
         public void BoardsInBootloaderOrOfDifferentVersionsMarkTheMeterForUpdate(string measuring, string charger, string serial, bool ok)
         {
-            using (var pair = new PtyPair())
-            using (var meter = Meter(pair, (MeasuringBoard, measuring)))
+            using (var bench = Meter((MeasuringBoard, measuring)))
             {
                 if (charger != null)
                 {
-                    meter.Boards[ChargerBoard] = new ElvaLixMeter.Board { Identification = charger };
+                    bench.Meter.Boards[ChargerBoard] = new ElvaLixMeter.Board { Identification = charger };
                 }
-                var controller = new MIC2511SerialController();
-                controller.ControllerSettings.PortName = pair.PortA;
-                controller.ApplySettings();
-                Assert.True(controller.OpenAccess(null));
+                var controller = bench.Attach(new MIC2511SerialController(), apply: true);
 
                 var found = controller.ObtainDeviceDiscoveryParameters();
 
                 Assert.Equal(("MIC-2511", serial, ok), (found.DeviceName, found.SerialNumber, found.OperationResult));
                 Assert.Equal(serial == "UPDATE" ? "x.xx" : "1.05", found.SoftwareVersion);
                 Assert.Equal(ok, controller.TestOpenedController().TestResult);
-                controller.CloseAccess(null);
             }
         }
 
         [Fact]
         public void MeasurementsEventsAndStatesGoThroughTheBoard()
         {
-            using (var pair = new PtyPair())
-            using (var meter = Meter(pair, (MeasuringBoard, "AB1234105UMIC25112106..")))
+            using (var bench = Meter((MeasuringBoard, "AB1234105UMIC25112106..")))
             {
-                var records = meter.Boards[MeasuringBoard].Records;
+                var records = bench.Meter.Boards[MeasuringBoard].Records;
                 records[(ushort)IdValueEnum.ID_VALUE_FLOAT_U_RMS] = BitConverter.GetBytes(230.5f);
                 records[(ushort)IdValueEnum.ID_VALUE_UINT32_MS_TIME_OF_METER_WORKING] = BitConverter.GetBytes(123456u);
                 records[(ushort)IdValueEnum.ID_VALUE_UINT8_STATE] = new byte[] { 1 };
@@ -104,7 +91,7 @@ namespace Telbetor.Tests.Devices
                 records[(ushort)IdValueEnum.ID_VALUE_ERROR_I2C] = new byte[] { 3 };
                 records[(ushort)IdValueEnum.ID_VALUE_UINT32_PROGRAM_ERROR] = BitConverter.GetBytes(0x00030015u);
                 records[(ushort)IdValueEnum.ID_VALUE_MEASURE_TYPE_RISO] = new byte[] { 1 };
-                var board = Board(pair);
+                var board = Board(bench);
 
                 var measured = board.GetMeasurmentsContainer();
                 Assert.Equal((230.5f, 123456u, (byte?)1, (ushort?)0x1234, 0x00030015u), (measured.GetValue<float>(IdValueEnum.ID_VALUE_FLOAT_U_RMS), measured.TimeOfMeterWorking.Value, measured.State, measured.SubState, measured.ErrorProgram.Value));
@@ -122,8 +109,8 @@ namespace Telbetor.Tests.Devices
                 board.SerialCommunication.SetState(9, true);
 
                 Assert.Null(board.GetMeasurmentsContainer().ErrorsCount);
-                Assert.Equal(new byte[] { 0x04, 0x70, 0 }, meter.Boards[MeasuringBoard].Events[0]);
-                var start = meter.Boards[MeasuringBoard].Events[1];
+                Assert.Equal(new byte[] { 0x04, 0x70, 0 }, bench.Meter.Boards[MeasuringBoard].Events[0]);
+                var start = bench.Meter.Boards[MeasuringBoard].Events[1];
                 Assert.Equal(10, start.Length);
                 Assert.All(new[] { "00-70-01", "04-80-01", "02-20-F4-01" }, record => Assert.Contains(record, BitConverter.ToString(start)));
                 Assert.True(board.SerialCommunication.CheckState(9));
@@ -135,12 +122,11 @@ namespace Telbetor.Tests.Devices
         [Fact]
         public void WorkingTimeGoingBackIsReportedOnceAsModuleReset()
         {
-            using (var pair = new PtyPair())
-            using (var meter = Meter(pair, (MeasuringBoard, "AB1234105UMIC25112106..")))
+            using (var bench = Meter((MeasuringBoard, "AB1234105UMIC25112106..")))
             {
-                var records = meter.Boards[MeasuringBoard].Records;
+                var records = bench.Meter.Boards[MeasuringBoard].Records;
                 records[(ushort)IdValueEnum.ID_VALUE_UINT32_MS_TIME_OF_METER_WORKING] = BitConverter.GetBytes(90000u);
-                var board = Board(pair);
+                var board = Board(bench);
                 board.GetMeasurmentsContainer();
                 records[(ushort)IdValueEnum.ID_VALUE_UINT32_MS_TIME_OF_METER_WORKING] = BitConverter.GetBytes(200u);
 
@@ -153,10 +139,9 @@ namespace Telbetor.Tests.Devices
         [Fact]
         public void OrderTheBoardRefusesBecomesCommandRefused()
         {
-            using (var pair = new PtyPair())
-            using (Meter(pair, (MeasuringBoard, "AB1234105UMIC25112106..")))
+            using (var bench = Meter((MeasuringBoard, "AB1234105UMIC25112106..")))
             {
-                var board = Board(pair);
+                var board = Board(bench);
 
                 Assert.IsType<CommandRefusedException>(Record.Exception(() => board.SerialCommunication.SetRxGenerator()));
                 board.CloseAccess(null);

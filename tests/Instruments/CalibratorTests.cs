@@ -1,4 +1,3 @@
-using Stubs.Devices;
 using Stubs.Devices.Instruments;
 using Telbetor.Devices.Specialized.Calibrator;
 using Telbetor.Devices.Specialized.Calibrator.Fluke5502A;
@@ -16,7 +15,7 @@ namespace Telbetor.Tests.Instruments
         {
             var calibrator = ScpiModels.Fluke5502A();
             var standIn = new ScpiSerialDevice(calibrator);
-            using (var line = new Bench.Line(standIn))
+            using (var line = new Bench<ScpiSerialDevice>(standIn))
             {
                 var fluke = line.Open<Fluke5502ASerialController>(new CalibratorDevice());
 
@@ -33,7 +32,7 @@ namespace Telbetor.Tests.Instruments
         public void Fluke4180HoldsTheSetTemperatureAndEmissivityWithinItsRange()
         {
             var calibrator = ScpiModels.Fluke4180();
-            using (var line = new Bench.Line(new ScpiSerialDevice(calibrator)))
+            using (var line = new Bench<ScpiSerialDevice>(new ScpiSerialDevice(calibrator)))
             {
                 var fluke = line.Open<Fluke4180SerialController>(new InfraredCalibratorDevice());
 

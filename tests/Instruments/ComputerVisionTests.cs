@@ -1,5 +1,4 @@
 using System.Drawing;
-using Stubs.Devices;
 using Stubs.Devices.Instruments;
 using Telbetor.Devices.Specialized.DeepLearningComputerVision;
 using Telbetor.Devices.Specialized.DeepLearningComputerVision.Jetson;
@@ -24,7 +23,7 @@ namespace Telbetor.Tests.Instruments
         public void TheJetsonReadsTheDisplayAndTheValidatorChecksItAgainstTheExpectedModel()
         {
             var camera = new JetsonReaderStandIn { Display = "1.25", Symbols = new[] { "k", "ohm" } };
-            using (var line = new Bench.Line(camera))
+            using (var line = new Bench<JetsonReaderStandIn>(camera))
             {
                 var jetson = line.Open<JetsonSerialController>(new UserInterfaceReader());
                 var expected = new ExpectedUIModel<Symbols>

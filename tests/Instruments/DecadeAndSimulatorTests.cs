@@ -1,4 +1,3 @@
-using Stubs.Devices;
 using Stubs.Devices.Instruments;
 using Telbetor.Devices.Specialized;
 using Stubs.Devices.Devices;
@@ -27,7 +26,7 @@ namespace Telbetor.Tests.Instruments
         public void Adn1DecadeSetsAResistanceReportsWhatItSetAndClears()
         {
             var decade = new Adn1Decade();
-            using (var line = new Bench.Line(decade))
+            using (var line = new Bench<Adn1Decade>(decade))
             {
                 var adn1 = line.Open<ADN1SerialController>(new LVResistanceDecade());
                 double resistance = 1234.5678, imax = 0.05;
@@ -46,7 +45,7 @@ namespace Telbetor.Tests.Instruments
         public void Azp3HvDecadePutsInSeriesTheCalibratedStepsNearestTheAskedResistance()
         {
             var board = new CrossBoard(5, "Azp3DecadeHvDevice v1.00") { SerialNumber = "A30001" };
-            using (var line = new Bench.Line(board))
+            using (var line = new Bench<CrossBoard>(board))
             {
                 var decade = line.Open<Azp3DecadeHvSerialController>(new HVResistanceDecade());
                 var nominal = new[] { 50e3, 100e3, 200e3, 400e3, 800e3, 1.5e6, 3e6, 6e6, 10e6, 20e6, 40e6, 75e6, 150e6, 300e6, 500e6, 1e9, 2e9, 4e9, 8e9, 15e9, 40e9 };
@@ -69,7 +68,7 @@ namespace Telbetor.Tests.Instruments
         public void WrdHvDecadeSetsAResistanceWithinItsRangeAndReportsWhatItSet()
         {
             var wrd = new WrdDecade();
-            using (var line = new Bench.Line(wrd))
+            using (var line = new Bench<WrdDecade>(wrd))
             {
                 var decade = line.Open<WRDSerialController>(new HVResistanceDecade());
                 var resistance = 1.23456e9;
@@ -87,7 +86,7 @@ namespace Telbetor.Tests.Instruments
         public void Ass2SignalTowerLightsAndSoundsASignalAndReadsItsButton()
         {
             var tower = new SignalTowerStandIn("ASS-2 v1.00") { ButtonPressed = true };
-            using (var line = new Bench.Line(tower))
+            using (var line = new Bench<SignalTowerStandIn>(tower))
             {
                 var ass2 = line.Open<ASS2SerialController>(new SignalTowerDevice());
 
@@ -105,7 +104,7 @@ namespace Telbetor.Tests.Instruments
         public void EswRcdSimulatorTakesATripTimeAndStarts()
         {
             var simulator = new EswRcdSimulator();
-            using (var line = new Bench.Line(simulator))
+            using (var line = new Bench<EswRcdSimulator>(simulator))
             {
                 var esw = line.Open<ESWRcdSerialController>(new RCDSimulator());
 
@@ -121,7 +120,7 @@ namespace Telbetor.Tests.Instruments
         public void Sem1SoilElectrodeSimulatorConnectsTheChosenElectrodeResistors()
         {
             var simulator = new SoilElectrodeSimulatorSem1();
-            using (var line = new Bench.Line(simulator))
+            using (var line = new Bench<SoilElectrodeSimulatorSem1>(simulator))
             {
                 var sem1 = line.Open<Sem1SerialController>(new SoilElectrodeSimulator());
                 sem1.SetElectrodeH_S(ResistanceElectrodeH_S.R_10k, true);

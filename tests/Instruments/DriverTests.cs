@@ -15,7 +15,7 @@ namespace Telbetor.Tests.Instruments
         public void StmHelmholtzDriverSwitchesARelayAndResetsThem()
         {
             var driver = new StmHelmholtzDriver();
-            using (var line = new Bench.Line(driver))
+            using (var line = new Bench<StmHelmholtzDriver>(driver))
             {
                 var stm = line.Open<STMHelmholzDriverSerialController>(new Telbetor.Devices.Specialized.HelmholzDriver.HelmholzDriver());
 
@@ -31,7 +31,7 @@ namespace Telbetor.Tests.Instruments
         public void Aup1TurnsTheKnobToAPositionWithinItsRangeAndRefusesOneOutside()
         {
             var positioner = new KnobPositionerAup1();
-            using (var line = new Bench.Line(positioner))
+            using (var line = new Bench<KnobPositionerAup1>(positioner))
             {
                 var aup1 = line.Open<AUP1SerialController>(new KnobPositionerDevice());
                 aup1.SetKnobRangeAndOffset(30, -2, 5);

@@ -31,15 +31,15 @@ namespace Telbetor.Tests.Instruments
         [Fact]
         public void ManualMultimeterTakesTheOperatorsReadingAndPromptsForAModeOnlyOnAChange()
         {
-            var ui = new OperatorDouble(12.5);
+            var ui = new Operator(12.5);
             var meter = Bench.Manual<ManualMeasurementsController>(new MultimeterDevice(), ui);
 
             meter.SetModeResistance();
             meter.SetModeResistance();
             Assert.Equal(12.5, meter.GetDCVoltage());
-            Assert.Equal(new[] { Resources.M_SetModeResistance }, ui.Shown.Take(1));
-            Assert.Equal(2, ui.Shown.Count);
-            Assert.StartsWith(Resources.M_Measurements_GetDCVoltage, ui.Shown[1]);
+            Assert.Equal(new[] { Resources.M_SetModeResistance }, ui.Messages.Take(1));
+            Assert.Equal(2, ui.Messages.Count);
+            Assert.StartsWith(Resources.M_Measurements_GetDCVoltage, ui.Messages[1]);
 
             ui.Answer = DialogResultCross.Cancel;
             Assert.Throws<OperationCanceledException>(() => meter.GetACVoltage());
@@ -48,30 +48,30 @@ namespace Telbetor.Tests.Instruments
         [Fact]
         public void ManualOhmmeterAsksForTheResistanceInOhms()
         {
-            var ui = new OperatorDouble(100.02);
+            var ui = new Operator(100.02);
             var ohmmeter = Bench.Manual<ManualOhmmeterController>(new OhmmeterDevice(), ui);
 
             Assert.Equal(100.02, ohmmeter.GetResistance().MeasurementValue1);
-            Assert.Equal(Resources.M_Measurements_GetResistance + " (" + Units.Ohm + ")", ui.Shown.Single());
+            Assert.Equal(Resources.M_Measurements_GetResistance + " (" + Units.Ohm + ")", ui.Messages.Single());
         }
 
         [Fact]
         public void ManualAmmeterFillsATableOneNumberedPromptAtATime()
         {
-            var ui = new OperatorDouble(0.1, 0.2, 0.3);
+            var ui = new Operator(0.1, 0.2, 0.3);
             var ammeter = Bench.Manual<ManualAmmeterController>(new AmmeterDevice(), ui);
 
             var table = ammeter.GetTableCurrentDC(null, null, null, 0, 0, 3);
 
             Assert.Equal(new[] { 0.1, 0.2, 0.3 }, table.MeasurmentDataValue.Select(p => p.MeasurementValue1));
             Assert.Equal(new[] { 0.0, 1, 2 }, table.MeasurmentDataValue.Select(p => p.MeasurementValue2));
-            Assert.StartsWith("[3/3]", ui.Shown.Last());
+            Assert.StartsWith("[3/3]", ui.Messages.Last());
         }
 
         [Fact]
         public void ManualCalibratorAndSupplyTellTheOperatorWhatToSet()
         {
-            var ui = new OperatorDouble(4.98);
+            var ui = new Operator(4.98);
             var calibrator = Bench.Manual<ManualCalibratorController>(new CalibratorDevice(), ui);
             var supply = Bench.Manual<ManualLinearPowerSupplyController>(new LinearPowerSupplyDevice(), ui);
 
@@ -79,16 +79,16 @@ namespace Telbetor.Tests.Instruments
             supply.SetDCVoltage(5, 1.5);
 
             Assert.Equal(CalibratorConnectors.ConnectorVA, calibrator.GetCalibratorConnectors);
-            Assert.Contains("0.25 " + Units.Ampere, ui.Shown[0]);
-            Assert.Contains("5.00 " + Units.Volt, ui.Shown[1]);
-            Assert.Contains("1.50 " + Units.Ampere, ui.Shown[1]);
+            Assert.Contains("0.25 " + Units.Ampere, ui.Messages[0]);
+            Assert.Contains("5.00 " + Units.Volt, ui.Messages[1]);
+            Assert.Contains("1.50 " + Units.Ampere, ui.Messages[1]);
             Assert.Equal(4.98, supply.GetDCPlusVoltage());
         }
 
         [Fact]
         public void ManualDecadeAndInsulationTesterPromptWithTheValueAndTakeTheAnswer()
         {
-            var ui = new OperatorDouble(2.2E9);
+            var ui = new Operator(2.2E9);
             var decade = Bench.Manual<ManualLVResistanceDecadeController>(new LVResistanceDecade(), ui);
             var tester = Bench.Manual<AutoIsoManualTester>(new Telbetor.Devices.Specialized.AutoIsoTester.AutoIsoTester(), ui);
             double resistance = 4700, imax = 0.01;
@@ -97,15 +97,15 @@ namespace Telbetor.Tests.Instruments
             decade.SetResistance(ref resistance, ref imax, ResistorType.Precision);
             decade.UnsetResistance();
 
-            Assert.Equal(new[] { Resources.M_LVResistanceDecadeSetResistance + " 4.7 [k" + Units.Ohm + "]", Resources.M_LVResistanceDecadeUnsetResistance }, ui.Shown);
+            Assert.Equal(new[] { Resources.M_LVResistanceDecadeSetResistance + " 4.7 [k" + Units.Ohm + "]", Resources.M_LVResistanceDecadeUnsetResistance }, ui.Messages);
             Assert.Equal(2.2E9, tester.ConnectResistance("L-PE"));
-            Assert.Contains("L-PE", ui.Shown.Last());
+            Assert.Contains("L-PE", ui.Messages.Last());
         }
     
         [Fact]
         public void ManualStandardsSimulatorsAndLuxmeterTellTheOperatorAndTakeTheReading()
         {
-            var ui = new OperatorDouble(512);
+            var ui = new Operator(512);
             var luxmeter = Bench.Manual<ManualLuxmeterController>(new LuxmeterDevice(), ui);
             var coil = Bench.Manual<ManualReferenceInductanceController>(new Telbetor.Devices.Specialized.ReferenceInductance.ReferenceInductance(), ui);
             var standard = Bench.Manual<ManualStandardResistorController>(new Telbetor.Devices.Specialized.StandardResistor.StandardResistor("Standard"), ui);
@@ -126,7 +126,7 @@ namespace Telbetor.Tests.Instruments
                 string.Format(Resources.M_ConnectStandardResistanceToDevice, "1 [M" + Units.Ohm + "]"),
                 Resources.M_FanOn,
                 Resources.M_FanOff
-            }, ui.Shown);
+            }, ui.Messages);
         }
     }
 }

@@ -1,4 +1,3 @@
-using Stubs.Devices;
 using Stubs.Devices.Instruments;
 using Telbetor.Devices.Specialized;
 using Telbetor.Devices.Specialized.Multimeter;
@@ -66,7 +65,7 @@ namespace Telbetor.Tests.Instruments
             var meter = ScpiModels.Keithley2000();
             PutOnInputs(meter);
             var standIn = new ScpiSerialDevice(meter);
-            using (var line = new Bench.Line(standIn))
+            using (var line = new Bench<ScpiSerialDevice>(standIn))
             {
                 var keithley = line.Open<KeithleySerialController>(new MultimeterDevice());
 
@@ -88,7 +87,7 @@ namespace Telbetor.Tests.Instruments
         {
             var meter = ScpiModels.Agilent34401A();
             PutOnInputs(meter);
-            using (var line = new Bench.Line(new ScpiSerialDevice(meter)))
+            using (var line = new Bench<ScpiSerialDevice>(new ScpiSerialDevice(meter)))
             {
                 var agilent = line.Open<AgilentSerialController>(new MultimeterDevice());
 
@@ -108,7 +107,7 @@ namespace Telbetor.Tests.Instruments
         public void BrymenBm857sReadsItsDisplayForTheFunctionItIsSetToAndRaisesOverload()
         {
             var meter = new BrymenBm857s { Function = 0x7, Display = " 230.50" };
-            using (var line = new Bench.Line(meter))
+            using (var line = new Bench<BrymenBm857s>(meter))
             {
                 var brymen = line.Open<BM857sSerialController>(new MultimeterDevice());
 

@@ -36,7 +36,7 @@ namespace Telbetor.Tests.Instruments
         public void MansonSupplySetsVoltageAndCurrentLimitSwitchesAndReadsOnItsLine()
         {
             var supply = new MansonSupply(loadOhms: 10);
-            using (var line = new Bench.Line(supply))
+            using (var line = new Bench<MansonSupply>(supply))
             {
                 var manson = line.Open<MansonSerialController>(new LinearPowerSupplyDevice());
 

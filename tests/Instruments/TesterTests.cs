@@ -13,7 +13,7 @@ namespace Telbetor.Tests.Instruments
         {
             var board = new TesterPxStandIn();
             board.Channels[2] = 4.5f;
-            using (var line = new Bench.Line(board))
+            using (var line = new Bench<TesterPxStandIn>(board))
             {
                 var tester = line.Open<TesterPxTesterSerialController<TesterPxTesterSerialCommunication<TesterPxTesterFrameBuilder>, TesterPxTesterFrameBuilder>>(new TesterPxDevice());
                 var buzzer = new TesterPxResultParametersPort(Ports.Buzzer);

@@ -12,7 +12,7 @@ namespace Telbetor.Tests.Instruments
         public void VoltageTester7715StoresAStepRunsItAndReportsPassOrFail()
         {
             var hipot = new HipotTester7715 { LeakageMilliamps = 1.2 };
-            using (var line = new Bench.Line(hipot))
+            using (var line = new Bench<HipotTester7715>(hipot))
             {
                 var tester = line.Open<VoltageTesterSerialController>(new VoltageTesterDevice());
 

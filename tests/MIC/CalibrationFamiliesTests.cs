@@ -25,12 +25,12 @@ namespace Telbetor.Tests.MIC
         [InlineData("MIC-10")]
         public void Mic30SetsTheTestVoltageReadsItSwitchesOffAndKeepsItsCalibration(string model)
         {
-            using (var meter = new Mic30Meter(model + " 1.12"))
-            using (var line = Bench.Plug(meter))
+            var meter = new Mic30Meter(model + " 1.12");
+            using (var line = new Bench<Mic30Meter>(meter))
             {
                 ControlledDevice mic = model == "MIC-30"
-                    ? Bench.Open(new Mic30Product { Controller = new MIC30SerialController() }, line.PortA)
-                    : Bench.Open(new Mic10Product { Controller = new MIC10SerialController() }, line.PortA);
+                    ? Bench.Open(new Mic30Product { Controller = new MIC30SerialController() }, line.Port)
+                    : Bench.Open(new Mic10Product { Controller = new MIC10SerialController() }, line.Port);
                 ((Mic30.IHVSetVoltageCurrentCalibration)mic).HVSetVoltageCurrentCalibration(500);
                 ((Mic30.ICheckMeasure)mic).CheckMeasure(0, out var voltage);
 
@@ -43,12 +43,12 @@ namespace Telbetor.Tests.MIC
         [InlineData("MIC-2505")]
         public void Mic2510SetsTheTestVoltageReadsItSwitchesOffAndKeepsItsCalibration(string model)
         {
-            using (var meter = new Mic2510Meter(model + " 1.07"))
-            using (var line = Bench.Plug(meter))
+            var meter = new Mic2510Meter(model + " 1.07");
+            using (var line = new Bench<Mic2510Meter>(meter))
             {
                 ControlledDevice mic = model == "MIC-2510"
-                    ? Bench.Open(new MIC2510 { Controller = new MIC2510SerialController() }, line.PortA)
-                    : Bench.Open(new MIC2505 { Controller = new MIC2505SerialController() }, line.PortA);
+                    ? Bench.Open(new MIC2510 { Controller = new MIC2510SerialController() }, line.Port)
+                    : Bench.Open(new MIC2505 { Controller = new MIC2505SerialController() }, line.Port);
                 ((Mic2510.IHVSetVoltageCurrentCalibration)mic).HVSetVoltageCalibration(500);
                 ((Mic2510.ICheckMeasure)mic).CheckMeasure(0, out var voltage);
 

@@ -13,12 +13,10 @@ namespace Telbetor.Tests.MIC
         [Fact]
         public void Mic2500IdentifiesItselfAndKeepsTheCrcOfEachCalibrationBlock()
         {
-            using (var meter = new Mic2500Meter())
-            using (var line = Bench.Plug(meter))
+            var meter = new Mic2500Meter();
+            using (var line = new Bench<Mic2500Meter>(meter))
             {
-                var mic = new MIC2500 { Controller = new MIC2500SerialController() };
-                mic.Realizer.ControllerSettings.PortName = line.PortA;
-                Assert.True(mic.Controller.OpenAccess(null));
+                var mic = line.Join(new MIC2500(), new MIC2500SerialController());
                 var found = mic.ObtainDeviceDiscoveryParameters();
                 mic.Realizer.WriteSingle(0x90, 1.5f);
                 mic.Realizer.UpdateCrc(out var crcs);

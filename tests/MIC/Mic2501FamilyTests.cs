@@ -23,10 +23,10 @@ namespace Telbetor.Tests.MIC
         [InlineData("MIC-5001", "2.05")]
         public void TheMeterMeasuresAtTheVoltageSetSwitchesOffAndKeepsItsCalibration(string model, string version)
         {
-            using (var meter = model == "MIC-RS2" ? new Micrs2Meter() : new Mic2501Meter(model + " 2.05"))
-            using (var line = Bench.Plug(meter))
+            var meter = model == "MIC-RS2" ? new Micrs2Meter() : new Mic2501Meter(model + " 2.05");
+            using (var line = new Bench<Mic2501Meter>(meter))
             {
-                var mic = Open(model, line.PortA);
+                var mic = Open(model, line.Port);
                 var found = ((IDiscoverableDeviceController)mic).ObtainDeviceDiscoveryParameters();
                 ((IMeasure)mic).SetState(MeasureTypeEnum.Riso, 500);
                 var measure = ((IMeasure)mic).GetMeasure();
@@ -54,15 +54,15 @@ namespace Telbetor.Tests.MIC
             {
                 case "MIC-RS2":
                     var rs2 = Bench.Open(new MICRS2 { Controller = new MICRS2SerialController() }, port);
-                    rs2.Realizer.MB.Realizer.BackgroundProcedureController = Bench.Runner();
+                    rs2.Realizer.MB.Realizer.BackgroundProcedureController = new Operator();
                     return rs2;
                 case "MIC-2501":
                     var mic2501 = Bench.Open(new MIC2501 { Controller = new MIC2501SerialController() }, port);
-                    mic2501.Realizer.BackgroundProcedureController = Bench.Runner();
+                    mic2501.Realizer.BackgroundProcedureController = new Operator();
                     return mic2501;
                 default:
                     var mic5001 = Bench.Open(new MIC5001 { Controller = new MIC5001SerialController() }, port);
-                    mic5001.Realizer.BackgroundProcedureController = Bench.Runner();
+                    mic5001.Realizer.BackgroundProcedureController = new Operator();
                     return mic5001;
             }
         }

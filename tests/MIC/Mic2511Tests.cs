@@ -15,10 +15,10 @@ namespace Telbetor.Tests.MIC
         [Fact]
         public void Mic2511MeasuresAtTheVoltageItsEventSetsSwitchesOffAndKeepsItsCalibration()
         {
-            using (var meter = new Mic2511Meter())
-            using (var line = Bench.Plug(meter))
+            var meter = new Mic2511Meter();
+            using (var line = new Bench<Mic2511Meter>(meter))
             {
-                var mic = Bench.Open(new MIC2511 { Controller = new MIC2511SerialController() }, line.PortA);
+                var mic = Bench.Open(new MIC2511 { Controller = new MIC2511SerialController() }, line.Port);
                 var found = mic.ObtainDeviceDiscoveryParameters();
                 mic.HVSetVoltageCurrentCalibration(500);
                 mic.GetMeasurements();
@@ -46,10 +46,10 @@ namespace Telbetor.Tests.MIC
         [InlineData("reset errors", "7004", "")]
         public void EachEventGoesToTheBoardsThatTakeIt(string name, string measuringBoard, string chargerBoard)
         {
-            using (var meter = new Mic2511Meter())
-            using (var line = Bench.Plug(meter))
+            var meter = new Mic2511Meter();
+            using (var line = new Bench<Mic2511Meter>(meter))
             {
-                var mic = Bench.Open(new MIC2511 { Controller = new MIC2511SerialController() }, line.PortA);
+                var mic = Bench.Open(new MIC2511 { Controller = new MIC2511SerialController() }, line.Port);
                 mic.SetEvent(name == "init" ? new InitEventContainer()
                     : name == "led" ? new SetLedPcConnectionEventContainer(true)
                     : name == "autoiso" ? new Autoiso2511SetIsoPositiveRelaysEventContainer(1)

@@ -23,12 +23,12 @@ namespace Telbetor.Tests.MIC
         [InlineData("MIC-RS 3.00", 18, "MIC-RS")]
         public void TheMeterMeasuresInsulationAtTheVoltageSetAndKeepsItsCalibration(string identity, int length, string name)
         {
-            using (var meter = new Mic2Meter(identity, length, crcEnd: name == "MIC-RS" ? 0x87 : 0xAF))
-            using (var line = Bench.Plug(meter))
+            var meter = new Mic2Meter(identity, length, crcEnd: name == "MIC-RS" ? 0x87 : 0xAF);
+            using (var line = new Bench<Mic2Meter>(meter))
             {
-                ControlledDevice mic = name == "MIC-2" ? Bench.Open(new Mic2Product { Controller = new MIC2ObvoLixSerialController() }, line.PortA)
-                    : name == "MIC-5" ? Bench.Open(new MIC5 { Controller = new MIC5SerialController() }, line.PortA)
-                    : Bench.Open(new MICRS { Controller = new MIC2ObvoLixSerialController() }, line.PortA);
+                ControlledDevice mic = name == "MIC-2" ? Bench.Open(new Mic2Product { Controller = new MIC2ObvoLixSerialController() }, line.Port)
+                    : name == "MIC-5" ? Bench.Open(new MIC5 { Controller = new MIC5SerialController() }, line.Port)
+                    : Bench.Open(new MICRS { Controller = new MIC2ObvoLixSerialController() }, line.Port);
                 var found = ((IDiscoverableDeviceController)mic).ObtainDeviceDiscoveryParameters();
                 var mic2 = (IMIC2)mic;
                 var measure = (IMIC2Measure)mic;

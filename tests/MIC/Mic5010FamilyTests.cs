@@ -25,10 +25,10 @@ namespace Telbetor.Tests.MIC
         [InlineData("MIC-15k1", "U_RISO_1_A", 0x1810)]
         public void TheMeterMeasuresInsulationAtTheVoltageSetAndKeepsItsCalibration(string model, string coefficient, int address)
         {
-            using (var meter = new Mic5010Meter(model + " 2.01", mic15k1: model == "MIC-15k1"))
-            using (var line = Bench.Plug(meter))
+            var meter = new Mic5010Meter(model + " 2.01", mic15k1: model == "MIC-15k1");
+            using (var line = new Bench<Mic5010Meter>(meter))
             {
-                var mic = Open(model, line.PortA);
+                var mic = Open(model, line.Port);
                 var found = ((IDiscoverableDeviceController)mic).ObtainDeviceDiscoveryParameters();
                 var measurements = (IMeasurements)mic;
                 measurements.SetHV(500, false);
@@ -55,10 +55,10 @@ namespace Telbetor.Tests.MIC
         [InlineData("MP-10", "GMC MP10 1.30", 18, "GMC MP10")]
         public void EachProductFindsItsMeterByTheNamesItAnswersTo(string model, string identity, int length, string name)
         {
-            using (var meter = new Mic5010Meter(identity, length))
-            using (var line = Bench.Plug(meter))
+            var meter = new Mic5010Meter(identity, length);
+            using (var line = new Bench<Mic5010Meter>(meter))
             {
-                var found = ((IDiscoverableDeviceController)Open(model, line.PortA)).ObtainDeviceDiscoveryParameters();
+                var found = ((IDiscoverableDeviceController)Open(model, line.Port)).ObtainDeviceDiscoveryParameters();
 
                 Assert.Equal((name, "1.30"), (found.DeviceName, found.SoftwareVersion));
             }

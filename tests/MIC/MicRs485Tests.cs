@@ -15,11 +15,10 @@ namespace Telbetor.Tests.MIC
         [Fact]
         public void MicRs485MeasuresInsulationAtTheVoltageOfTheChosenMeasurementAndStops()
         {
-            using (var meter = new MicRs485Meter())
-            using (var line = Bench.Plug(meter))
+            var meter = new MicRs485Meter();
+            using (var line = new Bench<MicRs485Meter>(meter))
             {
-                var mic = new MICRS485 { Controller = new MICRS485SerialController() };
-                mic.Realizer.ControllerSettings.PortName = line.PortA;
+                var mic = line.Join(new MICRS485(), new MICRS485SerialController(), open: false);
                 var test = mic.Realizer.TestClosedController();
                 Assert.True(mic.Controller.OpenAccess(null));
                 var found = mic.Realizer.ObtainDeviceDiscoveryParameters();

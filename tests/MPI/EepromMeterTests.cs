@@ -7,16 +7,16 @@ using Xunit;
 namespace Telbetor.Tests.MPI
 {
     /// <summary> The MPI-502, the meter of the Eeprom protocol. </summary>
-    [Collection(nameof(MpiLine))]
+    [Collection("MPI")]
     public class EepromMeterTests
     {
         [Fact]
         public void TheMeterMeasuresThePreVoltageAndTellsItsCounters()
         {
             var standIn = new Mpi502Meter("MPI-502 1.05.012");
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<Mpi502Meter>(standIn))
             {
-                var meter = line.Join(new MPI502());
+                var meter = line.JoinApplied(new MPI502());
 
                 var voltage = meter.MeasurePreVoltage(PreVoltageChannel.PreAC500LPE);
                 var counters = meter.ReadResetCounters(false);
@@ -36,9 +36,9 @@ namespace Telbetor.Tests.MPI
         public void CalibrationWrittenWithItsCrcIsAcceptedAndUsed()
         {
             var standIn = new Mpi502Meter("MPI-502 1.05.012") { BatteryBits = 500 };
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<Mpi502Meter>(standIn))
             {
-                var meter = line.Join(new MPI502());
+                var meter = line.JoinApplied(new MPI502());
 
                 meter.WriteDeviceParameterIntoMemory(0.01, "COEF_BATTERY_A", DeviceParameterValueType.Single);
                 meter.WriteDeviceParameterIntoMemory(0.1, "COEF_BATTERY_B", DeviceParameterValueType.Single);

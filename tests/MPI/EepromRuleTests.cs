@@ -6,7 +6,7 @@ using Xunit;
 namespace Telbetor.Tests.MPI
 {
     /// <summary> Eeprom framing of the MPI-502 and its error answers. </summary>
-    [Collection(nameof(MpiLine))]
+    [Collection("MPI")]
     public class EepromRuleTests
     {
         /// <summary>
@@ -20,9 +20,9 @@ namespace Telbetor.Tests.MPI
         public void AnAnswerWithABrokenCrcIsAskedForAgain(int brokenAnswers, bool passes)
         {
             var standIn = new Mpi502Meter("MPI-502 1.05.012") { CorruptAnswers = brokenAnswers };
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<Mpi502Meter>(standIn))
             {
-                var meter = line.Join(new MPI502());
+                var meter = line.JoinApplied(new MPI502());
 
                 if (passes)
                 {

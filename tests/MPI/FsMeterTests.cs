@@ -7,7 +7,7 @@ using Xunit;
 namespace Telbetor.Tests.MPI
 {
     /// <summary> The MPI-520, a meter of the FS protocol. </summary>
-    [Collection(nameof(MpiLine))]
+    [Collection("MPI")]
     public class FsMeterTests
     {
         /// <summary>
@@ -19,9 +19,9 @@ namespace Telbetor.Tests.MPI
         {
             var standIn = new FsMeter("MPI-520 1.05.012", 0x86) { Knob = (byte)KnobPositionsEnum.RCONT, BatteryBits = 500 };
             standIn.Slots[103] = new[] { 0.01f, 0.1f, 0 };
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<FsMeter>(standIn))
             {
-                var meter = line.Join(new MPI520());
+                var meter = line.JoinApplied(new MPI520());
 
                 Assert.Equal(KnobPositionsEnum.RCONT, meter.GetKnobPosition().Position);
                 Assert.Equal(5.1, meter.CheckSupply().SupplyVoltage, 5);
@@ -39,9 +39,9 @@ namespace Telbetor.Tests.MPI
         public void CalibrationSlotsStepsAndSerialNumberAreStoredInTheMeter()
         {
             var standIn = new FsMeter("MPI-520 1.05.012", 0x86);
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<FsMeter>(standIn))
             {
-                var meter = line.Join(new MPI520());
+                var meter = line.JoinApplied(new MPI520());
 
                 var index = meter.GetMemoryLocation("COEF_RE_U_50HZ_EXT_R2_C");
                 meter.SaveCoeffcients(index, 1.5f, -0.25f, 3e-6f);

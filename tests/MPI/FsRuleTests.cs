@@ -7,7 +7,7 @@ using Xunit;
 namespace Telbetor.Tests.MPI
 {
     /// <summary> FS framing and the error answers of an FS meter. </summary>
-    [Collection(nameof(MpiLine))]
+    [Collection("MPI")]
     public class FsRuleTests
     {
         /// <summary>
@@ -19,9 +19,9 @@ namespace Telbetor.Tests.MPI
         public void RequestsAreFramedAndAFileGoesInNumberedChunks()
         {
             var standIn = new FsMeter("MPI-520 1.05.012", 0x86);
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<FsMeter>(standIn))
             {
-                var meter = line.Join(new MPI520());
+                var meter = line.JoinApplied(new MPI520());
                 var serial = new string('7', 299) + "8";
 
                 meter.ObtainDeviceName();
@@ -42,9 +42,9 @@ namespace Telbetor.Tests.MPI
         public void AnAnswerWithABrokenCrcIsAskedForAgain(int brokenAnswers, bool passes)
         {
             var standIn = new FsMeter("MPI-520 1.05.012", 0x86) { Knob = 0x53 };
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<FsMeter>(standIn))
             {
-                var meter = line.Join(new MPI520());
+                var meter = line.JoinApplied(new MPI520());
                 standIn.CorruptAnswers = brokenAnswers;
 
                 if (passes)
@@ -67,9 +67,9 @@ namespace Telbetor.Tests.MPI
         public void ASlotTheMeterLacksIsReportedAndTheOthersAreRead()
         {
             var standIn = new FsMeter("MPI-520 1.05.012", 0x85);
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<FsMeter>(standIn))
             {
-                var meter = line.Join(new MPI520());
+                var meter = line.JoinApplied(new MPI520());
                 ushort index = 0x85;
 
                 Assert.Throws<AnswerIncorrectException>(() => meter.LoadCoeffcients(ref index, out _));

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Telbetor.Tests.MPI
 {
-    [Collection(nameof(MpiLine))]
+    [Collection("MPI")]
     public class IdentifyTests
     {
         /// <summary>
@@ -38,9 +38,9 @@ namespace Telbetor.Tests.MPI
         public void TheMeterIsFoundOnItsLineWithNameVersionAndSerialNumber(string name, string version)
         {
             var (meter, standIn) = Meter(name, name + " " + version, "A12345");
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<SerialDevice>(standIn))
             {
-                line.Join(meter, open: false);
+                line.JoinApplied(meter, open: false);
                 var test = ((IControllerTestability)meter).TestClosedController();
                 Assert.True(test.TestResult, test.TestMessage);
                 Assert.Contains(name, test.TestMessage);

@@ -9,7 +9,7 @@ using Xunit;
 namespace Telbetor.Tests.MPI
 {
     /// <summary> The MPI-530 and MPI-535, meters of the Modbus protocol. </summary>
-    [Collection(nameof(MpiLine))]
+    [Collection("MPI")]
     public class ModbusMeterTests
     {
         /// <summary>
@@ -20,9 +20,9 @@ namespace Telbetor.Tests.MPI
         public void TheMeterTellsItsKnobAndBatteryAndTakesItsSerialNumber()
         {
             var standIn = new ModbusMeter(254, "MPI-530 1.05.012", 0) { Knob = (byte)KnobPosition.Zlpe, BatteryVolts = 5.25 };
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<ModbusMeter>(standIn))
             {
-                var meter = line.Join(new MPI530());
+                var meter = line.JoinApplied(new MPI530());
 
                 Assert.Equal(KnobPosition.Zlpe, meter.GetKnobPosition());
                 meter.PrepareLowBatMeasure();
@@ -44,9 +44,9 @@ namespace Telbetor.Tests.MPI
         public void CalibrationSlotsAreStoredAndLoadedByName()
         {
             var standIn = new ModbusMeter(100, "MPI-535 1.05.012", 2);
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<ModbusMeter>(standIn))
             {
-                var meter = line.Join(new MPI535());
+                var meter = line.JoinApplied(new MPI535());
                 var memory = (IModBusCoefficientMemoryOperation)meter;
 
                 foreach (var (name, a, b) in new[] { ("PRE_U_AC_LN_R0_A", 2.5f, -0.5f), ("PRE_U_AC_LN_R1_B", 0.125f, 7f) })

@@ -7,7 +7,7 @@ using Xunit;
 namespace Telbetor.Tests.MPI
 {
     /// <summary> Modbus RTU functions, CRC and exception answers, as the MPI-530 uses them. </summary>
-    [Collection(nameof(MpiLine))]
+    [Collection("MPI")]
     public class ModbusRuleTests
     {
         /// <summary>
@@ -18,9 +18,9 @@ namespace Telbetor.Tests.MPI
         public void RequestsAreStandardRtuFrames()
         {
             var standIn = new ModbusMeter(254, "MPI-530 1.05.012", 0);
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<ModbusMeter>(standIn))
             {
-                var meter = line.Join(new MPI530());
+                var meter = line.JoinApplied(new MPI530());
 
                 Assert.StartsWith("MPI-530", meter.ObtainDeviceName());
                 meter.WriteRegisters(MPI530Registers.SerialNumber, new byte[] { 0x41, 0x42, 0x43 });
@@ -37,9 +37,9 @@ namespace Telbetor.Tests.MPI
         public void AnExceptionAnswerIsARefusal()
         {
             var standIn = new ModbusMeter(254, "MPI-530 1.05.012", 0);
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<ModbusMeter>(standIn))
             {
-                var meter = line.Join(new MPI530());
+                var meter = line.JoinApplied(new MPI530());
 
                 Assert.Throws<CommandRefusedException>(() => meter.ReadRegisters((MPI530Registers)8190, 4));
                 Assert.Single(line.Requests(1));
@@ -53,9 +53,9 @@ namespace Telbetor.Tests.MPI
         public void AnAnswerWithABrokenCrcIsAskedForAgain(int brokenAnswers, bool passes)
         {
             var standIn = new ModbusMeter(254, "MPI-530 1.05.012", 0);
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<ModbusMeter>(standIn))
             {
-                var meter = line.Join(new MPI530());
+                var meter = line.JoinApplied(new MPI530());
                 standIn.CorruptAnswers = brokenAnswers;
 
                 if (passes)

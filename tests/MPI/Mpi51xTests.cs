@@ -12,7 +12,7 @@ using Ranges = Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI51
 namespace Telbetor.Tests.MPI
 {
     /// <summary> The MPI-515: measuring board and charger board on one line. </summary>
-    [Collection(nameof(MpiLine))]
+    [Collection("MPI")]
     public class Mpi51xTests
     {
         /// <summary>
@@ -24,9 +24,9 @@ namespace Telbetor.Tests.MPI
         public void TheMeterTellsItsStatusMeasuresAndKeepsItsSetup()
         {
             var standIn = new Mpi51xMeter("A12345", "105", "MPI-515") { State = (byte)MeterState.Udet, MeasureCounter = 7, BatteryPercent = 64, PowerKeyPresses = 2 };
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<Mpi51xMeter>(standIn))
             {
-                var meter = line.Join(new MPI515());
+                var meter = line.JoinApplied(new MPI515());
 
                 var status = meter.GetStatusInfo();
                 var rms = meter.MeasureNoScaleRmsAvg(Ranges.U_SD1_MAINS_LN_2);
@@ -51,9 +51,9 @@ namespace Telbetor.Tests.MPI
         public void EventsReachTheBoardsThatHandleThem()
         {
             var standIn = new Mpi51xMeter("A12345", "105", "MPI-515");
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<Mpi51xMeter>(standIn))
             {
-                var meter = line.Join(new MPI515());
+                var meter = line.JoinApplied(new MPI515());
 
                 meter.SetEvent(Event.ClearKeyPowerPressed, new TestParameters());
                 Assert.Empty(standIn.Events);
@@ -73,9 +73,9 @@ namespace Telbetor.Tests.MPI
         public void BoardsStuckOnAnotherTestAreResetOnTheFifthStatusInARow()
         {
             var standIn = new Mpi51xMeter("A12345", "105", "MPI-515") { State = (byte)MeterState.PreMeasure };
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<Mpi51xMeter>(standIn))
             {
-                var meter = line.Join(new MPI515());
+                var meter = line.JoinApplied(new MPI515());
                 meter.SetEvent(Event.StartPreMeasure, new TestParameters { MeasureType = MeasureType.Riso });
 
                 for (var poll = 0; poll < 4; poll++)
@@ -99,9 +99,9 @@ namespace Telbetor.Tests.MPI
         public void TheChargerBoardTellsItsIdentityBatteryAndPowerLines()
         {
             var standIn = new Mpi51xMeter("A12345", "105", "MPI-515") { BatteryPercent = 42 };
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<Mpi51xMeter>(standIn))
             {
-                var charger = line.Join(new MPI515()).Realizer.CU;
+                var charger = line.JoinApplied(new MPI515()).Realizer.CU;
 
                 var found = charger.ObtainDeviceDiscoveryParameters();
                 charger.SetAccPwrLine(0x05);
@@ -119,9 +119,9 @@ namespace Telbetor.Tests.MPI
         public void MeasuringBoardCoefficientsAreWrittenAndReadByName()
         {
             var standIn = new Mpi51xMeter("A12345", "105", "MPI-515");
-            using (var line = new MpiLine(standIn))
+            using (var line = new Bench<Mpi51xMeter>(standIn))
             {
-                var board = line.Join(new MPI515()).Realizer.MB;
+                var board = line.JoinApplied(new MPI515()).Realizer.MB;
 
                 board.WriteDeviceParameterIntoMemory(1.5, nameof(Coefficients.I_SD2_CLAMP_2_A), DeviceParameterValueType.Single);
 

@@ -10,6 +10,7 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Interfaces;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Upgrade;
 using Xunit;
+using Pat86 = Telbetor.Devices.Products.Major.PAT.PAT86.PAT86.PAT86;
 
 namespace Telbetor.Tests.PAT
 {
@@ -22,15 +23,16 @@ namespace Telbetor.Tests.PAT
         [Fact]
         public void IdentifiesTheMeterAndTestsItsClosedAndOpenedController()
         {
-            using (var line = new Pat86Line(open: false))
+            using (var line = new Bench<Pat86Meter>(new Pat86Meter()))
             {
-                var closed = line.Product.TestClosedController();
+                var pat = line.JoinChosen(new Pat86(), open: false);
+                var closed = pat.TestClosedController();
                 Assert.True(closed.TestResult, closed.TestMessage);
                 Assert.Contains("PAT-86", closed.TestMessage);
 
-                Assert.True(line.Product.Realizer.OpenAccess(null));
-                Assert.True(line.Product.TestOpenedController().TestResult);
-                var found = line.Product.ObtainDeviceDiscoveryParameters();
+                Assert.True(pat.Realizer.OpenAccess(null));
+                Assert.True(pat.TestOpenedController().TestResult);
+                var found = pat.ObtainDeviceDiscoveryParameters();
                 Assert.True(found.OperationResult, found.ErrorMessage);
                 Assert.Equal(("PAT-86", "123456", "3.05", "2303"), (found.DeviceName, found.SerialNumber, found.SoftwareVersion, found.HardwareVersion));
             }
@@ -39,14 +41,15 @@ namespace Telbetor.Tests.PAT
         [Fact]
         public void ReadsTheStatusTheTestsAndAnEarthBondMeasurement()
         {
-            using (var line = new Pat86Line())
+            using (var line = new Bench<Pat86Meter>(new Pat86Meter()))
             {
-                var status = line.Product.GetStatusInfo();
+                var pat = line.JoinChosen(new Pat86());
+                var status = pat.GetStatusInfo();
                 Assert.Equal(MeterState.Idle, status.MeterState);
                 Assert.Equal(230.1, status.UMainsLN.Value, 6);
                 Assert.Equal("50.0 Hz", status.MainsFrequency.TextValue);
 
-                var tests = line.Product.GetAllTestParameters();
+                var tests = pat.GetAllTestParameters();
                 Assert.Equal(new[] { MeasureType.Rpe, MeasureType.Rpe, MeasureType.Riso }, tests.Select(x => x.MeasureType).ToArray());
                 Assert.True(tests[1].Is(MeasureFlagsType.Rpe25A) && tests[1].Is(MeasureFlagsType.RpeProbe) && !tests[1].Is(MeasureFlagsType.Rpe200mA));
                 Assert.Equal(0.1, tests[1].LimitMax.Value, 9);
@@ -54,61 +57,63 @@ namespace Telbetor.Tests.PAT
                 Assert.Equal(1e6, tests[2].LimitMin.Value, 3);
                 Assert.Equal("Riso 500V;LN-Pe;", tests[2].MeasureName);
 
-                line.Product.Realizer.ReloadConfiguratioMeasurment();
-                var result = line.Product.Rpe(new RpeMeasureInput(RpeCurrent.I25A, 5, 0.1, 0, 0, MeasureMethod.ProbeToSocket));
+                pat.Realizer.ReloadConfiguratioMeasurment();
+                var result = pat.Rpe(new RpeMeasureInput(RpeCurrent.I25A, 5, 0.1, 0, 0, MeasureMethod.ProbeToSocket));
 
                 Assert.Equal(0.125, result.RpeR, 9);
                 var started = new TestParameters(line.Meter.StartedTest);
                 Assert.True(started.Is(MeasureFlagsType.Rpe25A) && started.Is(MeasureFlagsGlobal.Mains230V) && !started.Is(MeasureFlagsGlobal.Freq60Hz));
                 Assert.Equal(5, started.TimeSetled);
-                Assert.Equal(MeterState.Idle, line.Product.GetStatusInfo().MeterState);
+                Assert.Equal(MeterState.Idle, pat.GetStatusInfo().MeterState);
             }
         }
 
         [Fact]
         public void WritesTheSetupAndResetsIt()
         {
-            using (var line = new Pat86Line())
+            using (var line = new Bench<Pat86Meter>(new Pat86Meter()))
             {
-                line.Product.SetMacAddress(MacAddressInterfaceEnum.LAN, "00:1a:2b:3c:4d:5e");
-                Assert.Equal("00-1A-2B-3C-4D-5E", line.Product.GetMacAddress(MacAddressInterfaceEnum.LAN));
-                line.Product.SetNextCalibrationDateTime(new DateTime(2027, 3, 1));
-                line.Product.SetLastCalibrationDateTime(new DateTime(2026, 3, 1));
-                var dates = line.Product.GetCalibrationTime();
+                var pat = line.JoinChosen(new Pat86());
+                pat.SetMacAddress(MacAddressInterfaceEnum.LAN, "00:1a:2b:3c:4d:5e");
+                Assert.Equal("00-1A-2B-3C-4D-5E", pat.GetMacAddress(MacAddressInterfaceEnum.LAN));
+                pat.SetNextCalibrationDateTime(new DateTime(2027, 3, 1));
+                pat.SetLastCalibrationDateTime(new DateTime(2026, 3, 1));
+                var dates = pat.GetCalibrationTime();
                 Assert.Equal((new DateTime(2026, 3, 1), new DateTime(2027, 3, 1)), (dates.LastCalibration, dates.NextCalibration));
-                Assert.Equal(new DateTime(2027, 3, 1), line.Product.GetNextCalibrationDateTime());
-                Assert.Contains(line.Product.ServiceCountersGet(), x => x.CounterName == "Rpe autozero enbale" && x.CounterValue == "OFF");
+                Assert.Equal(new DateTime(2027, 3, 1), pat.GetNextCalibrationDateTime());
+                Assert.Contains(pat.ServiceCountersGet(), x => x.CounterName == "Rpe autozero enbale" && x.CounterValue == "OFF");
 
-                line.Product.ResetSetupSettings();
+                pat.ResetSetupSettings();
 
-                var setup = (SetupContainerPat86)line.Product.GetSetup();
+                var setup = (SetupContainerPat86)pat.GetSetup();
                 Assert.True(setup.RpeAutoZeroEnable);
                 Assert.Equal(600, setup.AutoOffTimeout);
                 Assert.Equal(new DateTime(2027, 3, 1), setup.NextCalibration);
                 line.Meter.AutoOffTimeout = 60;
-                line.Product.ResetAllSetup();
-                Assert.Equal(600, ((SetupContainerPat86)line.Product.GetSetup()).AutoOffTimeout);
+                pat.ResetAllSetup();
+                Assert.Equal(600, ((SetupContainerPat86)pat.GetSetup()).AutoOffTimeout);
             }
         }
 
         [Fact]
         public void WritesCalibrationMemoryTheSerialNumberAndTheirCrc()
         {
-            using (var line = new Pat86Line())
+            using (var line = new Bench<Pat86Meter>(new Pat86Meter()))
             {
-                line.Product.WriteDeviceParameterIntoMemory(1.5, "U_MAINS_LN_B", DeviceParameterValueType.Single);
-                line.Product.SetSerialNumber("654321");
+                var pat = line.JoinChosen(new Pat86());
+                pat.WriteDeviceParameterIntoMemory(1.5, "U_MAINS_LN_B", DeviceParameterValueType.Single);
+                pat.SetSerialNumber("654321");
 
-                Assert.Equal(1.5, line.Product.ReadDeviceParameterFromMemory("U_MAINS_LN_B", DeviceParameterValueType.Single));
+                Assert.Equal(1.5, pat.ReadDeviceParameterFromMemory("U_MAINS_LN_B", DeviceParameterValueType.Single));
                 Assert.Equal(1.5f, BitConverter.ToSingle(line.Meter.Memory, 4));
-                Assert.Equal("0040 Crc;", line.Product.GetStatusInfo().MainErrorText);
+                Assert.Equal("0040 Crc;", pat.GetStatusInfo().MainErrorText);
 
-                line.Product.UpdateCrc(out var crcs);
+                pat.UpdateCrc(out var crcs);
 
                 Assert.Equal(line.Meter.MemoryCrc(), crcs.Single().Item2);
-                Assert.Equal(0, line.Product.GetStatusInfo().MainError);
-                Assert.Equal("654321", line.Product.GetSerialNumber());
-                Assert.Equal("654321", line.Product.ObtainDeviceDiscoveryParameters().SerialNumber);
+                Assert.Equal(0, pat.GetStatusInfo().MainError);
+                Assert.Equal("654321", pat.GetSerialNumber());
+                Assert.Equal("654321", pat.ObtainDeviceDiscoveryParameters().SerialNumber);
             }
         }
 
@@ -118,13 +123,14 @@ namespace Telbetor.Tests.PAT
             var image = Enumerable.Range(0, 700).Select(i => (byte)(i * 7)).ToArray();
             var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            using (var line = new Pat86Line())
+            using (var line = new Bench<Pat86Meter>(new Pat86Meter()))
             {
-                WriteFirmware(Path.Combine(folder, line.Product.GetFirmwareFileName("2303")), line.Product, image);
+                var pat = line.JoinChosen(new Pat86());
+                WriteFirmware(Path.Combine(folder, pat.GetFirmwareFileName("2303")), pat, image);
 
-                line.Product.UpdateProcess(folder);
+                pat.UpdateProcess(folder);
 
-                Assert.Equal(100m, line.Product.UpdateProgress);
+                Assert.Equal(100m, pat.UpdateProgress);
                 Assert.Equal(image, line.Meter.Flash.Take(image.Length));
                 Assert.False(line.Meter.InBootLoader);
             }

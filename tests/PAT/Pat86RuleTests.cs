@@ -7,6 +7,7 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containe
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Upgrade;
 using Xunit;
+using Pat86 = Telbetor.Devices.Products.Major.PAT.PAT86.PAT86.PAT86;
 
 namespace Telbetor.Tests.PAT
 {
@@ -100,9 +101,10 @@ namespace Telbetor.Tests.PAT
         [InlineData("PAT-86", false, false)]
         public void TheControllerTestAcceptsOnlyAnAnsweringMeterOfTheFamily(string model, bool answering, bool accepted)
         {
-            using (var line = new Pat86Line(new Pat86Meter(model), false, answering))
+            using (var line = new Bench<Pat86Meter>(new Pat86Meter(model), answering))
             {
-                Assert.Equal(accepted, line.Product.TestClosedController().TestResult);
+                var pat = line.JoinChosen(new Pat86(), open: false);
+                Assert.Equal(accepted, pat.TestClosedController().TestResult);
             }
         }
 
@@ -112,14 +114,15 @@ namespace Telbetor.Tests.PAT
         [InlineData("silent", typeof(NoResponseException))]
         public void AnErrorAnswerEndsTheExchange(string fault, Type expected)
         {
-            using (var line = new Pat86Line(answering: fault != "silent"))
+            using (var line = new Bench<Pat86Meter>(new Pat86Meter(), fault != "silent"))
             {
+                var pat = line.JoinChosen(new Pat86());
                 line.Meter.Noise = fault == "noise";
 
                 var error = Record.Exception(() =>
                 {
-                    line.Product.UpgradeEraseMemoryEnterCalibrationMode();
-                    line.Product.UpgradeSendCrcAndComplete(0x1234);
+                    pat.UpgradeEraseMemoryEnterCalibrationMode();
+                    pat.UpgradeSendCrcAndComplete(0x1234);
                 });
 
                 Assert.IsType(expected, error);
@@ -132,14 +135,15 @@ namespace Telbetor.Tests.PAT
         [InlineData("crc", typeof(Exception), "0040 Crc;")]
         public void AMeasurementEndsInTheErrorTheStatusReports(string fault, Type expected, string message)
         {
-            using (var line = new Pat86Line())
+            using (var line = new Bench<Pat86Meter>(new Pat86Meter()))
             {
+                var pat = line.JoinChosen(new Pat86());
                 line.Meter.VoltageOnConnectors = fault == "udet";
                 line.Meter.MainsMissing = fault == "nomains";
                 line.Meter.Memory[0] ^= (byte)(fault == "crc" ? 1 : 0);
-                line.Product.Realizer.ReloadConfiguratioMeasurment();
+                pat.Realizer.ReloadConfiguratioMeasurment();
 
-                var error = Record.Exception(() => line.Product.Rpe(new RpeMeasureInput(RpeCurrent.I200mA, 5, 0.3, 0, 0, MeasureMethod.ProbeToSocket)));
+                var error = Record.Exception(() => pat.Rpe(new RpeMeasureInput(RpeCurrent.I200mA, 5, 0.3, 0, 0, MeasureMethod.ProbeToSocket)));
 
                 Assert.IsType(expected, error);
                 Assert.Contains(message, error.Message);

@@ -19,38 +19,40 @@ namespace Telbetor.Tests.PQM
         [Fact]
         public void IdentifiesThePqm707AndTestsItsController()
         {
-            using (var line = new PqmLine<Pqm707, Pqm707Analyser>(new Pqm707Analyser(), open: false))
+            using (var line = new Bench<Pqm707Analyser>(new Pqm707Analyser()))
             {
-                var closed = line.Product.Realizer.TestClosedController();
+                var pqm = line.JoinChosen(new Pqm707(), open: false);
+                var closed = pqm.Realizer.TestClosedController();
                 Assert.True(closed.TestResult, closed.TestMessage);
                 Assert.Contains("PQM-707 v1.14.002AB1234", closed.TestMessage);
 
-                Assert.True(line.Product.Realizer.OpenAccess(null));
-                Assert.True(line.Product.Realizer.TestOpenedController().TestResult);
-                var found = line.Product.ObtainDeviceDiscoveryParameters();
+                Assert.True(pqm.Realizer.OpenAccess(null));
+                Assert.True(pqm.Realizer.TestOpenedController().TestResult);
+                var found = pqm.ObtainDeviceDiscoveryParameters();
                 Assert.True(found.OperationResult, found.ErrorMessage);
                 Assert.Equal(("PQM-707 ", "v1.14.002", "AB1234"), (found.DeviceName, found.SoftwareVersion, found.SerialNumber));
-                line.Product.EnterDefaultPin();
+                pqm.EnterDefaultPin();
             }
         }
 
         [Fact]
         public void ReadsThePqm707ConfigurationPhasesAndHarmonics()
         {
-            using (var line = new PqmLine<Pqm707, Pqm707Analyser>(new Pqm707Analyser()))
+            using (var line = new Bench<Pqm707Analyser>(new Pqm707Analyser()))
             {
-                var point = line.Product.GetConfigurationPoint(2);
+                var pqm = line.JoinChosen(new Pqm707());
+                var point = pqm.GetConfigurationPoint(2);
                 Assert.Equal((ConfigurationFrameRevisionEnum.Revision9, (byte)2, 230f, Mains.WyeN, ClampsTypeEnum.C4, true, HarmonicCountEnum.Count50),
                     (point.FrameRevision, point.PointNumber, point.Voltage, point.MainsType, point.ClampsTypeIN, point.VoltageNPe, point.HarmonicCount));
                 Assert.Equal("POINT 2", Encoding.ASCII.GetString(point.PointName).TrimEnd('\0'));
 
-                var measure = line.Product.GetMeasure(PhaseConnectorsEnum.L3);
+                var measure = pqm.GetMeasure(PhaseConnectorsEnum.L3);
                 Assert.Equal((Reading(0, 0), Reading(3, 0), Reading(3, 2), Reading(3, 3), Reading(3, 25)), (measure.Frequency, measure.Urms, measure.Udc, measure.Irms, measure.K));
-                var phases = line.Product.ReadPhases(false, true, false, true, true);
+                var phases = pqm.ReadPhases(false, true, false, true, true);
                 Assert.Null(phases.L1);
                 Assert.Equal((Reading(2, 29), Reading(4, 15), Reading(0, 23)), (phases.L2.Plt, phases.N.Dpf, phases.Total.I2i1));
 
-                var harmonics = line.Product.ReadHarmonics(PhaseConnectorsEnum.L2, HarmonicCountEnum.Count40, true, true, true, true, true, true, true, true, true);
+                var harmonics = pqm.ReadHarmonics(PhaseConnectorsEnum.L2, HarmonicCountEnum.Count40, true, true, true, true, true, true, true, true, true);
                 Assert.Equal(40, harmonics.HarmAmpU.Table.Length);
                 Assert.Equal((Harmonic(1, 0, 39), Harmonic(1, 1, 0), 0f), (harmonics.HarmAmpU.Table[39], harmonics.HarmAmpI.Table[0], harmonics.HarmAngU.Table[0]));
             }
@@ -59,12 +61,13 @@ namespace Telbetor.Tests.PQM
         [Fact]
         public void WritesAPqm707ConfigurationPointAndReadsItBack()
         {
-            using (var line = new PqmLine<Pqm707, Pqm707Analyser>(new Pqm707Analyser()))
+            using (var line = new Bench<Pqm707Analyser>(new Pqm707Analyser()))
             {
-                line.Product.SetConfigurationPoint(400f, FrequencyTypeEnum._60Hz, ClampsTypeEnum.C5);
+                var pqm = line.JoinChosen(new Pqm707());
+                pqm.SetConfigurationPoint(400f, FrequencyTypeEnum._60Hz, ClampsTypeEnum.C5);
 
-                Assert.Equal(PointFrame(9, 1, "POINT 1", 400, 1, 3, new byte[] { 3, 3, 3, 3 }, true, 50), line.Analyser.Points[1]);
-                var point = line.Product.GetConfigurationPoint(1);
+                Assert.Equal(PointFrame(9, 1, "POINT 1", 400, 1, 3, new byte[] { 3, 3, 3, 3 }, true, 50), line.Meter.Points[1]);
+                var point = pqm.GetConfigurationPoint(1);
                 Assert.Equal((400f, FrequencyTypeEnum._60Hz, Mains.WyeN, ClampsTypeEnum.C5, ClampsTypeEnum.C5), (point.Voltage, point.Frequency, point.MainsType, point.ClampsTypeI1, point.ClampsTypeIN));
             }
         }
@@ -103,14 +106,15 @@ namespace Telbetor.Tests.PQM
         [Fact]
         public void IdentifiesThePqm750AndTestsItsController()
         {
-            using (var line = new PqmLine<Pqm750, Pqm750Analyser>(new Pqm750Analyser(), open: false))
+            using (var line = new Bench<Pqm750Analyser>(new Pqm750Analyser()))
             {
-                var closed = line.Product.Realizer.TestClosedController();
+                var pqm = line.JoinChosen(new Pqm750(), open: false);
+                var closed = pqm.Realizer.TestClosedController();
                 Assert.True(closed.TestResult, closed.TestMessage);
                 Assert.Contains("PQM-750 v2.01.005XY9876", closed.TestMessage);
 
-                Assert.True(line.Product.Realizer.OpenAccess(null));
-                var found = line.Product.ObtainDeviceDiscoveryParameters();
+                Assert.True(pqm.Realizer.OpenAccess(null));
+                var found = pqm.ObtainDeviceDiscoveryParameters();
                 Assert.True(found.OperationResult, found.ErrorMessage);
                 Assert.Equal(("PQM-750 ", "v2.01.005", "XY9876"), (found.DeviceName, found.SoftwareVersion, found.SerialNumber));
             }
@@ -119,19 +123,20 @@ namespace Telbetor.Tests.PQM
         [Fact]
         public void ReadsThePqm750ConfigurationPhasesAndHarmonics()
         {
-            using (var line = new PqmLine<Pqm750, Pqm750Analyser>(new Pqm750Analyser()))
+            using (var line = new Bench<Pqm750Analyser>(new Pqm750Analyser()))
             {
-                var point = line.Product.GetConfigurationPoint(3);
+                var pqm = line.JoinChosen(new Pqm750());
+                var point = pqm.GetConfigurationPoint(3);
                 Assert.Equal((230f, FrequencyTypeEnum._50Hz, Mains.WyeN), (point.Voltage, point.Frequency, point.MainsType));
 
-                var phases = line.Product.ReadPhases(true, false, false, true, true);
+                var phases = pqm.ReadPhases(true, false, false, true, true);
                 float Live(PqLiveBasic oid) => Pqm750Analyser.Live(0x71, (int)oid);
                 Assert.Equal((Live(PqLiveBasic.OID_FN_PQ_BASIC_VOLTAGE_RMS_U1N), Live(PqLiveBasic.OID_FN_PQ_BASIC_CURRENT_RMS_I1), Live(PqLiveBasic.OID_FN_PQ_BASIC_FLICKER_PLT_U1)),
                     (phases.L1.Urms, phases.L1.Irms, phases.L1.Plt));
                 Assert.Equal((Live(PqLiveBasic.OID_FN_PQ_BASIC_VOLTAGE_TIDR_U1N), Live(PqLiveBasic.OID_FN_PQ_BASIC_VOLTAGE_TIDF_U1N)), (phases.L1.UtidR, phases.L1.UtidF));
                 Assert.Equal((Live(PqLiveBasic.OID_FN_PQ_BASIC_CURRENT_RMS_IN), Live(PqLiveBasic.OID_FN_PQ_BASIC_FREQUENCY_10S)), (phases.N.Irms, phases.Total.F));
 
-                var harmonics = line.Product.ReadHarmonics(PhaseConnectorsEnum.L3, HarmonicCountEnum.Count50, false, false, false, false, false, false, false, true, true);
+                var harmonics = pqm.ReadHarmonics(PhaseConnectorsEnum.L3, HarmonicCountEnum.Count50, false, false, false, false, false, false, false, true, true);
                 Assert.Equal((Pqm750Analyser.Live(0x72, 513), Pqm750Analyser.Live(0x72, 562), Pqm750Analyser.Live(0x73, 513)),
                     (harmonics.HarmAmpU.Table[0], harmonics.HarmAmpU.Table[49], harmonics.HarmAmpI.Table[0]));
             }
@@ -140,13 +145,14 @@ namespace Telbetor.Tests.PQM
         [Fact]
         public void WritesThePqm750ConfigurationUnderItsPin()
         {
-            using (var line = new PqmLine<Pqm750, Pqm750Analyser>(new Pqm750Analyser()))
+            using (var line = new Bench<Pqm750Analyser>(new Pqm750Analyser()))
             {
-                line.Product.SetConfigurationPoint(400f, FrequencyTypeEnum._60Hz, ClampsTypeEnum.C5);
+                var pqm = line.JoinChosen(new Pqm750());
+                pqm.SetConfigurationPoint(400f, FrequencyTypeEnum._60Hz, ClampsTypeEnum.C5);
 
-                Assert.Equal((400f, (byte)1, (byte)2, false), (line.Analyser.Voltage, line.Analyser.Frequency, line.Analyser.Mains, line.Analyser.Unlocked));
-                Assert.Equal(new[] { 0x7000 + 2000, 0x2000 + 2006, 0x7000 + 2007 }, line.Analyser.Written);
-                var point = line.Product.GetConfigurationPoint(1);
+                Assert.Equal((400f, (byte)1, (byte)2, false), (line.Meter.Voltage, line.Meter.Frequency, line.Meter.Mains, line.Meter.Unlocked));
+                Assert.Equal(new[] { 0x7000 + 2000, 0x2000 + 2006, 0x7000 + 2007 }, line.Meter.Written);
+                var point = pqm.GetConfigurationPoint(1);
                 Assert.Equal((400f, FrequencyTypeEnum._60Hz, Mains.WyeN), (point.Voltage, point.Frequency, point.MainsType));
             }
         }

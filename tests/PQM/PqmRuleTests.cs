@@ -66,11 +66,12 @@ namespace Telbetor.Tests.PQM
         [InlineData(1, HarmonicCountEnum.Count40, 50)]
         public void EveryHarmonicTableIsDecodedFromItsBlockWithTheCountTheRevisionAllows(int revision, HarmonicCountEnum count, int expected)
         {
-            using (var line = new PqmLine<Pqm707, Pqm707Analyser>(new Pqm707Analyser(revision)))
+            using (var line = new Bench<Pqm707Analyser>(new Pqm707Analyser(revision)))
             {
-                line.Product.Realizer.GetConfigurationPoint(1);
+                var pqm = line.JoinChosen(new Pqm707());
+                pqm.Realizer.GetConfigurationPoint(1);
 
-                var result = line.Product.Realizer.ReadHarmonics(PhaseConnectorsEnum.L3, count, true, true, true, true, true, true, true, true, true);
+                var result = pqm.Realizer.ReadHarmonics(PhaseConnectorsEnum.L3, count, true, true, true, true, true, true, true, true, true);
 
                 var tables = new[] { result.HarmAmpU, result.HarmAmpI, result.HarmAngU, result.HarmAngI, result.HarmAngUI, result.HarmP, result.HarmQ, result.IharmAmpU, result.IharmAmpI };
                 for (var t = 0; t < tables.Length; t++)
@@ -108,11 +109,12 @@ namespace Telbetor.Tests.PQM
         [Fact]
         public void ARefusedCommandIsAnIncorrectAnswer()
         {
-            using (var line = new PqmLine<Pqm707, Pqm707Analyser>(new Pqm707Analyser()))
+            using (var line = new Bench<Pqm707Analyser>(new Pqm707Analyser()))
             {
-                Assert.Throws<AnswerIncorrectException>(() => line.Product.EnterPin(Encoding.ASCII.GetBytes("123")));
-                line.Analyser.Pin = "123";
-                line.Product.EnterPin(Encoding.ASCII.GetBytes("123"));
+                var pqm = line.JoinChosen(new Pqm707());
+                Assert.Throws<AnswerIncorrectException>(() => pqm.EnterPin(Encoding.ASCII.GetBytes("123")));
+                line.Meter.Pin = "123";
+                pqm.EnterPin(Encoding.ASCII.GetBytes("123"));
             }
         }
 
@@ -121,15 +123,16 @@ namespace Telbetor.Tests.PQM
         [InlineData(5, false)]
         public void AnAnswerWithABrokenChecksumIsAskedForAgainFiveTimesAtMost(int broken, bool answered)
         {
-            using (var line = new PqmLine<Pqm707, Pqm707Analyser>(new Pqm707Analyser()))
+            using (var line = new Bench<Pqm707Analyser>(new Pqm707Analyser()))
             {
-                line.Analyser.CorruptAnswers = broken;
+                var pqm = line.JoinChosen(new Pqm707());
+                line.Meter.CorruptAnswers = broken;
 
-                var name = Record.Exception(() => Assert.Equal("PQM-707 v1.14.002AB1234", line.Product.ObtainDeviceName()));
+                var name = Record.Exception(() => Assert.Equal("PQM-707 v1.14.002AB1234", pqm.ObtainDeviceName()));
 
                 Assert.Equal(answered, name == null);
                 Assert.True(answered || name is AnswerIncorrectException, name?.ToString());
-                Assert.Equal(Math.Min(broken + 1, 5), line.Analyser.Requests.Count);
+                Assert.Equal(Math.Min(broken + 1, 5), line.Meter.Requests.Count);
             }
         }
 

@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using NationalInstruments.VisaNS;
-using Stubs.Devices;
 using Stubs.Devices.Sessions;
 using Telbetor.CommonPrototypes;
 using Telbetor.Devices;
@@ -20,24 +19,22 @@ namespace Telbetor.Tests.Sessions
     [Telbetor.ComponentModel.ComponentDataStoragePlace("BenchSession")]
     internal sealed class BenchSession : CommonSession<ProductSessionSettings>, IDisposable
     {
-        private readonly PtyPair m_Line = new PtyPair();
+        private readonly Bench<Fluke5502A> m_Line = new Bench<Fluke5502A>(new Fluke5502A());
 
         public BenchSession()
         {
-            Calibrator = new Fluke5502A();
-            Calibrator.Start(m_Line.PortB);
             Multimeter = new RigolDm3068(Calibrator);
             Resource = "USB0::0x1AB1::0x0C94::" + Guid.NewGuid().ToString("N").Substring(0, 12) + "::INSTR";
             VisaBus.Connect(Resource, Multimeter.Respond);
         }
 
-        public Fluke5502A Calibrator { get; }
+        public Fluke5502A Calibrator => m_Line.Meter;
 
         public RigolDm3068 Multimeter { get; }
 
         public string Resource { get; }
 
-        public string CalibratorPort => m_Line.PortA;
+        public string CalibratorPort => m_Line.Port;
 
         public CalibratorDevice CalibratorDevice => (CalibratorDevice)Devices[0];
 
@@ -71,7 +68,6 @@ namespace Telbetor.Tests.Sessions
                 device.Controller?.CloseAccess(null);
             }
             VisaBus.Disconnect(Resource);
-            Calibrator.Dispose();
             m_Line.Dispose();
         }
     }
