@@ -135,6 +135,7 @@ public sealed class SimpleExcelWorkbook : IDisposable
       (
         "SOFTWARE\\Microsoft\\Jet\\4.0\\Engines\\Excel", true
       );
+      if (key == null) return false;
       var mylist = new List<string>(key.GetValueNames());
       if (mylist.Contains("TypeGuessRows"))
       {
@@ -172,6 +173,7 @@ public sealed class SimpleExcelWorkbook : IDisposable
       (
         "SOFTWARE\\Microsoft\\Jet\\4.0\\Engines\\Excel", true
       );
+      if (key == null) return false;
       var mylist = new List<string>(key.GetValueNames());
       if (mylist.Contains("ImportMixedTypes"))
       {
