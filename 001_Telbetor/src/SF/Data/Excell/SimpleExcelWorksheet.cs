@@ -284,7 +284,7 @@ namespace Telbetor.SF.Data.Excell
                 firstCol = false;
 
                 //Source table column name. It will be used as a column name in the worksheet.
-                insertStatement.Append(col.Caption);
+                insertStatement.Append("[" + col.Caption + "]");
             }
 
             insertStatement.Append(") VALUES(");
@@ -292,8 +292,7 @@ namespace Telbetor.SF.Data.Excell
             firstCol = true;
             for (int i = 0; i <= row.Table.Columns.Count - 1; i++)
             {
-                // Only int columns are written without quotes. A DBNull in an int column turns
-                // into an empty string, which leaves a gap such as "1,,2" in VALUES.
+                // Only int columns are written without quotes. A DBNull is written as null.
                 if (row.Table.Columns[i].DataType != typeof(int))
                 {
                     if (row[i] == System.DBNull.Value)
@@ -310,7 +309,10 @@ namespace Telbetor.SF.Data.Excell
                 }
                 else
                 {
-                    insertStatement.Append(row[i].ToString().Replace("'", "''"));
+                    if (row[i] == System.DBNull.Value)
+                        insertStatement.Append("null");
+                    else
+                        insertStatement.Append(row[i].ToString().Replace("'", "''"));
                 }
 
                 // Append the comma except in the end of the row
@@ -355,7 +357,10 @@ namespace Telbetor.SF.Data.Excell
                 }
                 else
                 {
-                    insertStatement.Append(row[i].ToString().Replace("'", "''"));
+                    if (row[i] == System.DBNull.Value)
+                        insertStatement.Append("null");
+                    else
+                        insertStatement.Append(row[i].ToString().Replace("'", "''"));
                 }
 
                 // Append the comma except in the end of the row
