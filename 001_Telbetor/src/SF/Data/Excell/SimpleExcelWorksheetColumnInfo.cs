@@ -109,9 +109,9 @@ namespace Telbetor.SF.Data.Excell
                             dataTypeName = "DATETIME";
                             break;
                         case SimpleExcelWorksheetColumnType.Numeric:
-                            // Numeric maps to INT, so decimal values stored in such a column may
-                            // lose their fraction.
-                            dataTypeName = "INT";
+                            // Numeric maps to DOUBLE, so decimal values stored in such a column
+                            // keep their fraction.
+                            dataTypeName = "DOUBLE";
                             break;
                         case SimpleExcelWorksheetColumnType.Memo:
                             break;
