@@ -16,6 +16,7 @@ namespace Telbetor.SF
         public override bool SessionPrepared()
         {
             bool result = base.SessionPrepared();
+            if (!result) return false;
 
             foreach (ControlledDevice device in Devices)
             {
