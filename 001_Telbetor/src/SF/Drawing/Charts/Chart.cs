@@ -188,11 +188,10 @@ namespace Telbetor.SF.Drawing.Charts
                 // Wyświetlenie wartości na pionowej skali
                 if (RepresentationtValues == RepresentationValues.FloatingPointValues)
                 {
-                    // Below 10 the labels start from 0 rather than from the minimum, with four
-                    // decimals, so they match the data only when the minimum is 0.
+                    // Below 10 the labels start from the minimum, with four decimals.
                     if (m_MaximumValue < 10)
                     {
-                        graph.DrawString((scale * i).ToString("N4", CultureInfo.CurrentCulture),
+                        graph.DrawString((m_MinimumValue + scale * i).ToString("N4", CultureInfo.CurrentCulture),
                             new Font(FontFamily.GenericSansSerif, 7),
                             Brushes.Black,
                             m_VerticalMargin,
@@ -247,7 +246,7 @@ namespace Telbetor.SF.Drawing.Charts
             {
                 // Checked before plotting because equal minimum and maximum would make the percent
                 // calculation in the drawers divide by zero.
-                if (m_MaximumValue == 0 && m_MinimumValue == 0)
+                if (m_MaximumValue == m_MinimumValue)
                 {
                     graph.DrawString(Telbetor.Properties.Resources.M_ValuesEqualsZero,
                         new Font(FontFamily.GenericSansSerif, 12),
@@ -277,6 +276,7 @@ namespace Telbetor.SF.Drawing.Charts
                                 m_VerticalMargin + 40);
                             // One empty series stops the whole drawing, leaving the axes already
                             // drawn but no titles or other series.
+                            graph.Dispose();
                             return;
                         }
                     }
@@ -380,6 +380,7 @@ namespace Telbetor.SF.Drawing.Charts
                     }
                 }
             }
+            graph.Dispose();
         }
 
         /// <summary>
@@ -487,6 +488,7 @@ namespace Telbetor.SF.Drawing.Charts
                 }
                 SetTitlesOnTheChart(graph);
             }
+            graph.Dispose();
         }
 
         /// <summary>
@@ -570,13 +572,14 @@ namespace Telbetor.SF.Drawing.Charts
                     foreach (double value in values)
                     {
                         // Equals treats NaN as equal to NaN, unlike ==, so this test catches NaN
-                        // values; the values before the NaN are already stored when it throws.
+                        // values; the values before the NaN are discarded when it throws.
                         if (!value.Equals(double.NaN))
                         {
                             m_PieValues.Add(value);
                         }
                         else
                         {
+                            m_PieValues.Clear();
                             throw new ArgumentNullException("values");
                         }
                     }
