@@ -95,7 +95,7 @@ namespace Telbetor.SF
                     string path = Application.StartupPath + @"\" + directory + @"\" + "SessionSettings.xml";
                     if (File.Exists(path))
                     {
-                        stream = new FileStream(path, FileMode.Open);
+                        stream = new FileStream(path, FileMode.Open, FileAccess.Read);
                         var serializer = new XmlSerializer(settingsType);
                         Settings = Convert.ChangeType(serializer.Deserialize(stream), settingsType, CultureInfo.InvariantCulture) as SessionSettings;
                     }
