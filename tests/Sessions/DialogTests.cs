@@ -118,6 +118,27 @@ namespace Telbetor.Tests.Sessions
             });
         }
 
+        [Fact]
+        public void DialogBoxWaitsForTheAnswerAgainAfterItsWindowRefusedToClose()
+        {
+            Ui.Run(() =>
+            {
+                var box = new DialogBox();
+                var form = Ui.Host(box);
+                var refuse = true;
+                form.FormClosing += (sender, e) => e.Cancel = refuse;
+                Ui.Then(() => form.Close());
+                box.Dialog();
+
+                var answered = false;
+                Ui.Then(() => { answered = true; box.Finished = true; });
+                box.Dialog();
+                Assert.True(answered);
+                refuse = false;
+                form.Close();
+            });
+        }
+
         [Theory]
         [InlineData(MessageBoxButtonsCross.OK, "OK", "OK", DialogResultCross.OK)]
         [InlineData(MessageBoxButtonsCross.OKCancel, "Cancel", "OK Cancel", DialogResultCross.Cancel)]

@@ -41,6 +41,7 @@ namespace Telbetor.SF.UI.Controls
 			}
 
 			this.Finished = false;
+			this.m_Terminated = false;
 			this.DialogResult = System.Windows.Forms.DialogResult.None;
 
 			if (this.Parent is object)
