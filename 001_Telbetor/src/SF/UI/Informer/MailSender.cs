@@ -89,10 +89,11 @@ namespace Telbetor.SF.UI.Informer
                         }
                     }
                 }
-                // Host, port and TLS come from the SF settings, so runs point them at this machine.
+                // Host, port and TLS come from the SF settings, so runs point them at this machine;
+                // the mail account's password is an SF setting too.
                 SmtpClient MailClient = new SmtpClient(Telbetor.SF.Properties.Settings.Default.SmtpHost, Telbetor.SF.Properties.Settings.Default.SmtpPort);
                 MailClient.EnableSsl = Telbetor.SF.Properties.Settings.Default.SmtpEnableSsl;
-                MailClient.Credentials = new NetworkCredential("service@mailer.example", "<smtp-password>");
+                MailClient.Credentials = new NetworkCredential("service@mailer.example", Telbetor.SF.Properties.Settings.Default.SmtpPassword);
                 MailClient.Timeout = 5000;
                 MailClient.SendCompleted += new SendCompletedEventHandler(SendCompletedCallback);
                 // The recipient list is passed as the user state and comes back as the token in
