@@ -62,6 +62,13 @@ namespace Telbetor.Tests.Sessions
         }
 
         [Fact]
+        public void LaboratoryCertificateNumberComparesTheStoredNumbersAsNumbers()
+        {
+            m_Database.Execute("INSERT INTO telbetor_lp_raport_raport (nr_swiadectwa) VALUES ('9/24'), ('10/24')");
+            Assert.Equal(11, new LaboratoryCertificateNumber().GetLatestLaboratoryCertifcateNumber());
+        }
+
+        [Fact]
         public void CertificateCustomersReadsTheCustomerOfAnOrder()
         {
             Assert.True(CertificateCustomers.CheckOracleConnection());

@@ -53,24 +53,24 @@ namespace Telbetor.SF.Utilities
 			catch (InvalidOperationException ioe)
 			{
 				certificateNumber = -1;
-				// With no subscriber the event is null, and Invoke throws NullReferenceException
-				// out of the catch. The exception object is passed as sender.
-				ExternalConnectionExceptionEvent.Invoke(ioe, new EventArgs());
+				// With no subscriber the event is null and nothing is raised.
+				// The exception object is passed as sender.
+				ExternalConnectionExceptionEvent?.Invoke(ioe, new EventArgs());
 			}
 			catch (OracleException Oex)
 			{
 				certificateNumber = -1;
-				ExternalConnectionExceptionEvent.Invoke(Oex, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(Oex, new EventArgs());
 			}
 			catch (ArgumentException ae)
 			{
 				certificateNumber = -1;
-				ExternalConnectionExceptionEvent.Invoke(ae, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ae, new EventArgs());
 			}
 			catch (InvalidCastException ice)
 			{
 				certificateNumber = -1;
-				ExternalConnectionExceptionEvent.Invoke(ice, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ice, new EventArgs());
 			}
 			finally
 			{
@@ -110,7 +110,7 @@ namespace Telbetor.SF.Utilities
 				// Takes the part before '/', so "57/25" gives 57. Numbers are not unique across
 				// years, and rows marked '---' are skipped.
 				var CommandSelectCertificateNumber = new OracleCommand("select " +
-					"   max(a.swiadectwo) + 1 FROM " +
+					"   max(to_number(a.swiadectwo)) + 1 FROM " +
 					"   (select " +
 					"    substr(nr_swiadectwa, 0, INSTR(nr_swiadectwa, '/') - 1) swiadectwo " +
 					"   from" +
@@ -128,22 +128,22 @@ namespace Telbetor.SF.Utilities
 			catch (InvalidOperationException ioe)
 			{
 				laboratoryCertificateNumber = -1;
-				ExternalConnectionExceptionEvent.Invoke(ioe, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ioe, new EventArgs());
 			}
 			catch (OracleException Oex)
 			{
 				laboratoryCertificateNumber = -1;
-				ExternalConnectionExceptionEvent.Invoke(Oex, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(Oex, new EventArgs());
 			}
 			catch (ArgumentException ae)
 			{
 				laboratoryCertificateNumber = -1;
-				ExternalConnectionExceptionEvent.Invoke(ae, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ae, new EventArgs());
 			}
 			catch (InvalidCastException ice)
 			{
 				laboratoryCertificateNumber = -1;
-				ExternalConnectionExceptionEvent.Invoke(ice, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ice, new EventArgs());
 			}
 			finally
 			{
