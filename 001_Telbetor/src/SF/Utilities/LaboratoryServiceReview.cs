@@ -72,22 +72,22 @@ namespace Telbetor.SF.Utilities
 			catch (InvalidOperationException ioe)
 			{
 				review = string.Empty;
-				ExternalConnectionExceptionEvent.Invoke(ioe, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ioe, new EventArgs());
 			}
 			catch (OracleException Oex)
 			{
 				review = string.Empty;
-				ExternalConnectionExceptionEvent.Invoke(Oex, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(Oex, new EventArgs());
 			}
 			catch (ArgumentException ae)
 			{
 				review = string.Empty;
-				ExternalConnectionExceptionEvent.Invoke(ae, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ae, new EventArgs());
 			}
 			catch (InvalidCastException ice)
 			{
 				review = string.Empty;
-				ExternalConnectionExceptionEvent.Invoke(ice, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ice, new EventArgs());
 			}
 			finally
 			{
