@@ -171,5 +171,18 @@ namespace Telbetor.Tests.Sessions
                 LaboratoryServiceReview.ExternalConnectionExceptionEvent -= report;
             }
         }
+
+        [Fact]
+        public void AnUnreachableDatabaseIsAFailureAlsoWithNobodyListening()
+        {
+            m_Database.Unreachable();
+            var orders = new OrdersParameters();
+            orders.OrderNumbersByNumber("ZP/1/24");
+            orders.ServiceOrderNumbersByDeviceName("MIC30");
+            Assert.Equal(("", 0), (orders.OrderNumber, orders.OrderNumbers.Rows.Count));
+            Assert.Equal("en-GB", orders.LanguageVersionByOrderNumber("ZP/1/24"));
+            Assert.Equal(-1, new LaboratoryCertificateNumber().GetLatestLaboratoryCertifcateNumber());
+            Assert.Equal("", LaboratoryServiceReview.GetLaboratoryServiceReview("AB12345"));
+        }
     }
 }

@@ -228,22 +228,22 @@ namespace Telbetor.SF.Utilities
 			catch (InvalidOperationException ioe)
 			{
 				orderNumbers = string.Empty;
-				ExternalConnectionExceptionEvent.Invoke(ioe, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ioe, new EventArgs());
 			}
 			catch (OracleException Oex)
 			{
 				orderNumbers = string.Empty;
-				ExternalConnectionExceptionEvent.Invoke(Oex, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(Oex, new EventArgs());
 			}
 			catch (ArgumentException ae)
 			{
 				orderNumbers = string.Empty;
-				ExternalConnectionExceptionEvent.Invoke(ae, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ae, new EventArgs());
 			}
 			catch (InvalidCastException ice)
 			{
 				orderNumbers = string.Empty;
-				ExternalConnectionExceptionEvent.Invoke(ice, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ice, new EventArgs());
 			}
 			finally
 			{
@@ -305,28 +305,28 @@ namespace Telbetor.SF.Utilities
 				orderNumber = string.Empty;
 				partName = string.Empty;
 				success = false;
-				ExternalConnectionExceptionEvent.Invoke(ioe, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ioe, new EventArgs());
 			}
 			catch (OracleException Oex)
 			{
 				orderNumber = string.Empty;
 				partName = string.Empty;
 				success = false;
-				ExternalConnectionExceptionEvent.Invoke(Oex, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(Oex, new EventArgs());
 			}
 			catch (ArgumentException ae)
 			{
 				orderNumber = string.Empty;
 				partName = string.Empty;
 				success = false;
-				ExternalConnectionExceptionEvent.Invoke(ae, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ae, new EventArgs());
 			}
 			catch (InvalidCastException ice)
 			{
 				orderNumber = string.Empty;
 				partName = string.Empty;
 				success = false;
-				ExternalConnectionExceptionEvent.Invoke(ice, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ice, new EventArgs());
 			}
 			finally
 			{
@@ -383,25 +383,25 @@ namespace Telbetor.SF.Utilities
 			{
 				m_OrderNumbers.Rows.Clear();
 				success = false;
-				ExternalConnectionExceptionEvent.Invoke(ioe, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ioe, new EventArgs());
 			}
 			catch (OracleException Oex)
 			{
 				m_OrderNumbers.Rows.Clear();
 				success = false;
-				ExternalConnectionExceptionEvent.Invoke(Oex, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(Oex, new EventArgs());
 			}
 			catch (ArgumentException ae)
 			{
 				m_OrderNumbers.Rows.Clear();
 				success = false;
-				ExternalConnectionExceptionEvent.Invoke(ae, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ae, new EventArgs());
 			}
 			catch (InvalidCastException ice)
 			{
 				m_OrderNumbers.Rows.Clear();
 				success = false;
-				ExternalConnectionExceptionEvent.Invoke(ice, new EventArgs());
+				ExternalConnectionExceptionEvent?.Invoke(ice, new EventArgs());
 			}
 			finally
 			{
