@@ -56,6 +56,24 @@ namespace Telbetor.Tests.Sessions
             Assert.Throws<ArgumentOutOfRangeException>(() => set["I"]);
         }
 
+        // With no resolution set, the limits of a deviation from a nominal value stay as computed:
+        // 10 +/- (1 % of 10 + 0.02) gives 9.88 to 10.12.
+        [Theory]
+        [InlineData(10.1, true)]
+        [InlineData(10.2, false)]
+        public void ADeviationFromANominalValueWithNoResolutionKeepsItsLimits(double measured, bool passes)
+        {
+            var input = new CommonInputParameter
+            {
+                ParameterName = "U", Role = InputParameterRole.NumericConstantWithDeviation, ExpectedNumericValue = 10, StrictMinNumericValueDeviation = 0.01,
+                StrictMaxNumericValueDeviation = 0.01, StrictMinNumericValueDeviationDigits = 0.02, StrictMaxNumericValueDeviationDigits = 0.02
+            };
+            var parameter = input.CreateCheckedParameter("U DC", 10);
+            parameter.NumericValue = measured;
+
+            Assert.Equal(passes, parameter.Validate());
+        }
+
         [Fact]
         public void CommonSessionDrivesTheCalibratorAndReadsTheMultimeter()
         {

@@ -687,9 +687,11 @@ namespace Telbetor.CommonPrototypes
                 double minValue = this.ExpectedNumericValue - this.StrictMinNumericValueDeviation * nominalValue - this.StrictMinNumericValueDeviationDigits;
                 double maxValue = this.ExpectedNumericValue + this.StrictMaxNumericValueDeviation * nominalValue + this.StrictMaxNumericValueDeviationDigits;
                 var decimalCount = GetDecimalCount(this.ResolutionValue);
-                // A ResolutionValue of 0 also takes this branch with decimalCount 0, so the limits
-                // round to whole numbers and 9.88 becomes 10.
-                if (this.ResolutionValue < 1.0D)
+                // A ResolutionValue of 0 leaves the limits unrounded, as Validate does.
+                if (this.ResolutionValue == 0.0D)
+                {
+                }
+                else if (this.ResolutionValue < 1.0D)
                 {
                     minValue = Math.Round(minValue, decimalCount);
                     maxValue = Math.Round(maxValue, decimalCount);
@@ -707,7 +709,10 @@ namespace Telbetor.CommonPrototypes
                 {
                     double realMinValue = this.ExpectedNumericValue - this.IntrinsicMinNumericValueDeviation * nominalValue - this.IntrinsicMinNumericValueDeviationDigits;
                     double realMaxValue = this.ExpectedNumericValue + this.IntrinsicMaxNumericValueDeviation * nominalValue + this.IntrinsicMaxNumericValueDeviationDigits;
-                    if (this.ResolutionValue < 1.0D)
+                    if (this.ResolutionValue == 0.0D)
+                    {
+                    }
+                    else if (this.ResolutionValue < 1.0D)
                     {
                         realMinValue = Math.Round(realMinValue, decimalCount);
                         realMaxValue = Math.Round(realMaxValue, decimalCount);
