@@ -12,6 +12,8 @@ public class StartupForm : Form
     /// </summary>
     private string m_MeterName;
 
+    private bool m_Continued;
+
     private System.ComponentModel.IContainer components;
     private TextBox m_TextBoxCaution;
     private Button m_ButtonContinue;
@@ -129,6 +131,7 @@ public class StartupForm : Form
 
     private void ButtonContinue_Click(object sender, EventArgs e)
     {
+        m_Continued = true;
         Hide();
         Close();
         return;
@@ -143,12 +146,13 @@ public class StartupForm : Form
 
     /// <summary>
     /// Returning on FormOwnerClosing keeps this handler from closing the owner again while the
-    /// owner is already closing itself. With no owner there is nothing to close. Any other close,
-    /// including the one from Continue, also closes the owner.
+    /// owner is already closing itself. With no owner there is nothing to close. The close from
+    /// Continue leaves the owner open; any other close also closes the owner.
     /// </summary>
     private void StartupForm_FormClosing(object sender, FormClosingEventArgs e)
     {
         if (e.CloseReason == CloseReason.FormOwnerClosing) return;
+        if (m_Continued) return;
         if (Owner is null) return;
         Owner.Close();
         return;
