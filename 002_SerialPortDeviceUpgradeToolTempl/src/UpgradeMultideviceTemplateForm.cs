@@ -335,8 +335,14 @@ namespace SerialPortDeviceUpgradeToolTemplate
                     try
                     {
                         OpenAccess();
-                        deviceDiscoveryResult = TestConnection();
-                        CloseAccess();
+                        try
+                        {
+                            deviceDiscoveryResult = TestConnection();
+                        }
+                        finally
+                        {
+                            CloseAccess();
+                        }
                     }
                     catch
                     {
