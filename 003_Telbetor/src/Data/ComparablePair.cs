@@ -65,7 +65,7 @@ namespace Telbetor.Data
         public override bool Equals(object? obj)
         {
             ComparablePair<TKeyType, TValueType>? comparableObj = obj as ComparablePair<TKeyType, TValueType>;
-            if (comparableObj == null)
+            if (comparableObj is null)
             {
                 return false;
             }
