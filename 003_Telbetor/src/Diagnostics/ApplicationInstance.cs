@@ -22,8 +22,8 @@ namespace Telbetor.Diagnostics
                 if (process.Id != current.Id)
                 {
                     // Compares the assembly path, with slashes turned into backslashes, to the
-                    // current process's main module, not to the candidate process's.
-                    if (assembly.Location.Replace("/", "\\") == current.MainModule.FileName)
+                    // candidate process's main module.
+                    if (assembly.Location.Replace("/", "\\") == process.MainModule.FileName)
                     {
                         return process;
                     }
