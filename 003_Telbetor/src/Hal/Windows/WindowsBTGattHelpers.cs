@@ -66,7 +66,12 @@ namespace Telbetor.Hal.Windows
 
             // DetachBuffer hands the written bytes to the write call; the writer cannot be reused
             // afterwards.
-            await writable.WriteValueAsync(stream.DetachBuffer());
+            GattCommunicationStatus status =
+                await writable.WriteValueAsync(stream.DetachBuffer());
+            if (status != GattCommunicationStatus.Success)
+            {
+                throw new Exception("Write status " + status.ToString());
+            }
         }
 
         public static async Task SubscribeToCharacteristicsAsync(
