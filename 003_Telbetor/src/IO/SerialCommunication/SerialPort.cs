@@ -62,9 +62,6 @@ public sealed class SerialPort : IDisposable
         // The HAL must exist before any property is touched, because every property forwards to
         // it.
         Create();
-        // Creating any port clears the process-wide device-to-port map, including entries another
-        // instance recorded.
-        SerialPortHelpers.BusyPortsNames.Clear();
     }
 
     /// <summary>
