@@ -107,7 +107,7 @@ public static class StandardCrcHelper
 
     public static bool DataCorrect(byte[] data)
     {
-        return DataCorrect(data, data.Length);
+        return DataCorrect(data, data.Length - 2);
     }
 
     public static bool DataCorrect(byte[] data, int dataLength)
