@@ -25,7 +25,7 @@ public static class ValidationRules
 
         // The exponent test is skipped while an 'E' is being typed or a sign follows a trailing
         // 'E', since "1E" and "1E-" would fail to parse though they are valid prefixes.
-        if (character == '-' || fullText.Length != 0)
+        if (!char.IsControl(character) || fullText.Length != 0)
             if (!(fullText.Length > 0 &&
                   char.IsLetter(character) &&
                   char.ToUpper(character, CultureInfo.CurrentCulture) == 'E' &&
@@ -36,11 +36,11 @@ public static class ValidationRules
                   fullText.Length > 0 &&
                   char.ToUpper(fullText.Last(), CultureInfo.CurrentCulture) == 'E'))
             {
-                // Float style with the current culture accepts a leading sign, one decimal
+                // Float style without a leading sign, with the current culture, accepts one decimal
                 // separator and an exponent, so "1,5" passes only where the comma is the culture's
                 // separator.
-                if (!decimal.TryParse(temporaryFullText, NumberStyles.Float, CultureInfo.CurrentCulture,
-                        out decimalValue))
+                if (!decimal.TryParse(temporaryFullText, NumberStyles.Float & ~NumberStyles.AllowLeadingSign,
+                        CultureInfo.CurrentCulture, out decimalValue))
                     return char.IsControl(character);
             }
 
@@ -86,9 +86,9 @@ public static class ValidationRules
 
         decimal decimalValue = new();
         string temporaryFullText = fullText.Insert((int)cursorPosition, character.ToString());
-        // The pattern is unanchored, so Success is true whenever any digit appears anywhere; "12k"
-        // matches through the prefix group, but so does "12x" through "12" alone.
-        var regex = new Regex("[+\\-]?(?:0|[1-9]\\d*)(?:[\\,\\.]\\d*)?(?:[pnuμmcdhkMGT])?");
+        // The pattern is anchored, so the whole text must be a number with an optional SI prefix;
+        // "12k" matches through the prefix group, while "12x" does not.
+        var regex = new Regex("^[+\\-]?(?:0|[1-9]\\d*)(?:[\\,\\.]\\d*)?(?:[pnuμmcdhkMGT])?$");
         Match match = regex.Match(temporaryFullText);
 
         if (!(character == '-' && fullText.Length == 0))
@@ -280,9 +280,9 @@ public static class ValidationRules
     /// <returns>Zwraca true, jeżeli adres jest w poprawnym formacie.</returns>
     public static bool EmailAddressFormatCorrect(string emialAddress)
     {
-        // The pattern is unanchored and needs only one character, '@', any run of letters, digits
-        // or spaces, then a dot; for example "a@b." already passes.
-        const string EMAIL_PATTERN = "[a-z0-9A-z]@[a-zA-z0-9 ]*[.]";
+        // The pattern is anchored and needs a local part of letters, digits, '.', '_' or '-', then
+        // '@' and a domain of letter, digit or '-' labels separated by dots; for example "a@b.pl".
+        const string EMAIL_PATTERN = "^[a-zA-Z0-9._-]+@[a-zA-Z0-9-]+(?:[.][a-zA-Z0-9-]+)+$";
         // The XOR makes an empty string come out true, since no match XOR empty gives true, so an
         // empty field counts as valid; a null argument throws inside Regex.Match before this is
         // reached.
