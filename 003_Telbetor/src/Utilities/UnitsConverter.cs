@@ -365,7 +365,7 @@ public static class UnitsConverter
 
             // The remainder after the match is looked up in the prefix resources; text not
             // recognised there counts as exponent 0, not as an error.
-            double power = ConvertUnitPrefixToExponent(value.Substring(match.Length));
+            double power = ConvertUnitPrefixToExponent(value.Substring(match.Index + match.Length));
 
             ret = convertedValue * Math.Pow(10, power);
         }
