@@ -23,7 +23,7 @@ public class EmcMeasureResults
     /// </summary>
     public void AddResult(List<double> measures, List<string> measuresText, List<string> measuresNames, DateTime dateTime)
     {
-        if (measures.Count != Measures.Count)
+        if (Measures.Count == 0)
         {
             for (var i = 0; i < measures.Count; i++)
             {
