@@ -83,6 +83,18 @@ namespace Telbetor.Tests.Devices
         }
 
         [Fact]
+        public void WorkTimeBeyondTheSignedRangeIsReadWhole()
+        {
+            using (var bench = Board())
+            {
+                bench.Meter.WorkTimeMs = 3000000000;
+                var controller = Controller(bench);
+
+                Assert.Equal(new TimeSpan(34, 17, 20, 0), controller.GetWorkTime());
+            }
+        }
+
+        [Fact]
         public void BoardInBootloaderFailsTheTestWithNeedUpdate()
         {
             using (var bench = Board("TesterPxDevice v1.0Btl"))

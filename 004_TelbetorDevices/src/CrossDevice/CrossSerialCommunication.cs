@@ -168,9 +168,9 @@ namespace Telbetor.Devices.CrossDevice
             CommunicateWithCrcConfirmation(FrameBuilder.CreateGetWorkTimeFrame(), 500, 8);
             bw.Write(SerialPort.GetInputBuffer(), 2, 4);
             memoryStream.Position = 0;
-            // The device reports work time in milliseconds as a uint32. Values above int.MaxValue
-            // turn negative when cast.
-            return new TimeSpan(0, 0, 0, 0, (int)br.ReadUInt32());
+            // The device reports work time in milliseconds as a uint32. It is converted to ticks
+            // as a long so that the whole unsigned range is kept.
+            return new TimeSpan(br.ReadUInt32() * TimeSpan.TicksPerMillisecond);
         }
 
         public void ChangeBootUserMode(BootUserMode bootUserMode)
