@@ -153,8 +153,8 @@ namespace Telbetor.Devices.ElvaLix.Containers
             foreach (var idValueEnum in elvalixContainer.Keys)
             {
                 var type = GetType((IdValueEnum)idValueEnum);
-                // A null value is written as 0 of the id's type.
-                var value = elvalixContainer[idValueEnum] == null ? 0 : elvalixContainer[idValueEnum];
+                // A null value is written as 0 of the id's type, or as an empty string for a string id.
+                var value = elvalixContainer[idValueEnum] ?? (type == typeof(string) ? (object)string.Empty : 0);
 
                 binaryWriter.Write(Convert.ToUInt16(idValueEnum));
                 if (type == typeof(float))
