@@ -70,7 +70,7 @@ namespace Telbetor.Devices.ElvaLix.Containers
 		bool MeasurementsNotExist(IdValueEnum idValueEnum)
 		{
 			var l = GetMeasurment(idValueEnum);
-			return (l is null || l.Any(x => x is null)) ? true : false;
+			return (l is null || l.Count == 0 || l.Any(x => x is null)) ? true : false;
 		}
 		/// <summary>
 		/// The Math.Max guard returns the whole list when n exceeds the count.
