@@ -71,7 +71,7 @@ public abstract class HidController<THidCommunication, TFrameBuilder> : Paramete
             var diagInfo = Device is null
                 ? string.Empty
                 : string.Format(CultureInfo.InvariantCulture, "[{0} - {1} ]:", Device.Name, Device.GetControllerName(GetType()));
-            userInterface.ShowInfo(
+            userInterface?.ShowInfo(
                 string.Format(CultureInfo.InvariantCulture, "{0} {1}", diagInfo,
                     Properties.Resources.M_InvalidUserInterfaceForThisTypeOfDeviceController),
                 MessageBoxButtonsCross.None, SystemIconsCross.Exclamation);

@@ -198,12 +198,11 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.PicoScope
             var result = true;
             BackgroundProcedureController = userInterface;
             // The user interface doubles as the background procedure controller. With a null
-            // interface the method ends here, so the ShowInfo call on that same null reference
-            // throws instead of showing a message.
+            // interface the method ends here without a message.
             if (BackgroundProcedureController == null)
             {
                 var headerMessage = Device == null ? string.Empty : $"[{Device.Name} - {Device.GetControllerName(GetType())} ]:";
-                userInterface.ShowInfo($"{headerMessage} {Resources.M_InvalidUserInterfaceForThisTypeOfDeviceController}", MessageBoxButtonsCross.OK, SystemIconsCross.Information);
+                userInterface?.ShowInfo($"{headerMessage} {Resources.M_InvalidUserInterfaceForThisTypeOfDeviceController}", MessageBoxButtonsCross.OK, SystemIconsCross.Information);
                 return false;
             }
 
