@@ -115,7 +115,7 @@ public class LightUpgrade
                 // packets sends 64, 64 and 2 bytes.
                 if (picture.Length - packetNumber * _upgradePacketLength < _upgradePacketLength)
                 {
-                    bytes4Send = new byte[length - packetNumber * _upgradePacketLength];
+                    bytes4Send = new byte[picture.Length - packetNumber * _upgradePacketLength];
                 }
 
                 Array.Copy(picture, packetNumber * _upgradePacketLength, bytes4Send, 0,
