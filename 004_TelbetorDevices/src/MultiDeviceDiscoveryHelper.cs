@@ -84,7 +84,7 @@ public class MultiDeviceDiscoveryHelper
 
         // Throws when no devices are given.
         var firstInfos = infos.First();
-        var result = firstInfos.info;
+        var result = infos.Where(x => !x.isVirtual).DefaultIfEmpty(firstInfos).First().info;
         if (needUpdf)
         {
             result = new DeviceDiscoveryResult();
@@ -141,8 +141,8 @@ public class MultiDeviceDiscoveryHelper
             allOk |= allOkWithVirtual;
         }
 
-        // The first board's result is returned with its success replaced by the merged one.
-        var result = infos.First().Item1;
+        // The first real board's result is returned with its success replaced by the merged one.
+        var result = infos.Where(x => !x.isVirtual).DefaultIfEmpty(infos.First()).First().info;
         result.OperationResult = allOk;
         return result;
     }
