@@ -349,7 +349,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureResistance:
                     func5(measurmentValue <= 2000, () =>
                     {
-                        error = (0.0 * measurmentValue / 100f) + (5 * 0.00001f);
+                        error = (1.0 * measurmentValue / 100f) + (5 * 0.00001f);
 
                         resolution = 0.1f;
                         range = 2000;
@@ -946,10 +946,9 @@ namespace Telbetor.Devices
                         range = 499.9f;
                     });
 
-                    // At exactly 200 the earlier test wins. Readings of 500 and above also satisfy
-                    // this test, so this entry is the one chosen for them, before the >= 500
-                    // entry.
-                    func5(measurmentValue >= 200, () =>
+                    // At exactly 200 the earlier test wins. Readings of 500 and above are left to
+                    // the >= 500 entry.
+                    func5(measurmentValue >= 200 && measurmentValue < 500, () =>
                     {
                         error = (3 * measurmentValue / 100f) + (40 * 0.0001f);
 
