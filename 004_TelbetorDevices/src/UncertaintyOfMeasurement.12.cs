@@ -61,9 +61,8 @@ namespace Telbetor.Devices
                   }.First(x => x.Key(measurmentValue)).Value();
               break;
           case MeasurementFunction.MeasureHardClampsCurrentAc:
-              // The lower limits here do not exclude higher bands, so a large reading satisfies
-              // several predicates. Which band applies therefore depends on which entry First
-              // meets first, and reordering the entries changes the result.
+              // Each band above the first has both a lower and an upper limit, so a large reading
+              // satisfies only one predicate and the order of the entries does not decide the band.
               new Dictionary<Func<double, bool>, Action>()
                   {
                           { 
@@ -77,7 +76,7 @@ namespace Telbetor.Devices
                           },
 
                           { 
-                              val =>val >= 0.02,
+                              val =>val >= 0.02 && val < 0.2,
                               ()  =>
                                   {
                                       resolution = MRU200ClampCurrentAutoResolution.mA0_0001;
@@ -86,7 +85,7 @@ namespace Telbetor.Devices
                                   }
                           },
                           { 
-                              val => val >= 0.2,
+                              val => val >= 0.2 && val < 2,
                               () =>
                                   {
                                       resolution = MRU200ClampCurrentAutoResolution.mA0_001;
@@ -95,7 +94,7 @@ namespace Telbetor.Devices
                                   }
                           },
                           { 
-                              val =>val >= 2,
+                              val =>val >= 2 && val < 200,
                               ()  =>
                                   {
                                       resolution = MRU200ClampCurrentAutoResolution.mA0_01;
@@ -129,7 +128,7 @@ namespace Telbetor.Devices
                                   }
                           },
                           { 
-                              val =>val >= 0.02,
+                              val =>val >= 0.02 && val < 0.2,
                               ()  =>
                                   {
                                       resolution = MRU200ClampCurrentAutoResolution.mA0_0001;
@@ -138,7 +137,7 @@ namespace Telbetor.Devices
                                   }
                           },
                           { 
-                              val => val >= 0.2,
+                              val => val >= 0.2 && val < 2,
                               () =>
                                   {
                                       resolution = MRU200ClampCurrentAutoResolution.mA0_001;
@@ -147,7 +146,7 @@ namespace Telbetor.Devices
                                   }
                           },
                           { 
-                              val =>val >= 2,
+                              val =>val >= 2 && val < 200,
                               ()  =>
                                   {
                                       resolution = MRU200ClampCurrentAutoResolution.mA0_01;
@@ -960,9 +959,9 @@ namespace Telbetor.Devices
                               () =>
                               {
                                   resolution = MRU21ErthRsElectrodeResolution.Ohm0_01;
-                                  // In this band, five resolution steps are divided by 100 before
-                                  // being added.
-                                  error      = ((measurmentValue * 5 / 100  ) + ((5 * resolution) /100));
+                                  // In this band, five resolution steps are added, as in the
+                                  // other bands.
+                                  error      = ((measurmentValue * 5 / 100  ) + (5 * resolution));
                                   range      = MRU21ErthRsElectrodeRange.Ohm200;
                               }
                           },

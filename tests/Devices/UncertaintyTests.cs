@@ -51,6 +51,7 @@ namespace Telbetor.Tests.Devices
         // Meters of the device parts.
         [InlineData("UncertaintySiglentSDM3065X", MeasurementFunction.MeasureVoltageDc, 10, 22, 1e-5, 0.003 + 0.008 + 0.0044, "3")]
         [InlineData("UncertaintyMMR650", MeasurementFunction.MeasureResistance, 10000, 30000, 1, 100 + 0.02 * 30000, "3")]
+        [InlineData("UncertaintyMRU200", MeasurementFunction.MeasureHardClampsCurrentAc, 5, 200, 1e-5, 5 * 0.02 + 4 * 1e-5, "3")]
         [InlineData("UncertaintyMIC2ObvoLix", MeasurementFunction.MeasureIsulationResistance, 500000, double.NaN, 1000, 0.03 * 500000 + 8 * 1000, "3")]
         [InlineData("UncertaintyMIC5050", MeasurementFunction.UnknowFunction, 10, 20, 0.05, 10 * 0.02 + 0.05 * 0.2, "3")]
         [InlineData("UncertaintyCMP1010", MeasurementFunction.MeasureVoltageDc, 0.3, double.NaN, 1e-4, 0.005 * 0.3 + 5 * 1e-4, "3")]
