@@ -202,16 +202,15 @@ public static partial class UncertaintyOfMeasurement
                 break;
 
             case MeasurementFunction.GenerateCurrentIT:
-                // Readings above 15 match the fifth entry before the "x >= 220" entry. Because
-                // First takes the first match in enumeration order, the eM = 5 band is never
-                // reached.
+                // Readings above 15 and below 220 match the fifth entry; readings of 220 or more
+                // match the "x >= 220" entry with eM = 5.
                 new Dictionary<Func<double, bool>, Action>
                 {
                     { x => x <= 0.01, () => { eM = 10; eDigit = 0.00001; eRange = 0.15; } },
                     { x => x > 0.01 && x <= 0.2, () => { eM = 5.0; eDigit = 0.0001; eRange = 0.15; } },
                     { x => x > 0.2 && x <= 2.0, () => { eM = 2.0; eDigit = 0.0001; eRange = 0.15; } },
                     { x => x > 2.0 && x <= 15.0, () => { eM = 2.0; eDigit = 0.01; eRange = 0.15; } },
-                    { x => x > 15.0, () => { eM = 2.0; eDigit = 0.1; eRange = 0.15; } },
+                    { x => x > 15.0 && x < 220, () => { eM = 2.0; eDigit = 0.1; eRange = 0.15; } },
                     { x => x >= 220, () => { eM = 5.0; eDigit = 0.1; eRange = 0.15; } },
                 }.First(x => x.Key(measurment)).Value();
                 break;
