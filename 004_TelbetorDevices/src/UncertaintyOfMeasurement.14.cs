@@ -40,7 +40,7 @@ namespace Telbetor.Devices
                         // dictionary keys even when two predicates have the same text. Lookup by
                         // key is never used; the table is only enumerated.
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= -0.29999999999999999999 && measurmentValue <= 299.00000000000000000),
+                            { x => !(measurmentValue ==  0) && (measurmentValue >= -0.29999999999999999999 && measurmentValue <= 299.00000000000000000),
                                         () => {
                                                    error = 0.2;
                                                    resolution = 600000000.00000000;
@@ -58,8 +58,8 @@ namespace Telbetor.Devices
                         // First runs the predicates in the dictionary's enumeration order and
                         // stops at the first true one, so earlier entries take precedence when
                         // predicates overlap. If no predicate is true for the value, First throws
-                        // InvalidOperationException and no result is returned. For example, 500
-                        // makes the first predicate true: it is nonzero and outside -0.3..299.
+                        // InvalidOperationException and no result is returned. For example, 100
+                        // makes the first predicate true: it is nonzero and inside -0.3..299.
                         // That gives error 0.2, resolution 600000000 and range 299.
                         RangeCriterion.First(x => x.Key(measurmentValue)).Value();
                         break;
@@ -91,7 +91,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureRe_25A:
                     {
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= 0.59999999999999998 && measurmentValue <= 0.59999999999999998),
+                            { x => !(measurmentValue ==  0) && (measurmentValue <= 0.59999999999999998),
                                         () => {
                                                    error = 0.013;
                                                    resolution = 1250000.0000000000;
@@ -114,7 +114,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureCurrentISub:
                     {
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= -2.0000000000000000 && measurmentValue <= 19.000000000000000),
+                            { x => !(measurmentValue ==  0) && (measurmentValue >= -2.0000000000000000 && measurmentValue <= 19.000000000000000),
                                         () => {
                                                    error = 0.021;
                                                    resolution = 1000000.0000000000;
@@ -129,10 +129,10 @@ namespace Telbetor.Devices
                                                }
                             }
                         };
-                        // With a NaN reading every comparison is false, so "not zero and not in
-                        // the interval" is true. A NaN reading therefore takes the first entry
-                        // instead of throwing, in this case and in the others written the same
-                        // way.
+                        // With a NaN reading every comparison is false. Here the first entry needs
+                        // the value inside its interval, so a NaN reading matches nothing and
+                        // throws. In the cases written as "not zero and not in the interval" that
+                        // test is true, so a NaN reading takes the first entry instead.
                         RangeCriterion.First(x => x.Key(measurmentValue)).Value();
                         break;
                     }
@@ -160,7 +160,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureCurrentIDelta:
                     {
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= 0.31000000000000000 && measurmentValue <= 0.31000000000000000),
+                            { x => !(measurmentValue ==  0) && (measurmentValue <= 0.31000000000000000),
                                         () => {
                                                    error = 0.041;
                                                    resolution = 10000000.000000000;
@@ -225,7 +225,7 @@ namespace Telbetor.Devices
                         // This table has three entries. Only the first true one runs, so a later
                         // entry counts only for values that all earlier predicates reject.
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= 0 && measurmentValue <= 299.00000000000000000),
+                            { x => !(measurmentValue ==  0) && (measurmentValue >= 0 && measurmentValue <= 299.00000000000000000),
                                         () => {
                                                    error = 0.1;
                                                    resolution = 600000000.00000000;
@@ -318,7 +318,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasurePowerCurrentClamps:
                     {
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue <= 0.20000000000000001 && measurmentValue >= 199.00000000000000000),
+                            { x => (measurmentValue >= 0.20000000000000001 && measurmentValue <= 199.00000000000000000),
                                         () => {
                                                    error = 6.2;
                                                    resolution = 1000000.0000000000;
@@ -417,7 +417,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureRe_200mA:
                     {
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= -0.29999999999999999999 && measurmentValue <= 299.00000000000000000),
+                            { x => !(measurmentValue ==  0) && (measurmentValue >= -0.29999999999999999999 && measurmentValue <= 299.00000000000000000),
                                         () => {
                                                    error = 0.098;
                                                    resolution = 600000000.00000000;
@@ -462,7 +462,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureRe_25A:
                     {
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= 0.59999999999999998 && measurmentValue <= 0.59999999999999998),
+                            { x => !(measurmentValue ==  0) && (measurmentValue <= 0.59999999999999998),
                                         () => {
                                                    error = 0.011000000000000000;
                                                    resolution = 1250000.0000000000;
@@ -485,7 +485,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureCurrentISub:
                     {
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= -2.0000000000000000 && measurmentValue <= 19.000000000000000),
+                            { x => !(measurmentValue ==  0) && (measurmentValue >= -2.0000000000000000 && measurmentValue <= 19.000000000000000),
                                         () => {
                                                    error = 0.041;
                                                    resolution = 1000000.0000000000;
@@ -527,7 +527,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureCurrentIDelta:
                     {
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= 0.31000000000000000 && measurmentValue <= 0.34999999999999998),
+                            { x => !(measurmentValue ==  0) && (measurmentValue <= 0.34999999999999998),
                                         () => {
                                                    error = 0.039;
                                                    resolution = 100000000.00000000;
@@ -585,7 +585,7 @@ namespace Telbetor.Devices
                         // Values here are on a scale of hundreds of millions. The bounds and the
                         // ranges must stay in the same unit as the reading passed in.
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= 0 && measurmentValue <= 700000000.00000000000),
+                            { x => !(measurmentValue ==  0) && (measurmentValue >= 0 && measurmentValue <= 700000000.00000000000),
                                         () => {
                                                    error = 0.023;
                                                    resolution = 2;
@@ -688,7 +688,7 @@ namespace Telbetor.Devices
                                                    range = 19;
                                                }
                             },
-                            { x => x >= 19 && x < 200,
+                            { x => x >= 19 && x < 199,
                                         () => {
                                                    error = 0.021;
                                                    resolution = 10000000.000000000;

@@ -54,6 +54,7 @@ namespace Telbetor.Tests.Devices
         [InlineData("UncertaintyMRU200", MeasurementFunction.MeasureHardClampsCurrentAc, 5, 200, 1e-5, 5 * 0.02 + 4 * 1e-5, "3")]
         [InlineData("UncertaintyMIC2ObvoLix", MeasurementFunction.MeasureIsulationResistance, 500000, double.NaN, 1000, 0.03 * 500000 + 8 * 1000, "3")]
         [InlineData("UncertaintyMIC5050", MeasurementFunction.UnknowFunction, 10, 20, 0.05, 10 * 0.02 + 0.05 * 0.2, "3")]
+        [InlineData("UncertaintyPAT820", MeasurementFunction.MeasureRe_200mA, 100, 299, 6e8, 0.2, "3")]
         [InlineData("UncertaintyCMP1010", MeasurementFunction.MeasureVoltageDc, 0.3, double.NaN, 1e-4, 0.005 * 0.3 + 5 * 1e-4, "3")]
         // Short-circuit current: the row is chosen by the loop resistance 230 / I = 10 Ohm.
         [InlineData("UncertaintyMPI520", MeasurementFunction.MeasureProspectiveShortCircuitCurrentLoopLPERCD, 23, 4, 100, 0.05 * 10 + 0.1, "3")]
