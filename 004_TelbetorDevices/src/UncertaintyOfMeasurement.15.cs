@@ -797,7 +797,7 @@ namespace Telbetor.Devices
                             }
                         },
                         {
-                            val => measurmentValue_ > 20 && measurmentValue_ <= 40,
+                            val => measurmentValue_ > 20 && measurmentValue_ <= 80,
                             () =>
                             {
                                 Range = 160;
