@@ -429,8 +429,8 @@ namespace Telbetor.Devices
                             {x=> x >=50 * Math.Pow(10, 0) && x < 200 ,()=>{ error = measurmentValue * 0.02 / 100 + 20d / 1024 *Math.Pow(10,0); resolution = 0.01 *Math.Pow(10,0); range = 200 * Math.Pow(10, 0); } },
                             {x=> x >=0.02 *Math.Pow(10,3) && x < 2 *Math.Pow(10,3) , ()=>{ error = measurmentValue * 0.02 / 100 + 16d / 1024 *Math.Pow(10,0); resolution = 0.1 *Math.Pow(10,0); range = 2 * Math.Pow(10, 3); } },
                             {x=> x >=20 * Math.Pow(10,0) && x < 200 * Math.Pow(10, 3) , ()=>{ error = measurmentValue * 0.02 / 100 + 7d / 1024 *10; resolution = 1 * Math.Pow(10,0); range = 200 * Math.Pow(10, 3); } },
-                            {x=> x >=1.9 * Math.Pow(10, 6) && x < 2 * Math.Pow(10, 6) , ()=>{ error =  7.5; resolution = 10 * Math.Pow(10, 0); range = 2 * Math.Pow(10, 6); } },
-                            {x=> x >=20 * Math.Pow(10, 6) && x < 200 * Math.Pow(10, 6) ,()=>{ error = 13.5; resolution = 100 * Math.Pow(10, 0); range = 200 * Math.Pow(10, 6); } }
+                            {x=> x >=200 * Math.Pow(10, 3) && x < 2 * Math.Pow(10, 6) , ()=>{ error =  7.5; resolution = 10 * Math.Pow(10, 0); range = 2 * Math.Pow(10, 6); } },
+                            {x=> x >=2 * Math.Pow(10, 6) && x < 200 * Math.Pow(10, 6) ,()=>{ error = 13.5; resolution = 100 * Math.Pow(10, 0); range = 200 * Math.Pow(10, 6); } }
                         }.First(sw => sw.Key.Invoke(measurmentValue)).Value.Invoke();
                         break;
                     }
