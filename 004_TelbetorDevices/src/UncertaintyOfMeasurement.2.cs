@@ -1063,7 +1063,7 @@ public static partial class UncertaintyOfMeasurement
                 // in each entry.
                 new Dictionary<Func<double, bool>, Action>
                 {
-                    { (v) => Math.Abs(v) < (300), () =>
+                    { (v) => Math.Abs(v) < (300e3), () =>
                         {
                             range = 300e3;
                             // This band's error is computed from the range assigned on the line
