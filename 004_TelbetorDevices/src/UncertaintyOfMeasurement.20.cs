@@ -69,6 +69,7 @@ namespace Telbetor.Devices
                     switchExpr.First(sw => sw.Key(measurmentValue)).Value();
                     break;
                 case MeasurementFunction.MeasureVoltageDc:
+                    measurmentValue = Math.Abs(measurmentValue);
                     switchExpr[x => { return x < 500e-3; }] = () =>
                     {
                         resolutionOnRange = 10e-6;
@@ -99,6 +100,7 @@ namespace Telbetor.Devices
                     switchExpr.First(sw => sw.Key(measurmentValue)).Value();
                     break;
                 case MeasurementFunction.MeasureHardClampsCurrentDC:
+                    measurmentValue = Math.Abs(measurmentValue);
                     // The two DC clamp ranges share the 100e-3 resolution and differ only in their
                     // percent and step count.
                     switchExpr[x => { return x < 1000d; }] = () =>
@@ -294,6 +296,7 @@ namespace Telbetor.Devices
                     switchExpr.First(sw => sw.Key(measurmentValue)).Value();
                     break;
                 case MeasurementFunction.MeasureCurrentDc:
+                    measurmentValue = Math.Abs(measurmentValue);
                     switchExpr[x => { return x < 400e-6; }] =/*0-400мкА-100нА*/() =>
                     {
                         resolutionOnRange = 100e-9;
@@ -347,6 +350,7 @@ namespace Telbetor.Devices
                     switchExpr.First(sw => sw.Key(measurmentValue)).Value();
                     break;
                 case MeasurementFunction.MeasureVoltageDc:
+                    measurmentValue = Math.Abs(measurmentValue);
                     // DC voltage adds a 400 mV range that AC voltage lacks. Below 400e-3 the AC
                     // case selects the 4 V range instead.
                     switchExpr[x => { return x < 400e-3; }] =/*0-400мВ-0,1мВ*/() =>

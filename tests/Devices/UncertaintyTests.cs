@@ -65,6 +65,8 @@ namespace Telbetor.Tests.Devices
         [InlineData("UncertaintyPQM700", MeasurementFunction.MeasureVoltageAcPq, 300, 400, 0.01, 300 * 0.004 + 0.2, "3")]
         [InlineData("UncertaintyCMP1015PV", MeasurementFunction.MeasureVoltageAc, 230, double.NaN, 0.1, 230 * 0.012 + 5 * 0.1, "3")]
         [InlineData("UncertaintyCMM11", MeasurementFunction.MeasureCapacity, 10e-9, double.NaN, 10e-12, 10e-9 * 0.05 + 35 * 10e-12, "3")]
+        // A reversed DC voltage is placed by its magnitude.
+        [InlineData("UncertaintyCMP3000", MeasurementFunction.MeasureVoltageDc, -12, double.NaN, 1e-3, 12 * 0.001 + 4 * 1e-3, "3")]
         [InlineData("UncertaintyCMP2000", MeasurementFunction.MeasureResistance, 1000, double.NaN, 1, 1000 * 0.01 + 5 * 1, "3")]
         [InlineData("UncertaintyCMP402", MeasurementFunction.MeasureFrequency, 500, double.NaN, 0.1, 500 * 0.01 + 5 * 0.1, "3")]
         [InlineData("UncertaintyTPPDKW083", MeasurementFunction.GenerateResistance, 2, 3, 0.0001, 1e-4 + 6e-4, "-")]
