@@ -104,6 +104,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureCurrentDc: //DCA
                                                            //CMM30 - Тип ФВ:	Форма сигнала:	Значение ФВ
                     {
+                        measurmentValue = Math.Abs(measurmentValue);
                         var switchAction = new Dictionary<Func<double, bool>, Action>
                         {
                             {
@@ -203,6 +204,7 @@ namespace Telbetor.Devices
                     }
                 case MeasurementFunction.MeasureVoltageDc: //DCV                                                          
                     {
+                        measurmentValue = Math.Abs(measurmentValue);
                         var switchAction = new Dictionary<Func<double, bool>, Action>
                         {
                             {
@@ -504,6 +506,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureCurrentDc: //DCA
                                                            //CMM40 - Тип ФВ:	Форма сигнала:	Значение ФВ
                     {
+                        measurmentValue = Math.Abs(measurmentValue);
                         var switchAction = new Dictionary<Func<double, bool>, Action>
                         {
                              {
@@ -602,6 +605,7 @@ namespace Telbetor.Devices
                     }
                 case MeasurementFunction.MeasureVoltageDc: //DCV                                                          
                     {
+                        measurmentValue = Math.Abs(measurmentValue);
                         var switchAction = new Dictionary<Func<double, bool>, Action>
                         {
                             {
