@@ -531,9 +531,9 @@ namespace Telbetor.Devices
                             },
                             {x => x < 66_000_000, () =>
                                 {
-                                    resolutionOnRange = 100_000;
-                                    // At 10 000 000 this is 350 000 + 500 000 = 850 000, so the
-                                    // step term is larger than the percentage term.
+                                    resolutionOnRange = 10_000;
+                                    // At 10 000 000 this is 350 000 + 50 000 = 400 000, so the
+                                    // percentage term is larger than the step term.
                                     intrinsicError = (measurmentValue * 3.5 / 100.0) + 5 * resolutionOnRange;
                                 }
                             }
