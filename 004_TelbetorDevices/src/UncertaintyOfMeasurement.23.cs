@@ -602,7 +602,7 @@ namespace Telbetor.Devices
                         Dictionary<Func<double, bool>, Action> pairs = new Dictionary<Func<double, bool>, Action>()
                         {
                             {
-                                x => x < 660,
+                                x => x < 600,
                                 () =>{
                                     resolution = 0.1;
                                     // The resistance thresholds here are 6000, 60000 and so on,
