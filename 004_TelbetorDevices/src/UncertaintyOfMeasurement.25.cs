@@ -800,7 +800,7 @@ namespace Telbetor.Devices
             var z= uniformityDown + ((uniformityDown-uniformityUp)/(tempMax2-tempMIn2)*(tempMIn2-measurmentValue));
             // The uncertainty term is interpolated over the -25…25 segment. For a value of 0, x =
             // 1.8 + (0.4 / 50) × (-25) = 1.6.
-            var x = uncertaintyDown + ((uncertaintyDown-uncertaintyUp)/(tempMax-tempMIn)*(tempMIn-measurmentValue));
+            var x = uncertaintyDown + ((uncertaintyDown-uncertaintyUp)/(tempMax-tempMIn)*(tempMIn-Math.Min(measurmentValue, tempMax)));
             var sigmaWwStandard = 0.03;
             var sigmaWnStandard = 0.12;
             var sigmaWwManual = 0.01;
@@ -894,7 +894,7 @@ namespace Telbetor.Devices
             // In the second band the x slope is 0.4 / 125. For -50 that gives x = 1.8 + 0.0032 ×
             // (-50) = 1.64.
             var z= uniformityDown + ((uniformityDown-uniformityUp)/(tempMax2-tempMIn2)*(tempMIn2-measurmentValue));
-            var x = uncertaintyDown + ((uncertaintyDown-uncertaintyUp)/(tempMax-tempMIn)*(tempMIn-measurmentValue));
+            var x = uncertaintyDown + ((uncertaintyDown-uncertaintyUp)/(tempMax-tempMIn)*(tempMIn-Math.Min(measurmentValue, tempMax)));
             var sigmaWwStandard = 0.03;
             var sigmaWnStandard = 0.116;
             var sigmaWwManual = 0.01;
