@@ -298,7 +298,7 @@ namespace Telbetor.Devices
                            }
                        },
                        {
-                           x => x < 60 * 1000,
+                           x => x < 60.0 / 1000,
                            () =>
                            {
                                ResolutionOnRange = 10.0/1000 /1000;
@@ -306,7 +306,7 @@ namespace Telbetor.Devices
                            }
                        },
                        {
-                           x => x < 100 * 1000,
+                           x => x < 100.0 / 1000,
                            () =>
                            {
                                ResolutionOnRange = 100.0  / 1000 /1000;
