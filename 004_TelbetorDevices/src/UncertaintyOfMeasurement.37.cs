@@ -224,9 +224,9 @@ namespace Telbetor.Devices
                 {x => x <= (range = 600), () => {error =  measurmentValue * 0.05 /100; resolution = 1;  } },
                 {x => x <= (range = 6000), () => { error = measurmentValue * 0.2 /100; resolution = 10 ;   } },
                 {x => x <= (range = 60000), () => { error = measurmentValue * 0.4 /100; resolution = 100 ;  } },
-                {x => x <= (range = 600000000), () => { error =  measurmentValue * 0.1 /100;resolution =1000000;  } },
                 {x => x <= (range = 6000000), () => { error = measurmentValue * 0.5 /100; resolution =10000 ;} },
                 {x => x <= (range = 60000000), () => { error = measurmentValue * 0.05 /100;resolution =100000 ;} },
+                {x => x <= (range = 600000000), () => { error =  measurmentValue * 0.1 /100;resolution =1000000;  } },
             };
             // Inclusive thresholds in listed order. The first row whose threshold is at or above
             // the value is taken. For example, 300 uses the 600 row: 300*0.05% = 0.15, plus 2*1
@@ -243,7 +243,7 @@ namespace Telbetor.Devices
             {
                 {x => x <= (range = 40), () => {error =  measurmentValue * 0.1 /100; resolution = 0.1;  } },
                 {x => x <= (range = 360), () => { error = measurmentValue * 0.2 /100; resolution = 1 ;   } },
-                {x => x <= (range = 3.6 * 1000000), () => { error = measurmentValue * 0.2 /100; resolution = 10 ;  } },
+                {x => x <= (range = 3.6 * 1000), () => { error = measurmentValue * 0.2 /100; resolution = 10 ;  } },
                 {x => x <= (range = 36000), () => { error =  measurmentValue * 0.4 /100;resolution =100;  } },
                 {x => x <= (range = 360000), () => { error = measurmentValue * 0.1 /100; resolution =1000 ;} },
                 {x => x <= (range = 3600000), () => { error = measurmentValue * 0.3 /100;resolution =10000 ;} },
