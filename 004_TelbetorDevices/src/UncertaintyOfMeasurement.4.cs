@@ -224,7 +224,7 @@ namespace Telbetor.Devices
                     // has to match, or First throws first.
                     new Dictionary<Func<double, bool>, Action>
                     {
-                        { n => calculatedResistance >= 0.230 && calculatedResistance <= 23, PointV0 },
+                        { n => calculatedResistance > 0 && calculatedResistance <= 23, PointV0 },
                         { n => calculatedResistance >= 0.23 && calculatedResistance <= 1.9, PointSRes },
                         { n => calculatedResistance >= 1.5 && calculatedResistance <= 19.9, PointU },
                         { n => calculatedResistance >= 19.0 && calculatedResistance <= 199, PointAOO1 },
@@ -237,8 +237,8 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureProspectiveShortCircuitCurrentLoopLPE2P:
                 {
                     // The same derivation uses 230 instead of 400. For example, a current of 1000
-                    // gives 0.23, the lowest bound that still matches PointV0. A current of 1100
-                    // gives about 0.209, which nothing matches, so First throws.
+                    // gives 0.23, which matches PointV0. A current of 1100 gives about 0.209,
+                    // which also matches PointV0.
                     calculatedResistance = 230 / measurmentValue;
                     new Dictionary<Func<double, bool>, Action>
                     {
@@ -250,7 +250,7 @@ namespace Telbetor.Devices
                     // First throws.
                     new Dictionary<Func<double, bool>, Action>
                     {
-                        { n => calculatedResistance >= 0.230 && calculatedResistance <= 23, PointV0 },
+                        { n => calculatedResistance > 0 && calculatedResistance <= 23, PointV0 },
                         { n => calculatedResistance >= 0.23 && calculatedResistance <= 1.9, PointSRes },
                         { n => calculatedResistance >= 1.5 && calculatedResistance <= 19.9, PointU },
                         { n => calculatedResistance >= 19.0 && calculatedResistance <= 199, PointAOO1 },
@@ -274,7 +274,7 @@ namespace Telbetor.Devices
                     }.First(n => n.Key(measurmentValue)).Value();
                     new Dictionary<Func<double, bool>, Action>
                     {
-                        { n => calculatedResistance >= 0.230 && calculatedResistance <= 23, PointV0 },
+                        { n => calculatedResistance > 0 && calculatedResistance <= 23, PointV0 },
                         { n => calculatedResistance >= 0.23 && calculatedResistance <= 1.9, PointSRes },
                         { n => calculatedResistance >= 1.5 && calculatedResistance <= 19.9, PointU },
                         { n => calculatedResistance >= 19.0 && calculatedResistance <= 199, PointAOO1 },
@@ -320,12 +320,12 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureSoilResistivity:
                 {
                     // Resistance is taken as the reading divided by 2π. For example, a reading of
-                    // 100 gives about 15.92, which the first entry below matches (1 to 19.9)
+                    // 100 gives about 15.92, which the first entry below matches (up to 19.9)
                     // before the second (15 to 199) is tried.
                     var resistance = measurmentValue / (2 * Math.PI);
                     new Dictionary<Func<double, bool>, Action>
                     {
-                        { n => resistance >= 1 && resistance <= 19.9, PointAOO1 },
+                        { n => resistance <= 19.9, PointAOO1 },
                         { n => resistance >= 15 && resistance <= 199, PointR1 },
                         { n => resistance >= 150 && resistance <= 1500, PointS },
                         { n => resistance > 1500, PointS3 },
