@@ -168,9 +168,9 @@ public static partial class UncertaintyOfMeasurement
                 // throws, even though the current lookup below overwrites all three values.
                 new Dictionary<Func<double, bool>, Action>()
                 {
-                //0 - 0.999 Ohm
+                //0 - 1.999 Ohm
                 {
-                    x => x >= 0 && x <= 0.999,
+                    x => x >= 0 && x <= 1.999,
                     () =>
                     {
                         error=5;
@@ -229,7 +229,7 @@ public static partial class UncertaintyOfMeasurement
                 },
                 //201 - 2000 Ua
                 {
-                    x => x >= 201 && x <= 1000,
+                    x => x >= 201 && x <= 2000,
                     () =>
                     {
                         error=3;
@@ -277,9 +277,9 @@ public static partial class UncertaintyOfMeasurement
                 // Must match, or First throws before the current lookup runs.
                 new Dictionary<Func<double, bool>, Action>()
                 {
-                //0 - 0.999 Ohm
+                //0 - 1.999 Ohm
                 {
-                    x => x >= 0 && x <= 0.999,
+                    x => x >= 0 && x <= 1.999,
                     () =>
                     {
                         error=5;
@@ -335,7 +335,7 @@ public static partial class UncertaintyOfMeasurement
                 },
                 //201 - 2000 Ua
                 {
-                    x => x >= 201 && x <= 1000,
+                    x => x >= 201 && x <= 2000,
                     () =>
                     {
                         error=3;
@@ -381,9 +381,9 @@ public static partial class UncertaintyOfMeasurement
                 calculatedResistance = 230 / measurmentValue;
                 new Dictionary<Func<double, bool>, Action>()
                 {
-                //0 - 0.999 Ohm
+                //0 - 1.999 Ohm
                 {
-                    x => x >= 0 && x <= 0.999,
+                    x => x >= 0 && x <= 1.999,
                     () =>
                     {
                         error=5;
@@ -439,7 +439,7 @@ public static partial class UncertaintyOfMeasurement
                 },
                 //201 - 2000 Ua
                 {
-                    x => x >= 201 && x <= 1000,
+                    x => x >= 201 && x <= 2000,
                     () =>
                     {
                         error=3;

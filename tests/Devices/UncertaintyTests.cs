@@ -58,6 +58,8 @@ namespace Telbetor.Tests.Devices
         [InlineData("UncertaintyCMP1010", MeasurementFunction.MeasureVoltageDc, 0.3, double.NaN, 1e-4, 0.005 * 0.3 + 5 * 1e-4, "3")]
         // Short-circuit current: the row is chosen by the loop resistance 230 / I = 10 Ohm.
         [InlineData("UncertaintyMPI520", MeasurementFunction.MeasureProspectiveShortCircuitCurrentLoopLPERCD, 23, 4, 100, 0.05 * 10 + 0.1, "3")]
+        // 230 / 150 = 1.53 Ohm falls in the first resistance row; the figures come from the current.
+        [InlineData("UncertaintyMPI525", MeasurementFunction.MeasureProspectiveShortCircuitCurrentLoopLN2P, 150, 200, 0.1, 2, "3")]
         [InlineData("UncertaintyMPI506", MeasurementFunction.MeasureProspectiveShortCircuitCurrentLoopLPERCD, 23, 40, 0.1, 0.03 * 10 + 0.05, "3")]
         [InlineData("UncertaintyMZC304", MeasurementFunction.MeasureVoltageAc, 230, double.NaN, 0.1, 230 * 0.025, "3")]
         [InlineData("UncertaintyPVM1020", MeasurementFunction.MeasureResistance, 500, 2000, 0.1, 0.01 * 500 + 0.03, "3")]
