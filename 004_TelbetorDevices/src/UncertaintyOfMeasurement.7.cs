@@ -33,7 +33,7 @@ namespace Telbetor.Devices
             // For example, 230 V gives 230 * 0.025 = 5.75 V.
             bool isVoltageLow(double x) => Math.Abs(x) < 0.5;
             void setVoltageLowRange() { error = Math.Abs(measurmentValue) * 0.1; resolution = 0.01; };
-            bool isVoltageHigh(double x) => Math.Abs(x) >= 5;
+            bool isVoltageHigh(double x) => Math.Abs(x) >= 0.5;
             void setVoltageHighRange() { error = Math.Abs(measurmentValue) * 0.025; resolution = 0.1; };
             bool matchesVoltage(KeyValuePair<Func<double, bool>, Action> pair) => pair.Key(measurmentValue);
 
@@ -159,7 +159,7 @@ namespace Telbetor.Devices
 
             void setRcdErrorAbove2() { error = measurmentValue * 0.1 / 100; };
 
-            bool isRcdCurrentSlightlyNegative(double x) => x >= -99.99 && x < -1.999;
+            bool isRcdCurrentSlightlyNegative(double x) => x >= -19.99 && x < -1.999;
 
             void setRcdErrorSlightlyNegative() { error = measurmentValue * 0.2 / 100; };
 
@@ -167,7 +167,7 @@ namespace Telbetor.Devices
 
             void setRcdErrorBelow1000() { error = measurmentValue * 0.5 / 100; };
 
-            bool isRcdCurrentNegativeMid(double x) => x < -19.99 && x >= -99.99;
+            bool isRcdCurrentNegativeMid(double x) => x < -19.99 && x >= -199.9;
 
             void setRcdErrorNegativeMid() { error = measurmentValue * 0.5 / 100; };
 
@@ -238,9 +238,9 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureImpedanceLoopLL2P:
                     new Dictionary<Func<double, bool>, Action>()
                     {
+                    { isImpedanceUpTo200, setImpedanceSmallRange },
                     { isImpedanceBelowLimit, setImpedanceLowRange },
                     { isImpedanceAtLimit, setImpedanceHighRange },
-                    { isImpedanceUpTo200, setImpedanceSmallRange },
                     }.First(matchesImpedance).Value.Invoke();
                     break;
                 case MeasurementFunction.MeasureContinousResistance:
@@ -273,11 +273,11 @@ namespace Telbetor.Devices
                     }.First(matchesLlLoopResistance).Value.Invoke();
                     new Dictionary<Func<double, bool>, Action>()
                     {
+                    { isLlCurrentBelow2, clearLlCurrentResolution },
                     { isLlCurrentBelow50, setLlCurrentResolution },
                     { isLlCurrentBelow100, setLlCurrentErrorBelow100 },
                     { isLlCurrentBelow200, setLlCurrentErrorBelow200 },
                     { isLlCurrentAtLeast200, setLlCurrentErrorAbove200 },
-                    { isLlCurrentBelow2, clearLlCurrentResolution },
                     { isLlCurrentAtLeast2, setLlCurrentErrorAbove2 },
                     }.First(matchesLlCurrent).Value.Invoke();
                     break;
@@ -295,11 +295,11 @@ namespace Telbetor.Devices
                     }.First(matchesLnLoopResistance).Value.Invoke();
                     new Dictionary<Func<double, bool>, Action>()
                     {
+                    { isLnCurrentBelow2, clearLnCurrentResolution },
                     { isLnCurrentBelow50, setLnCurrentResolution },
                     { isLnCurrentBelow100, setLnCurrentErrorBelow100 },
                     { isLnCurrentBelow200, setLnCurrentErrorBelow200 },
                     { isLnCurrentAtLeast200, setLnCurrentErrorAbove200 },
-                    { isLnCurrentBelow2, clearLnCurrentResolution },
                     { isLnCurrentAtLeast2, setLnCurrentErrorAbove2 },
                     }.First(matchesLnCurrent).Value.Invoke();
                     break;
@@ -315,11 +315,11 @@ namespace Telbetor.Devices
                     }.First(matchesRcdCurrentSign).Value.Invoke();
                     new Dictionary<Func<double, bool>, Action>()
                     {
+                    { isRcdCurrentAtLeast1000, clearRcdErrorAbove1000 },
+                    { isRcdCurrentBelow1000, setRcdErrorBelow1000 },
                     { isRcdCurrentAbove2, setRcdErrorAbove2 },
                     { isRcdCurrentSlightlyNegative, setRcdErrorSlightlyNegative },
-                    { isRcdCurrentBelow1000, setRcdErrorBelow1000 },
                     { isRcdCurrentNegativeMid, setRcdErrorNegativeMid },
-                    { isRcdCurrentAtLeast1000, clearRcdErrorAbove1000 },
                     { isRcdCurrentVeryNegative, clearRcdErrorVeryNegative },
                     }.First(matchesRcdCurrent).Value.Invoke();
                     break;
@@ -384,9 +384,9 @@ namespace Telbetor.Devices
             double range = double.NaN;
             double calculatedResistance = double.NaN;
 
-            // Zero is excluded, so a reading of exactly 0 V or 99.99 V and above throws. This
-            // range sets only the resolution, so the error stays NaN.
-            bool isVoltageInRange(double x) => 0 < Math.Abs(x) && Math.Abs(x) < 99.99;
+            // Zero is excluded, so a reading of exactly 0 V throws. This range sets only the
+            // resolution, so the error stays NaN.
+            bool isVoltageInRange(double x) => 0 < Math.Abs(x);
 
             void setVoltageResolution() { resolution = Math.Pow(10, -5); };
 
@@ -408,13 +408,13 @@ namespace Telbetor.Devices
 
             bool matchesImpedance(KeyValuePair<Func<double, bool>, Action> pair) => pair.Key(measurmentValue);
 
-            // The lower bound is larger than the upper, so this predicate never holds. Resistances
-            // are then settled by the high and low entries.
-            bool isLoopResistanceMedium(double x) => 9.99 <= Math.Abs(x) && Math.Abs(x) < 1.9999999;
+            // This covers derived resistances from about 2 Ω up to 9.99 Ω and is checked before
+            // the high and low entries.
+            bool isLoopResistanceMedium(double x) => 1.9999999 <= Math.Abs(x) && Math.Abs(x) < 9.99;
             void setLoopResistanceMediumRange() { resolution = Math.Pow(10, -1); };
 
-            // This sets only the error, so for derived resistances of about 2 Ω or more the
-            // resolution is left NaN until the current table runs. For example, 100 A gives 2.3 Ω.
+            // This sets only the error, so for derived resistances of 9.99 Ω or more the
+            // resolution is left NaN until the current table runs. For example, 10 A gives 23 Ω.
             bool isLoopResistanceHigh(double x) => 1.9999999 <= Math.Abs(x);
             void setLoopResistanceHighRange() { error = measurmentValue * 2 / 100; ; };
 
@@ -510,7 +510,7 @@ namespace Telbetor.Devices
             double range = double.NaN;
             double calculatedResistance = double.NaN;
 
-            bool isVoltageInRange(double x) => 0 < Math.Abs(x) && Math.Abs(x) < 100;
+            bool isVoltageInRange(double x) => 0 < Math.Abs(x);
             // This error has both a relative part and a fixed part. For example, 230 V gives 230 *
             // 0.015 + 0.05 = 3.5 V, and 10 V gives 0.15 + 0.05 = 0.2 V.
             void setVoltageRange() { error = Math.Abs(measurmentValue) * 1.5 / 100 + 0.05; resolution = 0.01; };
