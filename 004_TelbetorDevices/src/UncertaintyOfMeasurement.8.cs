@@ -284,12 +284,12 @@ public static partial class UncertaintyOfMeasurement
 
             case MeasurementFunction.MeasureImpedanceLoopLPE4P:
             case MeasurementFunction.MeasureImpedanceLoopLL4P:
-                // The two bands meet at 10.09 and 10.10 ohm. For 50 ohm, resolution = 0.5, error =
+                // The two bands meet at 10.09 ohm. For 50 ohm, resolution = 0.5, error =
                 // 2.5 and range = 1000.
                 new Dictionary<Func<double, bool>, Action> //residance measure ohm
                 {
                     { 
-                        (x) => x > 10.10 && x <= 1000, 
+                        (x) => x > 10.09 && x <= 1000, 
                         () =>
                         {
                             resolution = 0.10 * measurmentValue / 10;
