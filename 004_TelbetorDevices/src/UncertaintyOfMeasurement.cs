@@ -263,14 +263,14 @@ namespace Telbetor.Devices
                     }.First(d => d.Key(measurmentValue)).Value();
                     break;
                 case MeasurementFunction.GenerateCurrentAc:
-                     // The first entry reaches up to 0.0119, so it takes every value from 0 to
-                     // 0.0119 before the second entry is tried. For an input of 0.012, the second
+                     // The first entry reaches up to 0.0000119, so it takes every value from 0 to
+                     // 0.0000119 before the second entry is tried. For an input of 0.012, the second
                      // entry's upper bound of 0.01199 is below the value, so it is not matched
                      // either.
                      new Dictionary<Func<double, bool>, Action>()
                     {
                             {
-                                x     => 0.0 <= x     && x     <= 0.0119,
+                                x     => 0.0 <= x     && x     <= 0.0000119,
                                 ()    => { error = 3.0000E-04 * value + 4.0000E-07; resolution = 0.0000001; range = 0.000012; }
                             },
                             {
@@ -294,7 +294,7 @@ namespace Telbetor.Devices
                     {
                             {
                                 x     => 0.010 <= x     && x     <= 638.9,
-                                ()    => { error = 5.0000E-05 * value  + 5.0000E-04; resolution = 0.0001; range = 120; }
+                                ()    => { error = 5.0000E-05 * value  + 5.0000E-04; resolution = 0.0001; range = 639; }
                             },
                             {
                                 x     => 639 <= x     && x     <= 500000,
@@ -377,7 +377,7 @@ namespace Telbetor.Devices
                                 ()    => {  error = 1.6000E-04 * value + 2.0000E-09; resolution = 0.000000000000001; range = 0.6999; }
                             },
                             {
-                                x     => 0.7 <= x     && x     <= 10.99999,
+                                x     => 0.7 <= x     && x     < 7,
                                 ()    => {  error = 1.8000E-04 * value + 2.0000E-03; resolution = 1.0000E-09; range = 7; }
                             },
                             {
@@ -456,7 +456,7 @@ namespace Telbetor.Devices
                     {
                             {
                                 x     => 0.0000032 <= x     && x     <= 0.000320 ,
-                                ()    => {error = 8.5000E-04 * value + 6.0000E-07 ; resolution = 0.0000000000000001; range = 320; }
+                                ()    => {error = 8.5000E-04 * value + 6.0000E-07 ; resolution = 0.0000000000000001; range = 0.000320; }
                             },
                             {
                                 x     => 0.000320 <= x && x   <= 0.5999,
@@ -784,12 +784,12 @@ namespace Telbetor.Devices
                     }.First(d => d.Key(measurmentValue)).Value();
                     break;
                 case MeasurementFunction.GenerateCurrentDc:
-                    // The first predicate requires x >= 2.3e-5 and x <= 1.2e-6 at the same time,
-                    // so it never returns true. Every value is decided by the entries after it.
+                    // The first predicate requires x >= 2.3e-8 and x <= 1.2e-6, because each 10e-n
+                    // literal is ten times 1e-n. Larger values are decided by the entries after it.
                     new Dictionary<Func<double, bool>, Action>()
                     {
                             {
-                                x     => 2.3 * 10e-6 <= x     && x     <= 120 * 10e-9 ,
+                                x     => 2.3 * 10e-9 <= x     && x     <= 120 * 10e-9 ,
                                 ()    => { error = 4.0e-3 * value + 3.7e-9; resolution = 10e-15; range = 120 * 10e-9; }
                             },
                             {
@@ -827,11 +827,11 @@ namespace Telbetor.Devices
                             },
                             {
                                 x     => 1.1 <= x     && x     <= 10.99,
-                                ()    => {  error = 2.0e-5 * value + 6.4e-8; resolution = 100e-15; range = 12 * 10e-3; }
+                                ()    => {  error = 2.0e-5 * value + 6.4e-8; resolution = 100e-15; range = 11; }
                             },
                             {
                                 x     => 11 <= x     && x     <= 109.99,
-                                ()    => {  error = 3.7e-5 * value + 1.3e-5; resolution = 10e-12; range = 200 * 10e-3; }
+                                ()    => {  error = 3.7e-5 * value + 1.3e-5; resolution = 10e-12; range = 110; }
                             }
                     }.First(d => d.Key(measurmentValue)).Value();
                     break;

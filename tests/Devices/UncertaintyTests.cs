@@ -35,6 +35,7 @@ namespace Telbetor.Tests.Devices
         [InlineData("UncertaintyOfRN1PS", MeasurementFunction.GenerateResistance, 10, 20, 0.0001, 0.04 * 10 + 1.3e-4 * 20, "-")]
         [InlineData("UncertaintyOfCalmetC300", MeasurementFunction.GenerateVoltageAc, 1.0, 6, 0.001, 3e-4 * 1 + 5e-4, "2")]
         [InlineData("UncertaintyOfFluke5520A", MeasurementFunction.GenerateVoltageDc, 5, 11, 1e-15, 1.4e-4 * 5 + 1.4e-5, "3")]
+        [InlineData("UncertaintyOfFluke5520A", MeasurementFunction.GenerateVoltageAc, 9, 1020, 1e-5, 3.1e-4 * 9 + 7e-3, "3")]
         [InlineData("UncertaintyOfFluke5502A", MeasurementFunction.GenerateVoltageDc, 100, 320, 1e-8, 4.3e-4 * 100 + 1.8e-6, "2")]
         // Named instruments: % of reading plus a share of the resolution (digits).
         [InlineData("UncertaintyOfCalmetC101", MeasurementFunction.GenerateVoltageAc, 0.05, 0.1, 0.03e-3, 0.004 * 0.05 + 0.5 * 0.03e-3, "2")]
