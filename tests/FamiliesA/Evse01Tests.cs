@@ -90,5 +90,17 @@ namespace Telbetor.Tests.FamiliesA
             Assert.Equal((100.5f, 49.98f), (bench.Meter.ReadFloat(16), bench.Meter.ReadFloat(60)));
             Assert.Equal(1000.2f, uk.MeasRefResistanceCalibrator());
         }
+
+        [Fact]
+        public void TheCalibratorReadsBackTheCalibrationDateItWasGiven()
+        {
+            using var bench = new Bench<Evse01Calibrator>(new Evse01Calibrator());
+            var uk = bench.Join(new UK(), new UKSerialController());
+            uk.ReadMemoryCalibrator();
+
+            uk.SetCalibrationDate(new DateTime(2024, 3, 7));
+
+            Assert.Equal(new DateTime(2024, 3, 7), uk.GetCalibrationDate());
+        }
     }
 }

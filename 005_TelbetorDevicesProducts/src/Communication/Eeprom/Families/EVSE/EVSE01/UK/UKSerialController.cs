@@ -280,9 +280,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.UK
 
             memStrem.Position = memoryAddress;
 
-            // Eight bytes are read from the address, so the address must be at most 56, or
+            // Four bytes are read from the address, so the address must be at most 60, or
             // EndOfStreamException is thrown.
-            string strDay = reader.ReadUInt64().ToString();
+            string strDay = reader.ReadInt32().ToString("D8", CultureInfo.InvariantCulture);
 
             DateTime day;
             if (!DateTime.TryParseExact(
