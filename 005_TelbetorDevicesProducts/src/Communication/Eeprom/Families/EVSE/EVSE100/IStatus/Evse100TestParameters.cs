@@ -529,7 +529,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.I
                 MeasureFlagsType.EvseChargerOutCpTimeAC,new CrossSetRelaysContainer(41),new EvseSetCpContainer(0x82), (ulong)MeasureFlagsGlobal.HazardWaitUser), // CP_Pe_AC
             new MeasureSuplementPatterns(MeasureType.CpTimeEvse,
                 Flag<MeasureFlag>.ZeroValueFlag,
-                MeasureFlagsType.EvseChargerOutCpTimeBC,new CrossSetRelaysContainer(42),new EvseSetCpContainer(0x82)), // CP_Pe_BC
+                MeasureFlagsType.EvseChargerOutCpTimeBC,new CrossSetRelaysContainer(42),new EvseSetCpContainer(0x82), (ulong)MeasureFlagsGlobal.HazardWaitUser), // CP_Pe_BC
             new MeasureSuplementPatterns(MeasureType.CpTimeEvse,
                 Flag<MeasureFlag>.ZeroValueFlag,
                 MeasureFlagsType.EvseChargerOutCpTimeACInverted,new CrossSetRelaysContainer(43),new EvseSetCpContainer(0x80), (ulong)MeasureFlagsGlobal.HazardWaitUser), // CP_Pe_AC_INVERT
