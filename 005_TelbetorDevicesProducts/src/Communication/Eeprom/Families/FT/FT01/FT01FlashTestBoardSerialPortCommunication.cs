@@ -219,10 +219,12 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01
         /// </summary>
         public void UpgradeEraseMemoryEnterCalibrationMode()
         {
-            ExecuteSendAndReceiveProperElvalixProtocolCommunicationPackets(
-                new SendAndReceiveProperElvalixProtocolCommunicationPacketsArgsWithTimeoutNoResponseException(
+            var args = new SendAndReceiveProperElvalixProtocolCommunicationPacketsArgsWithTimeoutNoResponseException(
                     FT01FlashTestBoardCommands.UpgradeEraseFlashEnterCalibrationMode.Command,
-                    (ushort)FT01UpgradeFlashSoftwareConsts.UpgradeFlashTimeout));
+                    (ushort)FT01UpgradeFlashSoftwareConsts.UpgradeFlashTimeout);
+            args.InterFrameSeparationInMs = FT01CommunicationTimeouts.FT01InterFrameSeparation;
+
+            base.ExecuteSendAndReceiveProperElvalixProtocolCommunicationPackets(args);
         }
 
         /// <summary>
