@@ -239,12 +239,11 @@ public class FT01FlashTestBoardVirtualMeasurementContainer
 			if (this.MeasurementsContainer.ErrorsCount == null && this.MeasurementsContainer.WarningsCount == null) 
 			{
 				resultsHashtable[IdValueEnum.MEASURE_EXEC_TIME_MS] = (uint) this._sw.Elapsed.TotalMilliseconds; 
-				// Elapsed.Seconds is only the seconds part of the elapsed time (0 to 59), not the
-				// total, so after a minute the phase chosen here wraps back to the rise phase.
-				if (this._sw.Elapsed.Seconds <= this._riseTime) 
+				// The phase is chosen from the total elapsed time in seconds.
+				if (this._sw.Elapsed.TotalSeconds <= this._riseTime) 
 				{
 					resultsHashtable[IdValueEnum.FT_U_IDLE] =  float.IsNaN(voltage.Value) ? voltage : rand.Next((int) (voltage.Value * (1 - percentMaxPercisionFluctuation.Value)),
-						(int) (voltage.Value * (1 + percentMaxPercisionFluctuation.Value))) * (this._sw.Elapsed.Seconds / this._riseTime); 
+						(int) (voltage.Value * (1 + percentMaxPercisionFluctuation.Value))) * ((float) this._sw.Elapsed.TotalSeconds / this._riseTime); 
 					resultsHashtable[IdValueEnum.FT_I_DWELL] =  float.IsNaN(i4.Value) ? i4 : (float?) rand.Next((int) (i4.Value * (1 - percentMaxPercisionFluctuation.Value)),
 						(int) (i4.Value * (1 + percentMaxPercisionFluctuation.Value))) / 10000; 
 					// The dwell current from the rise phase is kept so later phases report the
@@ -253,7 +252,7 @@ public class FT01FlashTestBoardVirtualMeasurementContainer
 					resultsHashtable[IdValueEnum.FT_I_RAMP] = Single.NaN; 
 					resultsHashtable[IdValueEnum.FT_I_FALL] = Single.NaN; 
 				} 
-				else if (this._sw.Elapsed.Seconds <= this._dwellTime + this._riseTime) 
+				else if (this._sw.Elapsed.TotalSeconds <= this._dwellTime + this._riseTime) 
 				{ 
 
 					resultsHashtable[IdValueEnum.FT_U_IDLE] =  float.IsNaN(voltage.Value)
@@ -268,14 +267,14 @@ public class FT01FlashTestBoardVirtualMeasurementContainer
 				else 
 				{ 
 					 resultsHashtable[IdValueEnum.FT_U_IDLE] =  float.IsNaN(voltage.Value) ? voltage : rand.Next((int) (voltage.Value * (1 - percentMaxPercisionFluctuation.Value)),
-						(int) (voltage.Value * (1 + percentMaxPercisionFluctuation.Value))) * (1 - this._sw.Elapsed.Seconds / (this._dwellTime + this._riseTime + this._fallTime)); 
+						(int) (voltage.Value * (1 + percentMaxPercisionFluctuation.Value))) * (1 - (float) this._sw.Elapsed.TotalSeconds / (this._dwellTime + this._riseTime + this._fallTime)); 
 					resultsHashtable[IdValueEnum.FT_I_DWELL] = this._i1; 
 					resultsHashtable[IdValueEnum.FT_I_RAMP] = this._i2; 
 					resultsHashtable[IdValueEnum.FT_I_FALL] =  float.IsNaN(i6.Value) ? i6 : (float?) rand.Next((int) (i6.Value * (1 - percentMaxPercisionFluctuation.Value)),
 						(int) (i6.Value * (1 + percentMaxPercisionFluctuation.Value))) / 10000; 
 				} 
 				// Once the full time has passed, the unvaried set voltage is reported.
-				if (this._sw.Elapsed.Seconds >= this._dwellTime + this._riseTime + this._fallTime) 
+				if (this._sw.Elapsed.TotalSeconds >= this._dwellTime + this._riseTime + this._fallTime) 
 				{ 
 					resultsHashtable[IdValueEnum.FT_U_IDLE] = voltage; 
 				} 
