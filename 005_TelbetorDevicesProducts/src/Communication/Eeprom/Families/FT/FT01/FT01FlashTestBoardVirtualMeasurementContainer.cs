@@ -102,6 +102,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01
 
         private void Read()
         {
+            if (_memoryStream.Length < 108)
+            {
+                _memoryStream.SetLength(108);
+            }
+
             _memoryStream.Position = 0;
 
             // Read restores every field from the stream, so anything not yet written comes back as
@@ -155,9 +160,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01
         {
             _memoryStream.Position = 0;
 
-            // Zeroes the first 96 bytes, so the container returned holds only zeros, and later
-            // reads of those bytes get zeros too.
-            _binaryWriter.Write(new byte[Size]);
+            // Ensures at least 96 bytes are present without changing the stored measurements.
+            if (_memoryStream.Length < Size)
+            {
+                _memoryStream.SetLength(Size);
+            }
             _memoryStream.Position = 0;
 
             var container = new MeasurementsContainer(_memoryStream);
@@ -341,9 +348,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01
 
         public void WriteErrorsToFakeDevice(ushort programError, ushort systemErrors, ushort chargingErrors, ushort chargingFlags, uint resultsFlags, ushort statusFlags, ushort batteryState, ushort warnings)
         {
-            // Offset 72 is 18 floats of 4 bytes, but Write places programError after 21 floats, at
-            // 84. Keep the two in step when changing either.
-            _memoryStream.Position = 72;
+            // Offset 84 is 21 floats of 4 bytes, where Write places programError. Keep the two in
+            // step when changing either.
+            _memoryStream.Position = 84;
 
             _binaryWriter.Write(programError);
             _binaryWriter.Write(systemErrors);
