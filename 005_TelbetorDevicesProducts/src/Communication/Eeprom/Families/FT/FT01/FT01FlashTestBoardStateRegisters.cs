@@ -32,8 +32,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01
         public ushort Mask
         {
             get => (ushort)(Register >> 16);
-            // Same OR behaviour as the other Mask setters: it can only add bits.
-            set => Register = (uint)((uint)(value << 16) | Register);
+            set => Register = (uint)((uint)(value << 16) | (Register & 0x0000FFFFu));
         }
     }
 }
