@@ -46,7 +46,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01
         public ushort Mask
         {
             get => (ushort)(Register >> 16);
-            set => Register = (uint)(value << 16) | Register;
+            set => Register = (uint)(value << 16) | (Register & 0x0000FFFFu);
         }
     }
 }
