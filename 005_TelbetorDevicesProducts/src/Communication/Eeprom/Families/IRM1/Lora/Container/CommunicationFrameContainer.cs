@@ -86,8 +86,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.LoRa.Cont
 
         private void DecodeFrame(Byte[] frame)
         {
-            // A frame of exactly five bytes, which has no payload, is also rejected.
-            if (frame.Length <= MinFrameLength)
+            // A frame of exactly five bytes, which has no payload, is accepted.
+            if (frame.Length < MinFrameLength)
             {
                 Result = false;
                 return;
