@@ -112,7 +112,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             {
                 return SerialCommunication.SetPairing(transmitter, receiver);
             },
-            CreateVirtualSetConnectedAnswer(transmitter, receiver, (byte)LoRaAnswerType.SetPairing)));
+            () => CreateVirtualSetConnectedAnswer(transmitter, receiver, (byte)LoRaAnswerType.SetPairing)));
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             {
                 return SerialCommunication.SetPairingForgot(transmitter, receiver);
             },
-            CreateVirtualSetConnectedAnswer(transmitter, receiver, (byte)LoRaAnswerType.SetPairingForgot)));
+            () => CreateVirtualSetConnectedAnswer(transmitter, receiver, (byte)LoRaAnswerType.SetPairingForgot)));
         }
 
         /// <summary>
@@ -210,7 +210,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
                 // as local time.
                 return SerialCommunication.SetDate(transmitter, new DateTimeOffset(date).ToUnixTimeMilliseconds());
             },
-            CreateVirtualSetDateAnswer(date)));
+            () => CreateVirtualSetDateAnswer(date)));
         }
 
         /// <summary>
@@ -224,7 +224,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             {
                 return SerialCommunication.SetConnected(transmitter, receiver);
             },
-            CreateVirtualSetConnectedAnswer(transmitter, receiver, (byte)LoRaAnswerType.SetConnected)));
+            () => CreateVirtualSetConnectedAnswer(transmitter, receiver, (byte)LoRaAnswerType.SetConnected)));
         }
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             {
                 return SerialCommunication.SetDisconnected(transmitter, receiver);
             },
-            CreateVirtualSetConnectedAnswer(transmitter, receiver, (byte)LoRaAnswerType.SetDisconnected)));
+            () => CreateVirtualSetConnectedAnswer(transmitter, receiver, (byte)LoRaAnswerType.SetDisconnected)));
         }
 
         /// <summary>
