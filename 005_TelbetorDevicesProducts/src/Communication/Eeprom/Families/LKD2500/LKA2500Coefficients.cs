@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.LKD2500.Enums;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKD2500
@@ -12,6 +13,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKD2500
     {
         public List<double> Degree { get; set; }
         public List<double> Gain { get; set; }
+
+        private static readonly NumberFormatInfo CommaDecimalFormat = new NumberFormatInfo { NumberDecimalSeparator = "," };
 
         public LKA2500Coefficients()
         {
@@ -29,9 +32,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKD2500
             {
                 for (int i = 1; i < strTable.Length; i++)
                 {
-                    // Dots become commas so parsing works where the comma is the decimal
-                    // separator; where the dot is the separator these values fail to parse and
-                    // become NaN.
+                    // Dots become commas; the values are then parsed with the comma as the
+                    // decimal separator whatever the current culture.
                     strTable[i] = strTable[i].Replace('.', ',');
                 }
 
@@ -39,7 +41,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKD2500
                 {
                     // Fields that cannot be parsed are stored as NaN, so the list always holds 9
                     // entries; a line with fewer than 20 fields throws.
-                    double?result = double.TryParse(strTable[1 + j], out double output) ? output : null;
+                    double?result = double.TryParse(strTable[1 + j], NumberStyles.Float, CommaDecimalFormat, out double output) ? output : null;
                     
                     if(result is null)
                     {
@@ -50,7 +52,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKD2500
 
                 for (int j = 10; j < 19; j++)
                 {
-                    double? result = double.TryParse(strTable[1 + j], out double output) ? output : null;
+                    double? result = double.TryParse(strTable[1 + j], NumberStyles.Float, CommaDecimalFormat, out double output) ? output : null;
                     if (result is null)
                     {
                         result = double.NaN;
