@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Numerics;
 
 namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKD2500
@@ -32,7 +33,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKD2500
                 {
                     for (int i = 1; i < strTable.Length; i++)
                     {
-                        strTable[i] = strTable[i].Replace('.', ',');
+                        strTable[i] = strTable[i].Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
                     }
 
                     // Fields 1 to 9 are the real parts and fields 10 to 18 the imaginary parts of
