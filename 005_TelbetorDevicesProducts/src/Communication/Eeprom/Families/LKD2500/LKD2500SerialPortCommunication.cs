@@ -267,11 +267,14 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKD2500
             SerialPort.SetPortProperties();
 
             CommunicateWithCrcConfirmation(this.FrameBuilder.CreateIdentificationFrame(), ObtaintDeviceNameReceiveLength);
+
+            // The device name is the 7 ASCII bytes starting at byte 13 of the reply.
+            var name = Encoding.ASCII.GetString(GetReceivedFrame, ObtaintDeviceNameIndexOfByteStart, 7);
+
             // Closes the session that the identification frame opened.
             ExitSoneSessionMode();
 
-            // The device name is the 7 ASCII bytes starting at byte 13 of the reply.
-            return Encoding.ASCII.GetString(GetReceivedFrame, ObtaintDeviceNameIndexOfByteStart, 7);
+            return name;
         }
 
         protected override void CommunicateWithCrcConfirmation(byte[] initialFrame, int frameLength)
