@@ -255,9 +255,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa
         {
             byte[] data = FrameBuilder.CommandFrameCreator("AT+PRECV=?");
 
-            // A line count of zero ends the read on the first callback, before any line has been
-            // counted.
-            return CommunicateWithAnswer(data, linesCount: 0);
+            // Like the other "=?" queries, the answer is read as three lines (value plus status).
+            return CommunicateWithAnswer(data, linesCount: 3);
         }
 
         /// <summary>
