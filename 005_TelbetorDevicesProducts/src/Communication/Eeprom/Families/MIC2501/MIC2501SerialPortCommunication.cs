@@ -140,9 +140,10 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2501
 
         internal void SetCalibrationModeMicRs()
         {
-            // The reply is not checked, yet the controller raises its supply limit whenever this
+            // The reply is checked, since the controller raises its supply limit whenever this
             // returns without throwing.
             CommunicateWithCrcConfirmation(FrameBuilder.CreateSetCalibrationModeMicRs(), 3);
+            CheckConfirmation();
         }
         #endregion [Overriden methods]
         #endregion [Methods]
