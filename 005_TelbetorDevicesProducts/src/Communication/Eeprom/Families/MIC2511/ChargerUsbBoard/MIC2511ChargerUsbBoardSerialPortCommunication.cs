@@ -114,10 +114,17 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.Charge
                                 var year = ((valueUshort >> 9) & 0x7F) + 1980;
                                 var month = (valueUshort >> 5) & 0x0F;
                                 var day = valueUshort & 0x1F;
-                                // A month or day of 0, or a month above 12, makes the DateTime
-                                // constructor throw, and nothing here catches it.
-                                DateTime date = new DateTime(year, month, day);
-                                valueStr = date.ToString("yyyy-MM-dd");
+                                // A month or day of 0, or a month above 12, would make the DateTime
+                                // constructor throw, so such a date is shown as not valid.
+                                if (month < 1 || month > 12 || day < 1 || day > DateTime.DaysInMonth(year, month))
+                                {
+                                    valueStr = "parameter is not valid";
+                                }
+                                else
+                                {
+                                    DateTime date = new DateTime(year, month, day);
+                                    valueStr = date.ToString("yyyy-MM-dd");
+                                }
                             }
                             break;
                         case SmartBatteryRegisters.ManufacturerName:
@@ -294,7 +301,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.Charge
                 new List<ushort> { 0x7F00 }, new List<float> { 0.05f }, new List<float> { float.NaN }, new List<string> { Units.Ampere }));
 
             // This register is the only one given both a scale and an offset of 3.2.
-            parameterList.Add(new HardwareRegisterParser().Parse("ADC VBUS PSYS", "27/26h", reader.ReadUInt16(), new List<string> { "VBUS" }, new List<ushort> { 0x00FF }, new List<float> { 0.064f }, new List<float> { 3.2f }, new List<string> { Units.Volt }));
+            parameterList.Add(new HardwareRegisterParser().Parse("ADC VBUS PSYS", "27/26h", reader.ReadUInt16(), new List<string> { "VBUS" }, new List<ushort> { 0xFF00 }, new List<float> { 0.064f }, new List<float> { 3.2f }, new List<string> { Units.Volt }));
 
             parameterList.Add(new HardwareRegisterParser().Parse("ADC I BAT", "29/28h", reader.ReadUInt16(), new List<string> { "ICHG", "IDCHG" },
                 new List<ushort> { 0x7F00, 0x007F }, new List<float> { 0.064f, 0.256f }, new List<float> { float.NaN, float.NaN }, new List<string> { Units.Ampere, Units.Ampere }));
