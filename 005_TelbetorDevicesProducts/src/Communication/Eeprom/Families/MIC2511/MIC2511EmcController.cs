@@ -37,8 +37,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511
             list.AddRange(_ChargerUsbBoardEmcController.GetFunctionTypes());
 
             // Removes duplicate labels while keeping first-occurrence order. Indices in this
-            // merged list can differ from each board's own list, yet StartMeasure passes the same
-            // index to both boards.
+            // merged list can differ from each board's own list, so StartMeasure maps the index
+            // to each board's own position by function name.
             return list.GroupBy(x => x).Select(z=>z.First()).ToList();
         }
 
@@ -116,8 +116,15 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511
             _MeasuresResults.Flags.Clear();
             // The charger board is started before the measurement board. The index is stored only
             // after both starts return, so a throw leaves the previous index in place.
-            _ChargerUsbBoardEmcController.StartMeasure(indexOfFunction);
-            _MeasBoardEmcController.StartMeasure(indexOfFunction);
+            var measTypes = _MeasBoardEmcController.GetFunctionTypes().ToList();
+            var chargerTypes = _ChargerUsbBoardEmcController.GetFunctionTypes().ToList();
+            var functionName = GetFunctionTypes()[indexOfFunction];
+            var chargerIndex = chargerTypes.IndexOf(functionName);
+            var measIndex = measTypes.IndexOf(functionName);
+            if (chargerIndex >= 0)
+                _ChargerUsbBoardEmcController.StartMeasure(chargerIndex);
+            if (measIndex >= 0)
+                _MeasBoardEmcController.StartMeasure(measIndex);
             _indexOfFunction = indexOfFunction;
         }
 
