@@ -107,14 +107,13 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.MeasBo
                     4, false, Units.Volt));
             name.Add("U_RMS");
             
-            // The check value and the formatted text come from different ids. The infinity test
-            // uses Id_Im_Units_1, but the text shows Id_Im_Precise_Units.
+            // The check value and the formatted text both come from Id_Im_Units_1.
             var iun = meas.GetValue<float>(IdValueEnum.Id_Im_Units_1);
             measure.Add(iun);
             text.Add(float.IsInfinity(iun)
                 ? iun.ToString()
                 : UnitsConverter.CreateCompleteValueFormat(
-                    meas.GetValue<float>(IdValueEnum.Id_Im_Precise_Units),
+                    iun,
                     4, false, Units.Ampere));
             name.Add("I_UN_FLT_RMS");
             
