@@ -85,6 +85,7 @@ public class FT01FlashTestBoardSerialPortCommunication<TFrameBuilder> : ElvaLixS
     {
         SetEvent(new PredefinedEventContainer.AdjustmentSetIoCheck((byte)stateId));
         var receive = GetMeasurements();
+        IsErrors(receive);
 
         // The state check reads the same id and state fields as the relay check.
         if (

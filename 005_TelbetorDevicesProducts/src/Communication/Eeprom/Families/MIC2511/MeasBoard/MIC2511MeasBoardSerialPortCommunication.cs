@@ -50,6 +50,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.MeasBo
         {
             SetEvent(new PredefinedEventContainer.AdjustmentSetIoCheck((Byte)stateId));
             MeasurementsContainer container = GetMeasurements();
+            IsErrors(container);
             // Same echo rule as CheckRelay: the reply must carry the same id and a nonzero
             // MeasureStart.
             if ((container.GetValue<Byte>(IdValueEnum.MeasureInCounter) != (Byte)stateId) ||

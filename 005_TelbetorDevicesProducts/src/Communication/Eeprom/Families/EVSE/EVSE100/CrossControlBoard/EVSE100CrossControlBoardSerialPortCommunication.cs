@@ -74,9 +74,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.C
         {
             // State checks reuse the relay reply fields for the id and state.
             SetEvent(new PredefinedEventContainer.AdjustmentSetIoCheck((byte)stateId));
-            // Unlike CheckRelay, this path does not call IsErrors, so a device error shows up only
-            // as a false result.
             MeasurementsContainer measurementsContainer = GetMeasurements();
+            IsErrors(measurementsContainer);
             byte stateIdResponse =
                 measurementsContainer.GetValue<byte>((IdValueEnum)AdjustmentGetValuesEvents.RelayIdResponse);
             byte stateStateResponse =

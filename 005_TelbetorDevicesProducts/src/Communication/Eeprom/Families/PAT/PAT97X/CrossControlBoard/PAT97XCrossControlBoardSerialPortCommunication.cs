@@ -65,6 +65,7 @@ public class PAT97XCrossControlBoardSerialPortCommunication<TFrameBuilder> : Elv
         SetEvent(new ElvaLix.Containers.PredefinedEventContainer.AdjustmentSetIoCheck((byte)stateId));
 
         var measurements = GetMeasurements();
+        IsErrors(measurements);
 
         // The board reports the checked I/O line's id in the RelayId field.
         var actual_state_id = (StateId)measurements.GetValue<byte>(IdValueEnum.RelayId);
