@@ -209,7 +209,10 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX
 			checksumData[2] = (byte)(address & 0xFF);
 			checksumData[3] = recordType;
 
-			int checksum = Telbetor.Security.StandardCrcHelper.ComputeCrc(checksumData, checksumData.Length);
+			int checksum = 0;
+			foreach (var b in checksumData) checksum += b;
+			foreach (var b in data) checksum += b;
+			checksum = (-checksum) & 0xFF;
 
 			// Построение записи в формате Intel HEX
 			var record = $":{dataLength:X2}" +
