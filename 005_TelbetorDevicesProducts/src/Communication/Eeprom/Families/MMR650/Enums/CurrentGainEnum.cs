@@ -13,7 +13,7 @@ public enum CurrentGainEnum : ushort
     GAIN_0_25 = 0x0101,
     GAIN_0_5 = 0x0102,
     GAIN_1 = 0x0103,
-    GAIN_2 = 0x0103,
+    GAIN_2 = 0x0104,
     GAIN_4 = 0x0105,
     GAIN_8 = 0x0106,
     GAIN_16 = 0x0107,
