@@ -147,7 +147,7 @@ namespace Telbetor.Devices.Products.Major.Others.MRP201
              // read window here never leaks into later commands.
              CommunicationTimeouts newTimeouts = new CommunicationTimeouts();
              CommunicationTimeouts oldTimeouts = new CommunicationTimeouts();
-             CommunicationDelays delays = new CommunicationDelays();
+             CommunicationDelays delays = SerialPort.Delays;
              //запомним старые таймауты
              oldTimeouts.ReadIntervalTimeout = SerialPort.Timeouts.ReadIntervalTimeout;
              oldTimeouts.ReadTotalTimeoutConstant = SerialPort.Timeouts.ReadTotalTimeoutConstant;
@@ -293,8 +293,7 @@ namespace Telbetor.Devices.Products.Major.Others.MRP201
               }
               finally
               {
-                  // Restores with the delays object created empty above, not the port's previous
-                  // delays.
+                  // Restores the port's previous delays saved above.
                   SerialPort.SetTimeouts(oldTimeouts, delays);
                   SerialPort.SetPortProperties();
               }

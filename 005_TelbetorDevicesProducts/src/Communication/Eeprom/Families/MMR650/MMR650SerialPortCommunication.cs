@@ -215,7 +215,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
             // The port's current timeouts are copied so they can be put back after the long
             // measurement.
             CommunicationTimeouts savedTimeouts = new CommunicationTimeouts();
-            CommunicationDelays savedDelays = new CommunicationDelays();
+            CommunicationDelays savedDelays = base.SerialPort.Delays;
 
             savedTimeouts.ReadIntervalTimeout = base.SerialPort.Timeouts.ReadIntervalTimeout;
             savedTimeouts.ReadTotalTimeoutConstant = base.SerialPort.Timeouts.ReadTotalTimeoutConstant;
