@@ -308,7 +308,7 @@ public class MRU10xSerialPortCommunication<TFrameBuilder> : EepromDeviceSerialPo
         ResultMeasurementUI result = new ResultMeasurementUI();
 
         //Отправка сообщения
-        CommunicateWithCrcConfirmation(FrameBuilder.CreateMeasureUIFrame(control), 22);
+        CommunicateWithoutReceive(FrameBuilder.CreateMeasureUIFrame(control));
 
         Thread.Sleep(300);
 
