@@ -195,14 +195,14 @@ public abstract class MZC310SSerialController<TSerialPortCommunication> : Eeprom
 
     /// <summary>
     /// Trims only on success and when both strings are non-empty; a version shorter than 4
-    /// characters or a name shorter than 8 makes Substring throw.
+    /// characters or a name shorter than 8 is kept whole.
     /// </summary>
     private void CorrectDiscoveryInformations (ref DeviceDiscoveryResult result)
     {
         if (result.OperationResult == true && result.SoftwareVersion.Length > 0 && result.DeviceName.Length > 0)
         {
-            result.SoftwareVersion = result.SoftwareVersion.Substring (0, 4);
-            result.DeviceName = result.DeviceName.Substring (0, 8);
+            result.SoftwareVersion = result.SoftwareVersion.Substring (0, Math.Min (4, result.SoftwareVersion.Length));
+            result.DeviceName = result.DeviceName.Substring (0, Math.Min (8, result.DeviceName.Length));
         }
     }
 
