@@ -75,6 +75,18 @@ namespace Telbetor.Tests.FamiliesB
             Assert.Equal((reported, (byte)0x01), (errorCode, bench.Meter.Scopes.Single()));
         }
 
+        [Fact]
+        public void TheWindSpeedMeasurementReportsItsError()
+        {
+            using var bench = Mzc310S(out var mzc);
+            bench.Meter.Samples = 7;
+            bench.Meter.Error = 5;
+
+            mzc.MeasurementV(out var wind, out var errorCode);
+
+            Assert.Equal(((ushort)7, (byte)5), (wind.S, errorCode));
+        }
+
         /// <summary>
         /// The two-wire thermometer gives converter bits, worked out into degrees (a thermistor at its
         /// 25 degree resistance here); the four-wire one gives degrees.

@@ -158,11 +158,10 @@ public class MZC310SSerialPortCommunication : EepromDeviceSerialPortCommunicatio
             measurementV.Error = Conversion.BytesToUShort(bytesS, MemoryValueRepresentation);
 
 
-            // The error byte is taken from offset 8 only when offset 11 is non-zero; these offsets
-            // fall inside the S and Error fields decoded above.
-            if (buffer[11] != 0)
+            // The error byte is taken from the Error field decoded above when that field is non-zero.
+            if (measurementV.Error != 0)
             {
-                errorCode = buffer[8];
+                errorCode = (byte)measurementV.Error;
             }
         }
         else
