@@ -137,7 +137,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506 {
                 string softwareVersion = ObtainDeviceDiscoveryParameters().SoftwareVersion;
                 // The en-US culture makes "." the decimal separator whatever the machine locale
                 // is, so "1.13" parses as 1.13 and not as 113.
-                float fSoftwareVersion = Convert.ToSingle(softwareVersion, versionCulture);
+                float fSoftwareVersion = Single.Parse(softwareVersion, versionCulture);
 
                 // Thresholds are checked from highest to lowest: 1.13 and up is V3, 1.12 up to
                 // 1.13 is V2, anything below is V1.
@@ -1152,8 +1152,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506 {
                     }
                     break;
                 // When a previous measurement is still running, this waits for it to end and then
-                // retries; the retry drops checkIfReady and frequency60Hz, so they fall back to
-                // their defaults.
+                // retries with the same checkIfReady and frequency60Hz settings.
                 case MeterState.Measure:
                     Status measurement;
                     do {
@@ -1161,7 +1160,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506 {
                         measurement = GetStatusInfo();
                     } while (measurement.MeterState ==
                             MeterState.Measure);
-                    StartMeasurement(eventMpi, testParametersConfig, mainsVoltages);
+                    StartMeasurement(eventMpi, testParametersConfig, mainsVoltages, checkIfReady, frequency60Hz);
                     break;
                 case MeterState.Udet:
                     throw new VoltageOnConnectorsException();
