@@ -39,11 +39,14 @@ public static class MPI51XTestParameters
                     // single copy.
                     tpClone.FlagsType += (ulong)pattern.MeasureFlagSuplement;
                     tpClone.SetFlagsGlobal((GlobalFlag)(uint)pattern.MeasureFlagGlobalSuplement, true);
-                    // The setpoint and both limits are overwritten from the pattern for every
-                    // match, not only for patterns that declare DeciPat values.
-                    tpClone.ParameterSetled = pattern.ParameterSetlled;
-                    tpClone.ParameterMin = pattern.ParameterSetlledMin;
-                    tpClone.ParameterMax = pattern.ParameterSetlledMax;
+                    // The setpoint and both limits are overwritten from the pattern only for
+                    // patterns that declare DeciPat values, which also set AdditionalParameter.
+                    if (((ulong)pattern.MeasureFlagGlobalSuplement & (ulong)MeasureFlagsGlobal.AdditionalParameter) != 0)
+                    {
+                        tpClone.ParameterSetled = pattern.ParameterSetlled;
+                        tpClone.ParameterMin = pattern.ParameterSetlledMin;
+                        tpClone.ParameterMax = pattern.ParameterSetlledMax;
+                    }
                     s.Add(tpClone);
                 }
             }
