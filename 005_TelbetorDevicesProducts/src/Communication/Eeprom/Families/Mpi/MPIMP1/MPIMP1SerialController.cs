@@ -330,23 +330,26 @@ public abstract class MPIMP1SerialController<TSerialPortCommunication, TFrameBui
                 // While set, GetStatusInfo returns an empty status without touching the port, so
                 // status polling cannot talk to the meter during the upgrade.
                 _updateInProgress = true;
-                // The counter is reset on every run of this block and the block runs once, so the
-                // check below sees 0 and a first failure is swallowed rather than rethrown.
+                // Failed attempts are retried; once the counter reaches 5 the failure is rethrown.
                 int i = 0;
-                try
+                while (true)
                 {
-                    // Gives the meter half a second before the upgrade begins sending.
-                    Thread.Sleep(500);
+                    try
+                    {
+                        // Gives the meter half a second before the upgrade begins sending.
+                        Thread.Sleep(500);
 
-                    upgrade = new PAT86Upgrade(Device as IUpgrade);
-                    upgrade.UpgradeFinalFirmware(artifactsPath);
+                        upgrade = new PAT86Upgrade(Device as IUpgrade);
+                        upgrade.UpgradeFinalFirmware(artifactsPath);
+                        break;
+                    }
+                    catch (Exception)
+                    {
+                        if (i >= 5)
+                            throw;
+                    }
+                    i++;
                 }
-                catch (Exception)
-                {
-                    if (i >= 5)
-                        throw;
-                }
-                i++;
             }
             catch (Exception ex)
             {
