@@ -349,11 +349,16 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPIMP1
         SerialPort.SetTimeouts(newTout, cdel);
         SerialPort.SetPortProperties();
 
-        // If this throws, the saved timeouts are not put back.
-        CommunicateWithCrcConfirmation(FrameBuilder.CreateIdentificationFrame(), ObtaintDeviceNameReceiveLength);
-
-        SerialPort.SetTimeouts(currentTout, cdel);
-        SerialPort.SetPortProperties();
+        // The saved timeouts are put back even if this throws.
+        try
+        {
+          CommunicateWithCrcConfirmation(FrameBuilder.CreateIdentificationFrame(), ObtaintDeviceNameReceiveLength);
+        }
+        finally
+        {
+          SerialPort.SetTimeouts(currentTout, cdel);
+          SerialPort.SetPortProperties();
+        }
       }
 
       // The name is taken from the payload. Its length is the bytes read, less the frame
