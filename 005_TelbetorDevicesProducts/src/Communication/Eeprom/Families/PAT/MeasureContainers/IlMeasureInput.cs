@@ -14,6 +14,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.MeasureCon
         public IlMeasureInput(double time, double limit, MeasureMethod measureMethod)
         {
             Time = time;
+            Limit = limit;
             MeasureMethod = measureMethod;
         }
 
