@@ -14,6 +14,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.MeasureCon
         {
             VoltageUn = voltageUn;
             Time = time;
+            Limit = limit;
             MeasureMethod = measureMethod;
         }
 
