@@ -545,6 +545,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10
                 funcionType = FunctionTypeEnum.FunctionIT;
                 index = (int)Ranges.RANGE_ITOUCH;
                 testParameters.Measures[index].Time = Convert.ToUInt16(((ItouchMeasureInput)measureInput).Time);
+                measureTime = Convert.ToUInt16(((ItouchMeasureInput)measureInput).Time);
             }
 
             if (measureInput is RisoMeasureInput)
