@@ -83,25 +83,28 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
         #endregion
 
         /// <summary>
-        /// Reads RcontAutozero, which only full frames set, so a short frame reaches this with that
-        /// property null.
+        /// Only full frames set RcontAutozero, so it is added only when present; a short frame
+        /// leaves it null.
         /// </summary>
         public override void AddEmcMeasureResults(EmcMeasureResults measures, List<double> results, List<string> resultsText, List<string> measureNames)
         {
             results.Add(RcontPlus.Value);
             results.Add(RcontMinus.Value);
             results.Add(Rbeep.Value);
-            results.Add(RcontAutozero.Value);
+            if (RcontAutozero != null)
+                results.Add(RcontAutozero.Value);
 
             resultsText.Add(RcontPlus.TextValue);
             resultsText.Add(RcontMinus.TextValue);
             resultsText.Add(Rbeep.TextValue);
-            resultsText.Add(RcontAutozero.TextValue);
+            if (RcontAutozero != null)
+                resultsText.Add(RcontAutozero.TextValue);
 
             measureNames.Add("RcontPlus");
             measureNames.Add("RcontMinus");
             measureNames.Add("Rbeep");
-            measureNames.Add("RcontAutozero");
+            if (RcontAutozero != null)
+                measureNames.Add("RcontAutozero");
 
             measures.AddResult(results, resultsText, measureNames, System.DateTime.Now);
         }
