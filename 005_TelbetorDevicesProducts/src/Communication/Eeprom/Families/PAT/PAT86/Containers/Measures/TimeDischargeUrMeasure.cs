@@ -47,11 +47,14 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
 
         public override void AddEmcMeasureResults(EmcMeasureResults measures, List<double> results, List<string> resultsText, List<string> measureNames)
         {
-            // Only values and names are appended here. resultsText receives nothing from this
-            // method.
+            // Values, their texts and names are appended here.
             results.Add(Tdisch.Value);
             results.Add(Upeak.Value);
             results.Add(Ur.Value);
+
+            resultsText.Add(Tdisch.ToString());
+            resultsText.Add(Upeak.ToString());
+            resultsText.Add(Ur.ToString());
 
             // These names must stay in the same order as the values above.
             measureNames.Add("tdisch");
