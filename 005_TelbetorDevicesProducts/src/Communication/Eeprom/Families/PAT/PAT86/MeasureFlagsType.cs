@@ -312,7 +312,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86
         public static readonly MeasureFlag RcdTAMul10_V2 = (RcdCommonOffset << 5, "TA x10");
         public static readonly MeasureFlag RcdTAMul33_V2 = (RcdCommonOffset << 6, "TA x33");
         public static readonly MeasureFlag RcdTAMul50_V2 = (RcdCommonOffset << 7, "TA x50");
-        public static readonly MeasureFlag RcdTA_V2 = (RcdTAMul0_5 | RcdTAMul1 | RcdTAMul2 | RcdTAMul5 | RcdTAMul10_V2 |
+        public static readonly MeasureFlag RcdTA_V2 = (RcdTAMul0_5_V2 | RcdTAMul1_V2 | RcdTAMul2_V2 | RcdTAMul5_V2 | RcdTAMul10_V2 |
                                                        RcdTAMul33_V2 | RcdTAMul50_V2, "TA Mul");
 
         public static readonly MeasureFlag RcdtAI_V2 = (RcdCommonOffset << 1, "tAI");
