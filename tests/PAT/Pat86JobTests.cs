@@ -68,6 +68,28 @@ namespace Telbetor.Tests.PAT
             }
         }
 
+        /// <summary>
+        /// A welder's voltage measured without and then with the dummy load starts the second
+        /// test with the 100 mA load only, not with both loads.
+        /// </summary>
+        [Fact]
+        public void AWelderVoltageStartsWithTheDummyLoadOfThatMeasurementOnly()
+        {
+            var meter = new Pat86Meter();
+            meter.Tests.Add(Pat86Meter.Test((ushort)MeasureType.WeldU, 0, 50, 20, Pat86Meter.Deci(0, 0, 0), Pat86Meter.Deci(0, 0, 0)));
+            using (var line = new Bench<Pat86Meter>(meter))
+            {
+                var pat = line.JoinChosen(new Pat86());
+                pat.Realizer.ReloadConfiguratioMeasurment();
+
+                pat.WelderVoltage(new WelderVoltageMeasureInput(100, 141, true));
+                pat.WelderVoltage(new WelderVoltageMeasureInput(100, 141, false));
+
+                var started = new TestParameters(line.Meter.StartedTest);
+                Assert.True(started.Is(MeasureFlagsType.U0DummyLoad100mA) && !started.Is(MeasureFlagsType.U0DummyLoadNo));
+            }
+        }
+
         [Fact]
         public void WritesTheSetupAndResetsIt()
         {

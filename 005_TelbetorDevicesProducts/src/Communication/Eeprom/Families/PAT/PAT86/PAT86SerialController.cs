@@ -741,9 +741,10 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86
                     // and settle time set here stay on it for later starts that use the same
                     // entry.
                     testParameters = test;
-                    // The dummy-load flag is only OR-ed in and never cleared. After one start with
-                    // each setting, the cached entry holds both flags.
+                    // The two dummy-load flags exclude each other: setting one clears the other,
+                    // so the cached entry holds only the flag of the latest start.
                     testParameters.FlagsType |= (UInt64)(((WelderVoltageMeasureInput)measureInput).NoLoad ? MeasureFlagsType.U0DummyLoadNo : MeasureFlagsType.U0DummyLoad100mA);
+                    testParameters.FlagsType &= ~(UInt64)(((WelderVoltageMeasureInput)measureInput).NoLoad ? MeasureFlagsType.U0DummyLoad100mA : MeasureFlagsType.U0DummyLoadNo);
                     break;
                 }
                 //Измерение сопротивления цепи
