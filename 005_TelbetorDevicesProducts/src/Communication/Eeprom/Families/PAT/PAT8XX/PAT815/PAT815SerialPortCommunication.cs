@@ -25,6 +25,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
 
         private int m_NumberOfBytesToRead = 200;
 
+        private readonly object m_CommunicationLock = new object();
+
         #endregion
 
         #region ctor
@@ -585,23 +587,38 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
         protected void WaitForFreeCommunicationAndCommunicate(Communication communication)
         {
             int timeout = 300;
+            bool acquired = false;
             try
             {
                 DateTime start = DateTime.Now;
-                while (CommunicationBlock)
+                while (true)
                 {
+                    lock (m_CommunicationLock)
+                    {
+                        if (!CommunicationBlock)
+                        {
+                            CommunicationBlock = true;
+                            acquired = true;
+                            break;
+                        }
+                    }
                     if (DateTime.Now > start.AddMilliseconds(timeout + 100))
                         throw new DuplicateWaitObjectException();
                 }
-                // The flag is set only after the wait ends, and the finally block always clears
-                // it, even when the exchange throws.
-                CommunicationBlock = true;
+                // The flag is set only after the wait ends, and the finally block clears it for
+                // the caller that set it, even when the exchange throws.
 
                 communication();
             }
             finally
             {
-                CommunicationBlock = false;
+                if (acquired)
+                {
+                    lock (m_CommunicationLock)
+                    {
+                        CommunicationBlock = false;
+                    }
+                }
             }
         }
 
