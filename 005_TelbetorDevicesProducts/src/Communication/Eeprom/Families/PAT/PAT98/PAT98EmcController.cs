@@ -96,7 +96,8 @@ public class PAT98EmcController : IEmcOrders
         _measuresResults.Measures.Clear();
         _measuresResults.Flags.Clear();
         // The other boards are not started; their readings are polled through GetMeasures.
-        _measBoardEmcController.StartMeasure(indexOfFunction);
+        var boardFunctionTypes = _measBoardEmcController.GetFunctionTypes();
+        _measBoardEmcController.StartMeasure(boardFunctionTypes.IndexOf(GetFunctionTypes()[indexOfFunction]));
     }
 
     public void StopMeasure()

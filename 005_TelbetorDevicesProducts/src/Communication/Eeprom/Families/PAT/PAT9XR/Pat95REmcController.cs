@@ -110,7 +110,8 @@ public class Pat95REmcController : IEmcOrders
         this._MeasuresResults.Measures.Clear();
         this._MeasuresResults.Flags.Clear();
         // The charger board is not started; its readings are polled through GetMeasures instead.
-        this._MeasBoardEmcController.StartMeasure(indexOfFunction);
+        var boardFunctionTypes = this._MeasBoardEmcController.GetFunctionTypes().ToList();
+        this._MeasBoardEmcController.StartMeasure(boardFunctionTypes.IndexOf(this.GetFunctionTypes()[indexOfFunction]));
     }
 
     public void StopMeasure()
