@@ -121,21 +121,24 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
             
             // Each address byte becomes a separate entry under the same name, so each address
             // yields six consecutive rows.
-            foreach (var module in MacAddressLAN)
+            foreach (var module in MacAddressLAN ?? new byte[0])
                 valuesToShow.Add(Tuple.Create((object)module, nameof(MacAddressLAN)));
-            foreach (var module in MacAddressWIFI)
+            foreach (var module in MacAddressWIFI ?? new byte[0])
                 valuesToShow.Add(Tuple.Create((object)module, nameof(MacAddressWIFI)));
-            foreach (var module in MacAddressUSB)
+            foreach (var module in MacAddressUSB ?? new byte[0])
                 valuesToShow.Add(Tuple.Create((object)module, nameof(MacAddressUSB)));
 
-            valuesToShow.Add(Tuple.Create((object)CountersContainer.NumberOfPowersUp, (nameof(CountersContainer.NumberOfPowersUp))));
-            valuesToShow.Add(Tuple.Create((object)CountersContainer.NumberOfMeasuresDiodeTestForward, (nameof(CountersContainer.NumberOfMeasuresDiodeTestForward))));
-            valuesToShow.Add(Tuple.Create((object)CountersContainer.NumberOfMeasuresDiodeTestReverse, (nameof(CountersContainer.NumberOfMeasuresDiodeTestReverse))));
-            valuesToShow.Add(Tuple.Create((object)CountersContainer.NumberOfMeasuresRcont, (nameof(CountersContainer.NumberOfMeasuresRcont))));
-            valuesToShow.Add(Tuple.Create((object)CountersContainer.NumberOfMeasuresIsc, (nameof(CountersContainer.NumberOfMeasuresIsc))));
-            valuesToShow.Add(Tuple.Create((object)CountersContainer.NumberOfMeasuresRiso, (nameof(CountersContainer.NumberOfMeasuresRiso))));
-            valuesToShow.Add(Tuple.Create((object)CountersContainer.NumberOfMeasuresIu, (nameof(CountersContainer.NumberOfMeasuresIu))));
-            valuesToShow.Add(Tuple.Create((object)CountersContainer.NumberOfMeasuresRisoPv, (nameof(CountersContainer.NumberOfMeasuresRisoPv))));
+            if (CountersContainer != null)
+            {
+                valuesToShow.Add(Tuple.Create((object)CountersContainer.NumberOfPowersUp, (nameof(CountersContainer.NumberOfPowersUp))));
+                valuesToShow.Add(Tuple.Create((object)CountersContainer.NumberOfMeasuresDiodeTestForward, (nameof(CountersContainer.NumberOfMeasuresDiodeTestForward))));
+                valuesToShow.Add(Tuple.Create((object)CountersContainer.NumberOfMeasuresDiodeTestReverse, (nameof(CountersContainer.NumberOfMeasuresDiodeTestReverse))));
+                valuesToShow.Add(Tuple.Create((object)CountersContainer.NumberOfMeasuresRcont, (nameof(CountersContainer.NumberOfMeasuresRcont))));
+                valuesToShow.Add(Tuple.Create((object)CountersContainer.NumberOfMeasuresIsc, (nameof(CountersContainer.NumberOfMeasuresIsc))));
+                valuesToShow.Add(Tuple.Create((object)CountersContainer.NumberOfMeasuresRiso, (nameof(CountersContainer.NumberOfMeasuresRiso))));
+                valuesToShow.Add(Tuple.Create((object)CountersContainer.NumberOfMeasuresIu, (nameof(CountersContainer.NumberOfMeasuresIu))));
+                valuesToShow.Add(Tuple.Create((object)CountersContainer.NumberOfMeasuresRisoPv, (nameof(CountersContainer.NumberOfMeasuresRisoPv))));
+            }
 
             // The raw safety-lock id is cast to IdValueEnum for display. A value with no matching
             // member still shows as its number.
