@@ -4,6 +4,7 @@ using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530.Enums;
 using Telbetor.Devices.Products.Communication.ModBUS.Interfaces;
 using Telbetor.Devices.Products.Major.MPI.MPI530;
 using Telbetor.Devices.Products.Major.MPI.MPI535;
+using Telbetor.Devices.Products.Major.MPI.MPI540;
 using Xunit;
 
 namespace Telbetor.Tests.MPI
@@ -64,6 +65,24 @@ namespace Telbetor.Tests.MPI
                 Assert.Equal(new[] { 0.125f, 7f, 0 }, standIn.Slots[1]);
                 Assert.Equal(-0.5f, memory.LoadCoefficient("PRE_U_AC_LN_R0_B", MPI530Registers.Coefficient_B));
                 Assert.Equal(0.125f, memory.LoadCoefficient("PRE_U_AC_LN_R1_A", MPI530Registers.Coefficient_A));
+            }
+        }
+
+        /// <summary>
+        /// On a firmware of the charging-station protocol the pre-measurement leaves the caller's
+        /// mains type in its register when the order is sent.
+        /// </summary>
+        [Fact]
+        public void ThePreMeasurementKeepsTheMainsTypeOnAChargingStationFirmware()
+        {
+            var standIn = new ModbusMeter(100, "MPI-540 2.05.040", 0);
+            using (var line = new Bench<ModbusMeter>(standIn))
+            {
+                var meter = line.JoinApplied(new MPI540());
+
+                meter.PreparePreMeasureZRCD(MeasureModePreZRCD.Normal, MeasureTypePreZRCD.CheckLN, MainsType.IT_TT);
+
+                Assert.Equal((ushort)MainsType.IT_TT, standIn[(int)MPI530Registers.AdditionalIntegrationPeriod]);
             }
         }
     }

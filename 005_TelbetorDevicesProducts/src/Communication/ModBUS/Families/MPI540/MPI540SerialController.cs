@@ -215,10 +215,10 @@ public class MPI540SerialController<TSerialPortCommunication, TFrameBuilder>
 
                             WriteRegister(MPI530Registers.Stage, measureMode); //MeasurementMode: 1-Pre, 2-ZRCD (Vsens/Itest)
                             WriteRegister(MPI530Registers.ClampsType, measureType); //MeasurementType: 0-circuit, 1-line, 2-line with 4mm sensor
-                            // This register is written twice, first with mainsType and then with
-                            // 0, so only the 0 remains when the function code is sent.
+                            // The mains type and then the generator frequency (0) are written
+                            // before the function code is sent.
                             WriteRegister(MPI530Registers.AdditionalIntegrationPeriod, mainsType); //MainsType: 0-230V, 1-400V, 2-Load, 3-AC Load (start time); for AC Load: 4-start time, 5-45mA; 6-150mA; 7-auto
-                            WriteRegister(MPI530Registers.AdditionalIntegrationPeriod, 0); //GeneratorFrequency: 0-Curr industry frequency, 1-50Hz, 2-60Hz
+                            WriteRegister(MPI530Registers.ReGeneratorFrequency, 0); //GeneratorFrequency: 0-Curr industry frequency, 1-50Hz, 2-60Hz
 
                             WriteRegister(MPI530Registers.FunctionCode, 1); //Generator_Code
 
