@@ -6,7 +6,7 @@ namespace Telbetor.Devices.Products.Communication.ModBUS.Families.MPI540PV;
 /// </summary>
 public enum MPI540PVRegisters
 {
-	VoltageAC = 0x1064, // 4100
+	VoltageAC = 0x1004, // 4100
 	VoltageDC = 4104,
 	CurrentDC = 4108
 }
