@@ -90,11 +90,11 @@ namespace Telbetor.Devices.Products.Communication.PQM
         {
             if (data.Length >= offset + length + 2)
             {
-                // The checksum always covers data.Length - 2 bytes, whatever offset and length
-                // are; the low byte goes at offset and the high byte at offset - 1.
-                var crc = ComputeCrc(data, data.Length - 2);
-                data[offset] = (byte)(crc);
-                data[offset - 1] = (byte)(crc >> 8);
+                // The checksum covers length bytes from offset; the high byte goes right after
+                // them, then the low byte.
+                var crc = ComputeCrc(data, offset, length);
+                data[offset + length + 1] = (byte)(crc);
+                data[offset + length] = (byte)(crc >> 8);
                 return data;
             }
 
@@ -126,9 +126,9 @@ namespace Telbetor.Devices.Products.Communication.PQM
         {
             if (data.Length >= offset + length + 2)
             {
-                var crc = ComputeCrc(data, data.Length - 2);
-                data[offset - 1] = (byte)crc;
-                data[offset ] = (byte)(crc >> 8);
+                var crc = ComputeCrc(data, offset, length);
+                data[offset + length] = (byte)crc;
+                data[offset + length + 1] = (byte)(crc >> 8);
                 return data;
             }
 
@@ -142,7 +142,7 @@ namespace Telbetor.Devices.Products.Communication.PQM
         /// <returns>Логический результат проверки контрольной суммы</returns>
         public static bool DataCorrect(byte[] data)
         {
-            return DataCorrect(data, data.Length);
+            return DataCorrect(data, data.Length - 2);
         }
 
         /// <summary>
@@ -183,7 +183,7 @@ namespace Telbetor.Devices.Products.Communication.PQM
         /// <returns>Логический результат проверки контрольной суммы</returns>
         public static bool DataCorrectMsb(byte[] data)
         {
-            return DataCorrectMsb(data, data.Length);
+            return DataCorrectMsb(data, data.Length - 2);
         }
 
         /// <summary>
