@@ -50,9 +50,9 @@ public abstract class EepromProductPattern<TSerialController, TSerialPortCommuni
 
     public ControllerTestResult TestClosedControllerInBackground()
     {
-        // This forwards to the foreground closed-controller test, unlike the other background
+        // This forwards to the background closed-controller test, like the other background
         // variants.
-        return Realizer.TestClosedController();
+        return Realizer.TestClosedControllerInBackground();
     }
 
     public ControllerTestResult TestOpenedControllerInBackground()
