@@ -547,22 +547,22 @@ public class MIC2511SerialController : SerialPortMultiDeviceController<MIC2511Se
         {
             Thread.Sleep(1);
 
-            if (upgradeIntelHexMicRsx != null)
+            if (upgradeIntelHexMicRsx is { } currentIntelHex)
             {
                 // Progress is scaled to the whole update. It assumes each board reports 0–100 and
                 // that every earlier board counts as a full 100. For example, with two boards,
                 // board index 1 at 40% gives (40 + 100) / 2 = 70.
-                updateProgress = (upgradeIntelHexMicRsx.Progress + (100 * indexDevice)) / devices.Count;
+                updateProgress = (currentIntelHex.Progress + (100 * indexDevice)) / devices.Count;
             }
 
-            if (upgradePat86 != null)
+            if (upgradePat86 is { } currentPat86)
             {
-                updateProgress = (upgradePat86.Progress + (100 * indexDevice)) / devices.Count;
+                updateProgress = (currentPat86.Progress + (100 * indexDevice)) / devices.Count;
             }
 
-            if (upgradeLightUpgrade != null)
+            if (upgradeLightUpgrade is { } currentLightUpgrade)
             {
-                updateProgress = (upgradeLightUpgrade.Progress + (100 * indexDevice)) / devices.Count;
+                updateProgress = (currentLightUpgrade.Progress + (100 * indexDevice)) / devices.Count;
             }
         }
 
