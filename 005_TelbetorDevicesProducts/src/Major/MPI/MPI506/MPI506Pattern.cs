@@ -649,7 +649,7 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI506
                 Ranges.I_SD2_RCONT);
 
             range.Add(Communication.Eeprom.Families.CommonMeterCalibrationSetting.PreVoltageLPe20V,
-                Ranges.U_SD1_MAINS_LPE_0);
+                Ranges.U_SD1_MAINS_LPE_1);
 
             // The setting is checked before any device traffic, so an unmapped setting throws
             // without touching the tester.
