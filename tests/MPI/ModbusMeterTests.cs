@@ -1,9 +1,12 @@
 using Stubs.Devices.MPI;
+using Telbetor.Devices;
 using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530;
 using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530.Enums;
+using Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530.Interfaces;
 using Telbetor.Devices.Products.Communication.ModBUS.Interfaces;
 using Telbetor.Devices.Products.Major.MPI.MPI530;
 using Telbetor.Devices.Products.Major.MPI.MPI535;
+using Telbetor.Devices.Products.Major.MPI.MPI536;
 using Telbetor.Devices.Products.Major.MPI.MPI540;
 using Xunit;
 
@@ -83,6 +86,26 @@ namespace Telbetor.Tests.MPI
                 meter.PreparePreMeasureZRCD(MeasureModePreZRCD.Normal, MeasureTypePreZRCD.CheckLN, MainsType.IT_TT);
 
                 Assert.Equal((ushort)MainsType.IT_TT, standIn[(int)MPI530Registers.AdditionalIntegrationPeriod]);
+            }
+        }
+
+        /// <summary>
+        /// A two-wire insulation measurement whose readings are all zero settles on the first
+        /// full window and gives zero, not a value divided out of an empty window.
+        /// </summary>
+        [Theory]
+        [InlineData(typeof(MPI530), 254, "MPI-530")]
+        [InlineData(typeof(MPI536), 100, "MPI-536")]
+        public void ATwoWireInsulationMeasurementOfZeroReadingsSettlesAtZero(Type model, byte slave, string name)
+        {
+            using (var line = new Bench<ModbusMeter>(new ModbusMeter(slave, name + " 1.05.012", 0)))
+            {
+                var meter = (IMeasurementRiso)line.JoinApplied((ControlledDevice)Activator.CreateInstance(model));
+
+                meter.PrepareRiso2WiresMeasure(GeneratorVoltageRiso.Voltage500V);
+                var result = meter.GetRiso2WiresMeasure();
+
+                Assert.Equal(0.0, result.Riso2WireLNValue);
             }
         }
     }

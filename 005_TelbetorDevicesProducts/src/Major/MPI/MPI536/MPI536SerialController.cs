@@ -470,7 +470,7 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI536
 
                     // The relative spread is (max - min) / max of the window. For example, with a
                     // max of 200 and a min of 199.9, the spread is 0.1 / 200 = 0.0005.
-                    result.RisoErrorValue = (t[19] - t[00]) / t[19];
+                    result.RisoErrorValue = t[19] == t[00] ? 0 : (t[19] - t[00]) / t[19];
 
                     // The steadiest window is kept, not the latest one. A later noisy window never
                     // replaces a calmer earlier one.

@@ -803,7 +803,7 @@ namespace Telbetor.Devices.Products.Communication.ModBUS.Families.MPI530
                 {
                     var list = valuesList.GetRange(valuesList.Count - 20, 20);
                     list.Sort();
-                    result.RisoErrorValue = (list[19] - list[0]) / list[19];
+                    result.RisoErrorValue = list[19] == list[0] ? 0 : (list[19] - list[0]) / list[19];
                     // Keeps the 20-sample window with the smallest spread seen so far. The
                     // reported mean comes from that window, not necessarily from the latest one.
                     if (lastErrorValue > result.RisoErrorValue)
