@@ -90,6 +90,30 @@ namespace Telbetor.Tests.MPI
         }
 
         /// <summary>
+        /// A loop measurement of the RPE only skips the pre-measurement, so the meter gets the
+        /// 230 V default as the measured voltage, not the zero of an empty pre-measurement.
+        /// </summary>
+        [Theory]
+        [InlineData(typeof(MPI530), 254, "MPI-530")]
+        [InlineData(typeof(MPI535), 100, "MPI-535")]
+        [InlineData(typeof(MPI536), 100, "MPI-536")]
+        [InlineData(typeof(MPI540), 100, "MPI-540")]
+        public void AnRpeOnlyLoopMeasurementSendsTheDefaultVoltage(Type model, byte slave, string name)
+        {
+            var standIn = new ModbusMeter(slave, name + " 1.05.012", 0);
+            using (var line = new Bench<ModbusMeter>(standIn))
+            {
+                var meter = (IMeasurementZ)line.JoinApplied((ControlledDevice)Activator.CreateInstance(model));
+
+                meter.PrepareZMeasure(MeasureFunctionCodeZ.ZLPe, MeasureTypePreZRCD.CheckLPE, true, false);
+
+                var register = (int)MPI530Registers.ReGeneratorVoltage;
+                var measured = Enumerable.Range(register, 4).SelectMany(i => new[] { (byte)(standIn[i] >> 8), (byte)standIn[i] }).Reverse().ToArray();
+                Assert.Equal(230.0, BitConverter.ToDouble(measured, 0));
+            }
+        }
+
+        /// <summary>
         /// A two-wire insulation measurement whose readings are all zero settles on the first
         /// full window and gives zero, not a value divided out of an empty window.
         /// </summary>

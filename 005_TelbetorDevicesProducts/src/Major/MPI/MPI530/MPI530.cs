@@ -144,8 +144,8 @@ public class MPI530 : Product<MPI530SerialController>,
          * предварительного измерения напряжения интерфейсной платой. */
         double voltageLN = 230;
         double voltageLL = 230;
-        // With rpeOnly set there is no pre-measurement, and preMeasurement stays a default
-        // container, so the case branches below read its default voltages.
+        // With rpeOnly set there is no pre-measurement, so the case branches below keep the
+        // default voltages.
         if (!rpeOnly)
         {
             // The pre-measurement always runs with Normal mode and IT_TT mains, whatever the
@@ -157,24 +157,24 @@ public class MPI530 : Product<MPI530SerialController>,
         switch (functionCode)
         {
             case MeasureFunctionCodeZ.ZLN:
-                voltageLN = preMeasurement.VoltageLN;
+                if (!rpeOnly) voltageLN = preMeasurement.VoltageLN;
                 break;
             // ZLL is sent to the device as ZLN with a line-to-line voltage of 400 V; the
             // pre-measured L-N voltage still goes in voltageLN.
             case MeasureFunctionCodeZ.ZLL:
                 voltageLL = 400;
                 functionCode = MeasureFunctionCodeZ.ZLN;
-                voltageLN = preMeasurement.VoltageLN;
+                if (!rpeOnly) voltageLN = preMeasurement.VoltageLN;
                 break;
             // All PE-loop variants take the pre-measured L-PE voltage as the working voltage.
             case MeasureFunctionCodeZ.ZLPe:
-                voltageLN = preMeasurement.VoltageLPE;
+                if (!rpeOnly) voltageLN = preMeasurement.VoltageLPE;
                 break;
             case MeasureFunctionCodeZ.ZLPeRCD:
-                voltageLN = preMeasurement.VoltageLPE;
+                if (!rpeOnly) voltageLN = preMeasurement.VoltageLPE;
                 break;
             case MeasureFunctionCodeZ.ZLPeRCDAuto:
-                voltageLN = preMeasurement.VoltageLPE;
+                if (!rpeOnly) voltageLN = preMeasurement.VoltageLPE;
                 break;
             case MeasureFunctionCodeZ.ZLPeRCDFast:
             case MeasureFunctionCodeZ.ZLPeRCDFastAuto:

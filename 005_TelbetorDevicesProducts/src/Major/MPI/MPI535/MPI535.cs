@@ -223,8 +223,8 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI535
 		public void PrepareZMeasure(MeasureFunctionCodeZ functionCode, MeasureTypePreZRCD measureTypePreZRcd,
 										   bool rpeOnly, bool plugFlip, bool zlpeRcdFastFilter, byte netFrequency)
 		{
-			// When rpeOnly is true no pre-measurement runs, so this default container supplies the
-			// voltages used below.
+			// When rpeOnly is true no pre-measurement runs, and the fallback voltages below are
+			// kept.
 			var preMeasureCont = new PreMeasureValuesContainer();
 			// Fallback voltages when the pre-measurement is skipped. In the ZLL case, voltageLPe
 			// is overwritten with 400.
@@ -243,32 +243,31 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI535
 			switch (functionCode)
 			{
 				case MeasureFunctionCodeZ.ZLN:
-					voltageLn = preMeasureCont.VoltageLN;
+					if (!rpeOnly) voltageLn = preMeasureCont.VoltageLN;
 					break;
 				// ZLL is sent to the device as ZLN with the L-PE voltage argument fixed at 400.
-				// With rpeOnly, the L-N argument stays at the 230 default from the empty
-				// container.
+				// With rpeOnly, the L-N argument stays at the 230 default.
 				case MeasureFunctionCodeZ.ZLL:
 					voltageLPe = 400;
 					functionCode = MeasureFunctionCodeZ.ZLN;
-					voltageLn = preMeasureCont.VoltageLN;
+					if (!rpeOnly) voltageLn = preMeasureCont.VoltageLN;
 					break;
 				case MeasureFunctionCodeZ.ZLPe:
-					voltageLn = preMeasureCont.VoltageLPE;
+					if (!rpeOnly) voltageLn = preMeasureCont.VoltageLPE;
 					break;
 				case MeasureFunctionCodeZ.ZLPeRCD:
-					voltageLn = preMeasureCont.VoltageLPE;
+					if (!rpeOnly) voltageLn = preMeasureCont.VoltageLPE;
 					break;
 
 				case MeasureFunctionCodeZ.ZLPeRCDAuto:
-					voltageLn = preMeasureCont.VoltageLPE;
+					if (!rpeOnly) voltageLn = preMeasureCont.VoltageLPE;
 					break;
 				case MeasureFunctionCodeZ.ZLPeRCDFast:
-					voltageLn = preMeasureCont.VoltageLPE;
+					if (!rpeOnly) voltageLn = preMeasureCont.VoltageLPE;
 					break;
 
 				case MeasureFunctionCodeZ.ZLPeRCDFastAuto:
-					voltageLn = preMeasureCont.VoltageLPE;
+					if (!rpeOnly) voltageLn = preMeasureCont.VoltageLPE;
 					break;
 
 				// Any function code not listed above is rejected before anything is sent to the

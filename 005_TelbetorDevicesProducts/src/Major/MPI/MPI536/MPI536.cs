@@ -139,9 +139,8 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI536
         public void PrepareZMeasure(MeasureFunctionCodeZ functionCode, MeasureTypePreZRCD measureTypePreZRcd, bool rpeOnly, bool plugFlip, bool zlpeRcdFastFilter, byte netFrequency = 50)
         {
             PreMeasureValuesContainer measureConditions = new PreMeasureValuesContainer();
-            // Defaults used when rpeOnly skips the pre-measurement. measureConditions is then a
-            // fresh container, so the LN reference is overwritten by whatever that container
-            // holds.
+            // Defaults used when rpeOnly skips the pre-measurement; the LN reference is then not
+            // taken from the empty container.
             double voltageLnRef = 230.0;
             double voltageLlRef = 230.0;
 
@@ -153,17 +152,17 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI536
 
             switch (functionCode)
             {
-                case MeasureFunctionCodeZ.ZLN: voltageLnRef = measureConditions.VoltageLN; break;
+                case MeasureFunctionCodeZ.ZLN: if (!rpeOnly) voltageLnRef = measureConditions.VoltageLN; break;
                 // ZLL is sent to the device as ZLN with a 400 V line-to-line reference, while the
                 // line-to-neutral reference still comes from the measured LN voltage.
-                case MeasureFunctionCodeZ.ZLL: voltageLlRef = 400.0; functionCode = MeasureFunctionCodeZ.ZLN; voltageLnRef = measureConditions.VoltageLN; break;
+                case MeasureFunctionCodeZ.ZLL: voltageLlRef = 400.0; functionCode = MeasureFunctionCodeZ.ZLN; if (!rpeOnly) voltageLnRef = measureConditions.VoltageLN; break;
                 // Every ZLPe variant takes the phase-to-protective-earth voltage as its reference
                 // and keeps its own function code.
-                case MeasureFunctionCodeZ.ZLPe: voltageLnRef = measureConditions.VoltageLPE; break;
-                case MeasureFunctionCodeZ.ZLPeRCD: voltageLnRef = measureConditions.VoltageLPE; break;
-                case MeasureFunctionCodeZ.ZLPeRCDAuto: voltageLnRef = measureConditions.VoltageLPE; break;
-                case MeasureFunctionCodeZ.ZLPeRCDFast: voltageLnRef = measureConditions.VoltageLPE; break;
-                case MeasureFunctionCodeZ.ZLPeRCDFastAuto: voltageLnRef = measureConditions.VoltageLPE; break;
+                case MeasureFunctionCodeZ.ZLPe: if (!rpeOnly) voltageLnRef = measureConditions.VoltageLPE; break;
+                case MeasureFunctionCodeZ.ZLPeRCD: if (!rpeOnly) voltageLnRef = measureConditions.VoltageLPE; break;
+                case MeasureFunctionCodeZ.ZLPeRCDAuto: if (!rpeOnly) voltageLnRef = measureConditions.VoltageLPE; break;
+                case MeasureFunctionCodeZ.ZLPeRCDFast: if (!rpeOnly) voltageLnRef = measureConditions.VoltageLPE; break;
+                case MeasureFunctionCodeZ.ZLPeRCDFastAuto: if (!rpeOnly) voltageLnRef = measureConditions.VoltageLPE; break;
                 // Function codes not listed here are rejected before any request is sent to the
                 // device.
                 default: throw new ArgumentOutOfRangeException("function code");

@@ -128,7 +128,7 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI540
 			{
 			case MeasureFunctionCodeZ.ZLN:
 			{
-				_PeN_UL = prceMeasure.VoltageLN;
+				if (!rpeOnly) _PeN_UL = prceMeasure.VoltageLN;
 				break;
 			}
 			case MeasureFunctionCodeZ.ZLL:
@@ -137,32 +137,32 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI540
 				// device only ever sees the ZLN code.
 				_NL_Ue = 400;
 				functionCode = MeasureFunctionCodeZ.ZLN;
-				_PeN_UL = prceMeasure.VoltageLN;
+				if (!rpeOnly) _PeN_UL = prceMeasure.VoltageLN;
 				break;
 			}
 			case MeasureFunctionCodeZ.ZLPe:
 			{
-				_PeN_UL = prceMeasure.VoltageLPE;
+				if (!rpeOnly) _PeN_UL = prceMeasure.VoltageLPE;
 				break;
 			}
 			case MeasureFunctionCodeZ.ZLPeRCD:
 			{
-				_PeN_UL = prceMeasure.VoltageLPE;
+				if (!rpeOnly) _PeN_UL = prceMeasure.VoltageLPE;
 				break;
 			}
 			case MeasureFunctionCodeZ.ZLPeRCDAuto:
 			{
-				_PeN_UL = prceMeasure.VoltageLPE;
+				if (!rpeOnly) _PeN_UL = prceMeasure.VoltageLPE;
 				break;
 			}
 			case MeasureFunctionCodeZ.ZLPeRCDFast:
 			{
-				_PeN_UL = prceMeasure.VoltageLPE;
+				if (!rpeOnly) _PeN_UL = prceMeasure.VoltageLPE;
 				break;
 			}
 			case MeasureFunctionCodeZ.ZLPeRCDFastAuto:
 			{
-				_PeN_UL = prceMeasure.VoltageLPE;
+				if (!rpeOnly) _PeN_UL = prceMeasure.VoltageLPE;
 				break;
 			}
 			default:
