@@ -148,7 +148,7 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT805.PAT806
       #endregion Запись серийного
     }
     /// <summary>
-    /// Byte 6 of block 3 is the PCB version. Raw 0 counts as 2, while 3 and 4 pass through
+    /// Byte 7 of block 3 is the PCB version. Raw 0 counts as 2, while 3 and 4 pass through
     /// unchanged. Any other value maps to 0xFF.
     /// </summary>
     public override byte ObtainVersionPCB()
@@ -160,8 +160,8 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT805.PAT806
       Byte PCB = 0xFF;
       writer.Write(ReadConfiguration(3, 28));
 
-      ms.Position = 6;//версия PCB
-      // If the device returns fewer than 7 bytes, ReadByte throws EndOfStreamException, which is
+      ms.Position = 7;//версия PCB
+      // If the device returns fewer than 8 bytes, ReadByte throws EndOfStreamException, which is
       // not caught here.
       switch (reader.ReadByte())
       {
