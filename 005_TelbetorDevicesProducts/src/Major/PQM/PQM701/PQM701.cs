@@ -483,7 +483,7 @@ namespace Telbetor.Devices.Products.Major.PQM.PQM701
             byte[] configPointFrame = Realizer.ActualConfigurationPoint.ChangeFrame();
             ConfigurationPoint configurationPoint = new ConfigurationPoint(configPointFrame);
             // Raw device codes are cast straight to enums; clamp codes follow the device numbering
-            // used in SetConfigurationPoint, not the enum order.
+            // used in SetConfigurationPoint, which is the enum order.
             configurationPoint.ClampsTypeI1 = (ClampsTypeEnum)Realizer.ActualConfigurationPoint.ClampsTypeI1;
             configurationPoint.ClampsTypeI2 = (ClampsTypeEnum)Realizer.ActualConfigurationPoint.ClampsTypeI2;
             configurationPoint.ClampsTypeI3 = (ClampsTypeEnum)Realizer.ActualConfigurationPoint.ClampsTypeI3;
@@ -610,8 +610,8 @@ namespace Telbetor.Devices.Products.Major.PQM.PQM701
                 totalPhase.D = resultL1Phase.D;
                 totalPhase.Dpf = resultL1Phase.Dpf;
             }
-            // The frequency is not read again here; it is whatever the last ReadAllSystemActual
-            // call left, which may be stale or default.
+            // The frequency comes from the system-wide frame, which is read here.
+            Realizer.ReadAllSystemActual();
             totalPhase.F = Realizer.AllSystemActuall.Freuqency;//запись значений частоты в структуру TotalPhase, полученной с устройства
             return new ReadPhasesResult(resultL1Phase, resultL2Phase, resultL3Phase, resultNPeEhase, totalPhase);
         }
