@@ -123,9 +123,8 @@ namespace Telbetor.Devices.Products.Major.PQM.PQM701 {
             // Truncation also changes the property itself, not just the written bytes.
             if (Name.Length > 32)
                 Name = Name.Substring(0, 32);
-            // Chars are written as UTF-8, so a non-ASCII name takes more bytes and can push later
-            // fields past offset 33.
-            mw.Write(Name.ToCharArray());
+            // Chars are written as ASCII, one byte each, so the name never passes offset 33.
+            mw.Write(Encoding.ASCII.GetBytes(Name));
             // Pads the name to offset 33 so Un starts where SetAllValues reads it.
             while (ms.Position < 33) {
                 mw.Write((Byte)0);
