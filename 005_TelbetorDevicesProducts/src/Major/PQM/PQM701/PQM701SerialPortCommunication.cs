@@ -182,6 +182,7 @@ namespace Telbetor.Devices.Products.Major.PQM.PQM701
             // A three-byte reply: one status byte plus the CRC.
             m_NumberOfBytesToRead = 3;
             CommunicateWithCrcConfirmation(FrameBuilder.CreateSaveConfigurationPointFrame(configurationPointFrame));
+            CheckComfirmation();
         }
 
         public virtual void RestartConnection()
