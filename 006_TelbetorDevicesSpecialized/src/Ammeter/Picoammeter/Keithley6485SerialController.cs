@@ -118,8 +118,8 @@ namespace Telbetor.Devices.Specialized.Ammeter.Picoammeter
             ControllerTestResult result = new ControllerTestResult();
             try
             {
-                // The connection is opened only for this test and closed again on success.
-                // Identification requires the full "MODEL 6485" text.
+                // The connection is opened only for this test and closed again, also when the
+                // query throws. Identification requires the full "MODEL 6485" text.
                 InitializeVisaConnection();
                 string name = VisaCommunication.ObtainName();
                 if (name.Contains("MODEL 6485"))
@@ -136,6 +136,7 @@ namespace Telbetor.Devices.Specialized.Ammeter.Picoammeter
             }
             catch (Exception ex)
             {
+                CloseVisaConnection();
                 result.TestResult = false;
                 result.TestMessage = "[" + Device.Name + "]" + ex.Message + Environment.NewLine + "(" + System.Reflection.MethodBase.GetCurrentMethod()?.ToString() + ") - (" + ex.TargetSite.Name + ")";
             }
@@ -220,6 +221,7 @@ namespace Telbetor.Devices.Specialized.Ammeter.Picoammeter
 
                 int i = 1;
                 int n = Devs.Count();
+                answer = false;
                 foreach (string device in Devs)
                 {
                     if (worker.CancellationPending == false)
