@@ -123,10 +123,11 @@ public class CalmetFrameBuilder : DeviceCommunicationFrameBuilder
     {
         var frameBytes = Array.Empty<byte>();
 
-        // Unlike the voltage overload, this list has no SetByUser selector before the numeric
+        // As in the voltage overload, the SetByUser selector goes before the numeric
         // frequency part.
         var framesData = new List<byte[]>()
         {
+            CreateSetFrequencyPartFrame(CalibratorFrequency.SetByUser),
             CreateSetFrequencyPartFrame(frequency),
             CreateSetCurrentScopePartFrame(scope),
             CreateSetCurrentPartFrame(current)
