@@ -262,6 +262,7 @@ namespace Telbetor.Devices.Specialized.FunctionGenerator.Rigol
 
                 string[] availableConnections = NationalInstruments.VisaNS.ResourceManager.GetLocalManager().FindResources("(USB|TCPIP)?" + "*" + "INSTR");
 
+                result = false;
                 var progress = 1;
                 // Zero when nothing is found, but the loop then never runs, so there is no
                 // division by zero.
@@ -341,6 +342,14 @@ namespace Telbetor.Devices.Specialized.FunctionGenerator.Rigol
             {
                 testResult.TestResult = false;
                 testResult.TestMessage = "[" + this.Device.Name + "]" + ex.Message;
+
+                try
+                {
+                    this.CloseVisaConnection();
+                }
+                catch
+                {
+                }
             }
 
             return testResult;

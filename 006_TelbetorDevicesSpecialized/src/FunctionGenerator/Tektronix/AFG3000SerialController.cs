@@ -59,6 +59,7 @@ namespace Telbetor.Devices.Specialized.FunctionGenerator.Tektronix
                 // Searches for every local VISA resource ending in INSTR; the result may be empty.
                 string[] availableConnections = NationalInstruments.VisaNS.ResourceManager.GetLocalManager().FindResources("(USB|TCPIP)?" + "*" + "INSTR");
 
+                result = false;
                 var progress = 1;
                 // When no resource is found this is zero, but the loop body never runs, so the
                 // division below is never reached.
@@ -145,12 +146,12 @@ namespace Telbetor.Devices.Specialized.FunctionGenerator.Tektronix
                     testResult.TestMessage = "[" + Device.Name + "]" + Telbetor.Devices.Properties.Resources.M_ConnectionSetWith + device;
                 }
 
-                // Skipped when an exception is thrown above, so the connection is then not closed
-                // here.
+                // Skipped when an exception is thrown above; the catch block closes it then.
                 CloseVisaConnection();
             }
             catch (Exception ex)
             {
+                CloseVisaConnection();
                 testResult.TestResult = false;
                 testResult.TestMessage = "[" + Device.Name + "]" + ex.Message;
             }

@@ -411,6 +411,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z
                 // Only USB VISA instrument resources are searched. Each one is tried in turn until
                 // one identifies as this scope.
                 string[] devices = ResourceManager.GetLocalManager().FindResources("(USB)?*INSTR");
+                result = false;
                 int i = 1;
                 int count = devices.Count();
                 foreach (string device in devices)
@@ -481,13 +482,14 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z
                     result.TestMessage = "[" + this.Device.Name + "]" + Resources.M_ConnectionSetWith + name;
                 }
 
-                // The connection is closed only on the success path. If an exception is thrown,
-                // this line is skipped.
+                // If an exception is thrown, this line is skipped and the catch block closes the
+                // connection.
                 CloseVisaConnection();
 
             }
             catch (Exception e)
             {
+                CloseVisaConnection();
                 result.TestResult = false;
                 result.TestMessage = "[" + this.Device.Name + "]" + e.Message;
             }
