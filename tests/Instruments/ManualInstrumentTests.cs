@@ -18,6 +18,7 @@ using Telbetor.Devices.Specialized.Luxmeter.Manual;
 using Telbetor.Devices.Specialized.ReferenceInductance.Manual;
 using Telbetor.Devices.Specialized.SolarSimulator.Manual;
 using Telbetor.Devices.Specialized.StandardResistor.Manual;
+using Telbetor.Devices.Specialized.HVStandardResistor.Manual;
 using Telbetor.Enums;
 using Telbetor.Utilities;
 using Xunit;
@@ -127,6 +128,26 @@ namespace Telbetor.Tests.Instruments
                 Resources.M_FanOn,
                 Resources.M_FanOff
             }, ui.Messages);
+        }
+
+        [Fact]
+        public void ManualStandardResistorsNameTheValueAndAskForItAgainAfterADisconnect()
+        {
+            var ui = new Operator();
+            var hv = Bench.Manual<HVManualStandardResistorController>(new Telbetor.Devices.Specialized.HVStandardResistor.HVStandardResistor(), ui);
+            var standard = Bench.Manual<ManualStandardResistorController>(new Telbetor.Devices.Specialized.StandardResistor.StandardResistor("Standard"), ui);
+            double ohms = 1E8, imax = 1E-6;
+
+            hv.ConnectResistance(ref ohms, ref imax);
+            hv.DisconnectResistance();
+            hv.ConnectResistance(ref ohms, ref imax);
+            standard.ConnectResistance(ref ohms, ref imax);
+            standard.DisconnectResistance();
+            standard.ConnectResistance(ref ohms, ref imax);
+
+            var connect = string.Format(Resources.M_ConnectStandardResistanceToDevice, "100 [M" + Units.Ohm + "]");
+            var disconnect = string.Format(Resources.M_DisconnectStandardResistor, "100 [M" + Units.Ohm + "]");
+            Assert.Equal(new[] { connect, disconnect, connect, connect, disconnect, connect }, ui.Messages);
         }
     }
 }

@@ -26,29 +26,29 @@ namespace Telbetor.Devices.Specialized.HVStandardResistor.Manual
         private double _actuallResistance = double.MinValue;
 
         /// <summary>
-        /// The thresholds sit three decades above each prefix. For example, 5e12 is shown in the G
-        /// range as "500 [GΩ]", and 1e13 as "1 [TΩ]". G10 keeps up to ten significant digits.
+        /// The thresholds sit one decade above each prefix. For example, 5e12 is shown in the G
+        /// range as "5000 [GΩ]", and 1e13 as "10 [TΩ]". G10 keeps up to ten significant digits.
         /// </summary>
         public static string ConvertResistanceToString(double resistance)
         {
             if (resistance >= 1e13)
             {
-                return (resistance / 1e13).ToString("G10", CultureInfo.InvariantCulture) + " [T" + Units.Ohm + "]";
+                return (resistance / 1e12).ToString("G10", CultureInfo.InvariantCulture) + " [T" + Units.Ohm + "]";
             }
 
             if (resistance >= 1e10)
             {
-                return (resistance / 1e10).ToString("G10", CultureInfo.InvariantCulture) + " [G" + Units.Ohm + "]";
+                return (resistance / 1e9).ToString("G10", CultureInfo.InvariantCulture) + " [G" + Units.Ohm + "]";
             }
 
             if (resistance >= 1e7)
             {
-                return (resistance / 1e7).ToString("G10", CultureInfo.InvariantCulture) + " [M" + Units.Ohm + "]";
+                return (resistance / 1e6).ToString("G10", CultureInfo.InvariantCulture) + " [M" + Units.Ohm + "]";
             }
 
             if (resistance >= 1e4)
             {
-                return (resistance / 1e4).ToString("G10", CultureInfo.InvariantCulture) + " [k" + Units.Ohm + "]";
+                return (resistance / 1e3).ToString("G10", CultureInfo.InvariantCulture) + " [k" + Units.Ohm + "]";
             }
 
             return resistance.ToString("G10", CultureInfo.InvariantCulture) + " [" + Units.Ohm + "]";
@@ -69,9 +69,10 @@ namespace Telbetor.Devices.Specialized.HVStandardResistor.Manual
 
         public void DisconnectResistance()
         {
-            // The prompt always names the last connected value, even if it was already
-            // disconnected. Before any connection it shows double.MinValue.
+            // The prompt names the last connected value. Before any connection, or after a
+            // disconnect, it shows double.MinValue.
             ShowInfo(string.Format(Resources.M_DisconnectStandardResistor, ConvertResistanceToString(_actuallResistance)));
+            _actuallResistance = double.MinValue;
         }
 
         public override bool ApplySettings()

@@ -81,7 +81,11 @@ public class ManualStandardResistorController : ManualDeviceController<ManualSim
     /// <summary>
     /// Disconnect the load.
     /// </summary>
-    public void DisconnectResistance() => ShowInfo(String.Format(Properties.Resources.M_DisconnectStandardResistor, ConvertResistanceToString(_actuallResistance)));
+    public void DisconnectResistance()
+    {
+        ShowInfo(String.Format(Properties.Resources.M_DisconnectStandardResistor, ConvertResistanceToString(_actuallResistance)));
+        _actuallResistance = Double.MinValue;
+    }
 
     /// <summary>
     /// Applies settings.
