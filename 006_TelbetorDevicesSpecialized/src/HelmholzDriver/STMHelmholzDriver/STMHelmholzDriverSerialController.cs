@@ -228,11 +228,11 @@ namespace Telbetor.Devices.Specialized.HelmholzDriver.STMHelmholzDriver
             try
             {
                 SerialPort.PortName = ControllerSettings.PortName;
-                // A successful open sets the result to true even before the name check runs.
-                result.TestResult = InitializeSerialPort();
+                // The result is set to true only when the opened port answers with the driver name.
+                bool opened = InitializeSerialPort();
 
                 string name = SerialCommunication.ObtainDeviceName();
-                if (name.StartsWith("HelmholtzDriver"))
+                if (opened && name.StartsWith("HelmholtzDriver"))
                 {
                     result.TestMessage = name;
                     result.TestResult = true;
