@@ -41,10 +41,11 @@ namespace Telbetor.Devices.Specialized.HighVoltageSupply.Keithley248
             if (result)
             {
                 // The pattern lists GPIB and other INSTR resources alike. With no resources the
-                // loop never runs and the method returns true.
+                // loop never runs and the method returns false.
                 var resources = ResourceManager.GetLocalManager().FindResources("(GPIB)?*INSTR");
                 int i = 1;
                 int Count = resources.Count();
+                if (Count == 0) result = false;
 
                 foreach (var resource in resources)
                 {
@@ -105,14 +106,16 @@ namespace Telbetor.Devices.Specialized.HighVoltageSupply.Keithley248
                     result.TestResult = false;
                     result.TestMessage = $"[{Device.Name}]{DeviceResources.M_ConnectionSetWith}{name}";
                 }
-                // This is reached only on success. If an exception occurs, the connection is not
-                // closed here.
-                CloseVisaConnection();
+                // The connection is closed in finally, whether or not an exception occurs.
             }
             catch (Exception exception)
             {
                 result.TestResult = false;
                 result.TestMessage  = $"[{Device.Name}]{exception.Message}{Environment.NewLine}({MethodInfo.GetCurrentMethod()}) - ({exception.TargetSite.Name})";
+            }
+            finally
+            {
+                CloseVisaConnection();
             }
 
             return result;
