@@ -45,5 +45,20 @@ namespace Telbetor.Tests.Instruments
                 Assert.Throws<ArgumentOutOfRangeException>(() => fluke.SetTemperature(150));
             }
         }
+
+        [Fact]
+        public void Fluke4180ReadsAReplyThatEndsInABareCarriageReturn()
+        {
+            var calibrator = ScpiModels.Fluke4180();
+            calibrator.ReplyEnd = "\r";
+            using (var line = new Bench<ScpiSerialDevice>(new ScpiSerialDevice(calibrator)))
+            {
+                var fluke = line.Open<Fluke4180SerialController>(new InfraredCalibratorDevice());
+
+                fluke.SetEnable(true);
+                Assert.True(fluke.SetTemperature(35.25));
+                Assert.Equal(35.25, fluke.ReadTemperature());
+            }
+        }
     }
 }

@@ -10,7 +10,7 @@ using Telbetor.IO.SerialCommunication;
 namespace Telbetor.Devices.Specialized.InfraredCalibrator.Fluke418X
 {
     /// <summary>
-    /// Serial driver for the Fluke 418X calibrators. Every read strips the two-byte line terminator
+    /// Serial driver for the Fluke 418X calibrators. Every read strips the line terminator
     /// from the reply, and every setter is confirmed by reading back the device error queue.
     /// </summary>
     public class Fluke418XSerialCommunication : SerialPortDeviceCommunicationWithFrameBuilder<Fluke418XFrameBuilder>
@@ -21,9 +21,8 @@ namespace Telbetor.Devices.Specialized.InfraredCalibrator.Fluke418X
         internal string CheckIdentification()
         {
             CommunicateWithAnswer(FrameBuilder.CreateIdentificationFrame());
-            // The last two bytes of the reply are the terminator and are dropped. If the reply
-            // ended with a lone carriage return, the last data character is dropped as well.
-            return Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, SerialPort.BytesRead - 2);
+            // The terminator (CR LF or a lone CR) at the end of the reply is dropped.
+            return Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, DataLength());
         }
 
         internal string CheckSerialNumber()
@@ -85,7 +84,7 @@ namespace Telbetor.Devices.Specialized.InfraredCalibrator.Fluke418X
             CommunicateWithAnswer(FrameBuilder.ReadTemperature());
             // If parsing fails, TryParse leaves the value at 0, so a garbled reply reads as 0
             // degrees rather than throwing.
-            double.TryParse(Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, SerialPort.BytesRead - 2),
+            double.TryParse(Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, DataLength()),
                 NumberStyles.Any, CultureInfo.InvariantCulture, out var temperature);
             return temperature;
         }
@@ -96,7 +95,7 @@ namespace Telbetor.Devices.Specialized.InfraredCalibrator.Fluke418X
         internal double ReadSettledTemperature()
         {
             CommunicateWithAnswer(FrameBuilder.GetSettledTemperature());
-            double.TryParse(Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, SerialPort.BytesRead - 2),
+            double.TryParse(Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, DataLength()),
                 NumberStyles.Any, CultureInfo.InvariantCulture, out var temperature);
             return temperature;
         }
@@ -121,7 +120,7 @@ namespace Telbetor.Devices.Specialized.InfraredCalibrator.Fluke418X
         internal double ReadEmissivity()
         {
             CommunicateWithAnswer(FrameBuilder.ReadEmissivity());
-            double.TryParse(Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, SerialPort.BytesRead - 2),
+            double.TryParse(Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, DataLength()),
                 NumberStyles.Any, CultureInfo.InvariantCulture, out var emissivity);
             return emissivity;
         }
@@ -136,7 +135,7 @@ namespace Telbetor.Devices.Specialized.InfraredCalibrator.Fluke418X
             // The reply must be a plain integer. A non-numeric reply throws FormatException from
             // int.Parse.
             return (Fluke418XDeviceStatusEnum)int.Parse(
-                    Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, SerialPort.BytesRead - 2)
+                    Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, DataLength())
                 );
         }
 
@@ -159,6 +158,11 @@ namespace Telbetor.Devices.Specialized.InfraredCalibrator.Fluke418X
         internal void SetEnable(bool enable)
         {
             CommunicateWithConfirmation(FrameBuilder.SetEnalbe(enable));
+        }
+
+        private int DataLength()
+        {
+            return SerialPort.BytesRead - (SerialPort.InputBufferBytes[SerialPort.BytesRead - 1] == 0x0A ? 2 : 1);
         }
 
         #region Методы общения с прибором
