@@ -206,7 +206,7 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.BKPrecision
             BackgroundProcedureController.Run(() =>
             {
                 SerialCommunication.SetRemoteMode();
-                SerialCommunication.SetChannel(1);
+                SerialCommunication.SetChannel(2);
                 SerialCommunication.SetVoltageMinus(voltage); // minus
                 SerialCommunication.SetCurrentMinus(maxCurrent);
                 SerialCommunication.SetOutputOn(); // minus
@@ -257,7 +257,7 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.BKPrecision
             BackgroundProcedureController.Run(() =>
             {
                 SerialCommunication.SetRemoteMode();
-                SerialCommunication.SetChannel(1);
+                SerialCommunication.SetChannel(2);
                 SerialCommunication.SetCurrentMinus(current); // minus
                 SerialCommunication.SetOutputOn(); // minus
                 return null;
@@ -508,7 +508,7 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.BKPrecision
                         result.TestResult = false;
                     }
 
-                    result.TestResult = result.TestMessage.Length > 0;
+                    result.TestResult = result.TestResult && result.TestMessage.Length > 0;
                 }
             }
             catch (Exception ex)
