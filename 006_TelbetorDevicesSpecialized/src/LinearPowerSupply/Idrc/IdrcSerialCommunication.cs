@@ -81,7 +81,7 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Idrc
             // A reply counts as good only if it contains the text "No error".
             if(!response.Contains("No error"))
             {
-                new AnswerIncorrectException(Device, response);
+                throw new AnswerIncorrectException(Device, response);
             }
         }
 
@@ -102,7 +102,8 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Idrc
                     {
                         // Таймаут между посылками в 50mc
 
-                        for (int i = 0; i < 5; i++)
+                        int i;
+                        for (i = 0; i < 5; i++)
                         {
                             while (DateTime.Now - m_TimeWriteDelay <= m_TimeOffLastSend)
                               Thread.Sleep(1);
@@ -144,8 +145,11 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Idrc
                             }
                             System.Threading.Thread.Sleep(20);
                         }
-                        // Returns after five tries even if no valid reply came, so callers then
-                        // parse whatever is in the buffer.
+                        // Throws after five tries if a reply was expected and no valid reply came.
+                        if (answer && i == 5)
+                        {
+                            throw new AnswerIncorrectException(Device);
+                        }
                         return;
                     }
                     else
