@@ -99,7 +99,7 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Manson
                 SerialCommunication.GetRSAddress();
 
                 result.TestResult = true;
-                result.TestMessage = "[" + Device.Name + "]" + Resources.E_OperationInterrupted;
+                result.TestMessage = "[" + Device.Name + "]";
             }
             catch (Exception ex)
             {
