@@ -136,11 +136,10 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Motech
 			{
 				throw new Telbetor.IO.SerialCommunication.PortOperationException();
 			}
-			// When Read reports false, the method returns without checking the reply. Callers then
-			// parse whatever is left in the input buffer.
+			// When Read reports false, no reply was received and the command fails.
 			if (!base.SerialPort.Read(25, 0))
 			{
-				return;
+				throw new NoResponseException(base.Device);
 			}
 			if (base.SerialPort.BytesRead <= 0)
 			{
@@ -583,9 +582,9 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Motech
 					{
 						controllerTestResult.TestResult = false;
 					}
-					// This overrides the earlier assignments: success ends up depending only on
-					// whether a message was built.
-					controllerTestResult.TestResult = controllerTestResult.TestMessage.Length > 0;
+					// Success needs the earlier checks to have passed and a message to have been
+					// built.
+					controllerTestResult.TestResult = controllerTestResult.TestResult && controllerTestResult.TestMessage.Length > 0;
 				}
 			}
 			catch (Exception ex)
