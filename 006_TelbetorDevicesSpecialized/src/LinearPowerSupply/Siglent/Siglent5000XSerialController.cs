@@ -144,9 +144,9 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Siglent
         /// <param name="voltage">Значение напряжения в вольтах.</param>
         public void SetDCPlusMaxCurrent(double current, double voltage)
         {
-            // Only the voltage is written here. The current argument is not sent to the
-            // instrument.
+            // Sends the voltage and the current limit.
             this.VisaCommunication.SetVoltage(voltage);//Фиксированно
+            this.VisaCommunication.SetCurrent(current);
             this.VisaCommunication.SetOutPutOn(  );
         }
 
@@ -195,8 +195,8 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Siglent
         /// <returns>Значение выпрямительного напряжения.</returns>
         public double ObtainDC()
         {
-            // Returns the measured current reading of the channel.
-            return this.VisaCommunication.GetMeasureCurrent();
+            // Returns the measured voltage reading of the channel.
+            return this.VisaCommunication.GetMeasureVoltage();
         }
 
         /// <summary>
@@ -238,8 +238,9 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Siglent
                 // Ineratively try to connect with each device
                 int k = 1;
                 // The VISA pattern matches USB and TCPIP instrument resources. If none are found
-                // the loop body never runs and the method returns true with the path unchanged.
+                // the loop body never runs and the method returns false with the path cleared.
                 int count = resources.Count();
+                operationResult = false;
                 foreach (string res in resources)
                 {
                     // Cancellation is checked before each probe. Cancelling clears the path and
@@ -319,14 +320,21 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Siglent
                     res.TestResult = false;
                     res.TestMessage = @"[" + base.Device.Name + @"]" + Telbetor.Devices.Properties.Resources.M_ConnectionSetWith + deviceName;
                 }
-                // The connection is closed only after a clean identification. If anything throws
-                // earlier, the close is skipped.
+                // The connection is closed after identification. If anything throws earlier, the
+                // catch block closes it.
                 base.CloseVisaConnection();
             }
             catch (Exception e)
             {
                 res.TestResult = false;
                 res.TestMessage = "[" + base.Device.Name + "]" + e.Message;
+                try
+                {
+                    base.CloseVisaConnection();
+                }
+                catch (Exception)
+                {
+                }
             }
             return res;
         }
