@@ -33,6 +33,18 @@ namespace Telbetor.Tests.Instruments
         }
 
         [Fact]
+        public void SiglentSupplyTakesTheCurrentLimitSentWithTheVoltage()
+        {
+            var supply = ScpiModels.SiglentSpd(loadOhms: 10);
+            var siglent = Bench.OnVisa<SiglentSerialController>(new LinearPowerSupplyDevice(), supply.Respond);
+
+            siglent.SetDCPlusMaxCurrent(0.2, 5);
+
+            Assert.Equal(2, siglent.GetDCPlusVoltage());
+            Assert.Equal(0.2, siglent.GetDCPlusCurrent());
+        }
+
+        [Fact]
         public void MansonSupplySetsVoltageAndCurrentLimitSwitchesAndReadsOnItsLine()
         {
             var supply = new MansonSupply(loadOhms: 10);

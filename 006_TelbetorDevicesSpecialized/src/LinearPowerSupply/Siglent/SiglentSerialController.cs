@@ -142,8 +142,9 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Siglent
         /// <param name="voltage">Значение напряжения в вольтах.</param>
         public void SetDCPlusMaxCurrent(double current, double voltage)
         {
-            // Only the voltage is sent here. The current argument is not used.
+            // Sends the voltage and the current limit.
             this.VisaCommunication.SetVoltage(voltage);//Фиксированно
+            this.VisaCommunication.SetCurrent(current);
             this.VisaCommunication.SetOutPutOn(  );
         }
 
@@ -191,8 +192,8 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Siglent
         /// <returns>Значение выпрямительного напряжения.</returns>
         public double ObtainDC()
         {
-            // Returns the measured current of channel 1.
-            return this.VisaCommunication.GetMeasureCurrent();
+            // Returns the measured voltage of channel 1.
+            return this.VisaCommunication.GetMeasureVoltage();
         }
 
         /// <summary>
@@ -224,8 +225,8 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Siglent
         /// <returns>Returns true if the operation is successful, false otherwise.</returns>
         public bool AutoDetectSettings(BackgroundWorker worker)
         {
-            // Starts true so the search runs. If no resources are found it stays true and the path
-            // is not touched.
+            // Starts true so the search runs. If no resources are found the search fails and the
+            // path is cleared.
             bool operationResult = true;
             if (operationResult)
             {
@@ -234,6 +235,7 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Siglent
                 // Ineratively try to connect with each device
                 int k = 1;
                 int count = resources.Count();
+                operationResult = count > 0;
                 foreach (string res in resources)
                 {
                     if (worker.CancellationPending == false)
@@ -307,11 +309,18 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Siglent
                     res.TestResult = false;
                     res.TestMessage = @"[" + base.Device.Name + @"]" + Telbetor.Devices.Properties.Resources.M_ConnectionSetWith + deviceName;
                 }
-                // Skipped if identification throws, so the connection stays as it was.
+                // Also closed in the catch block if identification throws.
                 base.CloseVisaConnection();
             }
             catch (Exception e)
             {
+                try
+                {
+                    base.CloseVisaConnection();
+                }
+                catch (Exception)
+                {
+                }
                 res.TestResult = false;
                 res.TestMessage = "[" + base.Device.Name + "]" + e.Message;
             }
