@@ -494,10 +494,12 @@ namespace Telbetor.Devices.Specialized.Multimeter.Agilent
                     var firstElementIndex = response.IndexOf(",", StringComparison.Ordinal);
                     if (firstElementIndex > 0)
                     {
-                        // The numeric error code before the first comma is parsed only so that a
-                        // non-numeric reply throws FormatException; the value itself is discarded,
-                        // so a non-zero error code does not raise here.
-                        Convert.ToInt32(Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, firstElementIndex), CultureInfo.InvariantCulture);
+                        // The numeric error code before the first comma is parsed; a non-numeric
+                        // reply throws FormatException and a non-zero error code raises here.
+                        if (Convert.ToInt32(Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, firstElementIndex), CultureInfo.InvariantCulture) != 0)
+                        {
+                            throw new AnswerIncorrectException(Device);
+                        }
                     }
                 }
             }
