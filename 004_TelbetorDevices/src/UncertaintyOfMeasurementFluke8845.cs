@@ -28,7 +28,7 @@ namespace Telbetor.Devices
             {
                 // Brackets here are closed below and open above, so 0.2 selects the 2 range. The
                 // first bracket has no lower bound, which lets zero and negative values fall into
-                // the lowest range.
+                // the lowest range; a DC voltage is taken by its magnitude first.
                 case MeasurementFunction.MeasureCurrentAc:
                     new Dictionary<Func<double, bool>, Action>()
                     {
@@ -81,6 +81,7 @@ namespace Telbetor.Devices
                     break;
 
                 case MeasurementFunction.MeasureVoltageDc:
+                    measurmentValue = Math.Abs(measurmentValue);
                     new Dictionary<Func<double, bool>, Action>()
                     {
                         { _ => measurmentValue < 200e-3, () => { range = 200e-3; resolution = 10e-6; error = 0.1 / 100 * measurmentValue + 35.0 / 100 * resolution; } },

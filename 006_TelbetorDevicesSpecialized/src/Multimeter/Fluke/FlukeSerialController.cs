@@ -1125,6 +1125,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke
                         }
 
                         var voltageRange = measurementRange;
+                        measurmentValue = Math.Abs(measurmentValue);
 
                         // Exactly one entry must match the range. First() throws
                         // InvalidOperationException for a range value that has no entry. Error is
