@@ -442,9 +442,9 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
 
                     if (useAutoRange)
                     {
-                        // Passes the function that was read before any switch. After a change to
-                        // AC voltage, this is still the previous function's name.
-                        SerialCommunication.SetAutoRange(function);
+                        // Passes the AC voltage function name, which is the active function after
+                        // any switch.
+                        SerialCommunication.SetAutoRange("VOLT:AC");
                     }
 
                     result = SerialCommunication.GetMeasurementValue();
@@ -469,13 +469,13 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
                         SerialCommunication.SetVAC();
                     }
 
-                    // The rate is chosen by the function read before the switch. If that function
-                    // was not one of the five handled names, SetRate throws.
-                    SetRate(rate, function);
+                    // The rate is set for the AC voltage function, which is active after any
+                    // switch.
+                    SetRate(rate, "VOLT:AC");
 
                     if (useAutoRange)
                     {
-                        SerialCommunication.SetAutoRange(function);
+                        SerialCommunication.SetAutoRange("VOLT:AC");
                     }
 
                     result = SerialCommunication.GetMeasurementValue();
@@ -502,7 +502,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
 
                     if (useAutoRange)
                     {
-                        SerialCommunication.SetAutoRange(function);
+                        SerialCommunication.SetAutoRange("VOLT");
                     }
 
                     result = SerialCommunication.GetMeasurementValue();
@@ -529,11 +529,11 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
 
                     if (useAutoRange)
                     {
-                        SerialCommunication.SetAutoRange(function);
+                        SerialCommunication.SetAutoRange("VOLT");
                     }
 
                     // Unlike the AC overload, the range is set before the rate here.
-                    SetRate(rate, function);
+                    SetRate(rate, "VOLT");
                     result = SerialCommunication.GetMeasurementValue();
 
                     SerialCommunication.SetLocalMode();
@@ -601,7 +601,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
                         SerialCommunication.SetFrequency();
                     }
 
-                    SerialCommunication.SetAutoRange(function);
+                    SerialCommunication.SetAutoRange("FREQ");
 
                     result = SerialCommunication.GetMeasurementValue();
                     SerialCommunication.SetLocalMode();
@@ -626,7 +626,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
                         SerialCommunication.SetResistance();
                     }
 
-                    SerialCommunication.SetAutoRange(function);
+                    SerialCommunication.SetAutoRange("RES");
 
                     result = SerialCommunication.GetMeasurementValue();
                     SerialCommunication.SetLocalMode();
@@ -651,7 +651,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
                         SerialCommunication.SetResistance();
                     }
 
-                    SerialCommunication.SetAutoRange(function);
+                    SerialCommunication.SetAutoRange("RES");
 
                     // This overload asks the meter for its function again, so the rate follows the
                     // function that is active after the switch.
