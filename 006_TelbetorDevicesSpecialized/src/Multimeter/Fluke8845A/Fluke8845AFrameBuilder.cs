@@ -286,9 +286,9 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
 
         internal byte[] CreateGetACFilterBandwidth()
         {
-            // The space before '?' and the trailing space mean this frame is not detected as a
-            // query by the last-character check. It is sent through the answer path directly.
-            return CreateCompleteFrame("DET:BAND ? ");
+            // The trailing space means this frame is not detected as a query by the
+            // last-character check. It is sent through the answer path directly.
+            return CreateCompleteFrame("DET:BAND? ");
         }
 
         internal byte[] CreateSetACFilterBandwidth(Fluke8845AFilterACBandwidth bw)

@@ -245,7 +245,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Gwinstek
 
         internal byte[] CreateGetACFilterBandwidth()
         {
-            return CreateCompleteFrame("SENSe:VOLTage:AC:BANDwidth ? ");
+            return CreateCompleteFrame("SENSe:VOLTage:AC:BANDwidth? ");
         }
 
         internal byte[] CreateSetACFilterBandwidth(Fluke8845A.Fluke8845AFilterACBandwidth bw)
