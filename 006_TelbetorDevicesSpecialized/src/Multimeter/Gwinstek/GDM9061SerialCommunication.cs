@@ -509,6 +509,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Gwinstek
                 if (SerialPort.Write(initialFrame.Length))
                 {
                     string data = string.Empty;
+                    int emptyReads = 0;
                     // Gives the meter 100 ms to answer before reading one byte at a time until LF
                     // arrives.
                     Thread.Sleep(100);
@@ -521,8 +522,12 @@ namespace Telbetor.Devices.Specialized.Multimeter.Gwinstek
 
                         // El puerto serie con estos dispositivos devuelve null esporádicamente en la lectura del dato n.
                         if (SerialPort.BytesRead == 0)
-                            // Se envía un caracter vacío para que continue el proceso.
-                            data += Encoding.ASCII.GetString(new byte[2] { 0x0D, 0x0A });
+                        {
+                            // Se repite la lectura (hasta 3 veces) si la respuesta ya ha empezado; si no,
+                            // se envía un caracter vacío para que termine el proceso.
+                            if (data.Length == 0 || ++emptyReads > 3)
+                                data += Encoding.ASCII.GetString(new byte[2] { 0x0D, 0x0A });
+                        }
                         else
                             data += Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, 1);
 
