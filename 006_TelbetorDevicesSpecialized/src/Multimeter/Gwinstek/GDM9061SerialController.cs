@@ -450,12 +450,9 @@ public class GDM9061SerialController : SerialPortDeviceController<GDM9061SerialC
                                               string function = SerialCommunication.CheckFunctionSelected();
                                               if (function.Length > 0)
                                               {
-                                                  // The rate is applied for the function that was
-                                                  // selected before any switch to VOLT:AC. It fails
-                                                  // with AnswerIncorrectException for functions
-                                                  // SetRate does not handle, such as FREQ.
-                                                  SetRate(rate, function);
+                                                  // The rate is applied after any switch to VOLT:AC.
                                                   if (!function.Equals("VOLT:AC")) SerialCommunication.SetVAC();
+                                                  SetRate(rate, "VOLT:AC");
                                                   value = SerialCommunication.GetMeasurementValue();
                                               }
 
@@ -654,10 +651,9 @@ public class GDM9061SerialController : SerialPortDeviceController<GDM9061SerialC
                                              string function = SerialCommunication.CheckFunctionSelected();
                                              if (function.Length > 0)
                                              {
-                                                 // Contains matches any function name that includes
-                                                 // "RES", not only the exact "RES" used by
-                                                 // GetResistance().
-                                                 if (!function.Contains("RES")) SerialCommunication.SetResistance();
+                                                 // Matches only the exact "RES", as GetResistance()
+                                                 // does.
+                                                 if (!function.Equals("RES")) SerialCommunication.SetResistance();
 
                                                  SetRate(rate);
                                                  value = SerialCommunication.GetMeasurementValue();
@@ -776,11 +772,12 @@ public class GDM9061SerialController : SerialPortDeviceController<GDM9061SerialC
     /// <param name="rate">Rate of measurements</param>
     public void SetModeDCVoltage(MeasurementRate rate)
     {
-        // The rate argument is ignored here; only the function is switched.
+        // The rate is applied after the function is switched.
         BackgroundProcedureController.Run(() =>
                                          {
                                              SerialCommunication.SetRemoteMode();
                                              SerialCommunication.SetVDC();
+                                             SetRate(rate, "VOLT");
                                              SerialCommunication.SetLocalMode();
                                              return null;
                                          }, $"{Resources.M_Operating} : {Device.GetControllerName(GetType())}");
@@ -806,6 +803,7 @@ public class GDM9061SerialController : SerialPortDeviceController<GDM9061SerialC
                                          {
                                              SerialCommunication.SetRemoteMode();
                                              SerialCommunication.SetIDC();
+                                             SetRate(rate, "CURR");
                                              SerialCommunication.SetLocalMode();
                                              return null;
                                          }, $"{Resources.M_Operating} : {Device.GetControllerName(GetType())}");
@@ -821,6 +819,7 @@ public class GDM9061SerialController : SerialPortDeviceController<GDM9061SerialC
                                          {
                                              SerialCommunication.SetRemoteMode();
                                              SerialCommunication.SetResistance();
+                                             SetRate(rate, "RES");
                                              SerialCommunication.SetLocalMode();
                                              return null;
                                          }, $"{Resources.M_Operating} : {Device.GetControllerName(GetType())}");
