@@ -83,6 +83,28 @@ namespace Telbetor.Tests.Instruments
         }
     
         [Fact]
+        public void Keithley2000ReturnsEachSeriesItsBufferHoldsAndNothingOlder()
+        {
+            var meter = ScpiModels.Keithley2000();
+            var buffer = "+1.25000000E+00,+1.50000000E+00,+1.75000000E+00";
+            meter.On(@"^STAT:OPER\?$", m => "1024");
+            meter.On(@"^DATA:DATA\?$", m => buffer);
+            using (var line = new Bench<ScpiSerialDevice>(new ScpiSerialDevice(meter)))
+            {
+                ISeriesMeasurements keithley = line.Open<KeithleySerialController>(new MultimeterDevice());
+
+                keithley.PrepareForSeriesMeasurements(100, 3);
+                keithley.TriggerMeasurementSeries();
+                Assert.Equal(new[] { 1.25, 1.5, 1.75 }, keithley.GetWholeDataSeries());
+
+                buffer = "+2.00000000E+00,+2.25000000E+00";
+                keithley.PrepareForSeriesMeasurements(100, 2);
+                keithley.TriggerMeasurementSeries();
+                Assert.Equal(new[] { 2.0, 2.25 }, keithley.GetWholeDataSeries());
+            }
+        }
+    
+        [Fact]
         public void Agilent34401AReadsEveryFunctionOnItsLineAndRaisesOverload()
         {
             var meter = ScpiModels.Agilent34401A();

@@ -430,8 +430,8 @@ namespace Telbetor.Devices.Specialized.Multimeter.Keithley
             // bufferItemLen 16 jest stałe dla Trybu Detailed z obcięciem miliseconds i skróceniem zapisu
             int bufferItemLen = 16;
             // The expected dump is 16 bytes per sample plus 20 bytes of slack. Example: 10 samples
-            // give 180 bytes. This length is passed to the buffer read and used to decode it, so
-            // it must match the reading format set on the meter.
+            // give 180 bytes. This length is passed to the buffer read and caps the bytes collected,
+            // so it must match the reading format set on the meter.
             m_BufferDataLenght = samples * bufferItemLen + 20;
             m_SeriesTimeSpan = timeSpanMiliSeconds;
         }
@@ -469,9 +469,21 @@ namespace Telbetor.Devices.Specialized.Multimeter.Keithley
             var frame = FrameBuilder.CreateGetBufferDataFrame();
             CommunicateWithAnswer(frame, true, m_BufferDataLenght);
 
-            // The whole fixed-length span is split on commas. Entries that do not parse come back
+            // Further chunks are collected until the reply ends in byte 13, the expected length is
+            // reached or about 3 seconds pass.
+            var data = new List<byte>(SerialPort.GetInputBuffer().Take(SerialPort.BytesRead));
+            var readStart = DateTime.Now;
+            while (data.Count < m_BufferDataLenght && data[data.Count - 1] != 13 && (DateTime.Now - readStart).TotalSeconds <= 3)
+            {
+                if (SerialPort.Read(m_BufferDataLenght - data.Count, 0) && SerialPort.BytesRead > 0)
+                {
+                    data.AddRange(SerialPort.GetInputBuffer().Take(SerialPort.BytesRead));
+                }
+            }
+
+            // The bytes received are split on commas. Entries that do not parse come back
             // as NaN rather than throwing, so the list can hold NaN items.
-            return Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, m_BufferDataLenght)
+            return Encoding.ASCII.GetString(data.ToArray())
                 .Split(',')
                 .Select(x => ParseToDouble(x))
                 .ToList();
@@ -654,7 +666,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Keithley
 
         /// <summary>
         /// maxDataLength caps one read and defaults to 60 bytes. Buffer dumps pass a larger length
-        /// and skip the terminator check because the reply is longer and read in one go.
+        /// and skip the terminator check because the reply is longer and may arrive in several reads.
         /// </summary>
         private void CommunicateWithAnswer(byte[] initialFrame, bool ignoreConfirmation = false, int maxDataLength = 60)
         {
