@@ -158,6 +158,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Keysight3458
                 int k = 1;
 
                 int n = resources.Count();
+                result = n > 0;
                 foreach (string resource in resources)
                 {
                     if (!worker.CancellationPending)
@@ -201,7 +202,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Keysight3458
         }
         /// <summary>
         /// Opens the connection, checks the identity string for "DM3D" or "DM3L", then closes it.
-        /// If an exception is thrown before CloseVisaConnection, that close is skipped.
+        /// If an exception is thrown, the connection is still closed.
         /// </summary>
         public ControllerTestResult TestClosedController()
         {
@@ -228,6 +229,13 @@ namespace Telbetor.Devices.Specialized.Multimeter.Keysight3458
             {
                 result.TestResult = false;
                 result.TestMessage = "[" + Device.Name + "]" + ex.Message;
+                try
+                {
+                    CloseVisaConnection();
+                }
+                catch (Exception)
+                {
+                }
             }
             return result;
         }
