@@ -159,8 +159,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Rigol
 
         /// <summary>
         /// Scans VISA resources and keeps the first whose identity contains DM3D or DM3L. It clears
-        /// the stored path on no match or on cancel. An empty resource list returns true without
-        /// probing anything.
+        /// the stored path on no match, on cancel or when no resources are found.
         /// </summary>
         public bool AutoDetectSettings(BackgroundWorker worker)
         {
@@ -170,6 +169,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Rigol
                 var resources = NationalInstruments.VisaNS.ResourceManager.GetLocalManager().FindResources("?*");
                 var visaIndex = 1;
                 var visaCount = resources.Count();
+                connectionSucceed = visaCount > 0;
                 foreach (var visa in resources)
                 {
                     if (!worker.CancellationPending)
@@ -204,7 +204,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Rigol
 
         /// <summary>
         /// Opens, checks and closes the connection. The device is accepted when the identity
-        /// contains "DM3D" or "DM3L". If an exception is thrown, the close call is skipped.
+        /// contains "DM3D" or "DM3L". Once opened, the connection is closed even if the check throws.
         /// </summary>
         public ControllerTestResult TestClosedController()
         {
@@ -212,18 +212,24 @@ namespace Telbetor.Devices.Specialized.Multimeter.Rigol
             try
             {
                 InitializeVisaConnection();
-                var deviceName = VisaCommunication.ObtainName();
-                if (deviceName.Contains("DM3D") || deviceName.Contains("DM3L"))
+                try
                 {
-                    testResult.TestResult = true;
-                    testResult.TestMessage = $"{Resources.M_ConnectionSetWith} {deviceName}";
+                    var deviceName = VisaCommunication.ObtainName();
+                    if (deviceName.Contains("DM3D") || deviceName.Contains("DM3L"))
+                    {
+                        testResult.TestResult = true;
+                        testResult.TestMessage = $"{Resources.M_ConnectionSetWith} {deviceName}";
+                    }
+                    else
+                    {
+                        testResult.TestResult = false;
+                        testResult.TestMessage = $"[{Device.Name}]{Resources.M_ConnectionSetWith}{deviceName}";
+                    }
                 }
-                else
+                finally
                 {
-                    testResult.TestResult = false;
-                    testResult.TestMessage = $"[{Device.Name}]{Resources.M_ConnectionSetWith}{deviceName}";
+                    CloseVisaConnection();
                 }
-                CloseVisaConnection();
             }
             catch (Exception ex)
             {                
