@@ -77,7 +77,8 @@ namespace Telbetor.Devices.Specialized.Multimeter.SiglentSDM3065X
         }
 
         /// <summary>
-        /// Starts measuring right away with INIT. The following READ? uses this trigger count.
+        /// Starts measuring right away with INIT. The following FETC? reads the readings of this
+        /// trigger count.
         /// </summary>
         internal void SetModeACV ( int numberOfMeasurements )
         {
@@ -175,8 +176,9 @@ namespace Telbetor.Devices.Specialized.Multimeter.SiglentSDM3065X
         internal Double GetACVoltage ( int numberOfMeasurements )
         {
             SetModeACV( numberOfMeasurements );
-            Visa.Write("READ?");
-            return GetMeasure();
+            Visa.Timeout = 10000;
+            Visa.Write("FETC?");
+            return Visa.ReadString().Split(',').Select(x => ConvertToDouble(x)).Average();
         }
 
         internal Double GetDCVoltage ()
