@@ -249,11 +249,11 @@ namespace Telbetor.Devices.Specialized.Multimeter.SiglentSDM3065X
             if (connectionSucceed)
             {
                 // With no resources found the loop body never runs, so visaCount is never used as
-                // a divisor. The initial true is then returned, with the path left set to the last
-                // stored value.
+                // a divisor. The search then fails and the path is cleared.
                 var resources = ResourceManager.GetLocalManager().FindResources("?*");
                 var visaIndex = 1;
                 var visaCount = resources.Count();
+                connectionSucceed = visaCount > 0;
                 foreach (var visa in resources)
                 {
                     if (!worker.CancellationPending)
@@ -291,7 +291,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.SiglentSDM3065X
 
         /// <summary>
         /// Opens the connection only for this check and closes it again. The device is accepted
-        /// when its identity string contains "SDM". On an exception the close call is skipped.
+        /// when its identity string contains "SDM". On an exception the close call is still attempted.
         /// </summary>
         public ControllerTestResult TestClosedController()
         {
@@ -317,6 +317,13 @@ namespace Telbetor.Devices.Specialized.Multimeter.SiglentSDM3065X
             {
                 testResult.TestResult = false;
                 testResult.TestMessage = $"[{Device.Name}]{ex.Message}";
+                try
+                {
+                    CloseVisaConnection();
+                }
+                catch (Exception)
+                {
+                }
             }
 
             return testResult;
