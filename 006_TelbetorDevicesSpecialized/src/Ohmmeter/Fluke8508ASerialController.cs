@@ -185,7 +185,7 @@ namespace Telbetor.Devices.Specialized.Ohmmeter
 
         /// <summary>
         /// Opens the VISA connection, checks the identity string and closes it again. If an
-        /// exception is thrown, CloseVisaConnection is skipped.
+        /// exception is thrown, the connection is closed in the catch block.
         /// </summary>
         public ControllerTestResult TestClosedController()
         {
@@ -212,6 +212,13 @@ namespace Telbetor.Devices.Specialized.Ohmmeter
             {
                 result.TestResult = false;
                 result.TestMessage = "[" + Device.Name + "]" + ex.Message + Environment.NewLine + "(" + System.Reflection.MethodBase.GetCurrentMethod() + ") - (" + ex.TargetSite.Name + ")";
+                try
+                {
+                    CloseVisaConnection();
+                }
+                catch (Exception)
+                {
+                }
             }
 
             return result;
@@ -283,6 +290,7 @@ namespace Telbetor.Devices.Specialized.Ohmmeter
 
                 var progressCurrentStep = 1;
                 var progressMaxSteps = ressources.Count();
+                result = false;
                 foreach (var address in ressources)
                 {
                     if (!worker.CancellationPending)
