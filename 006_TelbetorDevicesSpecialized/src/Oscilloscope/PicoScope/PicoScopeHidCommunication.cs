@@ -171,11 +171,15 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.PicoScope
             Int16 timebase = 0;
             short oversample = 1;
 
+            if (this.IsOpen() == false)
+                return;
+
             //detect timebase
             double newScale = scale;
             // Starts at the first timebase at or above the requested scale. Each timebase the
             // driver rejects with status 0 moves on to the next one.
             timebase = (short)PicoScope2000.TimebaseRange.FindIndex(x => x >= newScale);
+            timebase = timebase >= 0 ? timebase : (short)(PicoScope2000.TimebaseRange.Count - 1);
             do
             {
                 status = PicoScope2000.GetTimebase(
