@@ -118,6 +118,11 @@ namespace NationalInstruments.VisaNS
             }
         }
 
+        /// <summary>
+        /// Writes a binary block, one character per byte (Latin-1), as ReadByteArray reads one.
+        /// </summary>
+        public void Write(byte[] data) => Write(Encoding.GetEncoding(28591).GetString(data));
+
         public string ReadString()
         {
             CheckOpen();

@@ -2,6 +2,7 @@ using OxyPlot;
 using Stubs.Devices.Instruments;
 using Telbetor.Devices.Specialized.Oscilloscope;
 using Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z;
+using Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B;
 using Telbetor.Devices.Specialized.Oscilloscope.SessionTest;
 using Xunit;
 
@@ -31,6 +32,25 @@ namespace Telbetor.Tests.Instruments
             Assert.Equal(trace.Length, waveform.Count);
             Assert.Equal(trace, waveform.AmplitudePeriod.Select(v => Math.Round(v, 3)));
             Assert.Equal(1 / (10 * 0.002), waveform.Frequency, 6);
+        }
+
+        [Fact]
+        public void RigolDs1074bReadsEveryPointOfTheChannelAsked()
+        {
+            var trace = new[] { 0.0, 2.5, 5.0, -2.5, -5.0 };
+            var other = new[] { 1.0, -1.0 };
+            var scope = ScpiModels.RigolDs1054z(channel => channel == 2 ? trace : other);
+            var rigol = Bench.OnVisa<RigolDS1074VisaController>(new OscilloscopeDevice(), scope.Respond);
+            var vertical = 0.5;
+            var horizontal = 0.002;
+            var trigger = 0.1;
+            rigol.SetWaveFormSettings(ref vertical, ref horizontal, ref trigger, Channels.channel2);
+
+            var waveform = rigol.GetWaveForm(Channels.channel2);
+            var first = rigol.GetWaveForm(Channels.channel1);
+
+            Assert.Equal(trace, waveform.AmplitudePeriod.Select(v => Math.Round(v, 3)));
+            Assert.Equal(other, first.AmplitudePeriod.Select(v => Math.Round(v, 3)));
         }
 
         [Fact]

@@ -147,7 +147,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z
             this.Visa.Write("DAT INIT");
             this.Visa.Write("DATA:ENC ASCII");
             this.Visa.Write("DATA:DEST CH1");
-            this.Visa.Write("DATA:SOURCE CH1");
+            this.Visa.Write("DATA:SOURCE CH" + ((int)channel).ToString());
             this.Visa.Write("DATA:START 1");
             this.Visa.Write("DATA:STOP 2500");
             this.Visa.Write("DATA:WID 2");
@@ -167,6 +167,14 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z
             this.Visa.Write("CURVe Block");
             this.Visa.Write("SEL:MATH ON");
             this.Visa.Write("MATH:DEFINE \"FFT (CH" + ((int)channel).ToString() + ", HANNING)\"");
+        }
+        /// <summary>
+        /// Reads the curve of the given channel: the data source is set to that channel first.
+        /// </summary>
+        internal List<double> GetMeasure(Channels channel)
+        {
+            this.Visa.Write("DATA:SOURCE CH" + ((int)channel).ToString());
+            return this.GetMeasure();
         }
         internal List<double> GetMeasure()
         {
@@ -317,10 +325,12 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z
         {
             // Builds a definite-length block header with nine length digits, matching the
             // nine-digit field that GetMask parses. Example: a 300-byte mask gives "MASK:DATA
-            // #9000000300". The bytes are mapped to text through ASCII, so each byte becomes one
-            // character.
+            // #9000000300". The mask bytes follow the header unchanged.
             string dataHeader = "MASK:DATA #9" + mask.Length.ToString("000000000");
-            string binData = dataHeader + Encoding.ASCII.GetString(mask, 0, mask.Length);
+            byte[] header = Encoding.ASCII.GetBytes(dataHeader);
+            byte[] binData = new byte[header.Length + mask.Length];
+            Array.Copy(header, 0, binData, 0, header.Length);
+            Array.Copy(mask, 0, binData, header.Length, mask.Length);
             Visa.Write(binData);
             // The mask is created only after the data block has been sent, so the device builds it
             // from the uploaded data.
@@ -686,7 +696,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z
             // The frequency is taken as one over the full screen width of ten horizontal
             // divisions. Example: 1 ms/div gives 1 / 0.01 s = 100 Hz.
             result.Frequency = 1 / (10 * timebase);
-            var valmass = this.VisaCommunication.GetMeasure();
+            var valmass = this.VisaCommunication.GetMeasure(channel);
             result.Count = valmass.Count;
             for (int i = 0; i < result.Count; i++)
             {

@@ -92,8 +92,9 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
         }
 
         /// <summary>
-        /// Selects channel 1 as the data source and destination for points 1 to 2500 at two bytes
-        /// per point in ASCII encoding, then turns the requested channel on.
+        /// Selects the requested channel as the data source and channel 1 as the destination for
+        /// points 1 to 2500 at two bytes per point in ASCII encoding, then turns the requested
+        /// channel on.
         /// </summary>
         internal void SetWaveFormSettings(Channels channel)
         {
@@ -101,7 +102,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
             Visa.Write("DAT INIT");
             Visa.Write("DATA:ENC ASCII");
             Visa.Write("DATA:DEST CH1");
-            Visa.Write("DATA:SOURCE CH1");
+            Visa.Write("DATA:SOURCE CH" + ((int)channel).ToString());
             Visa.Write("DATA:START 1");
             Visa.Write("DATA:STOP 2500");
             Visa.Write("DATA:WID 2");
@@ -131,6 +132,15 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
         }
 
         /// <summary>
+        /// Reads the curve of the given channel: the data source is set to that channel first.
+        /// </summary>
+        internal List<double> GetMeasure(Channels channel)
+        {
+            Visa.Write("DATA:SOURCE CH" + ((int)channel).ToString());
+            return GetMeasure();
+        }
+
+        /// <summary>
         /// Parses a comma-separated curve reply into numbers; a reply with no values yields an
         /// empty list rather than an exception.
         /// </summary>
@@ -152,8 +162,8 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
             {
 
             }
-            // The loop ends at the first element without a following comma or that fails to parse,
-            // so the last value of the reply is not included.
+            // The loop ends at the first element without a following comma or that fails to parse;
+            // the value after the last comma is then added if it parses.
             while (true)
             {
                 try
@@ -164,6 +174,8 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
                 }
                 catch (Exception)
                 {
+                    if (double.TryParse(data, NumberStyles.Float, new CultureInfo("en-US"), out var last))
+                        ret.Add(last);
                     return ret;
                 }
             }
@@ -268,8 +280,12 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
         {
             // Builds a "#9" block header with a zero-padded nine-digit length, the same layout
             // GetMask reads back.
-            string cmd = "MASK:DATA #9" + mask.Length.ToString("000000000") + Encoding.ASCII.GetString(mask, 0, mask.Length);
-            Visa.Write(cmd);
+            string cmd = "MASK:DATA #9" + mask.Length.ToString("000000000");
+            byte[] header = Encoding.ASCII.GetBytes(cmd);
+            byte[] buffer = new byte[header.Length + mask.Length];
+            Array.Copy(header, 0, buffer, 0, header.Length);
+            Array.Copy(mask, 0, buffer, header.Length, mask.Length);
+            Visa.Write(buffer);
             // The mask data must be sent before it is created on the instrument.
             Visa.Write(":MASK:CREATE");
         }

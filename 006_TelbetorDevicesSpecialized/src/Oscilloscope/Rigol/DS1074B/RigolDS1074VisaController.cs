@@ -269,7 +269,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
             // The screen spans ten horizontal divisions, so one sweep lasts 10 × scale; e.g. 2
             // ms/div gives 1 / 0.02 s = 50 Hz.
             ret.Frequency = 1d / (10d * HorizontalCoeficient);
-            var values = VisaCommunication.GetMeasure();
+            var values = VisaCommunication.GetMeasure(channel);
             ret.Count = values.Count;
             for (int i = 0; i < ret.Count; i++)
             {
