@@ -421,9 +421,9 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z
                 // Only USB VISA instrument resources are searched. Each one is tried in turn until
                 // one identifies as this scope.
                 string[] devices = ResourceManager.GetLocalManager().FindResources("(USB)?*INSTR");
-                result = false;
                 int i = 1;
                 int count = devices.Count();
+                result = count > 0;
                 foreach (string device in devices)
                 {
                     if (!worker.CancellationPending)
@@ -478,9 +478,8 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z
                 InitializeVisaConnection();
                 string name = VisaCommunication.ObtainDeviceName();
 
-                // This check is case-sensitive, while TestOpenedController upper-cases the name
-                // before comparing.
-                if (name.Contains("RIGOL TECHNOLOGIES,DS"))
+                // The name is upper-cased before comparing, as in TestOpenedController.
+                if (name.ToUpper().Contains("RIGOL TECHNOLOGIES,DS"))
                 {
                     result.TestResult = true;
                     result.TestMessage =
@@ -492,8 +491,8 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z
                     result.TestMessage = "[" + this.Device.Name + "]" + Resources.M_ConnectionSetWith + name;
                 }
 
-                // If an exception is thrown, this line is skipped and the catch block closes the
-                // connection.
+                // The connection is closed here on success, and in the catch block if an
+                // exception is thrown.
                 CloseVisaConnection();
 
             }

@@ -41,6 +41,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
                 // With no resources the loop body never runs, so the division by progressMax
                 // cannot see zero.
                 int progressMax = port.Count();
+                result = progressMax > 0;
 
                 foreach (var item in port)
                 {
@@ -90,9 +91,9 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
             {
                 base.InitializeVisaConnection();
                 string temp = VisaCommunication.ObtainDeviceName();
-                // Accepts any identity reply containing this vendor and series prefix; matching is
-                // case sensitive here.
-                if (temp.Contains("RIGOL TECHNOLOGIES,DS"))
+                // Accepts any identity reply containing this vendor and series prefix; the reply
+                // is upper-cased first.
+                if (temp.ToUpper().Contains("RIGOL TECHNOLOGIES,DS"))
                 {
                     result.TestResult = true;
                     result.TestMessage = string.Format(CultureInfo.InvariantCulture, "{0} {1}", Telbetor.Devices.Properties.Resources.M_ConnectionSetWith, temp);
@@ -102,12 +103,13 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
                     result.TestResult = false;
                     result.TestMessage = "[" + Device.Name + "]" + Telbetor.Devices.Properties.Resources.M_ConnectionSetWith + temp;
                 }
-                // Closed only on success; if an exception is thrown the connection is not closed
-                // here.
+                // Closed here on success; if an exception is thrown it is closed in the catch
+                // block.
                 base.CloseVisaConnection();
             }
             catch (Exception e)
             {
+                base.CloseVisaConnection();
                 result.TestResult = false;
                 result.TestMessage = "[" + Device.Name + "]" + e.Message;
             }
@@ -124,7 +126,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
             try
             {
                 string temp = VisaCommunication.ObtainDeviceName();
-                // Same check as for the closed controller, but the reply is upper-cased first.
+                // Same check as for the closed controller; the reply is upper-cased first.
                 if (temp.ToUpper().Contains("RIGOL TECHNOLOGIES,DS"))
                 {
                     result.TestResult = true;
