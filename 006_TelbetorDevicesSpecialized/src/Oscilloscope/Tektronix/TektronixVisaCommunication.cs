@@ -182,10 +182,10 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Tektronix
             Visa.Timeout = 2000;
             Visa.Write("DAT INIT");
             Visa.Write("DATA:ENC ASCII");
-            // Source and destination are always CH1 whatever channel is passed; the channel only
-            // decides which trace is switched on.
+            // The destination is always CH1; the source follows the channel passed, which is also
+            // the trace switched on.
             Visa.Write("DATA:DEST CH1");
-            Visa.Write("DATA:SOURCE CH1");
+            Visa.Write("DATA:SOURCE CH" + ((int)channel).ToString());
             Visa.Write("DATA:START 1");
             // Points 1 to 2500 are requested at two bytes each in ASCII.
             Visa.Write("DATA:STOP 2500");
@@ -216,6 +216,17 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Tektronix
         }
 
         /// <summary>
+        /// Reads curve data of the channel from device; the data source is set to it first
+        /// </summary>
+        /// <param name="channel">Target channel</param>
+        /// <returns>Raw values of curve</returns>
+        internal List<double> GetMeasure(Channels channel)
+        {
+            Visa.Write("DATA:SOURCE CH" + ((int)channel).ToString());
+            return GetMeasure();
+        }
+
+        /// <summary>
         /// Reads curve data from device
         /// </summary>
         /// <returns>Raw values of curve</returns>
@@ -235,7 +246,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Tektronix
             catch (ArgumentOutOfRangeException) { }
 
             // Splits the comma list; the first failure (no comma left or a bad number) ends the
-            // loop, so the value after the last comma is never added.
+            // loop, and the value after the last comma is then added if it parses.
             while (true)
             {
                 try
@@ -246,6 +257,9 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Tektronix
                 }
                 catch (Exception)
                 {
+                    double last;
+                    if (double.TryParse(response, NumberStyles.Float, new CultureInfo("en-US"), out last))
+                        values.Add(last);
                     break;
                 }
             }

@@ -289,7 +289,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Tektronix
             // With 10 horizontal divisions, 1/(10 * Hscale) is the inverse of the screen width,
             // e.g. 0.1 s/div gives 1 Hz.
             result.Frequency = 1 / (10 * Hscale);
-            var rawData = VisaCommunication.GetMeasure();
+            var rawData = VisaCommunication.GetMeasure(channel);
             result.Count = rawData.Count;
 
             for (int i = 0; i < result.Count; i++)
