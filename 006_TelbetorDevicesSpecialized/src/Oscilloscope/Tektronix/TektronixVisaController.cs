@@ -41,6 +41,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Tektronix
                 var devices = NationalInstruments.VisaNS.ResourceManager.GetLocalManager().FindResources("(USB)?*INSTR");
                 int num = 1;
                 int count = devices.Count();
+                result = count > 0;
 
                 foreach (string device in devices)
                 {
@@ -101,12 +102,13 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Tektronix
                     result.TestMessage = "[" + Device.Name + "]" + Telbetor.Devices.Properties.Resources.M_ConnectionSetWith + deviceName;
                 }
 
-                // Runs only on success; if an exception is thrown the connection is left as it
-                // was.
+                // Runs only on success; if an exception is thrown the connection is closed in
+                // the catch block.
                 CloseVisaConnection();
             }
             catch (Exception ex)
             {
+                try { CloseVisaConnection(); } catch (Exception) { }
                 result.TestResult = false;
                 result.TestMessage = "[" + Device.Name + "]" + ex.Message;
             }
