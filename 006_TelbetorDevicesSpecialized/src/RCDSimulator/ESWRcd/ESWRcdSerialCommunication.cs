@@ -83,6 +83,7 @@ namespace Telbetor.Devices.Specialized.RCDSimulator.ESWRcd
                                     throw new AnswerIncorrectException(Device);
                                 }
                             }
+                            return;
                         }
                         else if (n == 0)
                         {
