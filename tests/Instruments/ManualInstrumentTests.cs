@@ -149,5 +149,19 @@ namespace Telbetor.Tests.Instruments
             var disconnect = string.Format(Resources.M_DisconnectStandardResistor, "100 [M" + Units.Ohm + "]");
             Assert.Equal(new[] { connect, disconnect, connect, connect, disconnect, connect }, ui.Messages);
         }
+
+        [Fact]
+        public void ManualCoilAsksToConnectTheSameValueAgainAfterADisconnect()
+        {
+            var ui = new Operator();
+            var coil = Bench.Manual<ManualReferenceInductanceController>(new Telbetor.Devices.Specialized.ReferenceInductance.ReferenceInductance(), ui);
+
+            coil.SetValueConnectCoil(0.0015, true);
+            coil.SetValueConnectCoil(0.0015, false);
+            coil.SetValueConnectCoil(0.0015, true);
+
+            var connect = string.Format(Resources.M_ConnectInductor, 1.5, "m" + Units.Henry);
+            Assert.Equal(new[] { connect, Resources.M_DisconnectInductor, connect }, ui.Messages);
+        }
     }
 }

@@ -26,7 +26,7 @@ namespace Telbetor.Devices.Specialized.ReferenceInductance.Manual
 
         /// <summary>
         /// A connect request for the same value as the last one shows no prompt. Since the field
-        /// starts at 0, connecting 0 never prompts.
+        /// starts at 0, connecting 0 before any disconnect never prompts.
         /// </summary>
         public virtual void SetValueConnectCoil(double value, bool connect)
         {
@@ -44,6 +44,7 @@ namespace Telbetor.Devices.Specialized.ReferenceInductance.Manual
             else
             {
                 ShowInfo(Resources.M_DisconnectInductor);
+                _lastCoilValue = double.NaN;
             }
         }
 
