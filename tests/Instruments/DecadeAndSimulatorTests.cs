@@ -65,6 +65,26 @@ namespace Telbetor.Tests.Instruments
         }
 
         [Fact]
+        public void Azp3HvDecadeAtItsMaximumPutsEveryStepInSeries()
+        {
+            var board = new CrossBoard(5, "Azp3DecadeHvDevice v1.00") { SerialNumber = "A30001" };
+            using (var line = new Bench<CrossBoard>(board))
+            {
+                var decade = line.Open<Azp3DecadeHvSerialController>(new HVResistanceDecade());
+                var steps = Enum.GetValues(typeof(Resistors)).Cast<Resistors>().ToList();
+                foreach (var step in steps)
+                {
+                    decade.SetCoefficients((byte)step, 1e6, 0.001);
+                }
+
+                decade.SetMaximalResistance(out var maximal);
+
+                Assert.Equal(steps.Count * 1e6, maximal, 0);
+                Assert.DoesNotContain(steps, r => board.PortsOn.Contains(Port(new Azp3DecadeHvResultParametersPort(r))));
+            }
+        }
+
+        [Fact]
         public void WrdHvDecadeSetsAResistanceWithinItsRangeAndReportsWhatItSet()
         {
             var wrd = new WrdDecade();

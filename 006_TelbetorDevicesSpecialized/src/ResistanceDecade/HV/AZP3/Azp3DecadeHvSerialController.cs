@@ -236,13 +236,13 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.HV.AZP3
         }
 
         /// <summary>
-        /// A target of double.MaxValue makes every closer-by-addition step get chosen. That gives
-        /// the highest reachable series value, which is returned.
+        /// Every step is chosen. That gives the highest reachable series value, which is
+        /// returned.
         /// </summary>
         public void SetMaximalResistance(out double maximalResistance)
         {
-            maximalResistance = double.MaxValue;
-            SetResistance(ref maximalResistance);
+            CheckGetDeviceParameters();
+            SetResistorsSerial(((Resistors[])GetAllResistors).ToList(), out maximalResistance, out double maxCurrent);
         }
 
         public UncertaintyOfMeasurementResult Uncertainty(double measurmentValue, MeasurementFunction measurementFunction)
