@@ -399,6 +399,7 @@ public class SrpHidController : HidController<SrpHidCommunication, SrpFrameBuild
                                                       else
                                                       {
                                                           repeat = false;
+                                                          exception = null;
                                                       }
                                                   }
                                                   else
@@ -417,6 +418,7 @@ public class SrpHidController : HidController<SrpHidCommunication, SrpFrameBuild
                                                   // Only the last captured exception is kept. It is
                                                   // rethrown after Run with its original stack trace.
                                                   exception = ExceptionDispatchInfo.Capture(ex);
+                                                  requestCt++;
                                                 }
                                               }
 
