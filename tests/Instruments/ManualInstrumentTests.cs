@@ -11,6 +11,8 @@ using Telbetor.Devices.Specialized.Multimeter.Manual;
 using Telbetor.Devices.Specialized.Ohmmeter;
 using Telbetor.Devices.Specialized.Ohmmeter.Manual;
 using Telbetor.Devices.Specialized.Properties;
+using Telbetor.Devices.Specialized.ResistanceDecade.Impact;
+using Telbetor.Devices.Specialized.ResistanceDecade.Impact.Manual;
 using Telbetor.Devices.Specialized.ResistanceDecade.LV;
 using Telbetor.Devices.Specialized.ResistanceDecade.LV.Manual;
 using Telbetor.Devices.Specialized.Luxmeter;
@@ -103,6 +105,18 @@ namespace Telbetor.Tests.Instruments
             Assert.Contains("L-PE", ui.Messages.Last());
         }
     
+        [Fact]
+        public void ManualImpactDecadeTellsTheOperatorAValueBelowOneOhmInMilliohms()
+        {
+            var ui = new Operator();
+            var decade = Bench.Manual<ManualImpactResistanceDecadeController>(new ImpactResistanceDecade(), ui);
+            double resistance = 0.5;
+
+            decade.SetResistance(ref resistance);
+
+            Assert.Equal(Resources.M_LVResistanceDecadeSetResistance + " 500 [m" + Units.Ohm + "]", ui.Messages.Single());
+        }
+
         [Fact]
         public void ManualStandardsSimulatorsAndLuxmeterTellTheOperatorAndTakeTheReading()
         {

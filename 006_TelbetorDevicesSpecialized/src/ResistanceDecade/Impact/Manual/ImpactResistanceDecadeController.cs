@@ -30,7 +30,7 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.Impact.Manual
 
         /// <summary>
         /// Picks the largest prefix whose threshold the value reaches, e.g. 4.7E6 gives "4.7
-        /// [M...]"; values below 1 keep their raw number with the "m" label, so 0.5 prints as "0.5
+        /// [M...]"; values below 1 are scaled to the "m" label, so 0.5 prints as "500
         /// [m...]".
         /// </summary>
         public static string ConvertResistanceToString(double resistance)
@@ -55,7 +55,7 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.Impact.Manual
                 return resistance.ToString("G10", System.Globalization.CultureInfo.InvariantCulture) + " [" + Utilities.Units.Ohm + "]";
             }
 
-            return resistance.ToString("G10", System.Globalization.CultureInfo.InvariantCulture) + " [" + "m" + Utilities.Units.Ohm + "]";
+            return (resistance * 1E3).ToString("G10", System.Globalization.CultureInfo.InvariantCulture) + " [" + "m" + Utilities.Units.Ohm + "]";
         }
 
         #endregion
