@@ -128,7 +128,7 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 		private void CommunicateWithCRCConfirmation(byte[] initalFrame)
 		{
 			// Restarts the port after a port failure and tries again, up to RepairPortsAttempts
-			// times. If every attempt fails, the method returns without throwing.
+			// times. If every attempt fails, the last port exception is thrown.
 			for (int i = 0; i < RepairPortsAttempts; i++)
 			{
 				try
@@ -137,12 +137,12 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 					// throws on the first failure, and the outer loop does not retry it.
 					CommunicateWithCRCConfirmation(initalFrame, 1);
 				}
-				catch (PortClosedException)
+				catch (PortClosedException) when (i < RepairPortsAttempts - 1)
 				{
 					base.SerialPort.RestartPort();
 					continue;
 				}
-				catch (PortOperationException)
+				catch (PortOperationException) when (i < RepairPortsAttempts - 1)
 				{
 					base.SerialPort.RestartPort();
 					continue;
