@@ -204,7 +204,8 @@ namespace Telbetor.Devices.Specialized.Multimeter.Rigol
 
         /// <summary>
         /// Opens, checks and closes the connection. The device is accepted when the identity
-        /// contains "DM3D" or "DM3L". Once opened, the connection is closed even if the check throws.
+        /// contains "DM3D" or "DM3L". If an exception is thrown, the catch block closes the
+        /// connection.
         /// </summary>
         public ControllerTestResult TestClosedController()
         {
@@ -212,27 +213,22 @@ namespace Telbetor.Devices.Specialized.Multimeter.Rigol
             try
             {
                 InitializeVisaConnection();
-                try
+                var deviceName = VisaCommunication.ObtainName();
+                if (deviceName.Contains("DM3D") || deviceName.Contains("DM3L"))
                 {
-                    var deviceName = VisaCommunication.ObtainName();
-                    if (deviceName.Contains("DM3D") || deviceName.Contains("DM3L"))
-                    {
-                        testResult.TestResult = true;
-                        testResult.TestMessage = $"{Resources.M_ConnectionSetWith} {deviceName}";
-                    }
-                    else
-                    {
-                        testResult.TestResult = false;
-                        testResult.TestMessage = $"[{Device.Name}]{Resources.M_ConnectionSetWith}{deviceName}";
-                    }
+                    testResult.TestResult = true;
+                    testResult.TestMessage = $"{Resources.M_ConnectionSetWith} {deviceName}";
                 }
-                finally
+                else
                 {
-                    CloseVisaConnection();
+                    testResult.TestResult = false;
+                    testResult.TestMessage = $"[{Device.Name}]{Resources.M_ConnectionSetWith}{deviceName}";
                 }
+                CloseVisaConnection();
             }
             catch (Exception ex)
             {                
+                CloseVisaConnection();
                 testResult.TestResult = false;
                 testResult.TestMessage = $"[{Device.Name}]{ex.Message}";           
             }

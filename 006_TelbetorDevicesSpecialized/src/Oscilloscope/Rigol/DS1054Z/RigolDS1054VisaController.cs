@@ -327,11 +327,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z
             // nine-digit field that GetMask parses. Example: a 300-byte mask gives "MASK:DATA
             // #9000000300". The mask bytes follow the header unchanged.
             string dataHeader = "MASK:DATA #9" + mask.Length.ToString("000000000");
-            byte[] header = Encoding.ASCII.GetBytes(dataHeader);
-            byte[] binData = new byte[header.Length + mask.Length];
-            Array.Copy(header, 0, binData, 0, header.Length);
-            Array.Copy(mask, 0, binData, header.Length, mask.Length);
-            Visa.Write(binData);
+            Visa.Write(Encoding.ASCII.GetBytes(dataHeader).Concat(mask).ToArray());
             // The mask is created only after the data block has been sent, so the device builds it
             // from the uploaded data.
             Visa.Write(":MASK:CREATE");

@@ -281,11 +281,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
             // Builds a "#9" block header with a zero-padded nine-digit length, the same layout
             // GetMask reads back.
             string cmd = "MASK:DATA #9" + mask.Length.ToString("000000000");
-            byte[] header = Encoding.ASCII.GetBytes(cmd);
-            byte[] buffer = new byte[header.Length + mask.Length];
-            Array.Copy(header, 0, buffer, 0, header.Length);
-            Array.Copy(mask, 0, buffer, header.Length, mask.Length);
-            Visa.Write(buffer);
+            Visa.Write(Encoding.ASCII.GetBytes(cmd).Concat(mask).ToArray());
             // The mask data must be sent before it is created on the instrument.
             Visa.Write(":MASK:CREATE");
         }
