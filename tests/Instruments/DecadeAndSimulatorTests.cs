@@ -9,6 +9,8 @@ using Telbetor.Devices.Specialized.ResistanceDecade.HV.WRD;
 using Telbetor.Devices.Specialized.RCDSimulator.ESWRcd;
 using Telbetor.Devices.Specialized.ResistanceDecade.LV;
 using Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1;
+using Telbetor.Devices.Specialized.ResistanceDecade.LV.Azp4DecadeLv;
+using Azp4Enums = Telbetor.Devices.Specialized.ResistanceDecade.LV.Azp4DecadeLv.Enums;
 using Telbetor.Devices.Specialized.SignalTower;
 using Telbetor.Devices.Specialized.SoilElectrodeSimulator;
 using Telbetor.Devices.Specialized.SoilElectrodeSimulator.Sem1;
@@ -118,6 +120,16 @@ namespace Telbetor.Tests.Instruments
                 ass2.SetSignal(Signals.Off);
                 Assert.Null(tower.Lamp);
             }
+        }
+
+        [Fact]
+        public void Azp4LvDecadeClosesOneK2RelayForTwoDecadeResistorsInFourWire()
+        {
+            var resistors = new List<Azp4Enums.Resistors> { Azp4Enums.Resistors.R4P_R16_50000_Ohm, Azp4Enums.Resistors.R4P_R17_100000_Ohm };
+
+            var ports = Azp4DecadeLvResultParametersPort.GetPorts(resistors, WireType.Wire4p);
+
+            Assert.Equal(new[] { "R16_K2" }, ports.Select(p => p.ToString()).Where(p => p.EndsWith("_K2")));
         }
 
         [Fact]

@@ -685,7 +685,8 @@ public class Azp4DecadeLvResultParametersPort : ResultParametersPort
         Ports.R13_K2,
         Ports.R14_K2,
         Ports.R15_K2,
-        Ports.R16_K2
+        Ports.R16_K2,
+        Ports.R17_K2
     ];
 
     /// <summary>
