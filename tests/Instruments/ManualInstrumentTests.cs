@@ -19,6 +19,8 @@ using Telbetor.Devices.Specialized.Luxmeter;
 using Telbetor.Devices.Specialized.Luxmeter.Manual;
 using Telbetor.Devices.Specialized.ReferenceInductance.Manual;
 using Telbetor.Devices.Specialized.SolarSimulator.Manual;
+using Telbetor.Devices.Specialized.SoilElectrodeSimulator;
+using Telbetor.Devices.Specialized.SoilElectrodeSimulator.Manual;
 using Telbetor.Devices.Specialized.StandardResistor.Manual;
 using Telbetor.Devices.Specialized.HVStandardResistor.Manual;
 using Telbetor.Enums;
@@ -162,6 +164,17 @@ namespace Telbetor.Tests.Instruments
             var connect = string.Format(Resources.M_ConnectStandardResistanceToDevice, "100 [M" + Units.Ohm + "]");
             var disconnect = string.Format(Resources.M_DisconnectStandardResistor, "100 [M" + Units.Ohm + "]");
             Assert.Equal(new[] { connect, disconnect, connect, connect, disconnect, connect }, ui.Messages);
+        }
+
+        [Fact]
+        public void ManualSoilSimulatorTellsTheOperatorToDisconnectAnElectrodeSwitchedOff()
+        {
+            var ui = new Operator();
+            var simulator = Bench.Manual<ManualSoilElectrodeSimulatorController>(new SoilElectrodeSimulator(), ui);
+
+            simulator.SetElectrodeH_S(ResistanceElectrodeH_S.R_1k, false);
+
+            Assert.Equal(new[] { Resources.M_SoilElectrodeSimulator_DisconnectResistance }, ui.Messages);
         }
 
         [Fact]

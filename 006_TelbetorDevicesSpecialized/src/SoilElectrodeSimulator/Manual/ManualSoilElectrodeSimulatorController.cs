@@ -15,16 +15,26 @@ namespace Telbetor.Devices.Specialized.SoilElectrodeSimulator.Manual;
 public class ManualSoilElectrodeSimulatorController : ManualDeviceController<ManualSimpleControllerSettings>, ISoilElectrodeSimulatorFunctionality, ISecureDevice
 {
     /// <summary>
-    /// The state flag is ignored. The enum value is shown as a resistance, so its numeric value
+    /// When the state flag is false, the operator is told to disconnect. The enum value is shown as a resistance, so its numeric value
     /// must equal ohms.
     /// </summary>
     public void SetElectrodeE_ES(ResistanceElectrodeE_ES resistance, bool state)
     {
+        if (!state)
+        {
+            ShowInfo(Resources.M_SoilElectrodeSimulator_DisconnectResistance);
+            return;
+        }
         ShowInfo(Resources.M_SoilElectrodeSimulator_SetElectrodeE_ESResistance + UnitsConverter.ConvertResistanceToString((double)resistance));
     }
 
     public void SetElectrodeH_S(ResistanceElectrodeH_S resistance, bool state)
     {
+        if (!state)
+        {
+            ShowInfo(Resources.M_SoilElectrodeSimulator_DisconnectResistance);
+            return;
+        }
         ShowInfo(Resources.M_SoilElectrodeSimulator_SetElectrodeH_SResistance + UnitsConverter.ConvertResistanceToString((double)resistance));
     }
 
@@ -33,6 +43,11 @@ public class ManualSoilElectrodeSimulatorController : ManualDeviceController<Man
     /// </summary>
     public void SetElectrodes(ResistanceElectrodeH_S resistanceHS, ResistanceElectrodeE_ES resistanceEES, bool state)
     {
+        if (!state)
+        {
+            ShowInfo(Resources.M_SoilElectrodeSimulator_DisconnectResistance);
+            return;
+        }
         var info = Resources.M_SoilElectrodeSimulator_SetElectrodeH_SResistance + UnitsConverter.ConvertResistanceToString((double)resistanceHS);       
         info += Resources.M_SoilElectrodeSimulator_SetElectrodeE_ESResistance + UnitsConverter.ConvertResistanceToString((double)resistanceEES);
         ShowInfo(info);
