@@ -164,5 +164,17 @@ namespace Telbetor.Tests.Instruments
                 Assert.DoesNotContain(true, simulator.Relays);
             }
         }
+
+        [Fact]
+        public void Sem1TestFailsOnAPortWhereAnotherDeviceAnswers()
+        {
+            using (var line = new Bench<KnobPositionerAup1>(new KnobPositionerAup1()))
+            {
+                var sem1 = new Sem1SerialController();
+                line.Join(new SoilElectrodeSimulator(), sem1, null, false);
+
+                Assert.False(sem1.TestClosedController().TestResult);
+            }
+        }
     }
 }

@@ -314,10 +314,9 @@ public class Sem1SerialController : SerialPortDeviceController<Sem1SerialCommuni
         try
         {
             this.SerialPort!.PortName = this.ControllerSettings!.PortName!;
-            testResult.TestResult = this.InitializeSerialPort();
-            // The result of InitializeSerialPort is replaced by true only if the identity matches.
-            // Otherwise it stands as returned.
-            if (this.SerialCommunication!.ObtainDeviceName().Contains("SEM-1"))
+            // The test succeeds only if the port initializes and the identity matches.
+            testResult.TestResult = false;
+            if (this.InitializeSerialPort() && this.SerialCommunication!.ObtainDeviceName().Contains("SEM-1"))
             {
                 testResult.TestMessage = this.SerialCommunication.ObtainDeviceName();
                 testResult.TestResult = true;
