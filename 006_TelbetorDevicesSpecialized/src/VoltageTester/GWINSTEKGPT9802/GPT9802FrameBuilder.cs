@@ -343,12 +343,12 @@ namespace Telbetor.Devices.Specialized.VoltageTester.GWINSTEKGPT9802
         /// <returns></returns>
         internal byte[] CreateSetACFrequencyFrame(double frequency)
         {
-            if (frequency == 50 && frequency == 60)
+            if (frequency != 50 && frequency != 60)
             {
                 throw new ArgumentOutOfRangeException();
             }
 
-            // The cast drops any fractional part, so 50.7 is sent as "50".
+            // The cast sends the value as a whole number, so 50 is sent as "50".
             string frameData = "MANU:ACW:FREQ " + ((int)frequency).ToString("D", Provider);
 
             return CreateCompleteFrame(frameData);
