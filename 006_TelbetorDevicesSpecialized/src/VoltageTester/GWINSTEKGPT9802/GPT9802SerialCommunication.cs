@@ -255,9 +255,9 @@ namespace Telbetor.Devices.Specialized.VoltageTester.GWINSTEKGPT9802
             {
                 throw new AnswerIncorrectException(Device);
             }
-            // Two characters are removed before parsing. For example, "T0.5S" becomes ".5S", which
+            // One character is removed before parsing. For example, "T0.5S" becomes "0.5S", which
             // parses as 0.5 seconds.
-            strPlusOffset = strPlusOffset.Remove(0, 2);
+            strPlusOffset = strPlusOffset.Remove(0, 1);
             testTime = Convert.ToDouble(strPlusOffset.Substring(0, strPlusOffset.IndexOf("S", 0)), Provider);
         }
 
