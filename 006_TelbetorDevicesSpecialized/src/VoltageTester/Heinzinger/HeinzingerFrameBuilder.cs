@@ -1,5 +1,6 @@
 using Telbetor.Devices.Communication;
 using System;
+using System.Globalization;
 using System.Text;
 
 namespace Telbetor.Devices.Specialized.VoltageTester.Heinzinger
@@ -67,9 +68,9 @@ namespace Telbetor.Devices.Specialized.VoltageTester.Heinzinger
                 throw new ArgumentOutOfRangeException(currentLimitHigh.ToString());
             }
 
-            // The value is sent rounded to an integer. For example, 5.6 becomes "CURR 6" and 0.4
-            // becomes "CURR 0".
-            string frameData = "CURR " + currentLimitHigh.ToString("0");
+            // The value is sent unrounded in invariant format. For example, 5.6 becomes "CURR 5.6" and 0.4
+            // becomes "CURR 0.4".
+            string frameData = "CURR " + currentLimitHigh.ToString(CultureInfo.InvariantCulture);
 
             return CreateCompleteFrame(frameData);
         }
