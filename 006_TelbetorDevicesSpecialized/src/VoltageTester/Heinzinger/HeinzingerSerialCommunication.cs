@@ -136,33 +136,38 @@ namespace Telbetor.Devices.Specialized.VoltageTester.Heinzinger
             // cycles of current and voltage readings, each followed by a 250 ms pause.
             int cyclesCount = testTime * 1000 / singleMeasurementTime;
 
-            for (int i = 0; i < cyclesCount; i++)
+            try
             {
-                // Current is read before voltage in every cycle. Each pair counts as one sample.
-                CommunicateWithConfirmation(FrameBuilder.CreateGetCurrentFrame());
-                string responseData1 = Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, SerialPort.BytesRead);
-                if (responseData1.Length == 0)
+                for (int i = 0; i < cyclesCount; i++)
                 {
-                    throw new AnswerIncorrectException(Device, "current");
-                }
-                double testCurrent1 = double.Parse(responseData1, CultureInfo.InvariantCulture);
+                    // Current is read before voltage in every cycle. Each pair counts as one sample.
+                    CommunicateWithConfirmation(FrameBuilder.CreateGetCurrentFrame());
+                    string responseData1 = Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, SerialPort.BytesRead);
+                    if (responseData1.Length == 0)
+                    {
+                        throw new AnswerIncorrectException(Device, "current");
+                    }
+                    double testCurrent1 = double.Parse(responseData1, CultureInfo.InvariantCulture);
 
-                CommunicateWithConfirmation(FrameBuilder.CreateGetVoltageFrame());
-                string responseData2 = Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, SerialPort.BytesRead);
-                if (responseData2.Length == 0)
-                {
-                    throw new AnswerIncorrectException(Device, "voltage");
-                }
-                double testVoltage1 = double.Parse(responseData2, CultureInfo.InvariantCulture);
+                    CommunicateWithConfirmation(FrameBuilder.CreateGetVoltageFrame());
+                    string responseData2 = Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, SerialPort.BytesRead);
+                    if (responseData2.Length == 0)
+                    {
+                        throw new AnswerIncorrectException(Device, "voltage");
+                    }
+                    double testVoltage1 = double.Parse(responseData2, CultureInfo.InvariantCulture);
 
-                allCurrents.Add(testCurrent1);
-                allVoltages.Add(testVoltage1);
-                Thread.Sleep(singleMeasurementTime);
+                    allCurrents.Add(testCurrent1);
+                    allVoltages.Add(testVoltage1);
+                    Thread.Sleep(singleMeasurementTime);
+                }
             }
-
-            // The output is switched off after sampling, before the results are computed. A parse
-            // or reply failure inside the loop throws first, so this line is not reached.
-            AbortTest();
+            finally
+            {
+                // The output is switched off after sampling, before the results are computed. A parse
+                // or reply failure inside the loop still switches it off before the exception leaves.
+                AbortTest();
+            }
 
             // The reported voltage is the mean and the current is the peak. With a test time of 0
             // there are no samples, and Average throws InvalidOperationException.
