@@ -133,11 +133,11 @@ public class VoltageTesterSerialCommunication : SerialPortDeviceCommunicationWit
         memoryParameters.RampDown =
             Convert.ToDouble(valuesInBufor[8], new CultureInfo("en-US", false));
         memoryParameters.Frequency = (Frequency)Enum.Parse(typeof(Frequency), valuesInBufor[9]);
-        // Here the field must equal OFF exactly, and any other text, including surrounding white
-        // space, counts as on.
+        // Here field 10 must equal OFF exactly, and any other text, including surrounding white
+        // space, counts as on. Field 12 is trimmed first, as it carries the line feed.
         memoryParameters.ArcDetect = !(valuesInBufor[10].ToUpper() == "OFF");
         memoryParameters.ArcSense = Convert.ToInt16(valuesInBufor[11], CultureInfo.InvariantCulture);
-        memoryParameters.Connect = !(valuesInBufor[12].ToUpper() == "OFF");
+        memoryParameters.Connect = !(valuesInBufor[12].Trim().ToUpper() == "OFF");
         return memoryParameters;
     }
 
@@ -342,6 +342,8 @@ public class VoltageTesterSerialCommunication : SerialPortDeviceCommunicationWit
 
                     throw new NoResponseException(Device);
                 }
+
+                throw new NoResponseException(Device);
             }
             else
             {
