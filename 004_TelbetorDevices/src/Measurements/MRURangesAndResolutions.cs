@@ -1,5 +1,5 @@
 // Range bounds and display resolutions named by the MRU earth meter uncertainty tables
-// (UncertaintyOfMeasurement.12.cs). Each value is the one its name reads, in volts, amperes,
+// (UncertaintyOfMeasurement.MRU200-MRU10-MRU11-MRU21.cs). Each value is the one its name reads, in volts, amperes,
 // ohms, ohm-metres or hertz (V0001 = 0.0001 V, the step of the 9.9999 V band).
 
 namespace Telbetor.Devices.MRU200.Enums
