@@ -195,8 +195,7 @@ namespace Telbetor.Devices
             {
                 // Without a range the error is the percent of the reading plus one step: 50 at 1 %
                 // with step 0.01 gives 0.51.
-                var res1 = measurmentValue * (nominalError / 100) + resolution;
-                return res1;
+                return measurmentValue * (nominalError / 100) + resolution;
             }
             else if (!quite)
             {
@@ -547,9 +546,7 @@ namespace Telbetor.Devices
             }
 
             // 0.02 % of the reading: 10000 gives 2.0.
-            var error = 0.0002 * measurmentValue;
-
-            return error;
+            return 0.0002 * measurmentValue;
         }
 
         /// <summary>
@@ -1005,8 +1002,7 @@ namespace Telbetor.Devices
             {
                 resolution = 1000000.0;
                 // 4 % plus eight steps of 1000000: 5000000000 gives 200000000 + 8000000.
-                var error = measurmentValue * 4.0 / 100.0 + resolution * 8.0;
-                return error;
+                return measurmentValue * 4.0 / 100.0 + resolution * 8.0;
             }
             else if ((range = 30000000000.0) >= measurmentValue)
             {
@@ -1019,8 +1015,7 @@ namespace Telbetor.Devices
             }
 
             // 4 % plus six steps: 50000 gives 2000 + 6 = 2006.
-            var error0 = measurmentValue * 4.0 / 100.0 + resolution * 6.0;
-            return error0;
+            return measurmentValue * 4.0 / 100.0 + resolution * 6.0;
         }
 
         #endregion
@@ -1176,8 +1171,7 @@ namespace Telbetor.Devices
             else if ((range = 1999000.0) >= measurmentValue)
             {
                 resolution = 1000.0;
-                var res0 = measurmentValue * 3.0 / 100.0 / 2.0 + resolution * 8.0;
-                return res0;
+                return measurmentValue * 3.0 / 100.0 / 2.0 + resolution * 8.0;
             }
             else if ((range = 19990000.0) >= measurmentValue)
             {
@@ -1203,8 +1197,7 @@ namespace Telbetor.Devices
 
             // Half of 3 % of the reading plus eight steps: 10000 in the 19990 range gives 150 + 80
             // = 230.
-            var res = measurmentValue * 3.0 / 100.0 / 2.0 + resolution * 8.0;
-            return res;
+            return measurmentValue * 3.0 / 100.0 / 2.0 + resolution * 8.0;
         }
 
         #endregion
