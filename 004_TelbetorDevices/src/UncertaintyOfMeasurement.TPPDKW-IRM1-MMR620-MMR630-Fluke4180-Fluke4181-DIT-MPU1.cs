@@ -444,7 +444,7 @@ namespace Telbetor.Devices
                     {
                         {
                             //пределы допускаемой относительной погрешности ±8% при температуре окружающего воздуха 25 ± 10°С
-                            value => Math.Abs(measurmentValue) >= (Math.Abs((double)0.4)), () =>
+                            value => Math.Abs(measurmentValue) >= (Math.Abs(0.4)), () =>
                             {
                                 uncertaintyOfMeasurementRange = 0.8;  // предел измерения
                                 uncertaintyOfMeasurementResolution = 1e-4; //разрешающая способность
@@ -533,7 +533,7 @@ namespace Telbetor.Devices
                     new Dictionary<Func<double, bool>, Action>
                     {
                         {
-                            value => Math.Abs(measurmentValue) <= (Math.Abs((double)0.05)), () =>
+                            value => Math.Abs(measurmentValue) <= (Math.Abs(0.05)), () =>
                             {
                                 uncertaintyOfMeasurementRange = 0.05;
                                 uncertaintyOfMeasurementResolution = 1e-4;
@@ -544,7 +544,7 @@ namespace Telbetor.Devices
                         },
                         {
 
-                            value => Math.Abs(measurmentValue) > 0.05 && Math.Abs(measurmentValue) <= (Math.Abs((double)0.5)), () =>
+                            value => Math.Abs(measurmentValue) > 0.05 && Math.Abs(measurmentValue) <= (Math.Abs(0.5)), () =>
                             {
                                 uncertaintyOfMeasurementRange = 0.5;
                                 uncertaintyOfMeasurementResolution = 1e-3;
@@ -641,7 +641,7 @@ namespace Telbetor.Devices
                     new Dictionary<Func<double, bool>, Action>
                     {
                         {
-                            value => Math.Abs(measurmentValue) <= (Math.Abs((double)0.05)), () =>
+                            value => Math.Abs(measurmentValue) <= (Math.Abs(0.05)), () =>
                             {
                                 uncertaintyOfMeasurementRange = 0.05;
                                 uncertaintyOfMeasurementResolution = 1e-4;
@@ -651,7 +651,7 @@ namespace Telbetor.Devices
                         },
                         {
 
-                            value => Math.Abs(measurmentValue) > 0.05 && Math.Abs(measurmentValue) <= (Math.Abs((double)0.5)), () =>
+                            value => Math.Abs(measurmentValue) > 0.05 && Math.Abs(measurmentValue) <= (Math.Abs(0.5)), () =>
                             {
                                 uncertaintyOfMeasurementRange = 0.5;
                                 uncertaintyOfMeasurementResolution = 1e-3;
