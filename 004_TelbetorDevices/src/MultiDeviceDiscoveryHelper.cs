@@ -79,13 +79,13 @@ public class MultiDeviceDiscoveryHelper
 
         // A board in bootloader mode, or working boards with differing versions, yields a
         // placeholder result that marks the device for update.
-        var needUpdf = isBootloaderMode || ((!allTheSame && allOk));
+        var needUpdate = isBootloaderMode || ((!allTheSame && allOk));
 
 
         // Throws when no devices are given.
         var firstInfos = infos.First();
         var result = infos.Where(x => !x.isVirtual).DefaultIfEmpty(firstInfos).First().info;
-        if (needUpdf)
+        if (needUpdate)
         {
             result = new DeviceDiscoveryResult();
 

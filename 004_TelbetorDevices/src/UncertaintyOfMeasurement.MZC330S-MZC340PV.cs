@@ -25,7 +25,7 @@ public static partial class UncertaintyOfMeasurement
 
 
 
-        var ftr = new UncertaintyOfMeasurementResult();
+        var result = new UncertaintyOfMeasurementResult();
 
         switch (measurementFunction)
         {
@@ -345,12 +345,12 @@ public static partial class UncertaintyOfMeasurement
         // error limits in % is equal to error limits of measp. value
         sigmaWw = error / Math.Sqrt(3);
 
-            ftr.SigmaWx = sigmaWx;
-            ftr.SigmaWw = sigmaWw;
-            ftr.Range = range;
-            ftr.ResolutionOnRange = resolution;
-            ftr.IntrinsicError = error;
-            return ftr;
+            result.SigmaWx = sigmaWx;
+            result.SigmaWw = sigmaWw;
+            result.Range = range;
+            result.ResolutionOnRange = resolution;
+            result.IntrinsicError = error;
+            return result;
 
     }
 
@@ -366,7 +366,7 @@ public static partial class UncertaintyOfMeasurement
         var resolution = double.NaN;
         var range = double.NaN;
 
-        var ftr = new UncertaintyOfMeasurementResult();
+        var result = new UncertaintyOfMeasurementResult();
 
         switch (measurementFunction)
         {
@@ -473,12 +473,12 @@ public static partial class UncertaintyOfMeasurement
         // error limits in % is equal to error limits of measp. value
         sigmaWw = error / Math.Sqrt(3);
 
-        ftr.SigmaWx = sigmaWx;
-        ftr.SigmaWw = sigmaWw;
-        ftr.Range = range;
-        ftr.ResolutionOnRange = resolution;
-        ftr.IntrinsicError = error;
-        return ftr;
+        result.SigmaWx = sigmaWx;
+        result.SigmaWw = sigmaWw;
+        result.Range = range;
+        result.ResolutionOnRange = resolution;
+        result.IntrinsicError = error;
+        return result;
 
     }
 

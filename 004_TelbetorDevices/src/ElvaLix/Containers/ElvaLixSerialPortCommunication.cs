@@ -542,7 +542,7 @@ public class ElvaLixSerialPortCommunication<TFrameBuilder> : EepromDeviceSerialP
     public override string ObtainDeviceName()
     {
         // Saved so the port timeouts can be restored after identification.
-        var tmp = SerialPort.Timeouts;
+        var savedTimeouts = SerialPort.Timeouts;
         var newTimeouts = new CommunicationTimeouts
         {
             ReadIntervalTimeout = 0,
@@ -564,7 +564,7 @@ public class ElvaLixSerialPortCommunication<TFrameBuilder> : EepromDeviceSerialP
 
         // Restored only on success; if identification throws, the temporary timeouts stay on the
         // port.
-        SerialPort.SetTimeouts(tmp, communicationDelays);
+        SerialPort.SetTimeouts(savedTimeouts, communicationDelays);
         SerialPort.SetPortProperties();
 
         // Decodes the identification payload, whose length is the bytes read minus the protocol
