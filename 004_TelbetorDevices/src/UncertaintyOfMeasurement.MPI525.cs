@@ -50,7 +50,7 @@ public static partial class UncertaintyOfMeasurement
                     {
                         // The error scales with the reading. At 10 Ohm it is (0.05 + 0.05) / 100 *
                         // 10 = 0.01.
-                        error = Convert.ToDouble((0.05 + 0.05) / 100 * Math.Abs(measurmentValue));
+                        error = (0.05 + 0.05) / 100 * Math.Abs(measurmentValue);
                         range = 200;
                         resolution = 0.01;
                     }
@@ -61,7 +61,7 @@ public static partial class UncertaintyOfMeasurement
                     () =>
                     {
                         // At 0.5 Ohm this is (0.3 + 0.2) / 100 * 0.5 = 0.0025.
-                        error = Convert.ToDouble((0.3 + 0.2) / 100 * Math.Abs(measurmentValue));
+                        error = (0.3 + 0.2) / 100 * Math.Abs(measurmentValue);
                         range = 200;
                         resolution = 0.01;
 
@@ -80,7 +80,7 @@ public static partial class UncertaintyOfMeasurement
                     () =>
                     {
                         // At 10 Ohm this is (0.3 + 0.02) / 100 * 10 = 0.032.
-                        error = Convert.ToDouble((0.3 + 0.02) / 100 * Math.Abs(measurmentValue));
+                        error = (0.3 + 0.02) / 100 * Math.Abs(measurmentValue);
                         range = 200;
                         resolution = 0.01;
 
@@ -92,7 +92,7 @@ public static partial class UncertaintyOfMeasurement
                     () =>
                     {
                         // At 100 Ohm this is (0.3 + 0.002) / 100 * 100 = 0.302.
-                        error = Convert.ToDouble((0.3+0.002)/100*Math.Abs(measurmentValue));
+                        error = (0.3+0.002)/100*Math.Abs(measurmentValue);
                         range = 200;
                         resolution = 0.01;
                     }
