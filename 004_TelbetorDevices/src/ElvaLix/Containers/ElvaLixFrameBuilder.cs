@@ -106,8 +106,8 @@ public class ElvaLixFrameBuilder : EepromDeviceFrameBuilder
         // 1-byte payload gives 9, written low byte first as 09 00.
         result[2] = (byte)(result.Length & 0x00FF);
         result[3] = (byte)((result.Length >> 8) & 0x00FF);
-        result[4] = IBProtocolNodeOwnAddress;
-        result[5] = IBProtocolReceiverAddress;
+        result[IBProtocolSenderAddressPosition] = IBProtocolNodeOwnAddress;
+        result[IBProtocolReceiverAddressPosition] = IBProtocolReceiverAddress;
 
         // Payload is copied to offset 6, right after the receiver address, leaving the last two
         // slots of the overhead for the CRC.
