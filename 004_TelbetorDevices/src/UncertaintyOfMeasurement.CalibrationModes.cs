@@ -136,21 +136,21 @@ public static partial class UncertaintyOfMeasurement
         item.Value();
 
         //Вычисление абсолютного значение UU в режиме AC
-        double Delitel;
+        double divider;
         // Only the exact string "1000:1" selects 1000. Any other value, including null, falls
         // through to 100.
         if (c.Division== "1000:1")
         {
-            Delitel = 1000;
+            divider = 1000;
         }
         else
         {
-            Delitel = 100;
+            divider = 100;
         }
         // The sum is a half-width taken as uniform, so it is halved and divided by √3. The
         // resolution is always divided by 1000 whatever the divider is, and the total is
         // multiplied by 1000 at the end.
-        result = (((0.5 / Math.Sqrt(3)) * (error/Delitel + resolution / 1000))*1000);
+        result = (((0.5 / Math.Sqrt(3)) * (error/divider + resolution / 1000))*1000);
 
         return result;
     }
