@@ -187,11 +187,8 @@ namespace Telbetor.Devices
             var sw = dict.First(x => x.Key(measurmentValue));
             sw.Value();
 
-            double ans;
             // For example, 2 matches the 4 row: 2*0.05% = 0.001, plus 2*0.000001 gives 0.001002.
-            ans = error + resolution * 2;
-
-            return Math.Abs(ans);
+            return Math.Abs(error + resolution * 2);
         }
 
 
