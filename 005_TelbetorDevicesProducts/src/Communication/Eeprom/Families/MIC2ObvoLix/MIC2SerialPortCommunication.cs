@@ -131,8 +131,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2ObvoLix
             // This allows 2000 ms for an ADC read. The reply is 4 bytes, and only the first two
             // are used, low byte first. For example, 0xC4 0x09 gives 2500.
             CommunicateWithCrcConfirmation(FrameBuilder.CreateReadFromAdcFrame((Byte)channel), 2000, m_NumberOfBytesToRead);
-            UInt16 result = (UInt16)(SerialPort.GetInputBuffer()[0] + (UInt16)(SerialPort.GetInputBuffer()[1] << 8));
-            return result;
+            return (UInt16)(SerialPort.GetInputBuffer()[0] + (UInt16)(SerialPort.GetInputBuffer()[1] << 8));
         }
         #endregion
         #endregion

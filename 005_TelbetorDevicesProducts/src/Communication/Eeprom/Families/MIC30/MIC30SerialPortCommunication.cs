@@ -29,45 +29,35 @@ public class MIC30SerialPortCommunication<TFrameBuilder> : EepromDeviceSerialPor
 
 	internal void HVSetVoltageCurrentCalibration(ushort hvVoltage)
 	{
-		byte[] HighVoltageFrame;
-		HighVoltageFrame = FrameBuilder.CreateHVSetVoltageCurrentCalibrationFrame(hvVoltage);
 		// Only a single confirmation byte is awaited here, with no reply CRC, unlike the other
 		// commands.
-		CommunicateWithoutCrcConfirmation(HighVoltageFrame, 1);
+		CommunicateWithoutCrcConfirmation(FrameBuilder.CreateHVSetVoltageCurrentCalibrationFrame(hvVoltage), 1);
 		CheckConfirmation();
 	}
 
 	internal void SwitchHVOff()
 	{
-		byte[] HVOFFFrame;
-		HVOFFFrame = FrameBuilder.CreateSwitchHVOffFrame();
-		CommunicateWithCrcConfirmation(HVOFFFrame, 3);
+		CommunicateWithCrcConfirmation(FrameBuilder.CreateSwitchHVOffFrame(), 3);
 		CheckConfirmation();
 	}
 
 	internal void SwitchCurrentSourceRCONTOff()
 	{
-		byte[] rContOFFFrame;
-		rContOFFFrame = FrameBuilder.CreateSwitchCurrentSourceRCONTOffFrame();
-		CommunicateWithCrcConfirmation(rContOFFFrame, 3);
+		CommunicateWithCrcConfirmation(FrameBuilder.CreateSwitchCurrentSourceRCONTOffFrame(), 3);
 		CheckConfirmation();
 	}
 
 	internal void SwitchCurrentSourceRCONT()
 	{
-		byte[] rContONFrame;
-		rContONFrame = FrameBuilder.CreateSwitchCurrentSourceRCONTFrame();
-		CommunicateWithCrcConfirmation(rContONFrame, 3);
+		CommunicateWithCrcConfirmation(FrameBuilder.CreateSwitchCurrentSourceRCONTFrame(), 3);
 		CheckConfirmation();
 	}
 
 	internal void CheckMeasure(byte channel, out float measuredValue)
 	{
-		byte[] measureNoScaleFrame;
-		measureNoScaleFrame = FrameBuilder.CreateCheckMeasureFrame(channel);
 		// Same frame as MeasureVerifyCalibration, but only the first float of the 10-byte reply is
 		// used.
-		CommunicateWithCrcConfirmation(measureNoScaleFrame, 10);
+		CommunicateWithCrcConfirmation(FrameBuilder.CreateCheckMeasureFrame(channel), 10);
 		measuredValue = ExtractReceivedSingle();
 	}
 

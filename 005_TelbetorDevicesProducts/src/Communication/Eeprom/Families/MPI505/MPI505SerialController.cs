@@ -24,7 +24,6 @@ public abstract class MPI505SerialController<TSerialPortCommunication, TFrameBui
         MemoryStream memoryStream = new MemoryStream();
         BinaryWriter binaryWriter = new BinaryWriter(memoryStream);
         BinaryReader binaryReader = new BinaryReader(memoryStream);
-        _ = string.Empty;
         try
         {
             ushort controllerValue = ReadUInt16(SerialCommunication.SerialNumberAddress);

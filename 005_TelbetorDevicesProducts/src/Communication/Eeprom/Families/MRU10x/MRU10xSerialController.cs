@@ -103,8 +103,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU10x
 			// A failure to import the settings returns false, but a failure to apply them throws.
 			if (!SerialPort.SetPortProperties())
 			{
-				Exception exc = new InvalidPortSettingsException();
-				throw exc;
+				throw new InvalidPortSettingsException();
 			}
 			return true;
 		}

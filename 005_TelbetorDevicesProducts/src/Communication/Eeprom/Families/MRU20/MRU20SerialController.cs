@@ -33,7 +33,6 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU20
         public override string ObtainSerialNumber()
         {
             UInt16 buffer;
-            var ret = string.Empty;
 
             var ms = new MemoryStream();
             var bw = new BinaryWriter(ms);
@@ -53,9 +52,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU20
             }
 
             ms.Position = 0;
-            ret = Convert.ToString(br.ReadUInt32());
-
-            return ret;
+            return Convert.ToString(br.ReadUInt32());
         }
 
         public override void SetSerialNumber(string serialNumber)

@@ -63,9 +63,7 @@ public abstract class Autoiso2511SerialController<TSerialPortCommunication, TFra
 			string text = SerialCommunication.ObtainDeviceName();
 			deviceDiscoveryResult.DeviceName = text.Substring(10, 3) + "-" + text.Substring(13, 4);
 			deviceDiscoveryResult.SerialNumber = text.Substring(0, 6);
-			DeviceDiscoveryResult deviceDiscoveryResult2 = deviceDiscoveryResult;
-			char c = text[6];
-			deviceDiscoveryResult2.SoftwareVersion = c + "." + text.Substring(7, 2);
+			deviceDiscoveryResult.SoftwareVersion = text[6] + "." + text.Substring(7, 2);
 			deviceDiscoveryResult.OperationResult = true;
 		}
 		catch (Exception ex)

@@ -38,8 +38,7 @@ public class MIC2511ChargerUsbBoardFrameBuilder : ElvaLixFrameBuilder
         {
             (byte)'U'
         };
-        var lWrittenIndicator = ResultFrameCreator(situationIdByteArray);
-        return lWrittenIndicator;
+        return ResultFrameCreator(situationIdByteArray);
     }
 
     /// <summary>
@@ -51,8 +50,7 @@ public class MIC2511ChargerUsbBoardFrameBuilder : ElvaLixFrameBuilder
         {
             (byte)'A', bState,
         };
-        var lWrittenIndicator = ResultFrameCreator(situationIdByteArray);
-        return lWrittenIndicator;
+        return ResultFrameCreator(situationIdByteArray);
     }
 
     internal byte[] CreateAutoisoGetFirmwareVersion()
@@ -61,8 +59,7 @@ public class MIC2511ChargerUsbBoardFrameBuilder : ElvaLixFrameBuilder
         {
             (byte)'v'
         };
-        var lWrittenIndicator = ResultFrameCreator(situationIdByteArray);
-        return lWrittenIndicator;
+        return ResultFrameCreator(situationIdByteArray);
     }
 
     internal byte[] CreateAutoisoRemoteTrigger()
@@ -71,8 +68,7 @@ public class MIC2511ChargerUsbBoardFrameBuilder : ElvaLixFrameBuilder
         {
             (byte)'t'
         };
-        var lWrittenIndicator = ResultFrameCreator(situationIdByteArray);
-        return lWrittenIndicator;
+        return ResultFrameCreator(situationIdByteArray);
     }
 
     internal byte[] CreateCuBoardRemoteTrigger()
@@ -81,8 +77,7 @@ public class MIC2511ChargerUsbBoardFrameBuilder : ElvaLixFrameBuilder
         {
             (byte)'T'
         };
-        var lWrittenIndicator = ResultFrameCreator(situationIdByteArray);
-        return lWrittenIndicator;
+        return ResultFrameCreator(situationIdByteArray);
     }
 
     internal byte[] CreateAccPwrLinesStatus()
@@ -91,8 +86,7 @@ public class MIC2511ChargerUsbBoardFrameBuilder : ElvaLixFrameBuilder
         {
             (byte)'a'
         };
-        var lWrittenIndicator = ResultFrameCreator(situationIdByteArray);
-        return lWrittenIndicator;
+        return ResultFrameCreator(situationIdByteArray);
     }
 
     internal byte[] CreateFetchingOthrDataFromStUsbModule()
@@ -101,8 +95,7 @@ public class MIC2511ChargerUsbBoardFrameBuilder : ElvaLixFrameBuilder
         {
             (byte)'W'
         };
-        var lWrittenIndicator = ResultFrameCreator(situationIdByteArray);
-        return lWrittenIndicator;
+        return ResultFrameCreator(situationIdByteArray);
     }
 
     internal byte[] CreateStUsbPowerStatus()
@@ -111,8 +104,7 @@ public class MIC2511ChargerUsbBoardFrameBuilder : ElvaLixFrameBuilder
         {
             (byte)'P'
         };
-        var lWrittenIndicator = ResultFrameCreator(situationIdByteArray);
-        return lWrittenIndicator;
+        return ResultFrameCreator(situationIdByteArray);
     }
 
     internal byte[] CreateFetchingParametersFromChargeController()
@@ -121,8 +113,7 @@ public class MIC2511ChargerUsbBoardFrameBuilder : ElvaLixFrameBuilder
         {
             (byte)'C'
         };
-        var lWrittenIndicator = ResultFrameCreator(situationIdByteArray);
-        return lWrittenIndicator;
+        return ResultFrameCreator(situationIdByteArray);
     }
 
     /// <summary>
@@ -135,7 +126,6 @@ public class MIC2511ChargerUsbBoardFrameBuilder : ElvaLixFrameBuilder
         {
             (byte)'B', smbusAddress,
         };
-        var lWrittenIndicator = ResultFrameCreator(situationIdByteArray);
-        return lWrittenIndicator;
+        return ResultFrameCreator(situationIdByteArray);
     }
 }

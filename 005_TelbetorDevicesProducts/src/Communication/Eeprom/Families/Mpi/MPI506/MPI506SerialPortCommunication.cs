@@ -93,16 +93,14 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506
             // measures before it answers.
             CommunicateWithCrcConfirmation(FrameBuilder.CreateCheckMeasureRmsAvgFrame(range), 9000, GetFrameReceiveLength(8));
 
-            var result = new RmsAvgResult(BitConverter.ToSingle(GetReceivedFrame, 0), BitConverter.ToSingle(GetReceivedFrame, 4));
-            return result;
+            return new RmsAvgResult(BitConverter.ToSingle(GetReceivedFrame, 0), BitConverter.ToSingle(GetReceivedFrame, 4));
         }
 
         internal RmsAvgResult MeasureNoScaleRmsAvg(byte range)
         {
             CommunicateWithCrcConfirmation(FrameBuilder.CreateMeasureNoScaleRmsAvgFrame(range), 9000, GetFrameReceiveLength(8));
 
-            var result = new RmsAvgResult(BitConverter.ToSingle(GetReceivedFrame, 0), BitConverter.ToSingle(GetReceivedFrame, 4));
-            return result;
+            return new RmsAvgResult(BitConverter.ToSingle(GetReceivedFrame, 0), BitConverter.ToSingle(GetReceivedFrame, 4));
         }
 
         internal void SetRxGenerator()
@@ -216,8 +214,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506
             uint timeout = selfTest == SelfTestMPI506.SELF_TEST_Z_L_PE_RCD ? 10000u : 8000u;
             CommunicateWithCrcConfirmation(FrameBuilder.CreateSelfTestFrame(selfTest), timeout, GetFrameReceiveLength(14));
 
-            var result = new SelfTestResult(BitConverter.ToSingle(GetReceivedFrame, 0), BitConverter.ToSingle(GetReceivedFrame, 4), BitConverter.ToSingle(GetReceivedFrame, 8), (SelfTestMPI506)GetReceivedFrame[12], (SelfTestFlagResult)GetReceivedFrame[13]);
-            return result;
+            return new SelfTestResult(BitConverter.ToSingle(GetReceivedFrame, 0), BitConverter.ToSingle(GetReceivedFrame, 4), BitConverter.ToSingle(GetReceivedFrame, 8), (SelfTestMPI506)GetReceivedFrame[12], (SelfTestFlagResult)GetReceivedFrame[13]);
         }
 
         /// <summary>
