@@ -135,13 +135,13 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
 
         internal void SetMeterMode(MeterModeEnum meterMode)
         {
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateSetMeterMode((byte)meterMode), 3);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateSetMeterMode((byte)meterMode), 3);
             CheckConfirmation();
         }
 
         internal void CleanCurrentSourceErrors()
         {
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateCleanCurrentSourceErrors(), 3);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateCleanCurrentSourceErrors(), 3);
             // Confirmation is checked against 0x02 here, unlike the other commands, which use the
             // default confirmation.
             CheckConfirmation(0x02);
@@ -151,7 +151,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
         {
             // The enum value packs two bytes. The high byte goes first and the low byte second, so
             // 0x0080 is sent as 0x00, 0x80.
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateSetVoltageCurrentGain((byte)((ushort)voltageGain >> 8), (byte)((ushort)voltageGain & 0xff)), 3);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateSetVoltageCurrentGain((byte)((ushort)voltageGain >> 8), (byte)((ushort)voltageGain & 0xff)), 3);
             CheckConfirmation();
         }
 
@@ -164,7 +164,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
         {
             // This uses the same frame as the voltage gain, split into high and low bytes the same
             // way. Which gain the device changes depends on the enum value alone.
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateSetVoltageCurrentGain((byte)((ushort)currentGain >> 8), (byte)((ushort)currentGain & 0xff)), 3);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateSetVoltageCurrentGain((byte)((ushort)currentGain >> 8), (byte)((ushort)currentGain & 0xff)), 3);
             CheckConfirmation();
         }
 
@@ -175,31 +175,31 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
         /// </Summary>
         internal void DisableJtag()
         {
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateDesibleJtag(), 3);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateDesibleJtag(), 3);
             CheckConfirmation();
         }
 
         internal void SetCurrentRange(CurrentRangeEnum currentRange)
         {
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateSetCurrentRange((byte)currentRange), 3);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateSetCurrentRange((byte)currentRange), 3);
             CheckConfirmation();
         }
 
         internal void SetAddressMac(MacAddressInterfaceEnum interfaceType, string macAddress)
         {
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateSetAddressMac(interfaceType, macAddress), 3);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateSetAddressMac(interfaceType, macAddress), 3);
             CheckConfirmation();
         }
 
         internal void SetMeterType(MeterTypeEnum meterType)
         {
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateSetMeterType((byte)meterType), 3);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateSetMeterType((byte)meterType), 3);
             CheckConfirmation();
         }
 
         internal void SetCloseTransmitionUi()
         {
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateSetCloseTransmitionUi(), 3);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateSetCloseTransmitionUi(), 3);
             CheckConfirmation();
         }
 
@@ -237,7 +237,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
             this.SerialPort.SetPortProperties();
 
             //Measurment
-            CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateStartResistanceMeasurement(sampleCount), 10);
+            CommunicateWithCrcConfirmation(FrameBuilder.CreateStartResistanceMeasurement(sampleCount), 10);
 
             // The reply carries two floats: the forward result first, then the reverse result.
             float[] measureResults = ExtractReceivedSingle(2);
@@ -298,7 +298,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
             {
                 case MeasureDirectionEnum.FORWARD:
 
-                    CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateStartForwardVoltageCurrentMeasurementFrame(sampleCount, (byte)measureType), 10);
+                    CommunicateWithCrcConfirmation(FrameBuilder.CreateStartForwardVoltageCurrentMeasurementFrame(sampleCount, (byte)measureType), 10);
                     float[] receivedMeasurRslt = ExtractReceivedSingle(2);
                     resultVoltageValue = receivedMeasurRslt[0];
                     resultCurrentValue = receivedMeasurRslt[1];
@@ -313,7 +313,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
 
                 case MeasureDirectionEnum.REVERSE:
 
-                    CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateStartReverseVoltageCurrentMeasurementFrame(sampleCount, (byte)measureType), 10);
+                    CommunicateWithCrcConfirmation(FrameBuilder.CreateStartReverseVoltageCurrentMeasurementFrame(sampleCount, (byte)measureType), 10);
                     float[] receivedMeasurRslt2 = ExtractReceivedSingle(2);
                     resultVoltageValue = receivedMeasurRslt2[0];
                     resultCurrentValue = receivedMeasurRslt2[1];
@@ -355,7 +355,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
             this.SerialPort.SetTimeouts(currentTimeouts, this.SerialPort.Delays);
             this.SerialPort.SetPortProperties();
 
-            CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateStartQuickVoltageMeasurment(period), 10);
+            CommunicateWithCrcConfirmation(FrameBuilder.CreateStartQuickVoltageMeasurment(period), 10);
 
             // The quick measurement reply holds the voltage float first, then the current float.
             float[] receivedMeasurRslt = ExtractReceivedSingle(2);
@@ -372,17 +372,17 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
         {
             // The reply length 6 is what the device sends for this command, so no confirmation
             // byte is checked afterwards.
-            CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreatePrepareMeasurement(limitI, startI, variantNumberOne, variantNumberTwo, variantNumberThree, reserveByteNumberOne, reserveByteNumberTwo), 6);
+            CommunicateWithCrcConfirmation(FrameBuilder.CreatePrepareMeasurement(limitI, startI, variantNumberOne, variantNumberTwo, variantNumberThree, reserveByteNumberOne, reserveByteNumberTwo), 6);
         }
 
         internal void StartMeasure()
         {
-            CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateStartMeasure(), 6);
+            CommunicateWithCrcConfirmation(FrameBuilder.CreateStartMeasure(), 6);
         }
 
         internal void StopMeasure()
         {
-            CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateStopMeasure(), 6);
+            CommunicateWithCrcConfirmation(FrameBuilder.CreateStopMeasure(), 6);
         }
 
         internal void GetMeasuredValue(out float result_0, out float result_1, out byte type, out byte measureCondition)
@@ -414,7 +414,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
 
             // The reply is 16 bytes long. Only floats 1 and 2 are used as the two results, and
             // type and measureCondition keep their default of 0.
-            CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateMeasureValue(), 16);
+            CommunicateWithCrcConfirmation(FrameBuilder.CreateMeasureValue(), 16);
 
             float[] resultMeasuring = ExtractReceivedSingle(16);
             result_0 = resultMeasuring[1];
@@ -448,7 +448,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
             this.SerialPort.SetTimeouts(currentTimeouts, this.SerialPort.Delays);
             this.SerialPort.SetPortProperties();
 
-            CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateStartVoltageMeasurment(samples), 6);
+            CommunicateWithCrcConfirmation(FrameBuilder.CreateStartVoltageMeasurment(samples), 6);
             // This measurement returns a single float in a 6-byte reply.
             resultVoltageValue = ExtractReceivedSingle();
 
@@ -458,19 +458,19 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
 
         internal void SetQuickVoltmeterRange(VoltageRangeEnum voltageRange)
         {
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateQuickVoltmeterRange((byte)voltageRange), 3);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateQuickVoltmeterRange((byte)voltageRange), 3);
             CheckConfirmation();
         }
 
         internal void SetGenerator(PWMEnum pwmValue)
         {
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateChangePWM((ushort)pwmValue), 3);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateChangePWM((ushort)pwmValue), 3);
             CheckConfirmation();
         }
 
         internal void StopMeasurmentSequence()
         {
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateStopMeasurmentSequenceFrame(), 3);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateStopMeasurmentSequenceFrame(), 3);
             CheckConfirmation();
         }
 
@@ -478,7 +478,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
         {
             // Each gain enum is cut to its low byte here, unlike SetVoltageGain and
             // SetCurrentGain, which send both bytes.
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateSetAmplifieresFrame((byte)((ushort)voltageGain), (byte)((ushort)currentGain), (byte)measurmentType), 3);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateSetAmplifieresFrame((byte)((ushort)voltageGain), (byte)((ushort)currentGain), (byte)measurmentType), 3);
             CheckConfirmation();
         }
 
@@ -505,7 +505,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
 
         internal void EnterMode(MeterModeEnum meterMode)
         {
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateSetMeterMode((byte)meterMode), 3);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateSetMeterMode((byte)meterMode), 3);
             CheckConfirmation();
         }
 
@@ -514,7 +514,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
         /// </summary>
         internal void CheckStatus(out byte status1, out byte status2, out byte status3, out byte status4)
         {
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateStatusFrame(), 6);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateStatusFrame(), 6);
             this.ReceiveStatus(out status1, out status2, out status3, out status4);
         }
 
@@ -524,7 +524,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
         /// </summary>
         internal void CheckFullStatus(out byte status1, out byte status2, out byte status3, out byte status4, out byte status5, out byte status6)
         {
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateFullStatusFrame(), 11);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateFullStatusFrame(), 11);
             this.ReceiveFullStatus(out status1, out status2, out status3, out status4, out status5, out status6);
         }
 
@@ -692,11 +692,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
         {
             if (mode == MeterModeEnum.CALIBRATION)
             {
-                this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateFullStatusFrame(), 11);
+                this.CommunicateWithCrcConfirmation(FrameBuilder.CreateFullStatusFrame(), 11);
             }
             else
             {
-                this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateFullStatusFrame(), 11);
+                this.CommunicateWithCrcConfirmation(FrameBuilder.CreateFullStatusFrame(), 11);
             }
             this.ReceiveFullStatus(out status, out warning, out info);
         }
@@ -732,7 +732,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
             this.SerialPort.SetTimeouts(currentTimeouts, this.SerialPort.Delays);
             this.SerialPort.SetPortProperties();
 
-            this.CommunicateWithCrcConfirmation(((MMR650FrameBuilder)FrameBuilder).CreateMeasureConnectorTemperature(), 16);
+            this.CommunicateWithCrcConfirmation(FrameBuilder.CreateMeasureConnectorTemperature(), 16);
             MemoryStream receivedData = new MemoryStream();
             BinaryWriter receivedDataWriter = new BinaryWriter(receivedData);
             BinaryReader receivedDataReader = new BinaryReader(receivedData);

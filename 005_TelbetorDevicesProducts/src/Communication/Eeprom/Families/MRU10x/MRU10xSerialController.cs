@@ -205,7 +205,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU10x
 			}
 			foreach (CrcInfo info in CrcInfo)
 			{
-				ushort crc = StandardCrcHelper.ComputeCrc((byte[])EepromMap, (ushort)info.StartAddress, (int)(ushort)(info.EndAddress - info.StartAddress + 1));
+				ushort crc = StandardCrcHelper.ComputeCrc((byte[])EepromMap, info.StartAddress, (int)(ushort)(info.EndAddress - info.StartAddress + 1));
 				// Each checksum is written to the device as soon as it is computed, and the pair
 				// is then recorded for the caller.
 				WriteUInt16(info.Address, crc);
@@ -219,7 +219,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU10x
 		/// <param name="control">Parameter UCALOP specifying the content of the control word</param>
 		public void SetMeasureUI(byte control)
 		{
-			((MRU10xSerialPortCommunication<TFrameBuilder>)SerialCommunication).SetMeasureUI(control);
+			SerialCommunication.SetMeasureUI(control);
 		}
 		/// <summary>
 		/// Method tells MRU-10* measure the value of the voltage
@@ -227,7 +227,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU10x
 		/// <returns>Returns the result of measured values</returns>
 		public ResultMeasurementUI GetMeasureUI()
 		{
-			return ((MRU10xSerialPortCommunication<TFrameBuilder>)SerialCommunication).GetMeasureUI();
+			return SerialCommunication.GetMeasureUI();
 		}
 		/// <summary>
 		/// Method tells MRU-10* measure the value of the voltage
@@ -236,7 +236,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU10x
 		/// <returns>Returns the result of measured values</returns>
 		public ResultMeasurementUI MeasureUI(byte control)
 		{
-			return ((MRU10xSerialPortCommunication<TFrameBuilder>)SerialCommunication).MeasureUI(control);
+			return SerialCommunication.MeasureUI(control);
 		}
 		/// <summary>
 		/// Method tells MRU-10* measure the value of AC voltage 50/60Hz
@@ -245,7 +245,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU10x
 		/// <returns>Returns the result of measured values</returns>
 		public int MeasureUac(byte control)
 		{
-			return ((MRU10xSerialPortCommunication<TFrameBuilder>)SerialCommunication).MeasureUac(control);
+			return SerialCommunication.MeasureUac(control);
 		}
 		/// <summary>
 		/// Method tells MRU-10* read the digital value from the convertor
@@ -254,7 +254,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU10x
 		/// <returns>Returns the readed value</returns>
 		public int ReadFromConverterToDigitalValue(byte measureChannel)
 		{
-			return ((MRU10xSerialPortCommunication<TFrameBuilder>)SerialCommunication).ReadDigitalValue(measureChannel);
+			return SerialCommunication.ReadDigitalValue(measureChannel);
 		}
 		/// <summary>
 		/// Method tells MRU-10* set the processors port line value
@@ -264,7 +264,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU10x
 		/// <param name="active">Line state</param>
 		public void SetProcessorPortLine(ProcessorPorts port, byte line, bool active)
 		{
-			((MRU10xSerialPortCommunication<TFrameBuilder>)SerialCommunication).SetProcessorPortLine(port, line, active);
+			SerialCommunication.SetProcessorPortLine(port, line, active);
 		}
 		/// <summary>
 		/// Method tells MRU-10* set the processors port line with according to the certain signal
@@ -301,7 +301,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU10x
 				case ServiceSignals.ZAKLI: port = ProcessorPorts.XE2; line = 5; break;
 				case ServiceSignals.Beeper: port = ProcessorPorts.XE2; line = 6; break;
 			}
-			((MRU10xSerialPortCommunication<TFrameBuilder>)SerialCommunication).SetProcessorPortLine(port, line, active);
+			SerialCommunication.SetProcessorPortLine(port, line, active);
 		}
 		/// <summary>
 		/// Method tells MRU-10* set the output relays
@@ -309,7 +309,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU10x
 		/// <param name="relayNumber">The relay to be switched on</param>
 		public void SetRelays(Relays relayNumber)
 		{
-			((MRU10xSerialPortCommunication<TFrameBuilder>)SerialCommunication).SetRelays((byte)relayNumber);
+			SerialCommunication.SetRelays((byte)relayNumber);
 		}
 		/// <summary>
 		/// Gets the meter type

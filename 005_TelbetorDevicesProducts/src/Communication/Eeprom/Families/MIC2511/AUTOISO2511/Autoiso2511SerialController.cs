@@ -32,17 +32,17 @@ public abstract class Autoiso2511SerialController<TSerialPortCommunication, TFra
 
 	public void UpgradeSendPage(ushort pageNumber, byte[] quarterPage)
 	{
-		((Autoiso2511SerialPortCommunication<TFrameBuilder>)base.SerialCommunication).UpgradeSendPage(pageNumber, quarterPage);
+		SerialCommunication.UpgradeSendPage(pageNumber, quarterPage);
 	}
 
 	public void UpgradeSendCrcAndComplete(ushort crc)
 	{
-		((Autoiso2511SerialPortCommunication<TFrameBuilder>)base.SerialCommunication).UpgradeSendCrcAndComplete(crc);
+		SerialCommunication.UpgradeSendCrcAndComplete(crc);
 	}
 
 	public bool CheckBootloaderMode()
 	{
-		return ((Autoiso2511SerialPortCommunication<TFrameBuilder>)base.SerialCommunication).CheckBootloaderMode();
+		return SerialCommunication.CheckBootloaderMode();
 	}
 
 	public string ObtainDeviceType()

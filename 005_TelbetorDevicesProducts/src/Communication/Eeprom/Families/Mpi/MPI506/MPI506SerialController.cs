@@ -179,14 +179,14 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506 {
         }
 
         public SetupContainerBase GetSetup() {
-            return (this.SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).GetSetup();
+            return this.SerialCommunication.GetSetup();
         }
 
         public List<TestParameters> GetCheckingTestParameters() {
             // If the opened port does not answer as a known meter, the port is restarted up to
             // about three times; the third failure to restart is rethrown.
             IControllerTestability testability = Device.Controller as IControllerTestability;
-            if (!(bool)testability.TestOpenedController().TestResult) {
+            if (!testability.TestOpenedController().TestResult) {
                 int restartPortCounter = 0;
                 do
                 {
@@ -201,7 +201,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506 {
                             throw;
                     }
                 }
-                while(!(bool)testability.TestOpenedController().TestResult && restartPortCounter <=3);
+                while(!testability.TestOpenedController().TestResult && restartPortCounter <=3);
             }
 
             List<byte[]> byteStements = SerialCommunication.GetAllTestParameters();
@@ -1271,26 +1271,26 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506 {
         }
 
         public void SetRxGenerator() {
-            (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).SetRxGenerator();
+            SerialCommunication.SetRxGenerator();
         }
 
         public void SetRContGenerator() {
-            (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).SetRContGenerator();
+            SerialCommunication.SetRContGenerator();
         }
         public void SetReGenerator(ReGeneratorSettings generatorSettings) {
-            (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).SetReGenerator(generatorSettings);
+            SerialCommunication.SetReGenerator(generatorSettings);
         }
 
         public void SetLoopBigForNextCalibrationMeasure() {
-            (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).SetLoopBigForNextCalibrationMeasure();
+            SerialCommunication.SetLoopBigForNextCalibrationMeasure();
         }
         
         public IntMeasureResults GetIntResults() {
-            return (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).GetIntResults();
+            return SerialCommunication.GetIntResults();
         }
 
         public void SetDacGenerator(UInt16 dacValue) {
-            (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).SetDacGenerator(dacValue);
+            SerialCommunication.SetDacGenerator(dacValue);
         }
        
         public void ResetAllGenerators() {
@@ -1326,11 +1326,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506 {
         }
 
         public RmsAvgResult CheckMeasureRmsAvg(Ranges range) {
-            return (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).CheckMeasureRmsAvg((byte) range);
+            return SerialCommunication.CheckMeasureRmsAvg((byte) range);
         }
 
         public RmsAvgResult MeasureNoScaleRmsAvg(Ranges range) {
-            return (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).MeasureNoScaleRmsAvg((byte) range);
+            return SerialCommunication.MeasureNoScaleRmsAvg((byte) range);
         }
 
         public void UpgradeEraseMemoryEnterCalibrationMode() {
@@ -1358,7 +1358,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506 {
         }
 
         public SelfTestResult MeasureSelfTest(SelfTestMPI506 selfTest) {
-            return (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).MeasureSelfTest(selfTest);
+            return SerialCommunication.MeasureSelfTest(selfTest);
         }
 
         public Mpi506EmcAdditionalResults GetEmcAdditionalValues() {
@@ -1389,19 +1389,19 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506 {
         }
 
         public void SetRcdGenerator(float current, RcdShape rcdShape) {
-            (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).SetRcdGenerator(current, rcdShape);
+            SerialCommunication.SetRcdGenerator(current, rcdShape);
         }
 
         public void SetRcdGeneratorWithoutConfirmation(float current, RcdShape rcdShape) {
-            (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).SetRcdGeneratorWithoutConfirmation(current, rcdShape);
+            SerialCommunication.SetRcdGeneratorWithoutConfirmation(current, rcdShape);
         }
 
         public float RcdReCalibration(RcdReRange rcdReRange) {
-            return (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).RcdRe(rcdReRange, false);
+            return SerialCommunication.RcdRe(rcdReRange, false);
         }
 
         public float RcdReScale(RcdReRange rcdReRange) {
-            return (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).RcdRe(rcdReRange, true);
+            return SerialCommunication.RcdRe(rcdReRange, true);
         }
 
         public void ResetDiagnosticTimers() {
@@ -1409,7 +1409,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506 {
         }        
         
         public void ClearMemory() {
-            (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).ClearMemory();
+            SerialCommunication.ClearMemory();
         }
 
         public List<ServiceCountersContainer> GetServiceCounters() {
@@ -1417,11 +1417,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506 {
         }
 
         public void ResetAllSetup() {
-            (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).ResetAllSetup();
+            SerialCommunication.ResetAllSetup();
         }
 
         public void BluetoothUpdateName() {
-            (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).BluetoothUpdateName();
+            SerialCommunication.BluetoothUpdateName();
         }
 
         public void ResetSetupSettings() {
@@ -1429,7 +1429,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506 {
         }
 
         public List<LoopMeasureDebugResults> LoopMeasureDebug() {
-            return (SerialCommunication as MPI506SerialPortCommunication<TFrameBuilder>).LoopMeasureDebug();
+            return SerialCommunication.LoopMeasureDebug();
         }
 
         public MeasureMemoryResultContainer ReadMeasureMemoryPage(byte bank, byte cell) {
