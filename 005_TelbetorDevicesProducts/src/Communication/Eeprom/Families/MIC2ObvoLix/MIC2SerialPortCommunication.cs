@@ -75,7 +75,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2ObvoLix
 
             // A single byte of 6 is the acknowledgement. Any other reply is treated as a failed
             // command.
-            if(SerialPort.InputBufferBytes[0] != 6)
+            if(SerialPort.InputBufferBytes[0] != SignalAck)
             {
                 throw new AnswerIncorrectException(Device);
             }
@@ -110,7 +110,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2ObvoLix
             m_NumberOfBytesToRead = 1;
             CommunicateWithoutCrcConfirmation(FrameBuilder.CreateSaveMemoryFrame(memory, address), 500, m_NumberOfBytesToRead);
 
-            if (SerialPort.InputBufferBytes[0] != 6)
+            if (SerialPort.InputBufferBytes[0] != SignalAck)
             {
                 throw new AnswerIncorrectException(Device);
             }
@@ -148,7 +148,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2ObvoLix
             m_NumberOfBytesToRead = 1;
             CommunicateWithoutCrcConfirmation(FrameBuilder.CreateSetGateFrame(mux1, mux2), 500, m_NumberOfBytesToRead);
 
-            if (SerialPort.GetInputBuffer()[0] != 6)
+            if (SerialPort.GetInputBuffer()[0] != SignalAck)
             {
                 throw new AnswerIncorrectException(Device);
             }
@@ -167,7 +167,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2ObvoLix
             // presumably because the output has to settle before the meter replies.
             CommunicateWithoutCrcConfirmation(FrameBuilder.CreateSetVoltageDacFrame(value), 25000, m_NumberOfBytesToRead);
 
-            if(SerialPort.GetInputBuffer()[0] != 6)
+            if(SerialPort.GetInputBuffer()[0] != SignalAck)
             {
                 throw new AnswerIncorrectException(Device);
             }
@@ -209,7 +209,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2ObvoLix
             m_NumberOfBytesToRead = 1;
             CommunicateWithoutCrcConfirmation(FrameBuilder.CreateSetVoltageHvFrame(voltage), 25000, m_NumberOfBytesToRead);
 
-            if (SerialPort.GetInputBuffer()[0] != 6)
+            if (SerialPort.GetInputBuffer()[0] != SignalAck)
             {
                 throw new AnswerIncorrectException(Device);
             }

@@ -230,7 +230,7 @@ public class MIC5010SerialPortCommunication<TFrameBuilder> : EepromDeviceSerialP
 
 		CommunicateWithCrcConfirmation(toSend, 3);
 		// Обрабатываем 1-й и 2-й байты, 3-й - не показывает ничего дополнительного
-		if ((SerialPort.InputBufferBytes[0] == 6)
+		if ((SerialPort.InputBufferBytes[0] == SignalAck)
 			||
 			(SerialPort.InputBufferBytes[0] == 37)
 			)

@@ -573,7 +573,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
             this.EnterMode(MeterModeEnum.CALIBRATION);
 
             //Обработка полного статуса
-            int status = (status1Array[0] & 0x0f);
+            int status = (status1Array[0] & (byte)ExtendedStatusEnum.MeterStateBitMask);
             switch (status)
             {
                 //Измерение: Состояние измерителя 0
@@ -611,7 +611,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
             }
 
             //Обработка текущего режима
-            status = (status1Local >> 5) & 0x0f;
+            status = (status1Local >> (int)ExtendedStatusEnum.MeterModeBitShift) & 0x0f;
             switch (status)
             {
                 //Измерение: Режим измерения – Ручной выбор диапазона

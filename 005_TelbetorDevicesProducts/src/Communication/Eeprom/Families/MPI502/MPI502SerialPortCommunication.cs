@@ -139,10 +139,10 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502
             // read, so the thread waits 32 s; the other channels read straight away.
             switch (channel)
             {
-                case 5:
-                case 6:
-                case 261:
-                case 262:
+                case (UInt16)ResistancePEChannel.LPE2000R:
+                case (UInt16)ResistancePEChannel.NPE2000R:
+                case (UInt16)ResistancePEChannel.LPE20R:
+                case (UInt16)ResistancePEChannel.NPE20R:
                     //pomiar trwa 16 sekund
                     Thread.Sleep(32000);
                     break;

@@ -656,7 +656,7 @@ public class MZC310SSerialPortCommunication : EepromDeviceSerialPortCommunicatio
 
             Array.Copy(SerialPort.GetInputBuffer(), 0, ackByte, 0, 0x01);
 
-            if(0x06 == ackByte[0])
+            if(SignalAck == ackByte[0])
             {
                 result = true;
             }

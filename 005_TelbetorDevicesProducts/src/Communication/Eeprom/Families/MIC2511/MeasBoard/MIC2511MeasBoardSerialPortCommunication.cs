@@ -81,12 +81,12 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.MeasBo
         /// </summary>
         internal Boolean IsRangeU(MIC2511.MeasBoard.Enums.Ranges range)
         {
-            return (((Byte)range >= 0x00) && ((Byte)range <= 0x3F));
+            return (((Byte)range >= (int)MIC2511.MeasBoard.Enums.RangesMinMax.UMin) && ((Byte)range <= (int)MIC2511.MeasBoard.Enums.RangesMinMax.UMax));
         }
 
         internal Boolean IsRangeI(MIC2511.MeasBoard.Enums.Ranges range)
         {
-            return (((Byte)range >= 0x40) && ((Byte)range <= 0x7F));
+            return (((Byte)range >= (int)MIC2511.MeasBoard.Enums.RangesMinMax.IMin) && ((Byte)range <= (int)MIC2511.MeasBoard.Enums.RangesMinMax.IMax));
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.MeasBo
         /// <returns></returns>
         internal Boolean IsRangeUnFlt(MIC2511.MeasBoard.Enums.Ranges range)
         {
-            return (((Byte)range & 0x20) > 0);
+            return (((Byte)range & (int)MIC2511.MeasBoard.Enums.RangesMinMax.ITypeUnfltFlag) > 0);
         }
 
         /// <summary>
