@@ -207,18 +207,18 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2ObvoLix
         /// </summary>
         public Byte[] ReadMemory()
         {
-            Byte[] bytes = SerialCommunication.ReadMemory(0x00, 0x80);
-            Byte[] bytes1 = SerialCommunication.ReadMemory(0x80, 0x80);
+            Byte[] firstMemoryBlock = SerialCommunication.ReadMemory(0x00, 0x80);
+            Byte[] secondMemoryBlock = SerialCommunication.ReadMemory(0x80, 0x80);
 
-            Byte[] bytes2 = new Byte[bytes.Length + bytes1.Length];
+            Byte[] memory = new Byte[firstMemoryBlock.Length + secondMemoryBlock.Length];
 
-            Array.Copy(bytes, 0, bytes2, 0, bytes.Length);
-            Array.Copy(bytes1, 0, bytes2, bytes.Length, bytes1.Length);
+            Array.Copy(firstMemoryBlock, 0, memory, 0, firstMemoryBlock.Length);
+            Array.Copy(secondMemoryBlock, 0, memory, firstMemoryBlock.Length, secondMemoryBlock.Length);
 
             // The cached image is a clone, so callers who change the returned array do not change
             // what UpdateMemory writes.
-            m_MemoryValues = (Byte[])bytes2.Clone();
-            return bytes2;
+            m_MemoryValues = (Byte[])memory.Clone();
+            return memory;
         }
 
         /// <summary>

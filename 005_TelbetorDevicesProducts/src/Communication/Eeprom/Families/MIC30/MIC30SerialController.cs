@@ -17,8 +17,8 @@ public abstract class MIC30SerialController<TSerialPortCommunication, TFrameBuil
         if (!SerialPort.ImportPortProperties()) return false;
 
         DeviceControlBlock deviceControlBlock = SerialPort.DeviceControlBlock;
-        CommunicationTimeouts net = SerialPort.Timeouts;
-        CommunicationDelays dt = SerialPort.Delays;
+        CommunicationTimeouts communicationTimeouts = SerialPort.Timeouts;
+        CommunicationDelays communicationDelays = SerialPort.Delays;
 
         // Fixed line settings for this family: 9600 baud, 8 data bits, even parity, one stop bit
         // and no flow control.
@@ -35,14 +35,14 @@ public abstract class MIC30SerialController<TSerialPortCommunication, TFrameBuil
         deviceControlBlock.OutX = false;
 
         // Long read budget, 7000 ms plus 50 ms per byte, with a 20 ms gap allowed between bytes.
-        net.ReadIntervalTimeout = 20;
-        net.ReadTotalTimeoutConstant = 7000;
-        net.ReadTotalTimeoutMultiplier = 50;
-        net.WriteTotalTimeoutConstant = 1000;
-        net.WriteTotalTimeoutMultiplier = 2;
+        communicationTimeouts.ReadIntervalTimeout = 20;
+        communicationTimeouts.ReadTotalTimeoutConstant = 7000;
+        communicationTimeouts.ReadTotalTimeoutMultiplier = 50;
+        communicationTimeouts.WriteTotalTimeoutConstant = 1000;
+        communicationTimeouts.WriteTotalTimeoutMultiplier = 2;
 
         SerialPort.SetDeviceControlBlock(deviceControlBlock);
-        SerialPort.SetTimeouts(net, dt);
+        SerialPort.SetTimeouts(communicationTimeouts, communicationDelays);
 
         // Clears all pending input and output before the new settings take effect, so stale bytes
         // are not read as replies.

@@ -29,19 +29,19 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX
 
 			int hexAddress = 0;
 			int length, address;
-			string f;
+			string line;
 			var fileContent = new List<byte>();
 
 			var fileStreamReader = new StreamReader(inFile.Name);
-			while ((f = fileStreamReader.ReadLine()) != null)
+			while ((line = fileStreamReader.ReadLine()) != null)
 			{
-				if (f[0] == ':')
+				if (line[0] == ':')
 				{
 					// start line
 					// data start: 1, length - 2 position
-					length = (int)Telbetor.Utilities.Conversion.GetByteFromHexString(f.Substring(1, 2));
-					address = (int)Telbetor.Utilities.Conversion.GetByteFromHexString(f.Substring(3, 4));
-					int infoType = (int)Telbetor.Utilities.Conversion.GetByteFromHexString(f.Substring(7, 2));
+					length = (int)Telbetor.Utilities.Conversion.GetByteFromHexString(line.Substring(1, 2));
+					address = (int)Telbetor.Utilities.Conversion.GetByteFromHexString(line.Substring(3, 4));
+					int infoType = (int)Telbetor.Utilities.Conversion.GetByteFromHexString(line.Substring(7, 2));
 					if (infoType == 0x00)
 					{
 						// code
@@ -52,7 +52,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX
 								fileContent.Add(0x00);
 							}
 
-							fileContent.Add((byte)Telbetor.Utilities.Conversion.GetByteFromHexString(f.Substring(9 + i * 2, 2)));
+							fileContent.Add((byte)Telbetor.Utilities.Conversion.GetByteFromHexString(line.Substring(9 + i * 2, 2)));
 
 							// max real address (for determine end of firmware file)
 							if (fileContent[fileContent.Count - 1] != 0xFF)
@@ -106,9 +106,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MICRSX
 			try
 			{
 				var lastTwoElement = firmwarePositionEnd - 2;
-				byte tt = 0x00;
+				byte dataRecordType = 0x00;
 				var lastCRC = fileContentWithCRC.GetRange(fileContentWithCRC.Count - 2, 2);
-				var result = CreateIntelHexRecord((ushort)lastTwoElement, tt, lastCRC.ToArray());
+				var result = CreateIntelHexRecord((ushort)lastTwoElement, dataRecordType, lastCRC.ToArray());
 
 				var extensionIndex = outputFile.LastIndexOf(".ehex");
 				var withoutExt = extensionIndex != -1 ? outputFile.Remove(extensionIndex, 5) : outputFile;

@@ -489,18 +489,18 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
         internal void CheckBananaConnectorProtection(out bool connectorDetected)
         {
             //Переменные для возвращения состояний из метода CheckStatus
-            byte status1Array = 0xFF;
+            byte status1 = 0xFF;
             // These starting values are replaced by CheckStatus before they are read.
-            byte status2Array = 0xFF;
-            byte status3Array = 0xFF;
-            byte status4Array = 0xFF;
+            byte status2 = 0xFF;
+            byte status3 = 0xFF;
+            byte status4 = 0xFF;
             connectorDetected = false;
 
-            this.CheckStatus(out status1Array, out status2Array, out status3Array, out status4Array);
+            this.CheckStatus(out status1, out status2, out status3, out status4);
 
 
             // Bit 0 of the third status byte reports whether the connector was detected.
-            connectorDetected = Conversion.BitTest(status3Array, 0);
+            connectorDetected = Conversion.BitTest(status3, 0);
         }
 
         internal void EnterMode(MeterModeEnum meterMode)

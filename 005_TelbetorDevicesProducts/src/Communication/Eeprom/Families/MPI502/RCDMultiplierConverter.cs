@@ -44,8 +44,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MPI502
         {
             if (destinationType ==typeof (String))
             {
-                RCDMultiplier ccumltype = (RCDMultiplier)value;
-                switch (ccumltype)
+                RCDMultiplier multiplier = (RCDMultiplier)value;
+                switch (multiplier)
                 {
                     case RCDMultiplier.Multiplier05: return Resources.M_Multiplier05x;
                     case RCDMultiplier.Multiplier1: return Resources.M_Multiplier1x;

@@ -140,25 +140,25 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU
         }
         public virtual byte[] CreateResetAllSetupFrame()
         {
-            var sendPageFrame = new byte[2];
-            sendPageFrame[0] = 0x4B; //'K'
-            sendPageFrame[1] = 0x32; //'2'
-            return ResultFrameCreator(sendPageFrame);
+            var frame = new byte[2];
+            frame[0] = 0x4B; //'K'
+            frame[1] = 0x32; //'2'
+            return ResultFrameCreator(frame);
         }
         internal byte[] CreateBluetoothUpdateNameFrame()
         {
-            var sendPageFrame = new byte[2];
-            sendPageFrame[0] = 0x4B; //'K'
-            sendPageFrame[1] = 0x36; //'6'
-            return ResultFrameCreator(sendPageFrame);
+            var frame = new byte[2];
+            frame[0] = 0x4B; //'K'
+            frame[1] = 0x36; //'6'
+            return ResultFrameCreator(frame);
         }
 
         internal byte[] CreateClearMenoryFrame()
         {
-            var sendPageFrame = new byte[2];
-            sendPageFrame[0] = 0x4B; //'K'
-            sendPageFrame[1] = 0x38; //'8'
-            return ResultFrameCreator(sendPageFrame);
+            var frame = new byte[2];
+            frame[0] = 0x4B; //'K'
+            frame[1] = 0x38; //'8'
+            return ResultFrameCreator(frame);
         }
     }
 }

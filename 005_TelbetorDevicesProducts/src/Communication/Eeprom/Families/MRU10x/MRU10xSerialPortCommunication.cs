@@ -95,7 +95,7 @@ public class MRU10xSerialPortCommunication<TFrameBuilder> : EepromDeviceSerialPo
         {
             byte[] achBuffer;
             byte[] achSubBuffer = new byte[2];
-            ushort received = 0;
+            ushort sent = 0;
             // For an odd length the current bytes are read first, so the padding byte written back
             // keeps its old value.
             if (length % 2 > 0)
@@ -119,11 +119,11 @@ public class MRU10xSerialPortCommunication<TFrameBuilder> : EepromDeviceSerialPo
                 achBuffer = data;
             }
 
-            while (received < count)
+            while (sent < count)
             {
-                Array.Copy(achBuffer, received, achSubBuffer, 0, 2);
-                CommunicateWithoutCrcConfirmation(FrameBuilder.CreateWriteEepromFrame((ushort)(address + received), achSubBuffer), 2);
-                received += 2;
+                Array.Copy(achBuffer, sent, achSubBuffer, 0, 2);
+                CommunicateWithoutCrcConfirmation(FrameBuilder.CreateWriteEepromFrame((ushort)(address + sent), achSubBuffer), 2);
+                sent += 2;
             }
         }
         else

@@ -406,21 +406,21 @@ public class MZC310SSerialPortCommunication : EepromDeviceSerialPortCommunicatio
     {
         const byte Cable = 0x08;
         var measurement = new byte[Cable * 2 * 3];
-        byte measurementType1 = 0;
+        byte measurementScopeFlags = 0;
         uint recievedTimeOut = SerialPort.Timeouts.ReadTotalTimeoutConstant;
 
         errorCode = 0;
         measurementXP = new MeasurementXC();
-        measurementType1 = BitProcedures.SetBitDown(measurementType1, 0x06);
-        measurementType1 = BitProcedures.SetBitDown(measurementType1, 0x07);
+        measurementScopeFlags = BitProcedures.SetBitDown(measurementScopeFlags, 0x06);
+        measurementScopeFlags = BitProcedures.SetBitDown(measurementScopeFlags, 0x07);
         
         switch (measurementType)
         {
             case MeasurementType.Cable2:
-                measurementType1 = BitProcedures.SetBitUp(measurementType1, 0x00);
+                measurementScopeFlags = BitProcedures.SetBitUp(measurementScopeFlags, 0x00);
                 break;
             case MeasurementType.Cable4:
-                measurementType1 = BitProcedures.SetBitUp(measurementType1, 0x01);
+                measurementScopeFlags = BitProcedures.SetBitUp(measurementScopeFlags, 0x01);
                 break;
         }
 
@@ -434,7 +434,7 @@ public class MZC310SSerialPortCommunication : EepromDeviceSerialPortCommunicatio
 
         try
         {
-            CommunicateWithCrcConfirmation(FrameBuilder.CreateMeasurementFrame(measurementType1), (Cable * 2 * 3));
+            CommunicateWithCrcConfirmation(FrameBuilder.CreateMeasurementFrame(measurementScopeFlags), (Cable * 2 * 3));
         }
         catch
         {

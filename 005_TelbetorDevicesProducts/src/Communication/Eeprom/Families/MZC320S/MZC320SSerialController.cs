@@ -29,7 +29,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MZC320S
             var handle = new MemoryStream();
             var memw = new BinaryWriter(handle);
             var memr = new StreamReader(handle);
-            var initMes = string.Empty;
+            var serialNumber = string.Empty;
             // Up to three attempts are made. An attempt is accepted only if every decoded
             // character is a letter or digit.
             for (var j = 0; j < 3; j++)
@@ -54,8 +54,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MZC320S
                 handle.Position = 0;
                 // StreamReader decodes the 6 bytes as UTF-8 by default. For example, the bytes of
                 // "AB1234" decode back to "AB1234".
-                initMes = memr.ReadToEnd();
-                foreach (var ch in initMes)
+                serialNumber = memr.ReadToEnd();
+                foreach (var ch in serialNumber)
                 {
                     // Padding or any other non-alphanumeric byte rejects the attempt, and the read
                     // is retried.
@@ -63,7 +63,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MZC320S
                         hasInvalidChar = true;
                 }
                 if (!hasInvalidChar)
-                    return initMes;
+                    return serialNumber;
             }
             return string.Empty;
         }

@@ -95,9 +95,9 @@ public abstract class MIC2511ChargerUsbBoardSerialController<TSerialPortCommunic
         ControllerTestResult result = new();
         try
         {
-            string deviceInformationsArray = SerialCommunication.ObtainDeviceName();
+            string deviceInformation = SerialCommunication.ObtainDeviceName();
             // Takes the same seven name characters as discovery, without the inserted dash.
-            string deviceName = deviceInformationsArray.Substring(10, 7);
+            string deviceName = deviceInformation.Substring(10, 7);
             // Dashes are stripped before matching so a supported meter name is found whether or
             // not the unit reports it with a separator; a reply naming no supported meter fails
             // the test.

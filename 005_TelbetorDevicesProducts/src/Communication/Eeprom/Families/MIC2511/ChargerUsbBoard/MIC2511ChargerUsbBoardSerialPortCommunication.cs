@@ -46,11 +46,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.Charge
             var smartBattery = new SmbusSmartBattery();
             // One request is sent per enum value, in the order Enum.GetValues returns them, so the
             // output order follows the enum.
-            foreach (SmartBatteryRegisters tmp in Enum.GetValues(typeof(SmartBatteryRegisters)))
+            foreach (SmartBatteryRegisters smartBatteryRegister in Enum.GetValues(typeof(SmartBatteryRegisters)))
             {
                 // A receive length of 1 is passed here, while other calls pass frame-length
                 // constants.
-                CommunicateWithCrcConfirmation(FrameBuilder.CreateFetchingParametersFromSmartBattery(smartBattery.GetParameterSmbusAddress(tmp)), ReadTotalTimeoutConstant, 1);
+                CommunicateWithCrcConfirmation(FrameBuilder.CreateFetchingParametersFromSmartBattery(smartBattery.GetParameterSmbusAddress(smartBatteryRegister)), ReadTotalTimeoutConstant, 1);
                 BinaryStructDataReader binaryStructDataReader = new BinaryStructDataReader(new MemoryStream(GetReceivedFrame));
                 // The first byte of the reply is a status byte, and only 0 lets the register value
                 // be decoded. Any other status discards the values already collected and returns a
@@ -59,7 +59,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.Charge
                 if (binaryStructDataReader.ReadVariableFromBinaryStreamToLong(TypeCode.Byte) == 0)
                 {
                     string valueStr;
-                    switch (tmp)
+                    switch (smartBatteryRegister)
                     {
                         case SmartBatteryRegisters.BatteryStatus:
                             valueStr = SmbusSmartBattery.BatteryStatusStringDecoder((ushort)binaryStructDataReader.ReadVariableFromBinaryStreamToLong(TypeCode.UInt16));
@@ -134,7 +134,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.Charge
                         case SmartBatteryRegisters.Authenticate:
                             // The string length for each register comes from its field length in
                             // SmbusSmartBattery, so it is not fixed here.
-                            valueStr = binaryStructDataReader.ReadVariableFromBinaryStreamToString(TypeCode.String, (ushort)smartBattery.GetParameterSmbusFieldLength(tmp));
+                            valueStr = binaryStructDataReader.ReadVariableFromBinaryStreamToString(TypeCode.String, (ushort)smartBattery.GetParameterSmbusFieldLength(smartBatteryRegister));
                             break;
                         case SmartBatteryRegisters.MaxError: // %
                         case SmartBatteryRegisters.RelativeStateOfCharge: // %
@@ -187,9 +187,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.Charge
                             // Every SmartBatteryRegisters value must have a case here. An
                             // unhandled value throws and aborts the whole read, not just one
                             // entry.
-                            throw new ArgumentException("case: " + tmp + " not handled");
+                            throw new ArgumentException("case: " + smartBatteryRegister + " not handled");
                     }
-                    dataList.Add(new ServiceCountersContainer(smartBattery.GetParameterAddressNameAndUnitString(tmp), valueStr));
+                    dataList.Add(new ServiceCountersContainer(smartBattery.GetParameterAddressNameAndUnitString(smartBatteryRegister), valueStr));
                 }
                 else
                 {

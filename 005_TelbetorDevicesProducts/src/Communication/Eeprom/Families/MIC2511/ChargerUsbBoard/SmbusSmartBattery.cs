@@ -138,10 +138,10 @@ public class SmbusSmartBattery
 		string result = "Status: ";
 		// The mask is the arithmetic sum of all the status enum values. It equals a bitwise OR
 		// only while every member is a distinct single bit.
-		int num = Enum.GetValues(typeof(SmartBatteryAlarmAndStatusBits)).OfType<SmartBatteryAlarmAndStatusBits>().Sum((SmartBatteryAlarmAndStatusBits x) => (ushort)x);
-		if ((usFlags & num) > 0)
+		int statusBitsMask = Enum.GetValues(typeof(SmartBatteryAlarmAndStatusBits)).OfType<SmartBatteryAlarmAndStatusBits>().Sum((SmartBatteryAlarmAndStatusBits x) => (ushort)x);
+		if ((usFlags & statusBitsMask) > 0)
 		{
-			result += ((SmartBatteryAlarmAndStatusBits)((uint)usFlags & (uint)num)).ToString();
+			result += ((SmartBatteryAlarmAndStatusBits)((uint)usFlags & (uint)statusBitsMask)).ToString();
 		}
 		else
 		{
@@ -149,11 +149,11 @@ public class SmbusSmartBattery
 		}
 		result += " Errors: ";
 		// The error code sits in the lowest 4 bits, so it ranges from 0 to 15.
-		int num2 = usFlags & 0xF;
+		int errorCode = usFlags & 0xF;
 		// Codes with no enum name are reported as unknown and are never cast.
-		if (!string.IsNullOrEmpty(Enum.GetName(typeof(SmartBatteryErrorCodes), num2)))
+		if (!string.IsNullOrEmpty(Enum.GetName(typeof(SmartBatteryErrorCodes), errorCode)))
 		{
-			result += ((SmartBatteryErrorCodes)(byte)num2).ToString();
+			result += ((SmartBatteryErrorCodes)(byte)errorCode).ToString();
 		}
 		else
 		{

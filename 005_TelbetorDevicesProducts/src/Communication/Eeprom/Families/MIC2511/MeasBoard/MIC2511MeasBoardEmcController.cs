@@ -147,8 +147,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.MeasBo
 
         public string GetMeterIdentification()
         {
-            var sn = _Mic2511MBController.ObtainDeviceDiscoveryParameters();
-            return sn.DeviceName + "-" + sn.SerialNumber + "_" + sn.SoftwareVersion;
+            var discoveryResult = _Mic2511MBController.ObtainDeviceDiscoveryParameters();
+            return discoveryResult.DeviceName + "-" + discoveryResult.SerialNumber + "_" + discoveryResult.SoftwareVersion;
         }
 
         public void ResetMeasureResults()

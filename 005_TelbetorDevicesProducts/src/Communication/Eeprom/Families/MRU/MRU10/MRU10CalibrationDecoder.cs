@@ -19,9 +19,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU.MRU10
     /// </summary>
     public class MRU10CalibrationRelayDecoder : CalibrationRelayDecoder
     {
-        public MRU10CalibrationRelayDecoder(RelayIdEnum calibrationRangeDecoder)
+        public MRU10CalibrationRelayDecoder(RelayIdEnum calibrationRelayDecoder)
         {
-            Index = (byte)calibrationRangeDecoder;
+            Index = (byte)calibrationRelayDecoder;
         }
     }
 }

@@ -112,7 +112,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU.MRU10
         {
             // The serial number is read with short timeouts, and the previous ones are restored
             // afterwards.
-            CommunicationTimeouts test, timeoutsToSend;
+            CommunicationTimeouts savedTimeouts, timeoutsToSend;
             CommunicationDelays delays;
 
             // A field-by-field snapshot of the timeouts in force now, written back after the read.
@@ -124,7 +124,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU.MRU10
                 WriteTotalTimeoutConstant = SerialPort.Timeouts.WriteTotalTimeoutConstant,
                 WriteTotalTimeoutMultiplier = SerialPort.Timeouts.WriteTotalTimeoutMultiplier,
             };
-            test = timeouts;
+            savedTimeouts = timeouts;
 
             // Read may take 100 plus 10 per byte, so 4 bytes get 140, against 20016 for 16 bytes
             // under the default settings. Write may take 500 plus 200 per byte, so 6 bytes get
@@ -148,13 +148,13 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MRU.MRU10
             // ConfigureSerialPortInitialParameters.
             SerialPort.SetPortProperties();
 
-            var buffer = base.ObtainSerialNumber();
+            var serialNumber = base.ObtainSerialNumber();
 
             // Restores the saved timeouts, passing the same reduced delays object as before.
-            SerialPort.SetTimeouts(test, delays); ;
+            SerialPort.SetTimeouts(savedTimeouts, delays); ;
             SerialPort.SetPortProperties();
 
-            return buffer;
+            return serialNumber;
         }
     }
 }

@@ -252,11 +252,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506
             var allResults = new List<ServiceCountersContainer>();
 
             var ms = new MemoryStream();
-            var strExportFileWriter = new BinaryWriter(ms);
+            var writer = new BinaryWriter(ms);
             var reader = new BinaryStructDataReader(ms);
             CommunicateWithCrcConfirmation(FrameBuilder.CreateReadServiceCountersFrame(), ReadTotalTimeoutConstant, MPI506ServiceCountersFrameLen);
             // Copies the payload plus 3 header bytes, then starts reading after the header.
-            strExportFileWriter.Write(SerialPort.GetInputBuffer(), 0, MPI506ServiceCountersFrameLen + 3);
+            writer.Write(SerialPort.GetInputBuffer(), 0, MPI506ServiceCountersFrameLen + 3);
             ms.Position = 3;
             // The order of entries sets the byte layout: each value is read in turn with the width
             // of its type code.

@@ -390,10 +390,10 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPIMP1
       // Calibration dates are sent as a day count since 1 January 2000. Dates before that are
       // clamped to 0. The fractional part is dropped by the ushort cast. For example, 1 January
       // 2001 is sent as 366.
-      var set20000101 = new DateTime(2000, 1, 1);
-      var sec = (lastCalibrationTime - set20000101).TotalDays;
-      sec = sec < 0 ? 0 : sec;
-      CommunicateWithCrcConfirmation(FrameBuilder.CreateSetLastCalibrationTimeFrame((ushort)sec), FrameSimpleReceiveLength);
+      var baseDate = new DateTime(2000, 1, 1);
+      var days = (lastCalibrationTime - baseDate).TotalDays;
+      days = days < 0 ? 0 : days;
+      CommunicateWithCrcConfirmation(FrameBuilder.CreateSetLastCalibrationTimeFrame((ushort)days), FrameSimpleReceiveLength);
       CheckConfirmation();
     }
 

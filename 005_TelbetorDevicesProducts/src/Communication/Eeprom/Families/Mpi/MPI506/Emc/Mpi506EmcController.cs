@@ -71,7 +71,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506.Emc
 
             // For the ZLoop L-PE RCD function, the additional values are not read from the meter,
             // and a default result is used in their place.
-            var emcers = actualStatus.Measure.MeasureType == MeasureType.ZLoop && actualStatus.Measure.Is(MeasureFlagsType.ZloopLPeRcd)
+            var additionalResults = actualStatus.Measure.MeasureType == MeasureType.ZLoop && actualStatus.Measure.Is(MeasureFlagsType.ZloopLPeRcd)
                                                                                     ? new Mpi506EmcAdditionalResults()
                                                                                     : m_Mpi506Controller.GetEmcAdditionalValues();
 
@@ -86,22 +86,22 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506.Emc
                     m_Mpi506Controller.SetEvent(Event.ClearKeyPowerPressed, new TestParameters());
                 }
 
-                var values = new List<double> { emcers.AcuVoltage };
-                var prefixedUnits = new List<string> { new UnitsPrefixMetric(emcers.AcuVoltage).TextValue(Units.Volt) };
+                var values = new List<double> { additionalResults.AcuVoltage };
+                var prefixedUnits = new List<string> { new UnitsPrefixMetric(additionalResults.AcuVoltage).TextValue(Units.Volt) };
                 var prefixedNames = new List<string> { "AcuVoltage" };
 
                 // Keys are appended in the same order as the names list below. Both lists must be
                 // kept aligned by index.
                 var keysStates = new List<bool>();
                 keysStates.Add(powerKeyPressed);
-                keysStates.Add(emcers.KeysDown);
-                keysStates.Add(emcers.KeysEnter);
-                keysStates.Add(emcers.KeysEsc);
-                keysStates.Add(emcers.KeysLeft);
-                keysStates.Add(emcers.KeysRight);
-                keysStates.Add(emcers.KeysSetSel);
-                keysStates.Add(emcers.KeysStart);
-                keysStates.Add(emcers.KeysUp);
+                keysStates.Add(additionalResults.KeysDown);
+                keysStates.Add(additionalResults.KeysEnter);
+                keysStates.Add(additionalResults.KeysEsc);
+                keysStates.Add(additionalResults.KeysLeft);
+                keysStates.Add(additionalResults.KeysRight);
+                keysStates.Add(additionalResults.KeysSetSel);
+                keysStates.Add(additionalResults.KeysStart);
+                keysStates.Add(additionalResults.KeysUp);
 
                 var keysNames = new List<string>();
                 keysNames.Add("Power key");

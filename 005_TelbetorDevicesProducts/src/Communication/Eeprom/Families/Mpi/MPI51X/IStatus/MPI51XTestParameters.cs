@@ -20,7 +20,7 @@ public static class MPI51XTestParameters
     /// several patterns yields one clone per pattern.
     /// </summary>
     public static List<TestParameters> MeasureList(List<TestParameters> testParameters) {
-        List<TestParameters> s = new ();
+        List<TestParameters> variants = new ();
 
         // Patterns are the outer loop, so the result is ordered by pattern order first and input
         // order second. Swapping the loops would regroup variants by input test.
@@ -47,12 +47,12 @@ public static class MPI51XTestParameters
                         tpClone.ParameterMin = pattern.ParameterSetlledMin;
                         tpClone.ParameterMax = pattern.ParameterSetlledMax;
                     }
-                    s.Add(tpClone);
+                    variants.Add(tpClone);
                 }
             }
         }
 
-        return s;
+        return variants;
     }
 
     /// <summary>

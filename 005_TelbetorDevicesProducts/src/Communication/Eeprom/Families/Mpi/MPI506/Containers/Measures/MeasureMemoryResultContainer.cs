@@ -32,14 +32,14 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.Mpi.MPI506.Con
 
             writer.Write(memoryArray);
             memory.Position = 0;
-            var frameSize = reader.ReadUInt16();
+            var measureCount = reader.ReadUInt16();
 
             // The leading UInt16 is the measure count. Anything above 26 is treated as invalid,
             // and the container stays empty.
-            if (frameSize > TestCountMax)
+            if (measureCount > TestCountMax)
                 return;
 
-            for (int i = 0; i < frameSize; i++)
+            for (int i = 0; i < measureCount; i++)
             {
                 // The type is only peeked, and the position is rewound, so the measure frame that
                 // follows still starts with its type.
