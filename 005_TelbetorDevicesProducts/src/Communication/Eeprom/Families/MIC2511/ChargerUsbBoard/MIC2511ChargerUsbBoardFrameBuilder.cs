@@ -34,11 +34,11 @@ public class MIC2511ChargerUsbBoardFrameBuilder : ElvaLixFrameBuilder
     /// </summary>
     internal byte[] CreateFetchingNvmDataFromStUsbModule()
     {
-        var situationIdByteArray = new[]
+        var commandBytes = new[]
         {
             (byte)'U'
         };
-        return ResultFrameCreator(situationIdByteArray);
+        return ResultFrameCreator(commandBytes);
     }
 
     /// <summary>
@@ -46,74 +46,74 @@ public class MIC2511ChargerUsbBoardFrameBuilder : ElvaLixFrameBuilder
     /// </summary>
     internal byte[] CreateAccPwrLineControl(byte bState)
     {
-        var situationIdByteArray = new[]
+        var commandBytes = new[]
         {
             (byte)'A', bState,
         };
-        return ResultFrameCreator(situationIdByteArray);
+        return ResultFrameCreator(commandBytes);
     }
 
     internal byte[] CreateAutoisoGetFirmwareVersion()
     {
-        var situationIdByteArray = new[]
+        var commandBytes = new[]
         {
             (byte)'v'
         };
-        return ResultFrameCreator(situationIdByteArray);
+        return ResultFrameCreator(commandBytes);
     }
 
     internal byte[] CreateAutoisoRemoteTrigger()
     {
-        var situationIdByteArray = new[]
+        var commandBytes = new[]
         {
             (byte)'t'
         };
-        return ResultFrameCreator(situationIdByteArray);
+        return ResultFrameCreator(commandBytes);
     }
 
     internal byte[] CreateCuBoardRemoteTrigger()
     {
-        var situationIdByteArray = new[]
+        var commandBytes = new[]
         {
             (byte)'T'
         };
-        return ResultFrameCreator(situationIdByteArray);
+        return ResultFrameCreator(commandBytes);
     }
 
     internal byte[] CreateAccPwrLinesStatus()
     {
-        var situationIdByteArray = new[]
+        var commandBytes = new[]
         {
             (byte)'a'
         };
-        return ResultFrameCreator(situationIdByteArray);
+        return ResultFrameCreator(commandBytes);
     }
 
     internal byte[] CreateFetchingOthrDataFromStUsbModule()
     {
-        var situationIdByteArray = new[]
+        var commandBytes = new[]
         {
             (byte)'W'
         };
-        return ResultFrameCreator(situationIdByteArray);
+        return ResultFrameCreator(commandBytes);
     }
 
     internal byte[] CreateStUsbPowerStatus()
     {
-        var situationIdByteArray = new[]
+        var commandBytes = new[]
         {
             (byte)'P'
         };
-        return ResultFrameCreator(situationIdByteArray);
+        return ResultFrameCreator(commandBytes);
     }
 
     internal byte[] CreateFetchingParametersFromChargeController()
     {
-        var situationIdByteArray = new[]
+        var commandBytes = new[]
         {
             (byte)'C'
         };
-        return ResultFrameCreator(situationIdByteArray);
+        return ResultFrameCreator(commandBytes);
     }
 
     /// <summary>
@@ -122,10 +122,10 @@ public class MIC2511ChargerUsbBoardFrameBuilder : ElvaLixFrameBuilder
     /// </summary>
     internal byte[] CreateFetchingParametersFromSmartBattery(byte smbusAddress)
     {
-        var situationIdByteArray = new[]
+        var commandBytes = new[]
         {
             (byte)'B', smbusAddress,
         };
-        return ResultFrameCreator(situationIdByteArray);
+        return ResultFrameCreator(commandBytes);
     }
 }
