@@ -16,8 +16,7 @@ namespace Telbetor.Diagnostics
         public static Process FindRunningInstance(Assembly assembly)
         {
             Process current = Process.GetCurrentProcess();
-            var result = Process.GetProcessesByName(current.ProcessName);
-            foreach (Process process in result)
+            foreach (Process process in Process.GetProcessesByName(current.ProcessName))
             {
                 if (process.Id != current.Id)
                 {

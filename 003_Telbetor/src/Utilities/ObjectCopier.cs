@@ -27,8 +27,7 @@ public static class ObjectCopier
         {
             formatter.Serialize(stream, source);
             stream.Seek(0, SeekOrigin.Begin);
-            var copy = (TCopiedObject)formatter.Deserialize(stream);
-            return copy;
+            return (TCopiedObject)formatter.Deserialize(stream);
         }
     }
 }

@@ -124,8 +124,7 @@ namespace Telbetor.Hal.GrpcSerialPort
         {
             get
             {
-                Collection<byte> collection = new Collection<byte>(this.m_InputBuffer);
-                return collection;
+                return new Collection<byte>(this.m_InputBuffer);
             }
         }
 
@@ -522,9 +521,7 @@ namespace Telbetor.Hal.GrpcSerialPort
 
                 var client = new SerialPortService.SerialPortServiceClient(channel);
 
-                var res = client.ListAvailableSerialPorts(new Empty { ClientId = 0 }).Ports.ToArray();
-
-                return res;
+                return client.ListAvailableSerialPorts(new Empty { ClientId = 0 }).Ports.ToArray();
             }
             catch (Exception e)
             {

@@ -271,8 +271,7 @@ public sealed class SerialPort : IDisposable
     /// </returns>
     public bool ImportPortProperties()
     {
-        var serialPort = CheckOpen();
-        return serialPort.ImportPortProperties();
+        return CheckOpen().ImportPortProperties();
     }
 
     /// <summary>
@@ -283,8 +282,7 @@ public sealed class SerialPort : IDisposable
     /// </returns>
     public bool SetPortProperties()
     {
-        var serialPort = CheckOpen();
-        return serialPort.SetPortProperties();
+        return CheckOpen().SetPortProperties();
     }
 
     /// <summary>
@@ -307,8 +305,7 @@ public sealed class SerialPort : IDisposable
     /// </returns>
     public bool Purge(bool clearTX, bool clearRX, bool abortTX, bool abortRX)
     {
-        var serialPort = CheckOpen();
-        return serialPort.Purge(clearTX, clearRX, abortTX, abortRX);
+        return CheckOpen().Purge(clearTX, clearRX, abortTX, abortRX);
     }
 
     /// <summary>
@@ -327,8 +324,7 @@ public sealed class SerialPort : IDisposable
     /// </returns>
     public bool Flush()
     {
-        var serialPort = CheckOpen();
-        return serialPort.Flush();
+        return CheckOpen().Flush();
     }
 
     /// <summary>
