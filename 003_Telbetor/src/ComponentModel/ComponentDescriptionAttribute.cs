@@ -53,7 +53,7 @@ namespace Telbetor.ComponentModel
                     if (compDescrAttr != null)
                     {
                         found = true;
-                        identifier = (compDescrAttr).Identifier;
+                        identifier = compDescrAttr.Identifier;
                     }
                 }
                 if (!found)
@@ -72,7 +72,7 @@ namespace Telbetor.ComponentModel
         {
             string componentName = String.Empty;
             Stopwatch sw = Stopwatch.StartNew();
-            if ((object)type is Type)
+            if (type is Type)
             {
                 string[] resourceNames = type.Module.Assembly.GetManifestResourceNames();
 

@@ -16,7 +16,7 @@ public static class Conversion
         var bytes = new byte[4];
         // BinaryWriter writes little-endian, so bytes[3] holds the sign and the high exponent
         // bits.
-        var value2 = new BinaryWriter((Stream)new MemoryStream(bytes));
+        var value2 = new BinaryWriter(new MemoryStream(bytes));
         value2.Write(value);
         value2.Close();
         // A byte sum of 1020 means all four bytes are 0xFF, and that pattern is passed through
@@ -76,7 +76,7 @@ public static class Conversion
         numArray2[3] = (byte)((num2 >> 1) & 127);
         if ((numArray3[2] & 128) > 0)
             numArray2[3] |= 128;
-        var input = new BinaryReader((Stream)new MemoryStream(numArray2));
+        var input = new BinaryReader(new MemoryStream(numArray2));
         var single = input.ReadSingle();
         input.Close();
         return single;
@@ -191,7 +191,7 @@ public static class Conversion
                 Array.Reverse(value, 0, 8 * counter);
             var result = new double[counter];
             var output = new MemoryStream();
-            var output_ = new BinaryWriter((Stream)output);
+            var output_ = new BinaryWriter(output);
             var _output = new BinaryReader(output);
             output_.Write(value, 0, 8 * counter);
             output.Position = 0L;
