@@ -106,7 +106,7 @@ namespace Telbetor.Hal.GrpcSerialPort
             {
                 try
                 {
-                    var _cts = new CancellationTokenSource(2000);
+                    var _cts = new CancellationTokenSource(_defaultTimeout);
                     CancellationToken ct = _cts.Token;
 
                     var result = _client.IsOpen(new Empty { ClientId = _clientID }, cancellationToken: ct);
@@ -336,7 +336,7 @@ namespace Telbetor.Hal.GrpcSerialPort
             var elapsed = stoper.ElapsedMilliseconds;
             var currentlyReadBytes = 0;
 
-            while (currentlyReadBytes < numberOfBytesToRead && (stoper.ElapsedMilliseconds - elapsed) < Timeouts.ReadTotalTimeoutConstant + Timeouts.ReadTotalTimeoutMultiplier + 2000)
+            while (currentlyReadBytes < numberOfBytesToRead && (stoper.ElapsedMilliseconds - elapsed) < Timeouts.ReadTotalTimeoutConstant + Timeouts.ReadTotalTimeoutMultiplier + _defaultTimeout)
             {
                 try
                 {
@@ -378,7 +378,7 @@ namespace Telbetor.Hal.GrpcSerialPort
             var done = false;
             var stoper = Stopwatch.StartNew();
 
-            while (!done && inputBufferStartIndex + currentlyReadBytes < m_InputBuffer.Length && stoper.ElapsedMilliseconds < Timeouts.ReadTotalTimeoutConstant + Timeouts.ReadTotalTimeoutMultiplier + 2000)
+            while (!done && inputBufferStartIndex + currentlyReadBytes < m_InputBuffer.Length && stoper.ElapsedMilliseconds < Timeouts.ReadTotalTimeoutConstant + Timeouts.ReadTotalTimeoutMultiplier + _defaultTimeout)
             {
                 try
                 {
