@@ -172,9 +172,9 @@ namespace Telbetor.Hal.GrpcSerialPort
         /// Copies at most the output buffer length; extra input bytes are dropped and the rest of
         /// the buffer keeps its old content.
         /// </summary>
-        public void SetOutputBuffer(byte[] inputBufferContent)
+        public void SetOutputBuffer(byte[] outputBuffer)
         {
-            Array.Copy(inputBufferContent, 0, m_OutputBuffer, 0, Math.Min(inputBufferContent.Length, m_OutputBuffer.Length));
+            Array.Copy(outputBuffer, 0, m_OutputBuffer, 0, Math.Min(outputBuffer.Length, m_OutputBuffer.Length));
         }
         public bool Open()
         {
