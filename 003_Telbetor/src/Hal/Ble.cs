@@ -15,7 +15,7 @@ namespace Telbetor.Hal
     {
         public Task<IBleDevice> DeviceFromBluetoothAddressAsync(MacAddress address)
         {
-            return device.DeviceFromBluetoothAddressAsync(address);
+            return windowsBle.DeviceFromBluetoothAddressAsync(address);
         }
 
         /// <summary>
@@ -24,27 +24,27 @@ namespace Telbetor.Hal
         /// </summary>
         public Task<MacAddress> FindDeviceAddresAsync(CancellationToken token, string AliasName, short InRangeThresholdInDBm)
         {
-            return device.FindDeviceAddresAsync(token, AliasName, InRangeThresholdInDBm);
+            return windowsBle.FindDeviceAddresAsync(token, AliasName, InRangeThresholdInDBm);
         }
 
         public Task SetDiscoveringAsync(bool discoverable)
         {
-            return device.SetDiscoveringAsync(discoverable);
+            return windowsBle.SetDiscoveringAsync(discoverable);
         }
 
         public Task SetPoweredAsync(bool power)
         {
-            return device.SetPoweredAsync(power);
+            return windowsBle.SetPoweredAsync(power);
         }
 
         public Task<bool> GetDiscoveringAsync()
         {
-            return device.GetDiscoveringAsync();
+            return windowsBle.GetDiscoveringAsync();
         }
 
         public Task<bool> GetPoweredAsync()
         {
-            return device.GetPoweredAsync();
+            return windowsBle.GetPoweredAsync();
         }
 
         /// <summary>
@@ -52,17 +52,17 @@ namespace Telbetor.Hal
         /// </summary>
         public Task<Action> SubscribeToCharacteristicsAsync(object service, string uuid, Action<byte[]> userHandler, CancellationToken token)
         {
-            return device.SubscribeToCharacteristicsAsync(service, uuid, userHandler, token);
+            return windowsBle.SubscribeToCharacteristicsAsync(service, uuid, userHandler, token);
         }
 
         public Task WriteToCharacteristicsAsync(object service, byte[] command, string uuid, CancellationToken token)
         {
-            return device.WriteToCharacteristicsAsync(service, command, uuid, token);
+            return windowsBle.WriteToCharacteristicsAsync(service, command, uuid, token);
         }
 
         /// <summary>
         /// Created per instance, so each Ble object has its own WindowsBle.
         /// </summary>
-        WindowsBle device = new WindowsBle();
+        WindowsBle windowsBle = new WindowsBle();
     }
 }
