@@ -12,7 +12,7 @@ namespace Telbetor.Utilities;
 /// </summary>
 public class UnitsPrefixMetric
 {
-    private const double Integer = 1000d;
+    private const double PrefixStep = 1000d;
 
     #region default constructor
 
@@ -22,7 +22,7 @@ public class UnitsPrefixMetric
         Value = value;
         // Zero, NaN and magnitudes between 0.2 and 1000 keep no prefix, so 0.5 shows as 0.5 and
         // not as 500 milli.
-        if (value == 0d || (Math.Abs(value) > 0.2 && Math.Abs(value) < Integer) || double.IsNaN(value))
+        if (value == 0d || (Math.Abs(value) > 0.2 && Math.Abs(value) < PrefixStep) || double.IsNaN(value))
         {
             Multiplier = 1;
             Prefix = string.Empty;
@@ -53,7 +53,7 @@ public class UnitsPrefixMetric
 
             // Walks up from pico to the first prefix whose scaled magnitude is below 1000, and
             // stops at tera. Example: 0.0047 stops at milli, giving 4.7.
-            while (Math.Abs(value) / multiplier[0] >= Integer && preifx.Count > 1)
+            while (Math.Abs(value) / multiplier[0] >= PrefixStep && preifx.Count > 1)
             {
                 preifx.RemoveAt(0);
                 multiplier.RemoveAt(0);
