@@ -16,9 +16,9 @@ public static class Conversion
         var bytes = new byte[4];
         // BinaryWriter writes little-endian, so bytes[3] holds the sign and the high exponent
         // bits.
-        var value2 = new BinaryWriter(new MemoryStream(bytes));
-        value2.Write(value);
-        value2.Close();
+        var writer = new BinaryWriter(new MemoryStream(bytes));
+        writer.Write(value);
+        writer.Close();
         // A byte sum of 1020 means all four bytes are 0xFF, and that pattern is passed through
         // unchanged.
         if (bytes[0] + bytes[1] + bytes[2] + bytes[3] == 1020)
@@ -56,27 +56,27 @@ public static class Conversion
     /// </summary>
     public static float MspSingleToPCSingle(byte[] value)
     {
-        var numArray1 = new byte[2];
-        var numArray2 = new byte[4];
-        var numArray3 = new byte[4];
+        var word = new byte[2];
+        var ieeeBytes = new byte[4];
+        var mspBytes = new byte[4];
         // Only the first four bytes are read, and a shorter array throws.
-        Array.Copy(value, numArray3, 4);
-        Array.Copy(numArray3, 0, numArray1, 0, 2);
-        Array.Copy(numArray3, 2, numArray3, 0, 2);
-        Array.Copy(numArray1, 0, numArray3, 2, 2);
-        numArray2[0] = numArray3[0];
-        numArray2[1] = numArray3[1];
+        Array.Copy(value, mspBytes, 4);
+        Array.Copy(mspBytes, 0, word, 0, 2);
+        Array.Copy(mspBytes, 2, mspBytes, 0, 2);
+        Array.Copy(word, 0, mspBytes, 2, 2);
+        ieeeBytes[0] = mspBytes[0];
+        ieeeBytes[1] = mspBytes[1];
         // The sbyte cast keeps exponent byte 0 at 0, so zero stays zero after the decrement check.
-        sbyte num2 = (sbyte)numArray3[3];
-        if (num2 != 0)
-            --num2;
-        numArray2[2] = (byte)(numArray3[2] & 127);
-        if ((num2 & 1) > 0)
-            numArray2[2] |= 128;
-        numArray2[3] = (byte)((num2 >> 1) & 127);
-        if ((numArray3[2] & 128) > 0)
-            numArray2[3] |= 128;
-        var input = new BinaryReader(new MemoryStream(numArray2));
+        sbyte exponent = (sbyte)mspBytes[3];
+        if (exponent != 0)
+            --exponent;
+        ieeeBytes[2] = (byte)(mspBytes[2] & 127);
+        if ((exponent & 1) > 0)
+            ieeeBytes[2] |= 128;
+        ieeeBytes[3] = (byte)((exponent >> 1) & 127);
+        if ((mspBytes[2] & 128) > 0)
+            ieeeBytes[3] |= 128;
+        var input = new BinaryReader(new MemoryStream(ieeeBytes));
         var single = input.ReadSingle();
         input.Close();
         return single;
@@ -89,18 +89,18 @@ public static class Conversion
     public static byte[] SingleToByteMspFloat(float value)
     {
         var numArray = new byte[4];
-        var input = new BinaryWriter(new MemoryStream(numArray));
-        input.Write(value);
-        input.Close();
+        var writer = new BinaryWriter(new MemoryStream(numArray));
+        writer.Write(value);
+        writer.Close();
         // If any byte is 0xFF, the raw IEEE bytes are returned unchanged.
         if (numArray[0] != byte.MaxValue && numArray[1] != byte.MaxValue && numArray[2] != byte.MaxValue &&
             numArray[3] != byte.MaxValue)
         {
-            byte num = numArray[3];
+            byte topByte = numArray[3];
             // Top byte: the exponent shifted left by one with the low exponent bit from
             // numArray[2], plus one unless the top byte was 0.
             numArray[3] = (byte)(((numArray[3] << 1) | (numArray[2] >> 7)) + (numArray[3] == 0 ? 0 : 1));
-            numArray[2] = (byte)((numArray[2] & 127) | (num & 128));
+            numArray[2] = (byte)((numArray[2] & 127) | (topByte & 128));
         }
 
         return numArray;
@@ -190,12 +190,12 @@ public static class Conversion
             if (representation == MemoryValueRepresentation.MsbToLsb)
                 Array.Reverse(value, 0, 8 * counter);
             var result = new double[counter];
-            var output = new MemoryStream();
-            var output_ = new BinaryWriter(output);
-            var _output = new BinaryReader(output);
-            output_.Write(value, 0, 8 * counter);
-            output.Position = 0L;
-            for (var index = 0; index < counter; ++index) result[index] = _output.ReadDouble();
+            var stream = new MemoryStream();
+            var writer = new BinaryWriter(stream);
+            var reader = new BinaryReader(stream);
+            writer.Write(value, 0, 8 * counter);
+            stream.Position = 0L;
+            for (var index = 0; index < counter; ++index) result[index] = reader.ReadDouble();
             return result;
         }
 
@@ -269,9 +269,9 @@ public static class Conversion
     public static byte[] FloatToBytes(float value, MemoryValueRepresentation representation)
     {
         var numArray = new byte[4];
-        var input = new BinaryWriter(new MemoryStream(numArray));
-        input.Write(value);
-        input.Close();
+        var writer = new BinaryWriter(new MemoryStream(numArray));
+        writer.Write(value);
+        writer.Close();
         if (representation == MemoryValueRepresentation.MsbToLsb)
             Array.Reverse(numArray, 0, 4);
         return numArray;
@@ -280,9 +280,9 @@ public static class Conversion
     public static byte[] UIntToBytes(uint value, MemoryValueRepresentation representation)
     {
         var numArray = new byte[4];
-        var input = new BinaryWriter(new MemoryStream(numArray));
-        input.Write(value);
-        input.Close();
+        var writer = new BinaryWriter(new MemoryStream(numArray));
+        writer.Write(value);
+        writer.Close();
         if (representation == MemoryValueRepresentation.MsbToLsb)
             Array.Reverse(numArray, 0, 4);
         return numArray;
@@ -291,9 +291,9 @@ public static class Conversion
     public static byte[] IntToBytes(int value, MemoryValueRepresentation representation)
     {
         var numArray = new byte[4];
-        var input = new BinaryWriter(new MemoryStream(numArray));
-        input.Write(value);
-        input.Close();
+        var writer = new BinaryWriter(new MemoryStream(numArray));
+        writer.Write(value);
+        writer.Close();
         if (representation == MemoryValueRepresentation.MsbToLsb)
             Array.Reverse(numArray, 0, 4);
         return numArray;
@@ -302,9 +302,9 @@ public static class Conversion
     public static byte[] UShortToBytes(ushort value, MemoryValueRepresentation representation)
     {
         var numArray = new byte[2];
-        var input = new BinaryWriter(new MemoryStream(numArray));
-        input.Write(value);
-        input.Close();
+        var writer = new BinaryWriter(new MemoryStream(numArray));
+        writer.Write(value);
+        writer.Close();
         if (representation == MemoryValueRepresentation.MsbToLsb)
             Array.Reverse(numArray, 0, 2);
         return numArray;
@@ -313,9 +313,9 @@ public static class Conversion
     public static byte[] DoubleToBytes(double value, MemoryValueRepresentation representation)
     {
         var numArray = new byte[8];
-        var input = new BinaryWriter(new MemoryStream(numArray));
-        input.Write(value);
-        input.Close();
+        var writer = new BinaryWriter(new MemoryStream(numArray));
+        writer.Write(value);
+        writer.Close();
         if (representation == MemoryValueRepresentation.MsbToLsb)
             Array.Reverse(numArray, 0, 8);
         return numArray;
@@ -324,9 +324,9 @@ public static class Conversion
     public static byte[] ShortToBytes(short value, MemoryValueRepresentation representation)
     {
         var numArray = new byte[2];
-        var input = new BinaryWriter(new MemoryStream(numArray));
-        input.Write(value);
-        input.Close();
+        var writer = new BinaryWriter(new MemoryStream(numArray));
+        writer.Write(value);
+        writer.Close();
         if (representation == MemoryValueRepresentation.MsbToLsb)
             Array.Reverse(numArray, 0, 2);
         return numArray;
