@@ -121,8 +121,8 @@ public static class StandardCrcHelper
         {
             // The stored CRC is read low byte first, just after the checked range, matching the
             // array AppendCrc overloads.
-            var rsv = (ushort)((data[offset + dataLength + 1] * 256) + data[offset + dataLength]);
-            return ComputeCrc(data, offset, dataLength) == rsv;
+            var storedCrc = (ushort)((data[offset + dataLength + 1] * 256) + data[offset + dataLength]);
+            return ComputeCrc(data, offset, dataLength) == storedCrc;
         }
 
         return false;

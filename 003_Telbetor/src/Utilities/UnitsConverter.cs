@@ -276,11 +276,11 @@ public static class UnitsConverter
         parameterValue *= convert;
         // Rounding is done in decimal so that a midpoint such as 1.005 rounds away from zero as
         // written, not as its binary approximation.
-        decimal test = (decimal)parameterValue;
-        test = Math.Round(test, decimalCount, MidpointRounding.AwayFromZero);
+        decimal roundedValue = (decimal)parameterValue;
+        roundedValue = Math.Round(roundedValue, decimalCount, MidpointRounding.AwayFromZero);
         // The number is formatted with the current culture, and no space is put between the number
         // and the prefix.
-        string theString = test.ToString("F" + decimalCount);
+        string theString = roundedValue.ToString("F" + decimalCount);
         unitPrefixString = ConvertUnitPrefixToString(prefix) + unit;
         return theString + unitPrefixString;
     }

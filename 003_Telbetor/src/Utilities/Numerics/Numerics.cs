@@ -61,9 +61,9 @@ public static class Numerics
         var xmean = sumOfX / count;
 
         // This is Pearson's r and not yet r squared; its sign is lost on the next line.
-        var Rsq = RNumerator / Math.Sqrt(RDenom);
+        var R = RNumerator / Math.Sqrt(RDenom);
 
-        var RSquared = Rsq * Rsq;
+        var RSquared = R * R;
         var YIntercept = ymean - (sCo / ssX) * xmean;
         var Slope = sCo / ssX;
         // The sample standard deviation of y, with n-1 in the denominator, not the residual error

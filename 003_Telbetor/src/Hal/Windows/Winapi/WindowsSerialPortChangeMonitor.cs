@@ -56,17 +56,17 @@ namespace Telbetor.Hal.Windows.Winapi
             // caller's thread.
             var instance = (ManagementBaseObject)e.NewEvent.GetPropertyValue("TargetInstance");
             var name = instance.GetPropertyValue("Name").ToString();
-            var serialno = instance.GetPropertyValue("DeviceID").ToString();
+            var deviceId = instance.GetPropertyValue("DeviceID").ToString();
             // The payload is the port name and device ID joined by a single space.
-            deviceAdded?.Invoke(sender, name + " " + serialno);
+            deviceAdded?.Invoke(sender, name + " " + deviceId);
         }
 
         private void HandleRemoval(object sender, EventArrivedEventArgs e)
         {
             var instance = (ManagementBaseObject)e.NewEvent.GetPropertyValue("TargetInstance");
             var name = instance.GetPropertyValue("Name").ToString();
-            var serialno = instance.GetPropertyValue("DeviceID").ToString();
-            deviceRemoved?.Invoke(sender, name + " " + serialno);
+            var deviceId = instance.GetPropertyValue("DeviceID").ToString();
+            deviceRemoved?.Invoke(sender, name + " " + deviceId);
         }
 
         /// <summary>
