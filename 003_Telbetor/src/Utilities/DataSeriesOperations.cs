@@ -66,7 +66,7 @@ public static class DataSeriesOperations
                  i++)
             {
                 // get next subset of stableSamplesMinimumCount samples
-                measurementSubSeries = measurementSeries.GetRange((int)i, (int)stableSamplesMinimumCount).ToArray();
+                measurementSubSeries = measurementSeries.GetRange(i, (int)stableSamplesMinimumCount).ToArray();
                 // in case of negative samples get absolute values (for ex. Voc voltage measured in reversed polarity)
                 if (measurementSubSeries[0] < 0)
                     measurementSubSeries = measurementSubSeries.Select(x => -x).ToArray();
