@@ -14,7 +14,7 @@ public class AdjustmentSetIoOff : EventContainer
   /// idState goes straight into the event value slot as a byte, with no range check here.
   /// </summary>
   public AdjustmentSetIoOff(byte idState)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.AdjustmentSetIoOff, (object) idState), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.AdjustmentSetIoOff, idState), null, null)
   {
   }
 }

@@ -14,7 +14,7 @@ public class AdjustmentSetIoOn : EventContainer
   /// idState is passed unchanged as the event value, with no range check here.
   /// </summary>
   public AdjustmentSetIoOn(byte idState)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.AdjustmentSetIoOn, (object) idState), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.AdjustmentSetIoOn, idState), null, null)
   {
   }
 }

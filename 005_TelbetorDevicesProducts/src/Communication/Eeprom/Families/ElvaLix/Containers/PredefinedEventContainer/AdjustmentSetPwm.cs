@@ -15,9 +15,9 @@ public class AdjustmentSetPwm : EventContainer
   /// here.
   /// </summary>
   public AdjustmentSetPwm(float pwmValue)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.AdjustmentSetPwm, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, new List<Tuple<IdValueEventParameterEnum, object>>()
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.AdjustmentSetPwm, 0), null, new List<Tuple<IdValueEventParameterEnum, object>>()
     {
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.AdjustmentSetPwmValue, (object) pwmValue)
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.AdjustmentSetPwmValue, pwmValue)
     })
   {
   }

@@ -11,7 +11,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class AdjustmentSetRelayCheck : EventContainer
 {
   public AdjustmentSetRelayCheck(byte idRelay)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.AdjustmentSetRelayCheck, (object) idRelay), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.AdjustmentSetRelayCheck, idRelay), null, null)
   {
   }
 }

@@ -11,7 +11,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class AdjustmentSetRelayOff : EventContainer
 {
   public AdjustmentSetRelayOff(byte idRelay)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.AdjustmentSetRelayOff, (object) idRelay), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.AdjustmentSetRelayOff, idRelay), null, null)
   {
   }
 }

@@ -11,7 +11,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class AdjustmentSetRelayOn : EventContainer
 {
   public AdjustmentSetRelayOn(byte idRelay)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.AdjustmentSetRelayOn, (object) idRelay), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.AdjustmentSetRelayOn, idRelay), null, null)
   {
   }
 }

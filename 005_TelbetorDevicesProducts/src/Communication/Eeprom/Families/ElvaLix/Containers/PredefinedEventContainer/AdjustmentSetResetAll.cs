@@ -11,7 +11,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class AdjustmentSetResetAll : EventContainer
 {
   public AdjustmentSetResetAll()
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.AdjustmentSetResetAll, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.AdjustmentSetResetAll, 0), null, null)
   {
   }
 }

@@ -14,9 +14,9 @@ public class AdjustmentSetTriggerSetup : EventContainer
   /// measureTimeMin is sent under the shared MeasConfTimeMin key, not a key specific to adjustment.
   /// </summary>
   public AdjustmentSetTriggerSetup(byte triggerSetup, float measureTimeMin)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.AdjustmentSetTriggerSetup, (object) triggerSetup), (Tuple<IdValueMeasureTypeEnum, object>) null, new List<Tuple<IdValueEventParameterEnum, object>>()
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.AdjustmentSetTriggerSetup, triggerSetup), null, new List<Tuple<IdValueEventParameterEnum, object>>()
     {
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.MeasConfTimeMin, (object) measureTimeMin)
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.MeasConfTimeMin, measureTimeMin)
     })
   {
   }

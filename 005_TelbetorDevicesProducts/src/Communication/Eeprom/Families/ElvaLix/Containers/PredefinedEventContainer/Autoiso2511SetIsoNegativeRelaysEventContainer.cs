@@ -11,7 +11,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class Autoiso2511SetIsoNegativeRelaysEventContainer : EventContainer
 {
   public Autoiso2511SetIsoNegativeRelaysEventContainer(byte relayStateFlag)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.Autoiso2511SetIsoNegativeRelays, (object) relayStateFlag), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.Autoiso2511SetIsoNegativeRelays, relayStateFlag), null, null)
   {
   }
 }

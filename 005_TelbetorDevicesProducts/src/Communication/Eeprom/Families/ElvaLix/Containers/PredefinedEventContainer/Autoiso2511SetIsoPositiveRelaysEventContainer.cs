@@ -11,7 +11,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class Autoiso2511SetIsoPositiveRelaysEventContainer : EventContainer
 {
   public Autoiso2511SetIsoPositiveRelaysEventContainer(byte relayStateFlag)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.Autoiso2511SetIsoPositiveRelays, (object) relayStateFlag), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.Autoiso2511SetIsoPositiveRelays, relayStateFlag), null, null)
   {
   }
 }

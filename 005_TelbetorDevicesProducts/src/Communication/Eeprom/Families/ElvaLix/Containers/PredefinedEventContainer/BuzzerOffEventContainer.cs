@@ -11,7 +11,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class BuzzerOffEventContainer : EventContainer
 {
   public BuzzerOffEventContainer()
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.BuzzerOff, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.BuzzerOff, 0), null, null)
   {
   }
 }

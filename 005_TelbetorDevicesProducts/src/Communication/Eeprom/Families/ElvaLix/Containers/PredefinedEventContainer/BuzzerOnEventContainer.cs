@@ -15,7 +15,7 @@ public class BuzzerOnEventContainer : EventContainer
   /// Every enum member used here needs an entry there.
   /// </summary>
   public BuzzerOnEventContainer(IdBuzzerSoundEventEnum sound)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.BuzzerOn, (object) (byte) IdBuzzerSoundEventDecoder.KeyValuePairs[sound]), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.BuzzerOn, (byte) IdBuzzerSoundEventDecoder.KeyValuePairs[sound]), null, null)
   {
   }
 }

@@ -15,10 +15,10 @@ public class ConnectDevicesEventContainer : EventContainer
   /// given, with no null or format check.
   /// </summary>
   public ConnectDevicesEventContainer(string transmitter, string reciever)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ConnectDevices, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, new List<Tuple<IdValueEventParameterEnum, object>>()
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ConnectDevices, 0), null, new List<Tuple<IdValueEventParameterEnum, object>>()
     {
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceTransmitter, (object) transmitter),
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceReciever, (object) reciever)
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceTransmitter, transmitter),
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceReciever, reciever)
     })
   {
   }

@@ -10,7 +10,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class CrossSetRelaysContainer : EventContainer
 {
   public CrossSetRelaysContainer(byte socketOptions)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.CrossSetRelays, (object) socketOptions), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.CrossSetRelays, socketOptions), null, null)
   {
   }
 }

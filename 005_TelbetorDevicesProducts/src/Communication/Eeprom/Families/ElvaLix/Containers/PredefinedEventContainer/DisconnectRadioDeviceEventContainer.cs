@@ -15,10 +15,10 @@ public class DisconnectRadioDeviceEventContainer : EventContainer
   /// connect or pair request with the same arguments.
   /// </summary>
   public DisconnectRadioDeviceEventContainer(string transmitter, string reciever)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.DisconnectRadioDevice, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, new List<Tuple<IdValueEventParameterEnum, object>>()
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.DisconnectRadioDevice, 0), null, new List<Tuple<IdValueEventParameterEnum, object>>()
     {
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceTransmitter, (object) transmitter),
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceReciever, (object) reciever)
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceTransmitter, transmitter),
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceReciever, reciever)
     })
   {
   }

@@ -11,7 +11,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class EvseCollectCpChartDataContainer : EventContainer
 {
   public EvseCollectCpChartDataContainer()
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.EvseCollectCpChart, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.EvseCollectCpChart, 0), null, null)
   {
   }
 }

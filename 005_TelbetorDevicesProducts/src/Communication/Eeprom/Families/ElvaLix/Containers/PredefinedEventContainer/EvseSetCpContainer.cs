@@ -10,7 +10,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class EvseSetCpContainer : EventContainer
 {
   public EvseSetCpContainer(byte cpOptions)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.EvseSetCp, (object) cpOptions), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.EvseSetCp, cpOptions), null, null)
   {
   }
 }

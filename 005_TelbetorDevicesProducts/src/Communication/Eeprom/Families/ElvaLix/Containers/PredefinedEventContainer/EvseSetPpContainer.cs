@@ -10,7 +10,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class EvseSetPpContainer : EventContainer
 {
   public EvseSetPpContainer(byte ppOptions)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.EvseSetPp, (object) ppOptions), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.EvseSetPp, ppOptions), null, null)
   {
   }
 }

@@ -10,7 +10,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class FinalEventContainer : EventContainer
 {
   public FinalEventContainer()
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.Final, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.Final, 0), null, null)
   {
   }
 }

@@ -11,7 +11,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class FinishPremeasureEventContainer : EventContainer
 {
   public FinishPremeasureEventContainer()
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.IsoFinishPremeasure, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.IsoFinishPremeasure, 0), null, null)
   {
   }
 }

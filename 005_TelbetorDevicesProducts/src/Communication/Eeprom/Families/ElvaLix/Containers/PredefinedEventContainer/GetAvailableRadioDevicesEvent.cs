@@ -15,9 +15,9 @@ public class GetAvailableRadioDevicesEvent : EventContainer
   /// here.
   /// </summary>
   public GetAvailableRadioDevicesEvent(string transmitter)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.GetAvailableRadioDevices, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, new List<Tuple<IdValueEventParameterEnum, object>>()
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.GetAvailableRadioDevices, 0), null, new List<Tuple<IdValueEventParameterEnum, object>>()
     {
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceTransmitter, (object) transmitter)
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceTransmitter, transmitter)
     })
   {
   }

@@ -14,9 +14,9 @@ public class GetIdEventContainer : EventContainer
   /// reciever keeps its spelling to match the parameter key. The value is forwarded unchanged.
   /// </summary>
   public GetIdEventContainer(string reciever)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.GetWirelessDeviceId, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, new List<Tuple<IdValueEventParameterEnum, object>>()
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.GetWirelessDeviceId, 0), null, new List<Tuple<IdValueEventParameterEnum, object>>()
     {
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceReciever, (object) reciever)
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceReciever, reciever)
     })
   {
   }

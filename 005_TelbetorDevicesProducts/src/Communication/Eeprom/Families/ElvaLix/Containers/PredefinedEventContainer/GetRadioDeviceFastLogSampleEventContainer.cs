@@ -15,10 +15,10 @@ public class GetRadioDeviceFastLogSampleEventContainer : EventContainer
   /// placeholder 0.
   /// </summary>
   public GetRadioDeviceFastLogSampleEventContainer(string transmitter, ushort adress)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.RadioDeviceFastLogSample, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, new List<Tuple<IdValueEventParameterEnum, object>>()
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.RadioDeviceFastLogSample, 0), null, new List<Tuple<IdValueEventParameterEnum, object>>()
     {
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceTransmitter, (object) transmitter),
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.RadioDeviceFastLogAdress, (object) adress)
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceTransmitter, transmitter),
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.RadioDeviceFastLogAdress, adress)
     })
   {
   }

@@ -18,11 +18,11 @@ public class GetSamplesRangeRadioDeviceEventContainer : EventContainer
     string transmitter,
     string startDate,
     string endDate)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.RadioDeviceSampleRange, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, new List<Tuple<IdValueEventParameterEnum, object>>()
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.RadioDeviceSampleRange, 0), null, new List<Tuple<IdValueEventParameterEnum, object>>()
     {
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceTransmitter, (object) transmitter),
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.RadioDeviceSampleRangeDateStart, (object) startDate),
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.RadioDeviceSampleRangeDateEnd, (object) endDate)
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceTransmitter, transmitter),
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.RadioDeviceSampleRangeDateStart, startDate),
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.RadioDeviceSampleRangeDateEnd, endDate)
     })
   {
   }

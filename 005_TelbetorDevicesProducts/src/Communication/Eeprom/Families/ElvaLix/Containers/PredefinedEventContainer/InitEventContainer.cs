@@ -10,7 +10,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class InitEventContainer : EventContainer
 {
   public InitEventContainer()
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.Init, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.Init, 0), null, null)
   {
   }
 }

@@ -15,10 +15,10 @@ public class PairRadioDeviceEventContainer : EventContainer
   /// request as pairing.
   /// </summary>
   public PairRadioDeviceEventContainer(string transmitter, string reciever)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.PairRadioDevice, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, new List<Tuple<IdValueEventParameterEnum, object>>()
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.PairRadioDevice, 0), null, new List<Tuple<IdValueEventParameterEnum, object>>()
     {
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceTransmitter, (object) transmitter),
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceReciever, (object) reciever)
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceTransmitter, transmitter),
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.PairingDeviceReciever, reciever)
     })
   {
   }

@@ -11,7 +11,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class PowerOffEventContainer : EventContainer
 {
   public PowerOffEventContainer()
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.PowerOff, (object) null), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.PowerOff, null), null, null)
   {
   }
 }

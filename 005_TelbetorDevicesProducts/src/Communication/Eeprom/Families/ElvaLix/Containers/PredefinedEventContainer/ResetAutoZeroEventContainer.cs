@@ -11,7 +11,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class ResetAutoZeroEventContainer : EventContainer
 {
   public ResetAutoZeroEventContainer()
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetAutoZero, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetAutoZero, 0), null, null)
   {
   }
 }

@@ -10,7 +10,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class ResetErrorsEventContainer : EventContainer
 {
   public ResetErrorsEventContainer()
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetErrors, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetErrors, 0), null, null)
   {
   }
 }

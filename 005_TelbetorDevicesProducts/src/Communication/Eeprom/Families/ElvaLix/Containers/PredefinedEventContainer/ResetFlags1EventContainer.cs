@@ -10,7 +10,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class ResetFlags1EventContainer : EventContainer
 {
   public ResetFlags1EventContainer()
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetFlags1, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetFlags1, 0), null, null)
   {
   }
 }

@@ -11,7 +11,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class ResetHazardEventContainer : EventContainer
 {
   public ResetHazardEventContainer()
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetIsoHazard, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetIsoHazard, 0), null, null)
   {
   }
 }

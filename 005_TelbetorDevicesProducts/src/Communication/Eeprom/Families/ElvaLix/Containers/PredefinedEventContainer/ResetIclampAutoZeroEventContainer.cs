@@ -11,7 +11,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class ResetIclampAutoZeroEventContainer : EventContainer
 {
   public ResetIclampAutoZeroEventContainer()
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetIclampAutoZero, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetIclampAutoZero, 0), null, null)
   {
   }
 }

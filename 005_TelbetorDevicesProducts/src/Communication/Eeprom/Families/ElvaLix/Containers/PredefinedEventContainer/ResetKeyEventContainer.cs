@@ -10,7 +10,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class ResetKeyEventContainer : EventContainer
 {
   public ResetKeyEventContainer(byte keyId = 0)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetKey, (object) keyId), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetKey, keyId), null, null)
   {
   }
 }

@@ -11,7 +11,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class SaveDefaultCoefficientEventContainer : EventContainer
 {
   public SaveDefaultCoefficientEventContainer()
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetSetCoefficient, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.ResetSetCoefficient, 0), null, null)
   {
   }
 }

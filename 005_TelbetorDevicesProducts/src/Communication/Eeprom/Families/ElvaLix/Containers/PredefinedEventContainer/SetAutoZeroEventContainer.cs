@@ -18,11 +18,11 @@ public class SetAutoZeroEventContainer : EventContainer
     float autoZeroRx,
     float autoZeroRcontMinus,
     float autoZeroRcontPlus)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.SetAutoZero, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, new List<Tuple<IdValueEventParameterEnum, object>>()
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.SetAutoZero, 0), null, new List<Tuple<IdValueEventParameterEnum, object>>()
     {
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.AutoZeroRx, (object) autoZeroRx),
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.AutoZeroRcontMinus, (object) autoZeroRcontMinus),
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.AutoZeroRcontPlus, (object) autoZeroRcontPlus)
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.AutoZeroRx, autoZeroRx),
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.AutoZeroRcontMinus, autoZeroRcontMinus),
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.AutoZeroRcontPlus, autoZeroRcontPlus)
     })
   {
   }

@@ -15,9 +15,9 @@ public class SetComparatorThreshold : EventContainer
   /// one, is forwarded as is.
   /// </summary>
   public SetComparatorThreshold(float thresholdValue)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.SetComparatorThreshold, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, new List<Tuple<IdValueEventParameterEnum, object>>()
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.SetComparatorThreshold, 0), null, new List<Tuple<IdValueEventParameterEnum, object>>()
     {
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.SetComparatorThreshold, (object) thresholdValue)
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.SetComparatorThreshold, thresholdValue)
     })
   {
   }

@@ -11,7 +11,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Contai
 public class SetFanEventContainer : EventContainer
 {
   public SetFanEventContainer(float percent)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.Fan, (object) SetPercent(percent)), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.Fan, SetPercent(percent)), null, null)
   {
   }
 

@@ -14,9 +14,9 @@ public class SetIclampAutoZeroEventContainer : EventContainer
   /// autoZeroIclamp is passed without a range check, under the AutoZeroIclamp key.
   /// </summary>
   public SetIclampAutoZeroEventContainer(float autoZeroIclamp)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.SetIclampAutoZero, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, new List<Tuple<IdValueEventParameterEnum, object>>()
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.SetIclampAutoZero, 0), null, new List<Tuple<IdValueEventParameterEnum, object>>()
     {
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.AutoZeroIclamp, (object) autoZeroIclamp)
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.AutoZeroIclamp, autoZeroIclamp)
     })
   {
   }

@@ -14,7 +14,7 @@ public class SetLedFuseFaultContainer : EventContainer
   /// The flags byte is forwarded unchanged, with no masking, so every bit reaches the device.
   /// </summary>
   public SetLedFuseFaultContainer(byte ledFlags)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.EvseFuseLedsIndication, (object) ledFlags), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.EvseFuseLedsIndication, ledFlags), null, null)
   {
   }
 }

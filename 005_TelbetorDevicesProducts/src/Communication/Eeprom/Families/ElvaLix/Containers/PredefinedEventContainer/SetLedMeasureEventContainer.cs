@@ -25,17 +25,17 @@ public class SetLedMeasureEventContainer : EventContainer
     float ledGreenTimeOn,
     float ledBlueTimeOff,
     float ledBlueTimeOn)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.LedMeasure, (object) 0), (Tuple<IdValueMeasureTypeEnum, object>) null, new List<Tuple<IdValueEventParameterEnum, object>>()
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.LedMeasure, 0), null, new List<Tuple<IdValueEventParameterEnum, object>>()
     {
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedRedRepetition, (object) ledRedRepetition),
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedGreenRepetition, (object) ledGreenRepetition),
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedBlueRepetition, (object) ledBlueRepetition),
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedRedTimeOff, (object) ledRedTimeOff),
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedRedTimeOn, (object) ledRedTimeOn),
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedGreenTimeOff, (object) ledGreenTimeOff),
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedGreenTimeOn, (object) ledGreenTimeOn),
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedBlueTimeOff, (object) ledBlueTimeOff),
-      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedBlueTimeOn, (object) ledBlueTimeOn)
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedRedRepetition, ledRedRepetition),
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedGreenRepetition, ledGreenRepetition),
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedBlueRepetition, ledBlueRepetition),
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedRedTimeOff, ledRedTimeOff),
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedRedTimeOn, ledRedTimeOn),
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedGreenTimeOff, ledGreenTimeOff),
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedGreenTimeOn, ledGreenTimeOn),
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedBlueTimeOff, ledBlueTimeOff),
+      new Tuple<IdValueEventParameterEnum, object>(IdValueEventParameterEnum.LedBlueTimeOn, ledBlueTimeOn)
     })
   {
   }

@@ -14,7 +14,7 @@ public class SetLedPcConnectionEventContainer : EventContainer
   /// bBlinkStatus is the event value itself. The measure and parameter slots stay null.
   /// </summary>
   public SetLedPcConnectionEventContainer(bool bBlinkStatus)
-    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.LedPcConnection, (object) bBlinkStatus), (Tuple<IdValueMeasureTypeEnum, object>) null, (List<Tuple<IdValueEventParameterEnum, object>>) null)
+    : base(new Tuple<IdValueEventEnum, object>(IdValueEventEnum.LedPcConnection, bBlinkStatus), null, null)
   {
   }
 }
