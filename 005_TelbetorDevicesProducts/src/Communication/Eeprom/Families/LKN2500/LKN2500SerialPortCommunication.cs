@@ -124,7 +124,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKN2500
 
             byte[] previousEepromData = new byte[lengthToRead];
 
-            Array.Copy(ReadEeprom((ushort)(address), lengthToRead), 0, previousEepromData, 0, lengthToRead);
+            Array.Copy(ReadEeprom(address, lengthToRead), 0, previousEepromData, 0, lengthToRead);
 
             // Copies all of data rather than length bytes, and at the unaligned offset, so data
             // must fit in the block after that offset.

@@ -316,7 +316,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LoRa
                 throw new NoResponseException(Device);
 
             // Only the bytes actually read are passed on; the rest of the input buffer is dropped.
-            return new LoRaAnswerContainer(SerialPort.GetInputBuffer().Take((int)SerialPort.BytesRead).ToArray(), LogToFile);
+            return new LoRaAnswerContainer(SerialPort.GetInputBuffer().Take(SerialPort.BytesRead).ToArray(), LogToFile);
         }
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01
         public ushort Mask
         {
             get => (ushort)(Register >> 16);
-            set => Register = (uint)((uint)(value << 16) | (Register & 0x0000FFFFu));
+            set => Register = (uint)(value << 16) | (Register & 0x0000FFFFu);
         }
     }
 }

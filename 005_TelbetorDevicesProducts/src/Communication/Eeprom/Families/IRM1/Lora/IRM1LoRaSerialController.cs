@@ -523,7 +523,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
 
             bytes[0] = (byte)bytes.Length;
             bytes[1] = 1;
-            bytes[2] = (byte)type;
+            bytes[2] = type;
 
             // Both names must hold at least six characters with a numeric 2..5 part, otherwise
             // Parse or Substring throws.

@@ -68,8 +68,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.EV
       l_DeviceControlBlock.BaudRate = IO.SerialCommunication.Advanced.Baudrate.Bauds19200;
       l_DeviceControlBlock.Parity = IO.SerialCommunication.Advanced.Parity.Even;
       l_DeviceControlBlock.StopBits = IO.SerialCommunication.Advanced.StopBits.OneStopBit;
-      l_DeviceControlBlock.ByteSize = (byte)8;
-      l_DeviceControlBlock.EofCharacter = (byte)200;
+      l_DeviceControlBlock.ByteSize = 8;
+      l_DeviceControlBlock.EofCharacter = 200;
       l_DeviceControlBlock.DtrControl = IO.SerialCommunication.Advanced.DtrControl.Enable;
       l_DeviceControlBlock.RtsControl = IO.SerialCommunication.Advanced.RtsControl.Disable;
       l_DeviceControlBlock.OutXCtsFlow = false;

@@ -68,12 +68,12 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.C
                         case SmartBatteryRegisters.AverageCurrent:
                         case SmartBatteryRegisters.Current:
                             // SIGNED DATA
-                            frameData = (((float)fromBinaryStreamToSingle.ReadVariableFromBinaryStreamToSingle(TypeCode.Int16)) / 1000).ToString("F2");
+                            frameData = (fromBinaryStreamToSingle.ReadVariableFromBinaryStreamToSingle(TypeCode.Int16) / 1000).ToString("F2");
                             break;
                         case SmartBatteryRegisters.Temperature:
                             // The value is in tenths of a kelvin. It is converted to Celsius, for
                             // example 2981 gives (2981-2731)/10 = "25.0".
-                            frameData = ((((float)fromBinaryStreamToSingle.ReadVariableFromBinaryStreamToSingle(TypeCode.UInt16)) - 2731) / 10).ToString("F1");
+                            frameData = ((fromBinaryStreamToSingle.ReadVariableFromBinaryStreamToSingle(TypeCode.UInt16) - 2731) / 10).ToString("F1");
                             break;
                         case SmartBatteryRegisters.RemainingCapacity:
                         case SmartBatteryRegisters.FullChargeCapacity:
@@ -85,7 +85,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.C
                         case SmartBatteryRegisters.ChargeVoltage:
                         case SmartBatteryRegisters.ChargeCurrent:
                             // Milli-units become base units, for example 12600 mV gives "12.60".
-                            frameData = (((float)fromBinaryStreamToSingle.ReadVariableFromBinaryStreamToSingle(TypeCode.UInt16)) / 1000).ToString("F2");
+                            frameData = (fromBinaryStreamToSingle.ReadVariableFromBinaryStreamToSingle(TypeCode.UInt16) / 1000).ToString("F2");
                             break;
                         case SmartBatteryRegisters.VoltageUbat:
                             // This value is already a float in volts, so it is only formatted.

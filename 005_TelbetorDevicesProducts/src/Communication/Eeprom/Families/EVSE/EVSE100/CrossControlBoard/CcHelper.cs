@@ -293,13 +293,13 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.C
             foreach (var ledIn in ledInList)
             {
                 // if sockeet voltage expected and not present -> fault
-                if (((byte)ledMains & (byte)ledIn) != 0 && ((byte)ledInVal & (byte)ledIn) == 0)
+                if ((ledMains & (byte)ledIn) != 0 && (ledInVal & (byte)ledIn) == 0)
                 {
                     ledFuseFault |= (byte)ledIn;
                     fuseFaultPresence = true;
                 }
                 // if voltage present but not expected -> fault
-                if (((byte)ledMains & (byte)ledIn) == 0 && ((byte)ledInVal & (byte)ledIn) != 0)
+                if ((ledMains & (byte)ledIn) == 0 && (ledInVal & (byte)ledIn) != 0)
                 {
                     ledFuseFault |= (byte)ledIn;
                     fuseFaultPresence = true;
