@@ -240,10 +240,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKN2500
                 listForCrcByte.AddRange(this.SerialCommunication.ReadEeprom((UInt16)coeff, 4));
             }
 
-            UInt16 tmp = Telbetor.Security.StandardCrcHelper.ComputeCrc(listForCrcByte.ToArray());
-    
-    
-            SerialCommunication.saveCoefficients(tmp);
+            SerialCommunication.saveCoefficients(Telbetor.Security.StandardCrcHelper.ComputeCrc(listForCrcByte.ToArray()));
         }
 
         /// <summary>

@@ -135,11 +135,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKN2500
 
         public override Collection<CrcInfo> InitCrcInfo()
         {
-            Collection<CrcInfo> crcInfo = new Collection<CrcInfo>{
+            return new Collection<CrcInfo>{
                 new CrcInfo(0, 10, 0xff)
             };
-
-            return crcInfo;
         }
 
         /// <summary>

@@ -356,7 +356,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             bytes[1] = 1;
             bytes[2] = (byte)LoRaAnswerType.Identification;
 
-            var transmit = Encoding.ASCII.GetBytes(VirtualReciever, 0, 6, bytes, 3);
+            Encoding.ASCII.GetBytes(VirtualReciever, 0, 6, bytes, 3);
             Encoding.ASCII.GetBytes(number, 0, 3, bytes, 9);
             Encoding.ASCII.GetBytes(power, 0, 1, bytes, 12);
             Encoding.ASCII.GetBytes(edziName, 0, edziName.Length, bytes, 13);
@@ -394,7 +394,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             bytes[1] = 1;
             bytes[2] = (byte)LoRaAnswerType.GetAvailableDevices;
 
-            var transmit = Encoding.ASCII.GetBytes(type, 0, 2, bytes, 3);
+            Encoding.ASCII.GetBytes(type, 0, 2, bytes, 3);
 
             bytes[5] = (byte)numberById;
             bytes[6] = (byte)(numberById >> 8);
@@ -439,7 +439,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             bytes[1] = 1;
             bytes[2] = (byte)LoRaAnswerType.GetCurrentMemoryMeasure;
 
-            var clientByte = Encoding.ASCII.GetBytes(VirtualReciever.Substring(0,2), 0, 2, bytes, 3);
+            Encoding.ASCII.GetBytes(VirtualReciever.Substring(0,2), 0, 2, bytes, 3);
             
             bytes[5] = (byte)id;
             bytes[6] = (byte)(id >> 8);
@@ -491,7 +491,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
 
             var id = ushort.Parse(VirtualReciever.Substring(2, 4));
 
-            var transmit = Encoding.ASCII.GetBytes(VirtualReciever.Substring(0, 2), 0, 2, bytes, 3);
+            Encoding.ASCII.GetBytes(VirtualReciever.Substring(0, 2), 0, 2, bytes, 3);
            
             bytes[5] = (byte)id;
             bytes[6] = (byte)(id >> 8);
@@ -562,7 +562,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
 
             var id = ushort.Parse(VirtualReciever.Substring(2, 4));
 
-            var transmit = Encoding.ASCII.GetBytes(VirtualReciever.Substring(0, 2), 0, 2, bytes, 3);
+            Encoding.ASCII.GetBytes(VirtualReciever.Substring(0, 2), 0, 2, bytes, 3);
 
             bytes[5] = (byte)id;
             bytes[6] = (byte)(id >> 8);
@@ -591,7 +591,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
 
             var id = ushort.Parse(VirtualReciever.Substring(2, 4));
 
-            var transmit = Encoding.ASCII.GetBytes(VirtualReciever.Substring(0, 2), 0, 2, bytes, 3);
+            Encoding.ASCII.GetBytes(VirtualReciever.Substring(0, 2), 0, 2, bytes, 3);
 
             bytes[5] = (byte)id;
             bytes[6] = (byte)(id >> 8);
@@ -643,7 +643,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             bytes[1] = 1;
             bytes[2] = (byte)LoRaAnswerType.GetFastLogMemoryMeasurements;
 
-            var clientByte = Encoding.ASCII.GetBytes(VirtualReciever.Substring(0, 2), 0, 2, bytes, 3);
+            Encoding.ASCII.GetBytes(VirtualReciever.Substring(0, 2), 0, 2, bytes, 3);
 
             bytes[5] = (byte)id;
             bytes[6] = (byte)(id >> 8);

@@ -23,9 +23,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
         internal LoRaAnswerContainer GetIdentification()
         {
             var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x56, null);
-            var value = SendLoRaP2P(request.Packet);
-            
-            return value;
+            return SendLoRaP2P(request.Packet);
 
         }
 
@@ -36,9 +34,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
         internal LoRaAnswerContainer GetAvailableDevices()
         {
             var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x48, null);
-            var value = SendLoRaP2P(request.Packet);
-
-            return value;
+            return SendLoRaP2P(request.Packet);
         }
 
         /// <summary>
@@ -48,9 +44,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
         {
             var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x74,
                 IRM1Converter.SerialNumberFromStringToFramePayload(transmitter).ToArray());
-            var value = SendLoRaP2P(request.Packet);
-
-            return value;
+            return SendLoRaP2P(request.Packet);
         }
 
         /// <summary>
@@ -62,9 +56,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             var arguments = IRM1Converter.SerialNumberFromStringToFramePayload(transmitter)
                 .Concat(IRM1Converter.SerialNumberFromStringToFramePayload(receiver)).ToArray();
             var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x50, arguments);
-            var value = SendLoRaP2P(request.Packet);
-
-            return value;
+            return SendLoRaP2P(request.Packet);
         }
 
         /// <summary>
@@ -75,9 +67,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             var arguments = IRM1Converter.SerialNumberFromStringToFramePayload(transmitter)
                 .Concat(IRM1Converter.SerialNumberFromStringToFramePayload(receiver)).ToArray();
             var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x76, arguments);
-            var value = SendLoRaP2P(request.Packet);
-
-            return value;
+            return SendLoRaP2P(request.Packet);
         }
 
         internal LoRaAnswerContainer SetDisconnected(string transmitter, string receiver)
@@ -85,9 +75,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             var arguments = IRM1Converter.SerialNumberFromStringToFramePayload(transmitter)
                 .Concat(IRM1Converter.SerialNumberFromStringToFramePayload(receiver)).ToArray();
             var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x64, arguments);
-            var value = SendLoRaP2P(request.Packet);
-
-            return value;
+            return SendLoRaP2P(request.Packet);
         }
 
         internal LoRaAnswerContainer SetPairingForgot(string transmitter, string receiver)
@@ -95,9 +83,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             var arguments = IRM1Converter.SerialNumberFromStringToFramePayload(transmitter)
                 .Concat(IRM1Converter.SerialNumberFromStringToFramePayload(receiver)).ToArray();
             var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x70, arguments);
-            var value = SendLoRaP2P(request.Packet);
-
-            return value;
+            return SendLoRaP2P(request.Packet);
         }
 
         /// <summary>
@@ -107,18 +93,14 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
         {
             var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x43,
                 IRM1Converter.SerialNumberFromStringToFramePayload(transmitter).ToArray());
-            var value = SendLoRaP2P(request.Packet, 750);
-
-            return value;
+            return SendLoRaP2P(request.Packet, 750);
         }
 
         internal LoRaAnswerContainer GetDate(string transmitter)
         {
             var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x6E,
                 IRM1Converter.SerialNumberFromStringToFramePayload(transmitter).ToArray());
-            var value = SendLoRaP2P(request.Packet);
-
-            return value;
+            return SendLoRaP2P(request.Packet);
         }
 
         /// <summary>
@@ -139,9 +121,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             Array.Copy(dateInMicrosecond, 0, framePayload, serialNumber.Length, dateInMicrosecond.Length);
 
             var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x4E, framePayload);
-            var value = SendLoRaP2P(request.Packet);
-
-            return value;
+            return SendLoRaP2P(request.Packet);
         }
 
         /// <summary>
@@ -158,9 +138,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             framePayload[serialNumber.Length] = mode; // tryb
 
             var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x4D, framePayload);
-            var value = SendLoRaP2P(request.Packet, 500);
-
-            return value;
+            return SendLoRaP2P(request.Packet, 500);
         }
 
         /// <summary>
@@ -181,9 +159,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             Array.Copy(endDateInMicrosecond, 0, framePayload, serialNumber.Length + startDateInMicrosecond.Length, endDateInMicrosecond.Length);
 
             var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x66, framePayload);
-            var value = SendLoRaP2P(request.Packet, 500);
-
-            return value;
+            return SendLoRaP2P(request.Packet, 500);
         }
 
         /// <summary>
@@ -202,9 +178,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             framePayload[serialNumber.Length+1] = (byte)((adress>>8) & 0xFF);
 
             var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x46, framePayload);
-            var value = SendLoRaP2P(request.Packet, 500);
-
-            return value;
+            return SendLoRaP2P(request.Packet, 500);
         }
 
         /// <summary>
@@ -223,9 +197,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             framePayload[serialNumber.Length + 2] = (byte)((cell >> 8) & 0xFF);
 
             var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x52, framePayload);
-            var value = SendLoRaP2P(request.Packet);
-
-            return value;
+            return SendLoRaP2P(request.Packet);
         }
 
         /// <summary>
@@ -244,9 +216,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             framePayload[serialNumber.Length+1] = (byte)((address>>8) & 0xFF);
 
             var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x54, framePayload);
-            var value = SendLoRaP2P(request.Packet);
-
-            return value;
+            return SendLoRaP2P(request.Packet);
         }
     }
 }

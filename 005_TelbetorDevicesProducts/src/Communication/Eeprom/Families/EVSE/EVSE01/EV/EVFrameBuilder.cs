@@ -47,10 +47,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.EV
         /// <returns></returns>
         public byte[] CreateConnectInputVoltage(ConnectInputFlagsEnum State)
         {
-            byte devState = (byte)State;
             return StandardCrcHelper.AppendCrc(new byte[] {
                 0x6E,
-                devState, 0x00, 0x00
+                (byte)State, 0x00, 0x00
             });
         }
 

@@ -177,8 +177,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.EV
 
       // Convert.ToUInt16 throws FormatException on non-digits; the value takes bytes 2 and 3, as
       // ReadMemoryPartial writes it.
-      var l_Temp = Convert.ToUInt16(serialNumber.Remove(0, 2));
-      l_BinaryWriter.Write(l_Temp);
+      l_BinaryWriter.Write(Convert.ToUInt16(serialNumber.Remove(0, 2)));
     }
 
     public void SetSoftwareVersion(ushort number)
@@ -187,8 +186,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.EV
       var l_BinaryWriter = new BinaryWriter(l_MemoryStream);
       l_MemoryStream.Position = 6;
       // Throws OverflowException for numbers above 255; only one byte is stored, at address 6.
-      byte l_Temp = Convert.ToByte(number);
-      l_BinaryWriter.Write(l_Temp);
+      l_BinaryWriter.Write(Convert.ToByte(number));
     }
 
     public void SetPCBVersion(ushort week, ushort year)

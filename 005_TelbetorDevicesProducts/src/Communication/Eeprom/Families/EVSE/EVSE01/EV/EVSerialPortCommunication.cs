@@ -160,8 +160,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.EV
       BinaryWriter.Write(this.SerialPort.GetInputBuffer(), 0, (5));
       MemoryStream.Position = 0;
       resistance = BinaryReader.ReadSingle();
-      var temp = BinaryReader.ReadByte();
-      switchPosition = (PPswitchPositionEnum)temp;
+      switchPosition = (PPswitchPositionEnum)BinaryReader.ReadByte();
     }
 
     internal void MeasureEVSECurrentConsumption(MeasureEVSECurrentConsumption relaysPostion, out float current, out RelaysEnum returnedPosition)
@@ -173,11 +172,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.EV
       var BinaryWriter = new BinaryWriter(MemoryStream);
       BinaryWriter.Write(this.SerialPort.GetInputBuffer(), 0, (5));
       MemoryStream.Position = 0;
-      var x = BinaryReader.ReadSingle();
-      var y = BinaryReader.ReadByte();
-
-      current = x;
-      returnedPosition = (RelaysEnum)y;
+      current = BinaryReader.ReadSingle();
+      returnedPosition = (RelaysEnum)BinaryReader.ReadByte();
     }
 
     internal void ConnectInputVoltage(ConnectInputFlagsEnum set)
@@ -199,8 +195,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.EV
 
       BinaryWriter.Write(this.SerialPort.GetInputBuffer(), 0, sizeof(float));
       MemoryStream.Position = 0;
-      var delay = BinaryReader.ReadSingle();
-      return delay;
+      return BinaryReader.ReadSingle();
     }
 
     internal void RunLoopCurrent(float current)
@@ -236,7 +231,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.EV
       // 9 and 13.
       BinaryWriter.Write(this.SerialPort.GetInputBuffer(), 0, (4 * sizeof(float)) + 1);
       MemoryStream.Position = 0;
-      var one = BinaryReader.ReadByte();
+      BinaryReader.ReadByte();
       downDropOut = BinaryReader.ReadSingle();
       downPickUp = BinaryReader.ReadSingle();
       upPickUp = BinaryReader.ReadSingle();

@@ -181,8 +181,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.UK
             memStrem.Position = SerialCommunication.SerialNumberAddress;
             writer.Write(serialNumber[0]);
             writer.Write(serialNumber[1]);
-            UInt32 s2 = Convert.ToUInt32(serialNumber.Remove(0, 2)); //разделяем строку на два числа
-            writer.Write(s2);
+            writer.Write(Convert.ToUInt32(serialNumber.Remove(0, 2))); //разделяем строку на два числа
         }
 
         /// <summary>

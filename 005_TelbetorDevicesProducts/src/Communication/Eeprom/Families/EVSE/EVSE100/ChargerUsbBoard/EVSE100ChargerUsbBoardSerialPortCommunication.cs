@@ -101,8 +101,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.C
                                 "case: " + i.ToString() + " not handled");
                     }
 
-                    var rowResult = new ServiceCountersContainer(smbusSmartBattery.GetParameterAddressNameAndUnitString(i), frameData);
-                    result.Add(rowResult);
+                    result.Add(new ServiceCountersContainer(smbusSmartBattery.GetParameterAddressNameAndUnitString(i), frameData));
                 }
                 else
                 {
