@@ -91,7 +91,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
                         IncrementCounter();
 
                         float uTestedVoltage = (float)containerResults[IdValueEnum.FT01_ASK_VAC];
-                        float ihvVoltage = (float)containerResults[IdValueEnum.FT01_ASK_IHV];
+                        float ihvCurrent = (float)containerResults[IdValueEnum.FT01_ASK_IHV];
                         uint timeV = (uint)containerResults[IdValueEnum.FT01_ASK_TIME];
                         float iRampCurrent = (float)containerResults[IdValueEnum.FT01_ASK_IR];
                         float icCurrent = (float)containerResults[IdValueEnum.FT01_ASK_IC];
@@ -107,7 +107,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
                             testParameterMeasureActuall.LimitSetledDown, testParameterMeasureActuall.ParameterSetled)
                         {
                             Uiso = float.IsNaN(uTestedVoltage) ? new DeciPat() : DeciPatRanges.FloatToDeciPat(FT01Ranges.Ft01MeasRanges(IdValueEnum.FT01_ASK_VAC, uTestedVoltage)),
-                            Ihv = float.IsNaN(ihvVoltage) ? new DeciPat() : DeciPatRanges.FloatToDeciPat(FT01Ranges.Ft01MeasRanges(IdValueEnum.FT01_ASK_IHV, ihvVoltage)),
+                            Ihv = float.IsNaN(ihvCurrent) ? new DeciPat() : DeciPatRanges.FloatToDeciPat(FT01Ranges.Ft01MeasRanges(IdValueEnum.FT01_ASK_IHV, ihvCurrent)),
                             Ibreakdown = float.IsNaN(iBreakDown) ? new DeciPat() : DeciPatRanges.FloatToDeciPat(FT01Ranges.Ft01MeasRanges(IdValueEnum.FT01_ASK_BREAKDOWN, iBreakDown)),
                             Ic = float.IsNaN(icCurrent) ? new DeciPat() : DeciPatRanges.FloatToDeciPat(FT01Ranges.Ft01MeasRanges(IdValueEnum.FT01_ASK_IC, icCurrent)),
                             Ir = float.IsNaN(iRampCurrent) ? new DeciPat() : DeciPatRanges.FloatToDeciPat(FT01Ranges.Ft01MeasRanges(IdValueEnum.FT01_ASK_IR, iRampCurrent)),
@@ -133,7 +133,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
                     {
                         IncrementCounter();
                         float uTestedVoltage = (float)containerResults[IdValueEnum.FT01_ASK_VAC];
-                        float ihvVoltage = (float)containerResults[IdValueEnum.FT01_ASK_IHV];
+                        float ihvCurrent = (float)containerResults[IdValueEnum.FT01_ASK_IHV];
                         uint timeV = (uint)containerResults[IdValueEnum.FT01_ASK_TIME];
                         float iRampCurrent = (float)containerResults[IdValueEnum.FT01_ASK_IR];
                         float icCurrent = (float)containerResults[IdValueEnum.FT01_ASK_IC];
@@ -155,7 +155,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
                             testParameterMeasureActuall.ParameterSetled)
                         {
                             Uiso = float.IsNaN(uTestedVoltage) ? new DeciPat() : DeciPatRanges.FloatToDeciPat(FT01Ranges.Ft01MeasRanges(IdValueEnum.FT01_ASK_VAC, uTestedVoltage)),
-                            Ihv = float.IsNaN(ihvVoltage) ? new DeciPat() : DeciPatRanges.FloatToDeciPat(FT01Ranges.Ft01MeasRanges(IdValueEnum.FT01_ASK_IHV, ihvVoltage)),
+                            Ihv = float.IsNaN(ihvCurrent) ? new DeciPat() : DeciPatRanges.FloatToDeciPat(FT01Ranges.Ft01MeasRanges(IdValueEnum.FT01_ASK_IHV, ihvCurrent)),
                             Ibreakdown = float.IsNaN(iBreakDown) ? new DeciPat() : DeciPatRanges.FloatToDeciPat(FT01Ranges.Ft01MeasRanges(IdValueEnum.FT01_ASK_BREAKDOWN, iBreakDown)),
                             Ic = float.IsNaN(icCurrent) ? new DeciPat() : DeciPatRanges.FloatToDeciPat(FT01Ranges.Ft01MeasRanges(IdValueEnum.FT01_ASK_IC, icCurrent)),
                             Ir = float.IsNaN(iRampCurrent) ? new DeciPat() : DeciPatRanges.FloatToDeciPat(FT01Ranges.Ft01MeasRanges(IdValueEnum.FT01_ASK_IR, iRampCurrent)),

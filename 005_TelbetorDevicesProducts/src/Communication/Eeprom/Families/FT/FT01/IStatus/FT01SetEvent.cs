@@ -54,33 +54,33 @@ public class FT01SetEvent(FT01FlashTestBoard  ft)
                     // LimitSetledUp and ParameterSetled must both be set for flash tests. Value
                     // throws if either is null.
                     var ihLimit = (float)testParameter.LimitSetledUp!.Value;
-                    var ih = (float)testParameter.ParameterSetled!.Value;
+                    var testVoltage = (float)testParameter.ParameterSetled!.Value;
                                        
                     if (stateSpeedInfinit)
                     {
-                        // ih is passed twice, as both arguments of the container, and the board
-                        // command takes both.
-                        ft.SetEvent(new PredefinedEventContainers.StartFlashTestFastInfiniteEventContainer(interruptOnBreakdown, ih, ih, ihLimit));
+                        // testVoltage is passed twice, as both arguments of the container, and the
+                        // board command takes both.
+                        ft.SetEvent(new PredefinedEventContainers.StartFlashTestFastInfiniteEventContainer(interruptOnBreakdown, testVoltage, testVoltage, ihLimit));
                     }
                     else
                     {
-                        ft.SetEvent(new PredefinedEventContainers.StartFlashTestFastEventContainer(interruptOnBreakdown, ih, ih, ihLimit, speedSetled));
+                        ft.SetEvent(new PredefinedEventContainers.StartFlashTestFastEventContainer(interruptOnBreakdown, testVoltage, testVoltage, ihLimit, speedSetled));
                     }
                 }
 
                 else if (testParameter.MeasureType == EPat.MeasureType.FlashTestRamp)
                 {
                     // A ramp runs in three phases: rise from 0 to _ramptTestStartVoltage, rise
-                    // from there to ih, then hold for timeStay.
+                    // from there to testVoltage, then hold for timeStay.
                     ushort timeFrom0To50 = testParameter.TimeSetled;
-                    ushort timeFrom50ToIh = testParameter.Time2Setled;
+                    ushort timeFrom50ToTestVoltage = testParameter.Time2Setled;
                     ushort timeStay = testParameter.Time3Setled;
                     var interruptOnBreakdown = (testParameter.FlagsType & (ulong)EMeasureFlagsType.FlashTestInterruptOnBreakdown) != 0;
                     var ihLimit = (float)testParameter.LimitSetledUp!.Value;
-                    var ih = (float)testParameter.ParameterSetled!.Value;
+                    var testVoltage = (float)testParameter.ParameterSetled!.Value;
                     
-                    ft.SetEvent(new PredefinedEventContainers.StartFlashTestRampEventContainer(interruptOnBreakdown, _ramptTestStartVoltage, ih, ihLimit
-                        , timeFrom0To50, timeFrom50ToIh, timeStay));
+                    ft.SetEvent(new PredefinedEventContainers.StartFlashTestRampEventContainer(interruptOnBreakdown, _ramptTestStartVoltage, testVoltage, ihLimit
+                        , timeFrom0To50, timeFrom50ToTestVoltage, timeStay));
                 }
                 
                 break;
