@@ -251,7 +251,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01
             return SerialCommunication.CheckMeasureRmsAvg(range);
         }
 
-        public (float plus, float minus) CheckMeasureFreqAndAngle()
+        public (float Frequency, float Angle) CheckMeasureFreqAndAngle()
         {
             return SerialCommunication.CheckMeasureFreqAndAngle();
         }
