@@ -283,10 +283,10 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKN2500
             // been sent.
             foreach (CoefficientsAddressesEnum coeff in Enum.GetValues(typeof(CoefficientsAddressesEnum)))
 	        {
-		        Single isreal = this.GetMemoryValue(coeff.ToString() + "_A");
-                Single imaginary = this.GetMemoryValue(coeff.ToString() + "_B");
+		        Single coeffA = this.GetMemoryValue(coeff.ToString() + "_A");
+                Single coeffB = this.GetMemoryValue(coeff.ToString() + "_B");
 
-                SerialCommunication.saveTwoCoefficients(coeff, isreal, imaginary);
+                SerialCommunication.saveTwoCoefficients(coeff, coeffA, coeffB);
             }
         }
 

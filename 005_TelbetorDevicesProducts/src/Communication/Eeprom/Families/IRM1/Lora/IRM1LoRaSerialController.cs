@@ -348,7 +348,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             // version, [27..28] CRC.
             var bytes = new byte[29];
             var ver = "2116";
-            var edziName = "IRM-1";
+            var deviceName = "IRM-1";
             var number = "116";
             var power = "0";
 
@@ -359,12 +359,12 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             Encoding.ASCII.GetBytes(VirtualReciever, 0, 6, bytes, 3);
             Encoding.ASCII.GetBytes(number, 0, 3, bytes, 9);
             Encoding.ASCII.GetBytes(power, 0, 1, bytes, 12);
-            Encoding.ASCII.GetBytes(edziName, 0, edziName.Length, bytes, 13);
+            Encoding.ASCII.GetBytes(deviceName, 0, deviceName.Length, bytes, 13);
             // The array is already zero-filled; the loop only restates the zero padding of the
             // 10-byte name field from 13 to 22.
-            if (edziName.Length < VirtualRecieverNameMaxLength)
+            if (deviceName.Length < VirtualRecieverNameMaxLength)
             {
-                for (int i = 13 + edziName.Length; i < 23; i++)
+                for (int i = 13 + deviceName.Length; i < 23; i++)
                     bytes[i] = 0;
             }
             Encoding.ASCII.GetBytes(ver, 0, 4, bytes, 23);

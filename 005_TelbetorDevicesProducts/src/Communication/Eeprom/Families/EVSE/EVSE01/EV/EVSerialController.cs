@@ -369,9 +369,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE01.EV
       string date = calDate.ToString("ddMMyyyy");
 
       foreach (var item in date) {
-        ushort z = 0;
-        ushort.TryParse(item.ToString(), out z);
-        l_BinaryWriter.Write((byte)z);
+        ushort digit = 0;
+        ushort.TryParse(item.ToString(), out digit);
+        l_BinaryWriter.Write((byte)digit);
       }
 
 

@@ -146,31 +146,31 @@ public class EVSE100CrossControlBoardEmcController : IEmcOrders
 		var flags = measurementsContainer.GetValue<uint>(IdValueEnum.MeasurementsContainerStateFlags);
 
 		var measureFlags = new List<bool>();
-		var MeasureNames = new List<string>();
+		var measureFlagNames = new List<string>();
 
 		// The three LED enums are walked one after another, so the flag list and the name list
 		// stay the same length and line up by position. A set bit in the state word marks the LED
 		// as on.
 		foreach (var flag in Enum.GetValues(typeof(LedSocketOutEnum)))
 		{
-			MeasureNames.Add(((LedSocketOutEnum)flag).ToString());
+			measureFlagNames.Add(((LedSocketOutEnum)flag).ToString());
 			measureFlags.Add((flags & (uint)flag) != 0);
 		}
 
 		foreach (var flag in Enum.GetValues(typeof(LedSocketInEnum)))
 		{
-			MeasureNames.Add(((LedSocketInEnum)flag).ToString());
+			measureFlagNames.Add(((LedSocketInEnum)flag).ToString());
 			measureFlags.Add((flags & (uint)flag) != 0);
 		}
 
 		foreach (var flag in Enum.GetValues(typeof(LedSocketMainsEnum)))
 		{
-			MeasureNames.Add(((LedSocketMainsEnum)flag).ToString());
+			measureFlagNames.Add(((LedSocketMainsEnum)flag).ToString());
 			measureFlags.Add((flags & (uint)flag) != 0);
 		}
 		// Flags and readings are added on each call and are cleared only by StartMeasure or
 		// ResetMeasureResults.
-		_MeasuresResults.AddFlags(measureFlags, MeasureNames);
+		_MeasuresResults.AddFlags(measureFlags, measureFlagNames);
 
 		var doubleMeasures = new List<double>();
 

@@ -373,12 +373,12 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.C
                 // Time axis in seconds-like units: sample i of a period maps to i / (frequency *
                 // samplesPerPeriod), so with frequency 1000 and 50 samples per period, sample 25
                 // lands at 0.0005.
-                float v = (float)i / (frequency * samplesPerPeriod);
+                float time = (float)i / (frequency * samplesPerPeriod);
                 // A sample is high (amplitudeMax) while its position inside the period is below
                 // fillFactor * samplesPerPeriod, otherwise low; with fillFactor 0.4 and 50 samples
                 // per period, positions 0..19 are high and 20..49 are low.
                 float value = amplitudeMin + (amplitudeMax - amplitudeMin) * ((i % samplesPerPeriod) < (fillFactor * samplesPerPeriod) ? 1 : 0);
-                fakePwmSignalTimeArray[i] = v;
+                fakePwmSignalTimeArray[i] = time;
                 fakePwmSignalDataArray[i] = value; // заполняем временное хранилище напряжением
             }
 
