@@ -22,7 +22,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
         /// </summary>
         internal LoRaAnswerContainer GetIdentification()
         {
-            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x56, null);
+            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, (byte)Enums.LoRaAnswerType.Identification, null);
             return SendLoRaP2P(request.Packet);
 
         }
@@ -33,7 +33,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
         /// </summary>
         internal LoRaAnswerContainer GetAvailableDevices()
         {
-            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x48, null);
+            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, (byte)Enums.LoRaAnswerType.GetAvailableDevices, null);
             return SendLoRaP2P(request.Packet);
         }
 
@@ -55,7 +55,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
         {
             var arguments = IRM1Converter.SerialNumberFromStringToFramePayload(transmitter)
                 .Concat(IRM1Converter.SerialNumberFromStringToFramePayload(receiver)).ToArray();
-            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x50, arguments);
+            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, (byte)Enums.LoRaAnswerType.SetPairing, arguments);
             return SendLoRaP2P(request.Packet);
         }
 
@@ -66,7 +66,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
         {
             var arguments = IRM1Converter.SerialNumberFromStringToFramePayload(transmitter)
                 .Concat(IRM1Converter.SerialNumberFromStringToFramePayload(receiver)).ToArray();
-            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x76, arguments);
+            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, (byte)Enums.LoRaAnswerType.SetConnected, arguments);
             return SendLoRaP2P(request.Packet);
         }
 
@@ -74,7 +74,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
         {
             var arguments = IRM1Converter.SerialNumberFromStringToFramePayload(transmitter)
                 .Concat(IRM1Converter.SerialNumberFromStringToFramePayload(receiver)).ToArray();
-            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x64, arguments);
+            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, (byte)Enums.LoRaAnswerType.SetDisconnected, arguments);
             return SendLoRaP2P(request.Packet);
         }
 
@@ -82,7 +82,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
         {
             var arguments = IRM1Converter.SerialNumberFromStringToFramePayload(transmitter)
                 .Concat(IRM1Converter.SerialNumberFromStringToFramePayload(receiver)).ToArray();
-            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x70, arguments);
+            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, (byte)Enums.LoRaAnswerType.SetPairingForgot, arguments);
             return SendLoRaP2P(request.Packet);
         }
 
@@ -91,7 +91,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
         /// </summary>
         internal LoRaAnswerContainer GetCurrentMeasurrment(string transmitter)
         {
-            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x43,
+            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, (byte)Enums.LoRaAnswerType.GetCurrentMemoryMeasure,
                 IRM1Converter.SerialNumberFromStringToFramePayload(transmitter).ToArray());
             return SendLoRaP2P(request.Packet, 750);
         }
@@ -120,7 +120,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
 
             Array.Copy(dateInMicrosecond, 0, framePayload, serialNumber.Length, dateInMicrosecond.Length);
 
-            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x4E, framePayload);
+            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, (byte)Enums.LoRaAnswerType.SetDate, framePayload);
             return SendLoRaP2P(request.Packet);
         }
 
@@ -137,7 +137,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             
             framePayload[serialNumber.Length] = mode; // tryb
 
-            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x4D, framePayload);
+            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, (byte)Enums.LoRaAnswerType.SetMode, framePayload);
             return SendLoRaP2P(request.Packet, 500);
         }
 
@@ -158,7 +158,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             Array.Copy(startDateInMicrosecond, 0, framePayload, serialNumber.Length, startDateInMicrosecond.Length);
             Array.Copy(endDateInMicrosecond, 0, framePayload, serialNumber.Length + startDateInMicrosecond.Length, endDateInMicrosecond.Length);
 
-            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x66, framePayload);
+            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, (byte)Enums.LoRaAnswerType.GetFastLogNoOfSamples, framePayload);
             return SendLoRaP2P(request.Packet, 500);
         }
 
@@ -177,7 +177,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.IRM1.Lora
             framePayload[serialNumber.Length] = (byte)(adress & 0xFF);
             framePayload[serialNumber.Length+1] = (byte)((adress>>8) & 0xFF);
 
-            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, 0x46, framePayload);
+            var request = new CommunicationFrameContainer(Enums.RequestResponseType.Request, (byte)Enums.LoRaAnswerType.GetFastLogMemoryMeasurements, framePayload);
             return SendLoRaP2P(request.Packet, 500);
         }
 

@@ -844,7 +844,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.I
                 case SocketOptions.SOCKET_CHARGER_OUT_CP_TIME_D:
                     // A default simulator state of 0 switches the helper relay off, and CP_B
                     // switches it on. Any other default leaves the relays unchanged.
-                    if ((byte)cpSimulatorState == 0)
+                    if (cpSimulatorState == CpSimulatorOptions.CP_A)
                     {
                         _cc.SetEvent(new PredefinedEventContainer.CrossSetRelaysContainer((byte)EvseMhControllerOptions.SOCKET_HELPER_RELAY_OFF));
                     }
@@ -856,7 +856,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.I
                     break;
                 case SocketOptions.SOCKET_CHARGER_IN_OUT_CP_TIME_C:
                 case SocketOptions.SOCKET_CHARGER_IN_OUT_CP_TIME_D:
-                    if ((byte)cpSimulatorState == 0)
+                    if (cpSimulatorState == CpSimulatorOptions.CP_A)
                     {
                         _cc.SetEvent(new PredefinedEventContainer.CrossSetRelaysContainer((byte)EvseMhControllerOptions.SOCKET_DOUBLE_HELPER_OFF));
                     }
