@@ -21,7 +21,6 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.EVSE.EVSE100.C
         private int _measureCounter;
         /// <summary>
         /// Список опций розеток где идет симуляция ошибок на выводе при диагностике
-        /// PRODUTESTSOFT-1890
         /// </summary>
         private readonly List<SocketOptions> _diagnosticEvseSocketOptions = new List<SocketOptions>
         {
