@@ -10,7 +10,7 @@ public class StartAutoZeroIclampEventContainer : EventContainer
 {
 	public StartAutoZeroIclampEventContainer(IdClampTypeEventEnum clampType, float clampRange) : base(
 		new(IdValueEventEnum.None, 0),
-		new(IdValueMeasureTypeEnum.RAutoZeroIclamp, (byte)(int)IdClampTypeEventDecoder.KeyValuePairs[clampType]),
+		new(IdValueMeasureTypeEnum.RAutoZeroIclamp, (byte)IdClampTypeEventDecoder.KeyValuePairs[clampType]),
 		new()
 		{
 			new(IdValueEventParameterEnum.ClampRange, clampRange)

@@ -10,7 +10,7 @@ public class StartIclampEventContainer : EventContainer
 {
 	public StartIclampEventContainer(IdClampTypeEventEnum clampType, float clampRange) : base(
 		new(IdValueEventEnum.None, 0),
-		new(IdValueMeasureTypeEnum.Iclamp, (byte)(int)IdClampTypeEventDecoder.KeyValuePairs[clampType]),
+		new(IdValueMeasureTypeEnum.Iclamp, (byte)IdClampTypeEventDecoder.KeyValuePairs[clampType]),
 		new()
 		{
 			new(IdValueEventParameterEnum.ClampRange, clampRange)
