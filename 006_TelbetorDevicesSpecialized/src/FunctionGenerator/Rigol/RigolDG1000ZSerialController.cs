@@ -273,7 +273,7 @@ namespace Telbetor.Devices.Specialized.FunctionGenerator.Rigol
                     if (worker.CancellationPending == false)
                     {
                         // Integer percent, e.g. the 1st of 3 reports 1 * 100 / 3 = 33.
-                        worker.ReportProgress((int)(progress * 100 / maxProgres), intrument + ", [" + progress + "/" + maxProgres + "]");
+                        worker.ReportProgress(progress * 100 / maxProgres, intrument + ", [" + progress + "/" + maxProgres + "]");
                         progress++;
 
                         try

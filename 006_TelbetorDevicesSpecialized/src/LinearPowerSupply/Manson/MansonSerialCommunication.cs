@@ -88,7 +88,7 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Manson
             if (value.Length == 4)
             {
                 // Reads digits as tens, units, tenths, hundredths; "1234" gives 12.34.
-                return (double)((value[0] - 48) * 10 + (value[1] - 48) + (value[2] - 48) * 0.1 + (value[3] - 48) * 0.01);
+                return (value[0] - 48) * 10 + (value[1] - 48) + (value[2] - 48) * 0.1 + (value[3] - 48) * 0.01;
             }
             else
             {

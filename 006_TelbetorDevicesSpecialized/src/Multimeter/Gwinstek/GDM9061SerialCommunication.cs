@@ -285,13 +285,13 @@ namespace Telbetor.Devices.Specialized.Multimeter.Gwinstek
                 {
                     switch (acBandwith)
                     {
-                        case (double)3.0:
+                        case 3.0:
                             ret += 3000;
                             break;
-                        case (double)20.0:
+                        case 20.0:
                             ret += 1000;
                             break;
-                        case (double)200.0:
+                        case 200.0:
                             ret += 170.0;
                             break;
                         default:
@@ -381,11 +381,11 @@ namespace Telbetor.Devices.Specialized.Multimeter.Gwinstek
             var ret = (int)Convert.ToDouble(ParseDoubleFromMeter(answer, "Get AC Filter"));
             switch (ret)
             {
-                case (int)3:
+                case 3:
                     return MeasurementRate.Slow;
-                case (int)20:
+                case 20:
                     return MeasurementRate.Medium;
-                case (int)200:
+                case 200:
                     return MeasurementRate.Fast;
                 default:
                     throw new ArgumentException("GWINTEK GDM-9061: GetACFilter " + ret.ToString());

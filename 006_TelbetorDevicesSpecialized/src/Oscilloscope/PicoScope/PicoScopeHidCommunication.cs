@@ -287,7 +287,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.PicoScope
         private double AdcToVoltage(int adcValue, short range)
         {
             // Example: ADC 16384 where InputRanges[range] is 5 gives 16384 * 5 / 32767 ≈ 2.5 V.
-            return (double)(adcValue * PicoScope2000.InputRanges[range] / 32767);
+            return adcValue * PicoScope2000.InputRanges[range] / 32767;
         }
 
         private double GetRangeFromValue(double scale)

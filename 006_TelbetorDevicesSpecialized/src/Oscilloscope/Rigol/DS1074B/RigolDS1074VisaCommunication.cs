@@ -191,31 +191,31 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
             try
             {
                 Visa.Write(":MEASure:ITEM? VMAX,CHANnel" + channel.ToString());
-                ret.Max = (double)Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
+                ret.Max = Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
                 Visa.Write(":MEASure:ITEM? VMIN,CHANnel" + channel.ToString());
-                ret.Min = (double)Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
+                ret.Min = Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
                 Visa.Write(":MEASure:ITEM? VPP,CHANnel" + channel.ToString());
-                ret.Vpp = (double)Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
+                ret.Vpp = Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
                 Visa.Write(":MEASure:ITEM? VTOP,CHANnel" + channel.ToString());
-                ret.Top = (double)Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
+                ret.Top = Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
                 Visa.Write(":MEASure:ITEM? VBASe,CHANnel" + channel.ToString());
-                ret.Base = (double)Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
+                ret.Base = Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
                 Visa.Write(":MEASure:ITEM? VAMP,CHANnel" + channel.ToString());
-                ret.Amp = (double)Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
+                ret.Amp = Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
                 Visa.Write(":MEASure:ITEM? VAVG,CHANnel" + channel.ToString());
-                ret.Avg = (double)Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
+                ret.Avg = Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
                 Visa.Write(":MEASure:ITEM? VRMS,CHANnel" + channel.ToString());
-                ret.Rms = (double)Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
+                ret.Rms = Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
 
                 Visa.Write(":MEASure:ITEM? FREQuency,CHANnel" + channel.ToString());
-                ret.Frequency = (double)Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
+                ret.Frequency = Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
                 Visa.Write(":MEASure:ITEM? PERiod,CHANnel" + channel.ToString());
-                ret.Period = (double)Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
+                ret.Period = Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
 
                 Visa.Write(":MEASure:ITEM? RTIMe,CHANnel" + channel.ToString());
-                ret.RiseTime = (double)Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
+                ret.RiseTime = Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
                 Visa.Write(":MEASure:ITEM? FTIMe,CHANnel" + channel.ToString());
-                ret.FallTime = (double)Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
+                ret.FallTime = Convert.ToDouble(Visa.ReadString(), new CultureInfo("en-US"));
             }
             catch
             {

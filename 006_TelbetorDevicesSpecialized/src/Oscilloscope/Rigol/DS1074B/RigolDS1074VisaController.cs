@@ -277,7 +277,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
             {
                 // Scales raw 16-bit samples over ten vertical divisions; e.g. 32767.5 at 1 V/div
                 // gives 5 V.
-                values[i] = (double)((double)values[i] / (double)65535 * (double)VerticalCoeficient * 10d);
+                values[i] = values[i] / (double)65535 * VerticalCoeficient * 10d;
             }
             ret.AmplitudePeriod = values;
             return ret;
@@ -295,7 +295,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
             for (int i = 0; i < ret.Count; i++)
             {
                 // Raw FFT samples are mapped onto a range of 0 to 20.
-                double newValue = (double)20 * ((double)values[i] / (double)65535);
+                double newValue = (double)20 * (values[i] / (double)65535);
                 values[i] = newValue;
             }
             ret.AmplitudePeriod = values;

@@ -5,7 +5,7 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 	 /// </summary>
 	 internal static class Constans
 	{
-        public const int SIGNAL_ACK = (int)0x06;
-		public const int SerialNumberAddress = (int)0x00;
+        public const int SIGNAL_ACK = 0x06;
+		public const int SerialNumberAddress = 0x00;
     }
 }
