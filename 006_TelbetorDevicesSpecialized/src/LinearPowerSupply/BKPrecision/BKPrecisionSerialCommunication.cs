@@ -32,15 +32,13 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.BKPrecision
         {
             byte[] response = CommunicateWithConfirmation(FrameBuilder.CreateOutVoltageFrame());
 
-            double voltage = Convert.ToDouble(Encoding.ASCII.GetString(response), BKPrecisionFrameBuilder.Format.NumberFormatInfo);
-            return voltage;
+            return Convert.ToDouble(Encoding.ASCII.GetString(response), BKPrecisionFrameBuilder.Format.NumberFormatInfo);
         }
 
         internal double GetVoltageMinus()
         {
             byte[] response = CommunicateWithConfirmation(FrameBuilder.CreateOutVoltageFrame());
-            double voltage = Convert.ToDouble(Encoding.ASCII.GetString(response), BKPrecisionFrameBuilder.Format.NumberFormatInfo);
-            return voltage;
+            return Convert.ToDouble(Encoding.ASCII.GetString(response), BKPrecisionFrameBuilder.Format.NumberFormatInfo);
         }
 
         internal void SetCurrentPlus(double current)
@@ -56,15 +54,13 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.BKPrecision
         internal double GetCurrentPlus()
         {
             byte[] response = CommunicateWithConfirmation(FrameBuilder.CreateOutCurrentFrame());
-            double current = Convert.ToDouble(Encoding.ASCII.GetString(response), BKPrecisionFrameBuilder.Format.NumberFormatInfo);
-            return current;
+            return Convert.ToDouble(Encoding.ASCII.GetString(response), BKPrecisionFrameBuilder.Format.NumberFormatInfo);
         }
 
         internal double GetCurrentMinus()
         {
             byte[] response = CommunicateWithConfirmation(FrameBuilder.CreateOutCurrentFrame());
-            double current = Convert.ToDouble(Encoding.ASCII.GetString(response), BKPrecisionFrameBuilder.Format.NumberFormatInfo);
-            return current;
+            return Convert.ToDouble(Encoding.ASCII.GetString(response), BKPrecisionFrameBuilder.Format.NumberFormatInfo);
         }
 
         internal void SetOutputOn()
@@ -81,9 +77,7 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.BKPrecision
         {
             byte[] responseBytes = CommunicateWithConfirmation(FrameBuilder.CreateGetIdentFrame());
 
-            string response = Encoding.ASCII.GetString(responseBytes);
-
-            return response;
+            return Encoding.ASCII.GetString(responseBytes);
         }
 
         /// <summary>

@@ -477,8 +477,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
             byte[] Answer = CommunicateWithAnswer(FrameBuilder.CreateGetBufferData());
             string strData = Encoding.ASCII.GetString(Answer, 0, Answer.Length - 1);
             // The buffer arrives as one comma-separated line. Each value is parsed separately.
-            List<double> Results = strData.Split(',').Select(x => ConvertToDouble(x)).ToList();
-            return Results;
+            return strData.Split(',').Select(x => ConvertToDouble(x)).ToList();
         }
 
         /// <summary>

@@ -180,8 +180,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Keithley
         }
         internal byte[] CreateSetTriggerInitiateFrame(bool EnableContinousInitiation)
         {
-            string te = (EnableContinousInitiation) ? "ON" : "OFF";
-            return CreateCompleteFrame(":INIT:CONT " + te);
+            return CreateCompleteFrame(":INIT:CONT " + (EnableContinousInitiation ? "ON" : "OFF"));
         }
         internal byte[] CreateSetTriggerAbortFrame()
         {

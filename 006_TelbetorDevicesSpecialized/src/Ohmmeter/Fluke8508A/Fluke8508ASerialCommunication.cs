@@ -22,16 +22,14 @@ namespace Telbetor.Devices.Specialized.Ohmmeter.Fluke8508A
         {
             Visa.Timeout = 1000;
             Visa.Write( "*CLS" );
-            var result = Visa.ReadStatusByte();
-            return result;
+            return Visa.ReadStatusByte();
         }
 
         internal StatusByteFlags Reset ()
         {
             Visa.Timeout = 1000;
             Visa.Write( "*RST" );
-            var result = Visa.ReadStatusByte();
-            return result;
+            return Visa.ReadStatusByte();
         }
 
         /// <summary>
@@ -74,8 +72,7 @@ namespace Telbetor.Devices.Specialized.Ohmmeter.Fluke8508A
                     Visa.Write( "OHMS 1999999999" );
                     break;
             }
-            var result = Visa.ReadStatusByte();
-            return result;
+            return Visa.ReadStatusByte();
         }
 
         /// <summary>
@@ -99,24 +96,21 @@ namespace Telbetor.Devices.Specialized.Ohmmeter.Fluke8508A
                     Visa.Write( "OHMS RESL8" );
                     break;
             }
-            var result = Visa.ReadStatusByte();
-            return result;
+            return Visa.ReadStatusByte();
         }
 
         internal StatusByteFlags SetAutoRange ()
         {
             Visa.Timeout = 1000;
             Visa.Write( "OHMS AUTO" );
-            var result = Visa.ReadStatusByte();
-            return result;
+            return Visa.ReadStatusByte();
         }
 
         internal StatusByteFlags SetAutoRangeForTwoDirection ()
         {
             Visa.Timeout = 1000;
             Visa.Write( "TRUE_OHMS AUTO" );
-            var result = Visa.ReadStatusByte();
-            return result;
+            return Visa.ReadStatusByte();
         }
 
         internal StatusByteFlags SetAnalogFilter ( byte filter )
@@ -131,8 +125,7 @@ namespace Telbetor.Devices.Specialized.Ohmmeter.Fluke8508A
                     Visa.Write( "OHMS FILT_ON" );
                     break;
             }
-            var result = Visa.ReadStatusByte();
-            return result;
+            return Visa.ReadStatusByte();
         }
 
         /// <summary>
@@ -160,41 +153,35 @@ namespace Telbetor.Devices.Specialized.Ohmmeter.Fluke8508A
                     Visa.Write( "AVG BLOC_N" );
                     break;
             }
-            var result = Visa.ReadStatusByte();
-            return result;
+            return Visa.ReadStatusByte();
         }
 
         internal StatusByteFlags SetBlockSizeForAveraging ( int blockSize )
         {
             Visa.Timeout = 1000;
-            string ang = String.Format( "N {0}", blockSize );
-            Visa.Write( ang );
-            var result = Visa.ReadStatusByte();
-            return result;
+            Visa.Write( String.Format( "N {0}", blockSize ) );
+            return Visa.ReadStatusByte();
         }
 
         internal StatusByteFlags Set2Wire ()
         {
             Visa.Timeout = 1000;
             Visa.Write( "OHMS TWO_WR" );
-            var result = Visa.ReadStatusByte();
-            return result;
+            return Visa.ReadStatusByte();
         }
 
         internal StatusByteFlags Set4Wire ()
         {
             Visa.Timeout = 1000;
             Visa.Write( "OHMS FOUR_WR" );
-            var result = Visa.ReadStatusByte();
-            return result;
+            return Visa.ReadStatusByte();
         }
 
         internal StatusByteFlags SetTrueOhms()
         {
             Visa.Timeout = 1000;
             Visa.Write("TRUE_OHMS");
-            var result = Visa.ReadStatusByte();
-            return result;
+            return Visa.ReadStatusByte();
         }
 
         /// <summary>
@@ -235,8 +222,7 @@ namespace Telbetor.Devices.Specialized.Ohmmeter.Fluke8508A
         {
             Visa.Timeout = 1000;
             Visa.Write( "MESE 64" );
-            var result = Visa.ReadStatusByte();
-            return result;
+            return Visa.ReadStatusByte();
         }
 
         /// <summary>
@@ -259,19 +245,15 @@ namespace Telbetor.Devices.Specialized.Ohmmeter.Fluke8508A
         internal StatusByteFlags SetEnableSrqOnFullMeasurmentEvent ()
         {
             Visa.Timeout = 1000;
-            string ang = String.Format( "*SRE 1");
-            Visa.Write( ang );
-            var result = Visa.ReadStatusByte();
-            return result;
+            Visa.Write( String.Format( "*SRE 1") );
+            return Visa.ReadStatusByte();
         }
 
         internal StatusByteFlags OperationCompleteQuery ()
         {
             Visa.Timeout = 6000;
-            string ang = String.Format( "*OPC?" );
-            Visa.Query( ang );
-            var result = Visa.ReadStatusByte();
-            return result;
+            Visa.Query( String.Format( "*OPC?" ) );
+            return Visa.ReadStatusByte();
         }
 
         /// <summary>
@@ -314,10 +296,8 @@ namespace Telbetor.Devices.Specialized.Ohmmeter.Fluke8508A
         internal StatusByteFlags MakeMultipleReadings(int numbersOfReadings)
         {
             Visa.Timeout = 10000 * numbersOfReadings;
-            string ang = string.Format("BLOCK {0}", numbersOfReadings);
-            Visa.Write(ang);
-            var result = Visa.ReadStatusByte();
-            return result;
+            Visa.Write(string.Format("BLOCK {0}", numbersOfReadings));
+            return Visa.ReadStatusByte();
         }
 
         internal int GetErrorStatusRegister()

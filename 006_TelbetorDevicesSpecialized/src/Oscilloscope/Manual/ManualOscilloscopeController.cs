@@ -57,14 +57,12 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Manual
         /// </summary>
         public WaveFormMeasureResult GetWaveForm(Channels channel)
         {
-            var result = new WaveFormMeasureResult();
-            return result;
+            return new WaveFormMeasureResult();
         }
 
         public WaveFormMeasureResult GetFFtFormMeasure(Channels channel)
         {
-            var result = new WaveFormMeasureResult();
-            return result;
+            return new WaveFormMeasureResult();
         }
 
         public void SetRCDMeasure(ref double VerticalScale)
@@ -73,8 +71,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Manual
 
         public HarmonicsRCDResult GetRCDMeasure()
         {
-            var result = new HarmonicsRCDResult();
-            return result;
+            return new HarmonicsRCDResult();
         }
 
         public MeasumerentResult GetMeasumerent()

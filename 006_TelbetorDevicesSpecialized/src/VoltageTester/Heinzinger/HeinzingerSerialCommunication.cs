@@ -114,8 +114,7 @@ namespace Telbetor.Devices.Specialized.VoltageTester.Heinzinger
 
             // The reply is parsed with invariant culture, so a decimal point is expected whatever
             // the system locale. A non-numeric reply throws FormatException.
-            double retVal = double.Parse(responseData, CultureInfo.InvariantCulture);
-            return retVal;
+            return double.Parse(responseData, CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -32,8 +32,7 @@ public class BM857sSerialCommunication : SerialPortDeviceCommunicationWithFrameB
     /// <returns>Value of resistance</returns>
     public double GetResistance()
     {
-        var measurementResult = this.CheckMeasurement(FunctionBytesEnum.Ohm);
-        return measurementResult;
+        return this.CheckMeasurement(FunctionBytesEnum.Ohm);
     }
 
     /// <summary>
@@ -42,8 +41,7 @@ public class BM857sSerialCommunication : SerialPortDeviceCommunicationWithFrameB
     /// <returns>Value of AC voltage</returns>
     public double GetVoltageAC()
     {
-        var measurementResult = this.CheckMeasurement(FunctionBytesEnum.AcDcV);
-        return measurementResult;
+        return this.CheckMeasurement(FunctionBytesEnum.AcDcV);
     }
 
     /// <summary>
@@ -52,8 +50,7 @@ public class BM857sSerialCommunication : SerialPortDeviceCommunicationWithFrameB
     /// <returns>Value of DC voltage </returns>
     public double GetVoltageDC()
     {
-        var measurementResult = this.CheckMeasurement(FunctionBytesEnum.AcDcV);
-        return measurementResult;
+        return this.CheckMeasurement(FunctionBytesEnum.AcDcV);
     }
 
     /// <summary>
@@ -62,8 +59,7 @@ public class BM857sSerialCommunication : SerialPortDeviceCommunicationWithFrameB
     /// <returns>Value of AC current</returns>
     public double GetCurrentAC()
     {
-        var measurementResult = this.CheckMeasurement(FunctionBytesEnum.AcDcA);
-        return measurementResult;
+        return this.CheckMeasurement(FunctionBytesEnum.AcDcA);
     }
 
     /// <summary>
@@ -72,8 +68,7 @@ public class BM857sSerialCommunication : SerialPortDeviceCommunicationWithFrameB
     /// <returns>Value of DC current</returns>
     public double GetCurrentDC()
     {
-        var measurementResult = this.CheckMeasurement(FunctionBytesEnum.AcDcA);
-        return measurementResult;
+        return this.CheckMeasurement(FunctionBytesEnum.AcDcA);
     }
 
     /// <summary>

@@ -722,8 +722,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z
             {
                 // Scales raw samples to a 0..20 range as a fraction of 65535. Example: raw 65535
                 // gives 20.
-                double valw = 20 * (valmass[i] / 65535);
-                valmass[i] = valw;
+                valmass[i] = 20 * (valmass[i] / 65535);
             }
             result.AmplitudePeriod = valmass;
             return result;

@@ -48,8 +48,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
             Visa.Timeout = 1000;
             // Format "000e+0" keeps three integer digits and an exponent, e.g. 0.005 becomes
             // "500e-5" in en-US.
-            string toPaseTransfer = string.Format(new CultureInfo("en-US"), "{0:000e+0}", scale);
-            Visa.Write(":TIMebase:MAIN:SCALe " + toPaseTransfer);
+            Visa.Write(":TIMebase:MAIN:SCALe " + string.Format(new CultureInfo("en-US"), "{0:000e+0}", scale));
             Visa.Write(":TIMebase:MAIN:OFFSet 0");
             // Reads the scale back so the caller gets the value the instrument actually accepted,
             // which may be rounded to its nearest step.
@@ -68,8 +67,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
         internal void SetVerticalScale(ref double scale, Channels channel)
         {
             Visa.Timeout = 1000;
-            string toPaseTransfer = string.Format(new CultureInfo("en-US"), "{0:000e+0}", scale);
-            Visa.Write(":CHANnel" + ((int)channel).ToString() + ":SCALE " + toPaseTransfer);
+            Visa.Write(":CHANnel" + ((int)channel).ToString() + ":SCALE " + string.Format(new CultureInfo("en-US"), "{0:000e+0}", scale));
             Visa.Write(":CHANnel" + ((int)channel).ToString() + ":OFFSet 0");
             // The ref parameter returns the scale the instrument settled on, not the requested
             // one.
@@ -82,8 +80,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
         internal void SetTriggerValue(ref double value, Channels channel)
         {
             Visa.Timeout = 1000;
-            string toPaseTransfer = string.Format(new CultureInfo("en-US"), "{0:000e+0}", value);
-            Visa.Write(":TRIGger:EDGe:LEVel " + toPaseTransfer);
+            Visa.Write(":TRIGger:EDGe:LEVel " + string.Format(new CultureInfo("en-US"), "{0:000e+0}", value));
             Visa.Write(":TRIGger:MODE EDGE");
             Visa.Write(":TRIGger:EDGe:LEVel?");
             string buf = Visa.ReadString();

@@ -295,8 +295,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
             for (int i = 0; i < ret.Count; i++)
             {
                 // Raw FFT samples are mapped onto a range of 0 to 20.
-                double newValue = (double)20 * (values[i] / (double)65535);
-                values[i] = newValue;
+                values[i] = (double)20 * (values[i] / (double)65535);
             }
             ret.AmplitudePeriod = values;
             return ret;

@@ -460,8 +460,7 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.Azp4DecadeLv
         private bool CheckResistorsContainsDecade(WireType wireType, List<Enums.Resistors> resistors)
         {
             var minMax = GetResistorsUpDownWireType(wireType, false);
-            var temp = resistors.Exists(x => x > minMax.Max);
-            return temp;
+            return resistors.Exists(x => x > minMax.Max);
         }
 
         /// <summary>
