@@ -11,7 +11,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
             /// Length of the two-byte frame ending (CR LF) added to every command and cut from
             /// every reply.
             /// </summary>
-            public const int ModbusCrcLength = 2;
+            public const int FrameEndingLength = 2;
         }
     }
 }

@@ -267,7 +267,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Gwinstek
 
         /// <summary>
         /// Frame layout is the command bytes followed by CR LF; the two extra bytes are sized with
-        /// ModbusCrcLength, so that constant must stay 2 for the terminator to fit.
+        /// FrameEndingLength, so that constant must stay 2 for the terminator to fit.
         /// </summary>
         private byte[] CreateCompleteFrame(string command)
         {
@@ -277,7 +277,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Gwinstek
 
             Array.Copy(Encoding.ASCII.GetBytes(command), 0, commandBuffer, 0, command.Length);
 
-            byte[] dataToSend = new byte[commandBuffer.Length + DeviceConstants.ModbusCrcLength];
+            byte[] dataToSend = new byte[commandBuffer.Length + DeviceConstants.FrameEndingLength];
 
             Array.Copy(commandBuffer, 0, dataToSend, 0, commandBuffer.Length);
 

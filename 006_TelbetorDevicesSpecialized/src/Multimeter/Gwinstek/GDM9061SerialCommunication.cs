@@ -36,7 +36,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Gwinstek
             var answer = CommunicateWithConfirmation(FrameBuilder.CreateIdentificationFrame()); ;
             // The last two bytes of the reply are CR LF and are cut off; a reply shorter than two
             // bytes throws.
-            return Encoding.ASCII.GetString(answer, 0, answer.Length - DeviceConstants.ModbusCrcLength);
+            return Encoding.ASCII.GetString(answer, 0, answer.Length - DeviceConstants.FrameEndingLength);
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Gwinstek
             {
                 // The serial number is the third comma-separated field of the identification
                 // reply; a reply with fewer fields or under two bytes returns an empty string.
-                serialNumber = Encoding.ASCII.GetString(answer, 0, answer.Length - DeviceConstants.ModbusCrcLength).Split(',')[2];
+                serialNumber = Encoding.ASCII.GetString(answer, 0, answer.Length - DeviceConstants.FrameEndingLength).Split(',')[2];
 
             }
             catch (ArgumentOutOfRangeException)
@@ -189,13 +189,13 @@ namespace Telbetor.Devices.Specialized.Multimeter.Gwinstek
         internal string CheckVersion()
         {
             var answer = CommunicateWithConfirmation(FrameBuilder.CreateCheckVersionFrame());
-            return Encoding.ASCII.GetString(answer, 0, answer.Length - DeviceConstants.ModbusCrcLength);
+            return Encoding.ASCII.GetString(answer, 0, answer.Length - DeviceConstants.FrameEndingLength);
         }
 
         internal string CheckFunctionSelected()
         {
             var answer = CommunicateWithConfirmation(FrameBuilder.CreateGetFunctionFrame());
-            return Encoding.ASCII.GetString(answer, 0, answer.Length - DeviceConstants.ModbusCrcLength).Replace("\"", string.Empty);
+            return Encoding.ASCII.GetString(answer, 0, answer.Length - DeviceConstants.FrameEndingLength).Replace("\"", string.Empty);
         }
 
         internal void SystemReset()
@@ -223,7 +223,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Gwinstek
         {
             var answer = CommunicateWithConfirmation(FrameBuilder.CreateGetOperationComplete());
             // Any '1' in the reply counts as complete, so "0" or an empty reply gives false.
-            return Encoding.ASCII.GetString(answer, 0, answer.Length - DeviceConstants.ModbusCrcLength).Contains("1") ? true : false;
+            return Encoding.ASCII.GetString(answer, 0, answer.Length - DeviceConstants.FrameEndingLength).Contains("1") ? true : false;
         }
 
         internal double GetTriggeredMeasurement(int delayms)
