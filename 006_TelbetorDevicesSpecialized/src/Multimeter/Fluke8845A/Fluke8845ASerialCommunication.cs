@@ -7,6 +7,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using static Telbetor.Devices.Specialized.Multimeter.Fluke8845A.Fluke8845ADeviceConstants;
 
 namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
 {
@@ -19,8 +20,8 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
         internal string CheckIdentification()
         {
             byte[] Answer = CommunicateWithConfirmation(FrameBuilder.CreateIdentificationFrame());
-            // Length - 2 drops the trailing CR LF from the reply.
-            string IdentificationString = Encoding.ASCII.GetString(Answer, 0, Answer.Length - 2);
+            // Length - FrameEndingLength drops the trailing CR LF from the reply.
+            string IdentificationString = Encoding.ASCII.GetString(Answer, 0, Answer.Length - DeviceConstants.FrameEndingLength);
             // If the device is in Fluke 45 language mode, it is switched back to its native
             // language. The identity is then queried again so the returned string matches the new
             // mode.
@@ -35,7 +36,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
 
             Answer = CommunicateWithConfirmation(FrameBuilder.CreateIdentificationFrame());
 
-            return Encoding.ASCII.GetString(Answer, 0, Answer.Length - 2);
+            return Encoding.ASCII.GetString(Answer, 0, Answer.Length - DeviceConstants.FrameEndingLength);
         }
 
         /// <summary>
@@ -51,7 +52,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
 
             try
             {
-                string identificationString = Encoding.ASCII.GetString(Answer, 0, Answer.Length - 2);
+                string identificationString = Encoding.ASCII.GetString(Answer, 0, Answer.Length - DeviceConstants.FrameEndingLength);
                 // Finds the second comma by searching again just past the first one.
                 int firstComa = identificationString.IndexOf(",", identificationString.IndexOf(",") + 1, StringComparison.Ordinal);
                 // This offset is relative to the substring after the second comma, so it can be
@@ -295,13 +296,13 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
         internal string CheckVersion()
         {
             byte[] Answer = CommunicateWithConfirmation(FrameBuilder.CreateCheckVersionFrame());
-            return Encoding.ASCII.GetString(Answer, 0, Answer.Length - 2);
+            return Encoding.ASCII.GetString(Answer, 0, Answer.Length - DeviceConstants.FrameEndingLength);
         }
 
         internal string CheckFunctionSelected()
         {
             byte[] Answer = CommunicateWithConfirmation(FrameBuilder.CreateGetFunctionFrame());
-            return Encoding.ASCII.GetString(Answer, 0, Answer.Length - 2).Replace("\"", string.Empty);
+            return Encoding.ASCII.GetString(Answer, 0, Answer.Length - DeviceConstants.FrameEndingLength).Replace("\"", string.Empty);
         }
 
         internal void SystemReset()
@@ -349,7 +350,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
             byte[] Answer = CommunicateWithConfirmation(FrameBuilder.CreateGetOperationComplete());
             // Any '1' in the reply counts as complete. An empty reply after a read timeout counts
             // as not complete.
-            return Encoding.ASCII.GetString(Answer, 0, Answer.Length - 2).Contains("1");
+            return Encoding.ASCII.GetString(Answer, 0, Answer.Length - DeviceConstants.FrameEndingLength).Contains("1");
         }
 
         private int GetRegisterValue(byte[] frame)
