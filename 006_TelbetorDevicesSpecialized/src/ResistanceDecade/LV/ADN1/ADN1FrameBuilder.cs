@@ -14,7 +14,7 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 	{
 		internal byte[] CreateIdentificationFrame()
 		{
-			byte[] array = new byte[4]
+			byte[] frame = new byte[4]
 			{
 				1,
 				86,
@@ -23,21 +23,21 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 			};
 			// The first byte counts the bytes between the length byte and the CRC. For this 4-byte
 			// frame it is 4 - 3 = 1, which covers only the command byte.
-			array[0] = (byte)(array.Length - 3);
-			return StandardCrcHelper.AppendCrc(array);
+			frame[0] = (byte)(frame.Length - 3);
+			return StandardCrcHelper.AppendCrc(frame);
 		}
 
 		internal byte[] CreateClearAllFrame()
 		{
-			byte[] array = new byte[4]
+			byte[] frame = new byte[4]
 			{
 				1,
 				67,
 				0,
 				0
 			};
-			array[0] = (byte)(array.Length - 3);
-			return StandardCrcHelper.AppendCrc(array);
+			frame[0] = (byte)(frame.Length - 3);
+			return StandardCrcHelper.AppendCrc(frame);
 		}
 
 		/// <summary>
@@ -53,15 +53,15 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 			binaryWriter.Write((byte)111);
 			binaryWriter.Write(memoryAddress);
 			memoryStream.Position = 0L;
-			// The array is two bytes longer than the payload so AppendCrc has room for the CRC at
+			// The frame is two bytes longer than the payload so AppendCrc has room for the CRC at
 			// the end.
-			byte[] array = new byte[memoryStream.Length + 2];
+			byte[] frame = new byte[memoryStream.Length + 2];
 			for (int i = 0; i < memoryStream.Length; i++)
 			{
-				array[i] = binaryReader.ReadByte();
+				frame[i] = binaryReader.ReadByte();
 			}
 
-			return StandardCrcHelper.AppendCrc(array);
+			return StandardCrcHelper.AppendCrc(frame);
 		}
 
 		internal byte[] CreateMemoryWriteUShortFrame(ushort memoryAddress, ushort memoryValue)
@@ -74,13 +74,13 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 			binaryWriter.Write(memoryAddress);
 			binaryWriter.Write(memoryValue);
 			memoryStream.Position = 0L;
-			byte[] array = new byte[memoryStream.Length + 2];
+			byte[] frame = new byte[memoryStream.Length + 2];
 			for (int i = 0; i < memoryStream.Length; i++)
 			{
-				array[i] = binaryReader.ReadByte();
+				frame[i] = binaryReader.ReadByte();
 			}
 
-			return StandardCrcHelper.AppendCrc(array);
+			return StandardCrcHelper.AppendCrc(frame);
 		}
 
 		/// <summary>
@@ -99,13 +99,13 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 			binaryWriter.Write(maxError);
 			binaryWriter.Write(settings);
 			memoryStream.Position = 0L;
-			byte[] array = new byte[memoryStream.Length + 2];
+			byte[] frame = new byte[memoryStream.Length + 2];
 			for (int i = 0; i < memoryStream.Length; i++)
 			{
-				array[i] = binaryReader.ReadByte();
+				frame[i] = binaryReader.ReadByte();
 			}
 
-			return StandardCrcHelper.AppendCrc(array);
+			return StandardCrcHelper.AppendCrc(frame);
 		}
 
 		internal byte[] CreateSetPrecisionResistorsFrame(Decades decade, PrecisionResistors resistor)
@@ -121,13 +121,13 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 			binaryWriter.Write((byte)resistor);
 			binaryWriter.Write((byte)((ushort)resistor >> 8));
 			memoryStream.Position = 0L;
-			byte[] array = new byte[memoryStream.Length + 2];
+			byte[] frame = new byte[memoryStream.Length + 2];
 			for (int i = 0; i < memoryStream.Length; i++)
 			{
-				array[i] = binaryReader.ReadByte();
+				frame[i] = binaryReader.ReadByte();
 			}
 
-			return StandardCrcHelper.AppendCrc(array);
+			return StandardCrcHelper.AppendCrc(frame);
 		}
 
 		/// <summary>
@@ -135,7 +135,7 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 		/// </summary>
 		internal byte[] CreateSetPowerResistorsFrame(PowerResistors resistor)
 		{
-			byte[] array = new byte[5]
+			byte[] frame = new byte[5]
 			{
 				2,
 				80,
@@ -143,21 +143,21 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 				0,
 				0
 			};
-			array[0] = (byte)(array.Length - 3);
-			return StandardCrcHelper.AppendCrc(array);
+			frame[0] = (byte)(frame.Length - 3);
+			return StandardCrcHelper.AppendCrc(frame);
 		}
 
 		internal byte[] CreateClearCrcFlagInMemoryFrame()
 		{
-			byte[] array = new byte[4]
+			byte[] frame = new byte[4]
 			{
 				1,
 				109,
 				0,
 				0
 			};
-			array[0] = (byte)(array.Length - 3);
-			return StandardCrcHelper.AppendCrc(array);
+			frame[0] = (byte)(frame.Length - 3);
+			return StandardCrcHelper.AppendCrc(frame);
 		}
 	}
 }

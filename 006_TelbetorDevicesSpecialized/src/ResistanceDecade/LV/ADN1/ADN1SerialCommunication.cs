@@ -158,11 +158,11 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 				throw new ArgumentNullException();
 			}
 			base.SerialPort.SetOutputBuffer(initialFrame);
-			bool flag = false;
-			int num = communicationAttempts;
-			while (!flag && num > 0)
+			bool crcCorrect = false;
+			int attemptsLeft = communicationAttempts;
+			while (!crcCorrect && attemptsLeft > 0)
 			{
-				num--;
+				attemptsLeft--;
 				if (!base.SerialPort.Write(initialFrame.Length))
 				{
 					throw new PortOperationException();
@@ -173,21 +173,21 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 				}
 				if (base.SerialPort.BytesRead <= 0)
 				{
-					if (num == 0)
+					if (attemptsLeft == 0)
 					{
 						throw new NoResponseException(base.Device);
 					}
 				}
 				else if (!Security.StandardCrcHelper.DataCorrect(base.SerialPort.GetInputBuffer(), base.SerialPort.BytesRead - 2))
 				{
-					if (num == 0)
+					if (attemptsLeft == 0)
 					{
 						throw new AnswerIncorrectException(base.Device);
 					}
 				}
 				else
 				{
-					flag = true;
+					crcCorrect = true;
 				}
 			}
 		}

@@ -46,9 +46,9 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 					// A bitwise CRC-16 with polynomial 0x1021 (4129) and initial value 0, taking
 					// the most significant bit first. The crc variable is an int and is only cut
 					// to 16 bits when it is stored.
-					ushort num = (ushort)((((32768 & crc) != 0) ^ ((128 & b) != 0)) ? 1u : 0u);
+					ushort feedbackBit = (ushort)((((32768 & crc) != 0) ^ ((128 & b) != 0)) ? 1u : 0u);
 					crc <<= 1;
-					crc ^= (ushort)(4129 * num);
+					crc ^= (ushort)(4129 * feedbackBit);
 					b <<= 1;
 				}
 			}
@@ -62,12 +62,12 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 			ControllerTestResult controllerTestResult = new ControllerTestResult();
 			try
 			{
-				string text = base.SerialCommunication.GetDeviceName();
+				string deviceName = base.SerialCommunication.GetDeviceName();
 				// A reply is accepted only if the device name contains "AutomaticDecade".
-				if (text.Contains("AutomaticDecade"))
+				if (deviceName.Contains("AutomaticDecade"))
 				{
 					controllerTestResult.TestResult = true;
-					controllerTestResult.TestMessage = $"{Telbetor.Devices.Properties.Resources.M_ConnectionSetWith} {text}";
+					controllerTestResult.TestMessage = $"{Telbetor.Devices.Properties.Resources.M_ConnectionSetWith} {deviceName}";
 				}
 				else
 				{
@@ -121,11 +121,11 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 				// A name such as "X v1.08" is split at the first 'v' into "X" and "1.08". If there
 				// is no 'v', or it is the first character, the name is left whole and
 				// SoftwareVersion is not set.
-				int num = deviceDiscoveryResult.DeviceName.IndexOf('v');
-				if (num > 0)
+				int versionIndex = deviceDiscoveryResult.DeviceName.IndexOf('v');
+				if (versionIndex > 0)
 				{
-					deviceDiscoveryResult.SoftwareVersion = deviceDiscoveryResult.DeviceName.Substring(num + 1);
-					deviceDiscoveryResult.DeviceName = deviceDiscoveryResult.DeviceName.Substring(0, num).Replace(" ", string.Empty);
+					deviceDiscoveryResult.SoftwareVersion = deviceDiscoveryResult.DeviceName.Substring(versionIndex + 1);
+					deviceDiscoveryResult.DeviceName = deviceDiscoveryResult.DeviceName.Substring(0, versionIndex).Replace(" ", string.Empty);
 				}
 			}
 			catch (Exception ex)
@@ -139,10 +139,10 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 
 		public void MemoryReadFloat(ushort memoryAddress, out float memoryValue)
 		{
-			float num = float.NaN;
+			float readValue = float.NaN;
 			memoryValue = float.NaN;
-			num = base.SerialCommunication.MemoryReadFloat(memoryAddress);
-			memoryValue = num;
+			readValue = base.SerialCommunication.MemoryReadFloat(memoryAddress);
+			memoryValue = readValue;
 		}
 
 		public void MemoryReadUShort(ushort memoryAddress, out ushort memoryValue)
@@ -197,22 +197,22 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 
 		public bool AutoDetectSettings(BackgroundWorker worker)
 		{
-			bool flag = true;
+			bool operationCompleted = true;
 			if (base.SerialPort.IsOpen)
 			{
-				flag = base.SerialPort.Close();
+				operationCompleted = base.SerialPort.Close();
 			}
-			// num starts at 1 so that the last port reports 100% progress.
-			int num = 1;
+			// step starts at 1 so that the last port reports 100% progress.
+			int step = 1;
 			int count = SerialPortHelpers.GetPortNames().Count();
-			if (flag)
+			if (operationCompleted)
 			{
 				string currentPortName = base.ControllerSettings.PortName;
 				string occupiedPortName = base.SerialPort.GetBusyPortsName(base.Device.Name);
 
 				List<string> busyPortNames = base.SerialPort.GetBusyPortsNames().Where((string port) => port != currentPortName && port != occupiedPortName).ToList();
 
-				flag = false;
+				operationCompleted = false;
 
 				// The configured port is tried first, other free ports next, and ports taken by
 				// other devices last.
@@ -220,13 +220,13 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 				{
 					if (!worker.CancellationPending)
 					{
-						worker.ReportProgress(num * 100 / count, item + ", [" + num + "/" + count + "]");
-						num++;
+						worker.ReportProgress(step * 100 / count, item + ", [" + step + "/" + count + "]");
+						step++;
 						try
 						{
 							base.ControllerSettings.PortName = item;
-							flag = TestClosedController().TestResult;
-							if (flag)
+							operationCompleted = TestClosedController().TestResult;
+							if (operationCompleted)
 							{
 								break;
 							}
@@ -237,10 +237,10 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 						continue;
 					}
 					// A cancellation stops the scan and counts as a failure.
-					flag = false;
+					operationCompleted = false;
 					break;
 				}
-				if (flag)
+				if (operationCompleted)
 				{
 					// A successful test leaves SerialPort.PortName on the port that answered. On
 					// failure the original setting is restored.
@@ -251,7 +251,7 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 					base.ControllerSettings.PortName = currentPortName;
 				}
 			}
-			return flag;
+			return operationCompleted;
 		}
 
 		public override bool ConfigureSerialPortInitialParameters()
@@ -370,17 +370,17 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 				BinaryWriter binaryWriter = new BinaryWriter(memoryStream);
 				string result = string.Empty;
 				// The serial number is six ASCII bytes held in the words at addresses 0, 2 and 4.
-				for (int num = 0; num < 6; num += 2)
+				for (int wordAddress = 0; wordAddress < 6; wordAddress += 2)
 				{
-					MemoryReadUShort((ushort)num, out var memoryValue);
+					MemoryReadUShort((ushort)wordAddress, out var memoryValue);
 					binaryWriter.Write(memoryValue);
 				}
 				memoryStream.Position = 0L;
 				result = Encoding.ASCII.GetString(binaryReader.ReadBytes(6));
-				char[] array = result.ToCharArray();
-				for (int i = 0; i < array.Length; i++)
+				char[] serialCharacters = result.ToCharArray();
+				for (int i = 0; i < serialCharacters.Length; i++)
 				{
-					if (!char.IsLetterOrDigit(array[i]))
+					if (!char.IsLetterOrDigit(serialCharacters[i]))
 					{
 						// Any character that is not a letter or digit makes the whole serial
 						// number come back empty.
