@@ -32,8 +32,8 @@ namespace Telbetor.Devices.Specialized.Calibrator.Calmet
             // The standard values are requested twice from separate converter instances; the first
             // call only sizes the array.
             string[] values = new string[typeConverter.GetStandardValues().Count];
-            var temp = new NetSynchronizationTypeConverter().GetStandardValues();
-            temp.CopyTo(values, 0);
+            var standardValues = new NetSynchronizationTypeConverter().GetStandardValues();
+            standardValues.CopyTo(values, 0);
             NetSynchronization = values[0];
            
         }

@@ -55,12 +55,12 @@ namespace Telbetor.Devices.Specialized.Calibrator.CalmetC300
             base.SetDefault();
 
             var converter = new NetSynchronizationTypeConverter();
-            var array = new string[converter.GetStandardValues().Count];
-            new NetSynchronizationTypeConverter().GetStandardValues().CopyTo(array, 0);
+            var values = new string[converter.GetStandardValues().Count];
+            new NetSynchronizationTypeConverter().GetStandardValues().CopyTo(values, 0);
 
             // The first standard value is taken as the default, which is the external
             // synchronization entry in the order GetValues returns.
-            m_NetSynchronization = array.ElementAt(0);
+            m_NetSynchronization = values.ElementAt(0);
         }
 
         #endregion Methods

@@ -398,7 +398,7 @@ namespace Telbetor.Devices.Specialized.InfraredCalibrator.Fluke418X
 				result = SerialPort.Close();
 			}
 
-			int num = 1;
+			int step = 1;
 			int count = SerialPortHelpers.GetPortNames().Count();
 			if (result)
 			{
@@ -417,8 +417,8 @@ namespace Telbetor.Devices.Specialized.InfraredCalibrator.Fluke418X
 						break;
 					}
 
-					worker.ReportProgress((num * 100) / count, port + ", [" + num + "/" + count + "]");
-					num++;
+					worker.ReportProgress((step * 100) / count, port + ", [" + step + "/" + count + "]");
+					step++;
 					try
 					{
 						ControllerSettings.PortName = port;

@@ -256,7 +256,7 @@ namespace Telbetor.Devices.Specialized.KnobPositioner.AUP1
 				result = SerialPort.Close();
 			}
 
-			int num = 1;
+			int step = 1;
 			// The percentage below divides by count. When no ports exist, the loop body never
 			// runs, so no division by zero happens.
 			int count = SerialPortHelpers.GetPortNames().Count();
@@ -282,8 +282,8 @@ namespace Telbetor.Devices.Specialized.KnobPositioner.AUP1
 
 					// For example, the 3rd of 4 ports reports (3*100)/4 = 75 percent, with the
 					// text "COM5, [3/4]".
-					worker.ReportProgress((num * 100) / count, port + ", [" + num + "/" + count + "]");
-					num++;
+					worker.ReportProgress((step * 100) / count, port + ", [" + step + "/" + count + "]");
+					step++;
 					try
 					{
 						// The candidate must be written to settings, because TestClosedController

@@ -469,49 +469,49 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Motech
 		/// </summary>
 		public bool AutoDetectSettings(System.ComponentModel.BackgroundWorker worker)
 		{
-			bool num = true;
+			bool operationCompleted = true;
 			if (base.SerialPort.IsOpen)
 			{
-				num = base.SerialPort.Close();
+				operationCompleted = base.SerialPort.Close();
 			}
-			int num2 = 1;
-			int num3 = SerialPortHelpers.GetPortNames().Count();
-			if (num)
+			int step = 1;
+			int total = SerialPortHelpers.GetPortNames().Count();
+			if (operationCompleted)
 			{
 				string currentPortName = base.ControllerSettings.PortName;
 				string occupiedPortName = base.SerialPort.GetBusyPortsName(base.Device.Name);
 				// Ports held by other devices are still probed, but last. The current port and
 				// this device's own busy entry are excluded from that group.
 				List<string> busyPortNames = base.SerialPort.GetBusyPortsNames().Where((string port) => port != currentPortName && port != occupiedPortName).ToList();
-				num = false;
-				string[] array = (from x in SerialPortHelpers.GetPortNames()
+				operationCompleted = false;
+				string[] orderedPortNames = (from x in SerialPortHelpers.GetPortNames()
 					orderby (!(x == currentPortName)) ? ((!busyPortNames.Contains(x)) ? 1 : 2) : 0
 					select x).ToArray();
-				foreach (string text in array)
+				foreach (string portName in orderedPortNames)
 				{
 					if (worker.CancellationPending)
 					{
-						num = false;
+						operationCompleted = false;
 						break;
 					}
 					// Progress is integer percent. For example, port 3 of 8 reports 3*100/8 = 37.
-					worker.ReportProgress(num2 * 100 / num3, text + ", [" + num2 + "/" + num3 + "]");
-					num2++;
+					worker.ReportProgress(step * 100 / total, portName + ", [" + step + "/" + total + "]");
+					step++;
 					try
 					{
-						base.ControllerSettings.PortName = text;
-						num = TestClosedController().TestResult;
-						if (num)
+						base.ControllerSettings.PortName = portName;
+						operationCompleted = TestClosedController().TestResult;
+						if (operationCompleted)
 						{
 							break;
 						}
 					}
 					catch (Exception)
 					{
-						num = false;
+						operationCompleted = false;
 					}
 				}
-				if (num)
+				if (operationCompleted)
 				{
 					// On success, the settings take the name the port actually opened with.
 					base.ControllerSettings.PortName = base.SerialPort.PortName;
@@ -521,7 +521,7 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Motech
 					base.ControllerSettings.PortName = currentPortName;
 				}
 			}
-			return num;
+			return operationCompleted;
 		}
 
 		/// <summary>
@@ -533,11 +533,11 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Motech
 			ControllerTestResult controllerTestResult = new ControllerTestResult();
 			try
 			{
-				string text = base.SerialCommunication.CheckModel();
-				string text2 = string.Empty;
-				if (text.Length > 0)
+				string modelName = base.SerialCommunication.CheckModel();
+				string softwareVersion = string.Empty;
+				if (modelName.Length > 0)
 				{
-					controllerTestResult.TestMessage = string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", Telbetor.Devices.Properties.Resources.M_ConnectionSetWith, text, text2);
+					controllerTestResult.TestMessage = string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", Telbetor.Devices.Properties.Resources.M_ConnectionSetWith, modelName, softwareVersion);
 				}
 				controllerTestResult.TestResult = controllerTestResult.TestMessage.Length > 0;
 			}
@@ -559,24 +559,24 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Motech
 				controllerTestResult.TestResult = InitializeSerialPort();
 				if (controllerTestResult.TestResult)
 				{
-					string text = base.SerialCommunication.CheckModel();
-					string text2 = string.Empty;
+					string modelName = base.SerialCommunication.CheckModel();
+					string softwareVersion = string.Empty;
 					// Only a model name starting with "LPS" (case-insensitive) counts as this
 					// supply.
-					if (text.Length > 0 && text.ToUpper(CultureInfo.CurrentCulture).StartsWith("LPS", StringComparison.Ordinal))
+					if (modelName.Length > 0 && modelName.ToUpper(CultureInfo.CurrentCulture).StartsWith("LPS", StringComparison.Ordinal))
 					{
 						try
 						{
 							// Outputs are switched off while probing, so detection never leaves a
 							// found supply energised.
 							base.SerialCommunication.SetOutputOff();
-							text2 = base.SerialCommunication.CheckVersion();
+							softwareVersion = base.SerialCommunication.CheckVersion();
 						}
 						catch (AnswerIncorrectException)
 						{
 							controllerTestResult.TestResult = false;
 						}
-						controllerTestResult.TestMessage = string.Format(CultureInfo.InvariantCulture, "{0} {1}{2}", Telbetor.Devices.Properties.Resources.M_ConnectionSetWith, text, " " + text2);
+						controllerTestResult.TestMessage = string.Format(CultureInfo.InvariantCulture, "{0} {1}{2}", Telbetor.Devices.Properties.Resources.M_ConnectionSetWith, modelName, " " + softwareVersion);
 					}
 					else
 					{

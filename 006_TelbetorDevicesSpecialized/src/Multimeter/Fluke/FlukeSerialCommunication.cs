@@ -218,9 +218,9 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke
             var response = GetValueFromLCD();
             var Value = Encoding.ASCII.GetString(response, 0, response.Length);
             var NullCharacterIndex = Value.IndexOf(Encoding.ASCII.GetString(new byte[] { 0x0D, }), StringComparison.Ordinal);
-            var num = Convert.ToDouble(Convert.ToDouble(Value.Substring(0, NullCharacterIndex), FlukeFrameBuilder.Format.NumberFormatInfo));
-            if (num == 1e+9) throw new MeasurementOverloadException(Device);
-            return num;
+            var measurement = Convert.ToDouble(Convert.ToDouble(Value.Substring(0, NullCharacterIndex), FlukeFrameBuilder.Format.NumberFormatInfo));
+            if (measurement == 1e+9) throw new MeasurementOverloadException(Device);
+            return measurement;
         }
         #endregion
 

@@ -399,14 +399,14 @@ namespace Telbetor.Devices.Specialized.Multimeter.SiglentSDM3065X
 
         internal double GetMeasure ()
         {
-            double tmp = double.NaN;
+            double measurement = double.NaN;
             Visa.Timeout = 10000;
-            string ang = Visa.ReadString();
-            int lineEndCharatcer = ang.IndexOf("\n");
+            string reply = Visa.ReadString();
+            int lineEndCharatcer = reply.IndexOf("\n");
             // The reply is cut at the first newline. A reply without a newline gives an index of
             // -1, and Substring throws.
-            tmp = Convert.ToDouble( Convert.ToDouble (ang.Substring(0, lineEndCharatcer), SiglentSDM3065XFrameBuilder.Format.NumberFormatInfo ));
-            return tmp;
+            measurement = Convert.ToDouble( Convert.ToDouble (reply.Substring(0, lineEndCharatcer), SiglentSDM3065XFrameBuilder.Format.NumberFormatInfo ));
+            return measurement;
         }
 
         internal void SetManualRange (double rangeValue)
@@ -461,10 +461,10 @@ namespace Telbetor.Devices.Specialized.Multimeter.SiglentSDM3065X
 
             var scpi = function + ":BAND?";
             Visa.Write(scpi);
-            var ang = Visa.ReadString();
+            var reply = Visa.ReadString();
             // The last three characters of the reply are dropped before parsing. A reply shorter
             // than three characters throws.
-            result = double.Parse(ang.Substring(0, ang.Length - 3), CultureInfo.InvariantCulture);
+            result = double.Parse(reply.Substring(0, reply.Length - 3), CultureInfo.InvariantCulture);
             return result;
         }
 

@@ -39,7 +39,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Tektronix
                 // Only USB instruments are searched; resources are tried in turn and the first
                 // that identifies as a Tektronix TDS wins.
                 var devices = NationalInstruments.VisaNS.ResourceManager.GetLocalManager().FindResources("(USB)?*INSTR");
-                int num = 1;
+                int step = 1;
                 int count = devices.Count();
                 result = count > 0;
 
@@ -48,8 +48,8 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Tektronix
                     if (worker == null || worker.CancellationPending == false)
                     {
                         // Progress runs from 100/count up to 100 percent, e.g. 2 of 4 gives 50.
-                        worker?.ReportProgress((num * 100) / count, device + ", [" + num + "/" + count + "]");
-                        num++;
+                        worker?.ReportProgress((step * 100) / count, device + ", [" + step + "/" + count + "]");
+                        step++;
                         try
                         {
                             // The settings are overwritten for every candidate, so a failed or

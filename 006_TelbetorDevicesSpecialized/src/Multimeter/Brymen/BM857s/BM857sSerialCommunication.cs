@@ -117,9 +117,9 @@ public class BM857sSerialCommunication : SerialPortDeviceCommunicationWithFrameB
             }
 
             var intArray = this.SerialPort.GetInputBuffer();
-            var str1 = Encoding.ASCII.GetString(intArray, 8, numberLength);
+            var numberText = Encoding.ASCII.GetString(intArray, 8, numberLength);
             // The meter pads the number with spaces, which would make the parse fail.
-            var result = Regex.Replace(str1, @"\s+", string.Empty);
+            var result = Regex.Replace(numberText, @"\s+", string.Empty);
 
             if (double.TryParse(result, style, culture, out measurementResult))
             {

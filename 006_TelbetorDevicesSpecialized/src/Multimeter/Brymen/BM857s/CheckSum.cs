@@ -16,14 +16,14 @@ public static class CheckSum
     {
         // Wrapped frame: 0x10 0x02, the payload, one checksum byte, 0x10 0x03, so 5 bytes more
         // than the payload.
-        var array = new byte[frame.Length + 5];
-        array[0] = 0x10;
-        array[1] = 0x02;
-        frame.CopyTo(array, 2);
-        array[array.Length - 3] = CalculateCheckSum(frame);
-        array[array.Length - 2] = 0x10;
-        array[array.Length - 1] = 0x03;
-        return array;
+        var wrappedFrame = new byte[frame.Length + 5];
+        wrappedFrame[0] = 0x10;
+        wrappedFrame[1] = 0x02;
+        frame.CopyTo(wrappedFrame, 2);
+        wrappedFrame[wrappedFrame.Length - 3] = CalculateCheckSum(frame);
+        wrappedFrame[wrappedFrame.Length - 2] = 0x10;
+        wrappedFrame[wrappedFrame.Length - 1] = 0x03;
+        return wrappedFrame;
     }
 
     /// <summary>

@@ -90,18 +90,18 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
             try
             {
                 base.InitializeVisaConnection();
-                string temp = VisaCommunication.ObtainDeviceName();
+                string deviceName = VisaCommunication.ObtainDeviceName();
                 // Accepts any identity reply containing this vendor and series prefix; the reply
                 // is upper-cased first.
-                if (temp.ToUpper().Contains("RIGOL TECHNOLOGIES,DS"))
+                if (deviceName.ToUpper().Contains("RIGOL TECHNOLOGIES,DS"))
                 {
                     result.TestResult = true;
-                    result.TestMessage = string.Format(CultureInfo.InvariantCulture, "{0} {1}", Telbetor.Devices.Properties.Resources.M_ConnectionSetWith, temp);
+                    result.TestMessage = string.Format(CultureInfo.InvariantCulture, "{0} {1}", Telbetor.Devices.Properties.Resources.M_ConnectionSetWith, deviceName);
                 }
                 else
                 {
                     result.TestResult = false;
-                    result.TestMessage = "[" + Device.Name + "]" + Telbetor.Devices.Properties.Resources.M_ConnectionSetWith + temp;
+                    result.TestMessage = "[" + Device.Name + "]" + Telbetor.Devices.Properties.Resources.M_ConnectionSetWith + deviceName;
                 }
                 // Closed here on success; if an exception is thrown it is closed in the catch
                 // block.
@@ -125,17 +125,17 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1074B
 
             try
             {
-                string temp = VisaCommunication.ObtainDeviceName();
+                string deviceName = VisaCommunication.ObtainDeviceName();
                 // Same check as for the closed controller; the reply is upper-cased first.
-                if (temp.ToUpper().Contains("RIGOL TECHNOLOGIES,DS"))
+                if (deviceName.ToUpper().Contains("RIGOL TECHNOLOGIES,DS"))
                 {
                     result.TestResult = true;
-                    result.TestMessage = string.Format(CultureInfo.InvariantCulture, "{0} {1}", Telbetor.Devices.Properties.Resources.M_ConnectionSetWith, temp);
+                    result.TestMessage = string.Format(CultureInfo.InvariantCulture, "{0} {1}", Telbetor.Devices.Properties.Resources.M_ConnectionSetWith, deviceName);
                 }
                 else
                 {
                     result.TestResult = false;
-                    result.TestMessage = "[" + Device.Name + "]" + Telbetor.Devices.Properties.Resources.M_ConnectionSetWith + temp;
+                    result.TestMessage = "[" + Device.Name + "]" + Telbetor.Devices.Properties.Resources.M_ConnectionSetWith + deviceName;
                 }
             }
             catch (Exception e)

@@ -11,10 +11,10 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.Loop.AZP3
 		{
 			// Makes an empty 5-byte frame. Byte 1 holds the command and byte 2 the voltage
 			// selection.
-			byte[] array = CreateEmptyFrame(5);
-			array[1] = 65;
-			array[2] = voltages;
-			return CreateFinalFrame(array);
+			byte[] frame = CreateEmptyFrame(5);
+			frame[1] = 65;
+			frame[2] = voltages;
+			return CreateFinalFrame(frame);
 		}
 	}
 }
