@@ -17,25 +17,25 @@ public class Fluke5502AFrameBuilder : DeviceCommunicationFrameBuilder
 	{
 		// Sent first in every connection test and discovery, before the reset and identification
 		// query.
-		string s = "SP_SET COMP,LF";
-		byte[] frameData = new byte[s.Length];
-		Array.Copy(Encoding.ASCII.GetBytes(s), 0, frameData, 0, s.Length);
+		string command = "SP_SET COMP,LF";
+		byte[] frameData = new byte[command.Length];
+		Array.Copy(Encoding.ASCII.GetBytes(command), 0, frameData, 0, command.Length);
 		return CreateCompleteFrame(ref frameData);
 	}
 
 	internal byte[] CreateIdentificationFrame()
 	{
-		string s = "*IDN?";
-		byte[] frameData = new byte[s.Length];
-		Array.Copy(Encoding.ASCII.GetBytes(s), 0, frameData, 0, s.Length);
+		string command = "*IDN?";
+		byte[] frameData = new byte[command.Length];
+		Array.Copy(Encoding.ASCII.GetBytes(command), 0, frameData, 0, command.Length);
 		return CreateCompleteFrame(ref frameData);
 	}
 
 	internal byte[] CreateClearAllErrorFrame()
 	{
-		string s = "*CLS";
-		byte[] frameData = new byte[s.Length];
-		Array.Copy(Encoding.ASCII.GetBytes(s), 0, frameData, 0, s.Length);
+		string command = "*CLS";
+		byte[] frameData = new byte[command.Length];
+		Array.Copy(Encoding.ASCII.GetBytes(command), 0, frameData, 0, command.Length);
 		return CreateCompleteFrame(ref frameData);
 	}
 
@@ -43,32 +43,32 @@ public class Fluke5502AFrameBuilder : DeviceCommunicationFrameBuilder
 	{
 		// Clears status, resets the instrument, then sets the service request and event status
 		// enable masks in one line.
-		string s = "*CLS; *RST; *SRE 8; *ESE 1";
-		byte[] frameData = new byte[s.Length];
-		Array.Copy(Encoding.ASCII.GetBytes(s), 0, frameData, 0, s.Length);
+		string command = "*CLS; *RST; *SRE 8; *ESE 1";
+		byte[] frameData = new byte[command.Length];
+		Array.Copy(Encoding.ASCII.GetBytes(command), 0, frameData, 0, command.Length);
 		return CreateCompleteFrame(ref frameData);
 	}
 
 	internal byte[] CreateOperationFrame()
 	{
-		string s = "OPER";
-		byte[] frameData = new byte[s.Length];
-		Array.Copy(Encoding.ASCII.GetBytes(s), 0, frameData, 0, s.Length);
+		string command = "OPER";
+		byte[] frameData = new byte[command.Length];
+		Array.Copy(Encoding.ASCII.GetBytes(command), 0, frameData, 0, command.Length);
 		return CreateCompleteFrame(ref frameData);
 	}
 	internal byte[] CreateOperationStatusFrame()
 	{
-		string s = "OPER?";
-		byte[] frameData = new byte[s.Length];
-		Array.Copy(Encoding.ASCII.GetBytes(s), 0, frameData, 0, s.Length);
+		string command = "OPER?";
+		byte[] frameData = new byte[command.Length];
+		Array.Copy(Encoding.ASCII.GetBytes(command), 0, frameData, 0, command.Length);
 		return CreateCompleteFrame(ref frameData);
 	}
 
 	internal byte[] CreateStandbyFrame()
 	{
-		string s = "STBY";
-		byte[] frameData = new byte[s.Length];
-		Array.Copy(Encoding.ASCII.GetBytes(s), 0, frameData, 0, s.Length);
+		string command = "STBY";
+		byte[] frameData = new byte[command.Length];
+		Array.Copy(Encoding.ASCII.GetBytes(command), 0, frameData, 0, command.Length);
 		return CreateCompleteFrame(ref frameData);
 	}
 
@@ -76,17 +76,17 @@ public class Fluke5502AFrameBuilder : DeviceCommunicationFrameBuilder
 	{
 		// The same command serves DC: a frequency of 0 Hz yields "Out 12.00000000 V, 0.00000000
 		// Hz".
-		string s = "Out " + CreateVoltageString(voltage) + ", " + CreateFrequencyString(frequency);
-		byte[] frameData = new byte[s.Length];
-		Array.Copy(Encoding.ASCII.GetBytes(s), 0, frameData, 0, s.Length);
+		string command = "Out " + CreateVoltageString(voltage) + ", " + CreateFrequencyString(frequency);
+		byte[] frameData = new byte[command.Length];
+		Array.Copy(Encoding.ASCII.GetBytes(command), 0, frameData, 0, command.Length);
 		return CreateCompleteFrame(ref frameData);
 	}
 
 	internal byte[] CreateSetIACFrame(double current, double frequency)
 	{
-		string s = "Out " + CreateCurrentString(current) + ", " + CreateFrequencyString(frequency);
-		byte[] frameData = new byte[s.Length];
-		Array.Copy(Encoding.ASCII.GetBytes(s), 0, frameData, 0, s.Length);
+		string command = "Out " + CreateCurrentString(current) + ", " + CreateFrequencyString(frequency);
+		byte[] frameData = new byte[command.Length];
+		Array.Copy(Encoding.ASCII.GetBytes(command), 0, frameData, 0, command.Length);
 		return CreateCompleteFrame(ref frameData);
 	}
 
@@ -94,9 +94,9 @@ public class Fluke5502AFrameBuilder : DeviceCommunicationFrameBuilder
 	{
 		// Two voltages in one OUT command give the primary and secondary outputs used for
 		// harmonics, sharing one frequency.
-		string s = "OUT " + CreateVoltageString(voltage1) + ", " + CreateVoltageString(voltage2) + ", " + CreateFrequencyString(frequency);
-		byte[] frameData = new byte[s.Length];
-		Array.Copy(Encoding.ASCII.GetBytes(s), 0, frameData, 0, s.Length);
+		string command = "OUT " + CreateVoltageString(voltage1) + ", " + CreateVoltageString(voltage2) + ", " + CreateFrequencyString(frequency);
+		byte[] frameData = new byte[command.Length];
+		Array.Copy(Encoding.ASCII.GetBytes(command), 0, frameData, 0, command.Length);
 		return CreateCompleteFrame(ref frameData);
 	}
 
@@ -104,26 +104,26 @@ public class Fluke5502AFrameBuilder : DeviceCommunicationFrameBuilder
 	{
 		// Enum member names are sent verbatim, so renaming a member changes the command the
 		// instrument receives.
-		string s = "WAVE " + wavePrimary.ToString() + ", " + waveSecondary.ToString();
-		byte[] frameData = new byte[s.Length];
-		Array.Copy(Encoding.ASCII.GetBytes(s), 0, frameData, 0, s.Length);
+		string command = "WAVE " + wavePrimary.ToString() + ", " + waveSecondary.ToString();
+		byte[] frameData = new byte[command.Length];
+		Array.Copy(Encoding.ASCII.GetBytes(command), 0, frameData, 0, command.Length);
 		return CreateCompleteFrame(ref frameData);
 	}
 
 	internal byte[] CreateSetHarmonicsNumber(int harmonic, Fluke5502AHarmonicOutputTerminal outputTerminal)
 	{
 		// The terminal enum name is sent verbatim, as with the wave types.
-		string s = "HARMONIC " + harmonic.ToString() + ", " + outputTerminal.ToString();
-		byte[] frameData = new byte[s.Length];
-		Array.Copy(Encoding.ASCII.GetBytes(s), 0, frameData, 0, s.Length);
+		string command = "HARMONIC " + harmonic.ToString() + ", " + outputTerminal.ToString();
+		byte[] frameData = new byte[command.Length];
+		Array.Copy(Encoding.ASCII.GetBytes(command), 0, frameData, 0, command.Length);
 		return CreateCompleteFrame(ref frameData);
 	}
 
 	internal byte[] CreateSetHarmonicsPhase(double phase)
 	{
-		string s = "PHASE " + CreatePhaseString(phase);
-		byte[] frameData = new byte[s.Length];
-		Array.Copy(Encoding.ASCII.GetBytes(s), 0, frameData, 0, s.Length);
+		string command = "PHASE " + CreatePhaseString(phase);
+		byte[] frameData = new byte[command.Length];
+		Array.Copy(Encoding.ASCII.GetBytes(command), 0, frameData, 0, command.Length);
 		return CreateCompleteFrame(ref frameData);
 	}
 

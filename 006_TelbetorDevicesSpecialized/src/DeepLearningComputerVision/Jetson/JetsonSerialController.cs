@@ -124,28 +124,28 @@ namespace Telbetor.Devices.Specialized.DeepLearningComputerVision.Jetson
 
         public ControllerTestResult TestClosedController()
         {
-            var sw = new ControllerTestResult();
+            var testResult = new ControllerTestResult();
             
             try
             {
                 this.SerialPort.PortName = this.ControllerSettings!.PortName;
 
-                sw.TestResult = this.InitializeSerialPort();
+                testResult.TestResult = this.InitializeSerialPort();
 
-                if (sw.TestResult)
+                if (testResult.TestResult)
                 {
                     // Receiving one complete annotation is the whole connection test. Any
                     // exception marks the test as failed.
                     this.SerialCommunication!.GetXML();
                     
-                    sw.TestResult = true;
-                    sw.TestMessage = string.Format("{0} {1}", Telbetor.Devices.Properties.Resources.M_ConnectionSetWith, Telbetor.Devices.Specialized.Properties.Resources.C_Jetson);
+                    testResult.TestResult = true;
+                    testResult.TestMessage = string.Format("{0} {1}", Telbetor.Devices.Properties.Resources.M_ConnectionSetWith, Telbetor.Devices.Specialized.Properties.Resources.C_Jetson);
                 }
             }
             catch (Exception ex)
             {
-                sw.TestMessage = ex.Message;
-                sw.TestResult = false;
+                testResult.TestMessage = ex.Message;
+                testResult.TestResult = false;
             }
 
             // The closed-controller test must leave the port closed, whatever the outcome.
@@ -156,8 +156,8 @@ namespace Telbetor.Devices.Specialized.DeepLearningComputerVision.Jetson
 
             // Busy-port bookkeeping is updated on both success and failure so that autodetection
             // order stays current.
-            this.SerialPort.SetBusyPortName(((Device)this.Device!).Name, this.SerialPort.PortName, sw.TestResult);
-            return sw;
+            this.SerialPort.SetBusyPortName(((Device)this.Device!).Name, this.SerialPort.PortName, testResult.TestResult);
+            return testResult;
         }
 
         public ControllerTestResult TestClosedControllerInBackground()
@@ -180,21 +180,21 @@ namespace Telbetor.Devices.Specialized.DeepLearningComputerVision.Jetson
 
         public ControllerTestResult TestOpenedController()
         {
-            var sw = new ControllerTestResult();
+            var testResult = new ControllerTestResult();
 
             try
             {
                 this.SerialCommunication!.GetXML();
-                sw.TestResult = true;
+                testResult.TestResult = true;
             }
             catch (Exception ex)
             {
-                sw.TestMessage = ex.Message;
-                sw.TestResult = false;
+                testResult.TestMessage = ex.Message;
+                testResult.TestResult = false;
             }
 
-            this.SerialPort.SetBusyPortName(((Device)this.Device!).Name, this.SerialPort.PortName, sw.TestResult);
-            return sw;
+            this.SerialPort.SetBusyPortName(((Device)this.Device!).Name, this.SerialPort.PortName, testResult.TestResult);
+            return testResult;
         }
 
         public ControllerTestResult TestOpenedControllerInBackground()

@@ -23,13 +23,13 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Idrc
 
         internal byte[] CreateSetOutputStateFrame(bool state)
         {
-            string s;
+            string command;
 
-            s ="OUTP ";
+            command ="OUTP ";
 
-            s+= state ? "ON" : "OFF";
+            command+= state ? "ON" : "OFF";
 
-            return CreateResultFrame(s);
+            return CreateResultFrame(command);
         }
 
         internal byte[] CreateMeasureFrame()

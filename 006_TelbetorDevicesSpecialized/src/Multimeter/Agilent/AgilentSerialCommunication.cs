@@ -73,8 +73,8 @@ namespace Telbetor.Devices.Specialized.Multimeter.Agilent
             CommunicateWithConfirmation(FrameBuilder.CreateTestFrame());
             // The self-test answer must be an integer; 0 means pass, any other value cancels with
             // OperationCanceledException. Non-numeric text throws FormatException from Convert.
-            var s = Convert.ToInt32(Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, SerialPort.BytesRead - 2));
-            if (s != 0)
+            var selfTestResult = Convert.ToInt32(Encoding.ASCII.GetString(SerialPort.GetInputBuffer(), 0, SerialPort.BytesRead - 2));
+            if (selfTestResult != 0)
             {
                 throw new OperationCanceledException();
             }

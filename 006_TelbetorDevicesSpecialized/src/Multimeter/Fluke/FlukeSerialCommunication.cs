@@ -232,7 +232,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke
         {
             byte[] result = new byte[0];
             var timeout = SerialPort.Timeouts;
-            uint b = timeout.ReadTotalTimeoutConstant;
+            uint previousReadTimeout = timeout.ReadTotalTimeoutConstant;
             timeout.ReadTotalTimeoutConstant = answerMiliseconds;
             SerialPort.SetTimeouts(timeout, SerialPort.Delays);
             if (SerialPort.SetPortProperties() == true)
@@ -244,7 +244,7 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke
                 finally
                 {
 
-                    timeout.ReadTotalTimeoutConstant = b;
+                    timeout.ReadTotalTimeoutConstant = previousReadTimeout;
                     SerialPort.SetTimeouts(timeout, SerialPort.Delays);
 
                     // If the restored settings cannot be applied, the frame is sent once more and

@@ -87,17 +87,17 @@ public class GDM9061SerialController : SerialPortDeviceController<GDM9061SerialC
             SerialCommunication.SetRemoteMode();
             string strID = SerialCommunication.CheckIdentification();
             string ver;
-            string n;
+            string serialNumber;
             // An empty identification string skips the version queries, and TestResult keeps its
             // default value.
             if (strID.Length > 0)
             {
                 ver = SerialCommunication.CheckVersion();
-                n = SerialCommunication.CheckSerialNumber();
+                serialNumber = SerialCommunication.CheckSerialNumber();
 
                 if (strID.ToUpper(CultureInfo.CurrentCulture).Contains("GDM9061"))
                 {
-                    result.TestMessage = string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} [{3}]", Devices.Properties.Resources.M_ConnectionSetWith, strID, ver, n);
+                    result.TestMessage = string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} [{3}]", Devices.Properties.Resources.M_ConnectionSetWith, strID, ver, serialNumber);
                 }
 
                 // A successful reply from some other instrument still leaves the message empty
@@ -158,11 +158,11 @@ public class GDM9061SerialController : SerialPortDeviceController<GDM9061SerialC
                 if (strID.ToUpper(CultureInfo.CurrentCulture).Contains("GDM9061"))
                 {
                     string ver = SerialCommunication.CheckVersion();
-                    string n = SerialCommunication.CheckSerialNumber();
+                    string serialNumber = SerialCommunication.CheckSerialNumber();
                     // An empty serial number counts as a failed test even when the model matched.
-                    if (n.Length > 0)
+                    if (serialNumber.Length > 0)
                     {
-                        result.TestMessage = string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} [{3}]", Devices.Properties.Resources.M_ConnectionSetWith, strID, ver, n);
+                        result.TestMessage = string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} [{3}]", Devices.Properties.Resources.M_ConnectionSetWith, strID, ver, serialNumber);
                         result.TestResult = true;
                     }
                     else

@@ -315,19 +315,19 @@ namespace Telbetor.Devices.Specialized.Ohmmeter.Fluke8508A
         internal Boolean GetAllStoredReadings ( out List<Double> data )
         {
             var style = NumberStyles.Any;
-            var es = Double.NaN;
+            var reading = Double.NaN;
             Boolean resoult = false;
 
             data = new List<Double>();
 
             Visa.Timeout = 10000;
             var numOfReadings = int.Parse( Visa.Query( "COUNT?" ) );
-            var rd = Visa.Query( String.Format( "BLOCK? 1,{0}", numOfReadings)).Split( ',' );
-            foreach ( var item in rd )
+            var replyValues = Visa.Query( String.Format( "BLOCK? 1,{0}", numOfReadings)).Split( ',' );
+            foreach ( var item in replyValues )
             {
-                if (Double.TryParse(item, style, Fluke8508AFrameBuilder.Format.NumberFormatInfo, out es))
+                if (Double.TryParse(item, style, Fluke8508AFrameBuilder.Format.NumberFormatInfo, out reading))
                 {
-                    data.Add( es );
+                    data.Add( reading );
                     resoult = true;
                 }
                 else

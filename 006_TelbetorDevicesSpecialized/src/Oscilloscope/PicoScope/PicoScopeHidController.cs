@@ -148,12 +148,12 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.PicoScope
                 if (result.TestResult)
                 {
                     result.TestResult = HidCommunication.OpenDevice();
-                    var t = HidCommunication.GetDeviceInformations().DeviceName;
+                    var deviceName = HidCommunication.GetDeviceInformations().DeviceName;
                     // Only names containing "2204" count as a match. Any other connected model
                     // fails the test with no message set.
-                    if (t.ToUpper(CultureInfo.CurrentCulture).Contains("2204"))
+                    if (deviceName.ToUpper(CultureInfo.CurrentCulture).Contains("2204"))
                     {
-                        result.TestMessage = $"{Telbetor.Devices.Properties.Resources.M_ConnectionSetWith} {t}";
+                        result.TestMessage = $"{Telbetor.Devices.Properties.Resources.M_ConnectionSetWith} {deviceName}";
                     }
                     else
                     {
@@ -249,9 +249,9 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.PicoScope
             var horizontalScale = HidCommunication.GetHorizontalScale();
             result.Frequency = 12.5 / (100 * horizontalScale);
             // Always samples channel 1 whatever channel is passed in.
-            var t = HidCommunication.GetMeasure(Channels.channel1);
-            var amplVoltag = t.amplitude;
-            var xamplTime = t.Xamplitude;
+            var samples = HidCommunication.GetMeasure(Channels.channel1);
+            var amplVoltag = samples.amplitude;
+            var xamplTime = samples.Xamplitude;
             result.AmplitudePeriod = FFT.Power(FFT.Forward(amplVoltag.ToArray())).ToList();
             // The sample rate is the inverse of the first time step. This needs at least two time
             // samples, otherwise indexing fails.
@@ -311,9 +311,9 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.PicoScope
             var horizontalScale = HidCommunication.GetHorizontalScale();
             // Frequency is 1 / (10 * scale). A 2 ms scale gives 50.
             result.Frequency = 1 / (10 * horizontalScale);
-            var t = HidCommunication.GetMeasure(channel);
-            var amplitude = t.amplitude;
-            var xamplitude = t.Xamplitude;
+            var samples = HidCommunication.GetMeasure(channel);
+            var amplitude = samples.amplitude;
+            var xamplitude = samples.Xamplitude;
             result.Count = amplitude.Count;
             result.AmplitudePeriod = amplitude;
             result.XValues = xamplitude;

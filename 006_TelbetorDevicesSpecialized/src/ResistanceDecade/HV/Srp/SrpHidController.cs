@@ -225,11 +225,11 @@ public class SrpHidController : HidController<SrpHidCommunication, SrpFrameBuild
     {
         bool detected = false;
         string old    = ControllerSettings.HidIdentityPath;
-        var l         = Hid.GetDevices();
+        var devices         = Hid.GetDevices();
 
         // Tries each HID device in turn and stops at the first that passes TestClosedController.
         // Any exception just moves on to the next device.
-        foreach (var device in l)
+        foreach (var device in devices)
         {
             try
             {
