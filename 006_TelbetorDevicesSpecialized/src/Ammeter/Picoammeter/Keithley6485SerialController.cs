@@ -220,7 +220,7 @@ namespace Telbetor.Devices.Specialized.Ammeter.Picoammeter
                 string[] Devs = NationalInstruments.VisaNS.ResourceManager.GetLocalManager().FindResources("(GPIB)?*INSTR");
 
                 int i = 1;
-                int n = Devs.Count();
+                int total = Devs.Count();
                 answer = false;
                 foreach (string device in Devs)
                 {
@@ -228,7 +228,7 @@ namespace Telbetor.Devices.Specialized.Ammeter.Picoammeter
                     {
                         // Progress is reported as a percentage; for example, the 3rd of 4
                         // resources gives 3*100/4 = 75.
-                        worker.ReportProgress((i * 100 / n), device + ", [" + i.ToString() + '/' + n.ToString() + ']');
+                        worker.ReportProgress((i * 100 / total), device + ", [" + i.ToString() + '/' + total.ToString() + ']');
                         i++;
                         try
                         {

@@ -157,16 +157,16 @@ namespace Telbetor.Devices.Specialized.Multimeter.Keysight3458
 
                 int k = 1;
 
-                int n = resources.Count();
-                result = n > 0;
+                int total = resources.Count();
+                result = total > 0;
                 foreach (string resource in resources)
                 {
                     if (!worker.CancellationPending)
                     {
-                        // Progress is k*100/n; with 4 resources the first probe reports 25 and the
-                        // last 100. The loop is only entered when n > 0, so there is no division
+                        // Progress is k*100/total; with 4 resources the first probe reports 25 and the
+                        // last 100. The loop is only entered when total > 0, so there is no division
                         // by zero.
-                        worker.ReportProgress(k * 100 / n, resource + ", [" + k + "/" + n + "]");
+                        worker.ReportProgress(k * 100 / total, resource + ", [" + k + "/" + total + "]");
 
                         k++;
        

@@ -60,10 +60,10 @@ namespace Telbetor.Devices.Specialized.RCDSimulator.ESWRcd
 
             SerialPort.SetOutputBuffer(initialFrame);
             // With zero or fewer attempts nothing is sent and the method returns without error.
-            int n = attempts;
-            while (n > 0)
+            int attemptsLeft = attempts;
+            while (attemptsLeft > 0)
             {
-                --n;
+                --attemptsLeft;
                 if (SerialPort.Write(initialFrame.Length))
                 {
                     if (SerialPort.Read(m_NumberOfBytesToRead))
@@ -85,7 +85,7 @@ namespace Telbetor.Devices.Specialized.RCDSimulator.ESWRcd
                             }
                             return;
                         }
-                        else if (n == 0)
+                        else if (attemptsLeft == 0)
                         {
                             throw new NoResponseException(Device);
                         }
