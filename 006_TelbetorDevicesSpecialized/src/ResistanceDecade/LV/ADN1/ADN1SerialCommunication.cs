@@ -195,7 +195,7 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.LV.ADN1
 		private void CheckCofirmation()
 		{
 			// A confirmation reply must begin with byte 6.
-			if (base.SerialPort.InputBufferBytes[0] != 6)
+			if (base.SerialPort.InputBufferBytes[0] != Constans.SIGNAL_ACK)
 			{
 				throw new AnswerIncorrectException(base.Device);
 			}
