@@ -198,8 +198,8 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke
         {
             var response = Encoding.ASCII.GetString(CommunicateWithConfirmation(FrameBuilder.CreateGetMeasurementFrame()));
             // Despite the name, this finds the CR that ends the reading, not a null character.
-            int NullCharacterIndex = response.IndexOf(Encoding.ASCII.GetString(new byte[] { 0x0D }), StringComparison.Ordinal);
-            double Value = Convert.ToDouble(Convert.ToDouble(response.Substring(0, NullCharacterIndex), FlukeFrameBuilder.Format.NumberFormatInfo));
+            int CarriageReturnIndex = response.IndexOf(Encoding.ASCII.GetString(new byte[] { 0x0D }), StringComparison.Ordinal);
+            double Value = Convert.ToDouble(Convert.ToDouble(response.Substring(0, CarriageReturnIndex), FlukeFrameBuilder.Format.NumberFormatInfo));
             // A reading of exactly 1E+9 is treated as the overload marker and raised as an error
             // instead of returned.
             if (Value == 1E+9)
@@ -217,8 +217,8 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke
         {
             var response = GetValueFromLCD();
             var Value = Encoding.ASCII.GetString(response, 0, response.Length);
-            var NullCharacterIndex = Value.IndexOf(Encoding.ASCII.GetString(new byte[] { 0x0D, }), StringComparison.Ordinal);
-            var measurement = Convert.ToDouble(Convert.ToDouble(Value.Substring(0, NullCharacterIndex), FlukeFrameBuilder.Format.NumberFormatInfo));
+            var CarriageReturnIndex = Value.IndexOf(Encoding.ASCII.GetString(new byte[] { 0x0D, }), StringComparison.Ordinal);
+            var measurement = Convert.ToDouble(Convert.ToDouble(Value.Substring(0, CarriageReturnIndex), FlukeFrameBuilder.Format.NumberFormatInfo));
             if (measurement == 1e+9) throw new MeasurementOverloadException(Device);
             return measurement;
         }
