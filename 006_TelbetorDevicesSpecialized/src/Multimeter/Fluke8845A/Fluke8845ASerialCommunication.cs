@@ -379,17 +379,17 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
         #region Measurement series
 
         /// <summary>
-        /// Spreads the samples over the time span. The per-sample interval is in milliseconds
-        /// despite its variable name. Example: 1000 ms over 10 samples gives 100 ms per sample;
+        /// Spreads the samples over the time span. The per-sample interval is in milliseconds.
+        /// Example: 1000 ms over 10 samples gives 100 ms per sample;
         /// with DC at NPLC 1 (about 20 ms conversion), the trigger delay becomes 80 ms. A negative
         /// result is clamped to 0. A sample count of zero divides to infinity.
         /// </summary>
         internal void PrepareForSeriesMeasurements(int timeSpanMiliSeconds, int samples)
         {
-            double measurementTimeSpanSeconds = (double)timeSpanMiliSeconds / (double)samples;
+            double measurementTimeSpanMiliSeconds = (double)timeSpanMiliSeconds / (double)samples;
             string functionName = CheckFunctionSelected();
             double conversionTimeMiliSeconds = GetApproximateConversionTimeMiliSeconds(functionName);
-            int triggerDelayMiliSeconds = (int)(measurementTimeSpanSeconds - conversionTimeMiliSeconds);
+            int triggerDelayMiliSeconds = (int)(measurementTimeSpanMiliSeconds - conversionTimeMiliSeconds);
             triggerDelayMiliSeconds = (triggerDelayMiliSeconds < 0) ? 0 : triggerDelayMiliSeconds;
 
             // Stored so the buffer read can wait out the full series.
