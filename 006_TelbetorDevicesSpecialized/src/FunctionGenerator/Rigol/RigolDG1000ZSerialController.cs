@@ -117,12 +117,12 @@ namespace Telbetor.Devices.Specialized.FunctionGenerator.Rigol
         }
 
         /// <summary>
-        /// The parameter is named amplitude but its value is sent as the offset.
+        /// Sends the value as the voltage offset of the source.
         /// </summary>
-        internal void SetOffset(int source, double amplitude)
+        internal void SetOffset(int source, double offset)
         {
             string com = "SOURCE" + source.ToString() + ":" + "VOLTAGE:OFFSET" + " " +
-                amplitude.ToString(new CultureInfo("en-US"));
+                offset.ToString(new CultureInfo("en-US"));
 
             Visa.Timeout = 500;
             Visa.Write(com);

@@ -84,12 +84,12 @@ namespace Telbetor.Devices.Specialized.FunctionGenerator.Tektronix
             }
         }
 
-        internal void SetOffset(int source, double amplitude)
+        internal void SetOffset(int source, double offset)
         {
-            string amplString = $"SOURCE{source}:VOLTAGE:OFFSET {amplitude.ToString(new CultureInfo("en-US"))}";
+            string offsetString = $"SOURCE{source}:VOLTAGE:OFFSET {offset.ToString(new CultureInfo("en-US"))}";
 
             Visa.Timeout = 500;
-            Visa.Write(amplString);
+            Visa.Write(offsetString);
             try
             {
                 Visa.ReadStatusByte(); //зачисляем в пустоту
