@@ -1022,7 +1022,7 @@ namespace Telbetor.Devices.Specialized.Calibrator.Calmet
 
             // The link is set to 4800 baud, 8 data bits, no parity, one stop bit, with RTS and DTR
             // held off.
-            deviceControlBlock.BaudRate = (Advanced.Baudrate)4800;
+            deviceControlBlock.BaudRate = Advanced.Baudrate.Bauds4800;
             deviceControlBlock.Parity = Advanced.Parity.None;
             deviceControlBlock.StopBits = Advanced.StopBits.One;
             deviceControlBlock.ByteSize = 8;

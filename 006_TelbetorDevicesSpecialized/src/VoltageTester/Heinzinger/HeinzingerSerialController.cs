@@ -55,7 +55,7 @@ namespace Telbetor.Devices.Specialized.VoltageTester.Heinzinger
             CommunicationTimeouts timeouts = SerialPort.Timeouts;
 
             // установка параметров последовательного порта
-            dcb.BaudRate = (Baudrate) 9600;
+            dcb.BaudRate = Baudrate.Bauds9600;
             dcb.Parity = Parity.NoParity;
             dcb.StopBits = StopBits.OneStopBit;
             dcb.ByteSize = 8;
