@@ -206,9 +206,9 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z
                 try
                 {
                     
-                    string v = value.Substring(0, value.IndexOf(','));
+                    string sampleText = value.Substring(0, value.IndexOf(','));
                     value = value.Substring(value.IndexOf(',') + 1);
-                    result.Add(Convert.ToDouble(v, new CultureInfo("en-US")));
+                    result.Add(Convert.ToDouble(sampleText, new CultureInfo("en-US")));
                 }
                 catch (Exception)
                 {
@@ -357,8 +357,8 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z
         {
             this.Visa.Timeout = 2000;
             // The ratio is sent with an "X" suffix, in the en-US number format.
-            string r = string.Format(new CultureInfo("en-US"), "{0}X", probe);
-            string str = ":CHANnel" + ((int)channel).ToString() + ":PROBE "+ r;
+            string probeText = string.Format(new CultureInfo("en-US"), "{0}X", probe);
+            string str = ":CHANnel" + ((int)channel).ToString() + ":PROBE "+ probeText;
             this.Visa.Write(str);
             probe = GetChannelProbe(channel);
         }
