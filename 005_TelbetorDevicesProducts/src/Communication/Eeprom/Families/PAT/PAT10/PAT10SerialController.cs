@@ -767,7 +767,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10
 
                                 // Bit 20 of Results is passed on as the rpeLow flag of the
                                 // combined result.
-                                if ((((uint)memoryResultContainer.Results & (1 << 20))) != 0)
+                                if (((memoryResultContainer.Results & (1 << 20))) != 0)
                                 {
                                     rpeLow = true;
                                 }

@@ -354,7 +354,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
                 throw new ArgumentException(base.Device.Name + " argument arrayBufferSize cannot be lower than idVarSize");
 
             byte[] snapShotData = null;
-            int remainToRead = (int)(idVarDataLengthInBytes * arrayLength);
+            int remainToRead = idVarDataLengthInBytes * arrayLength;
             // Rounds the chunk down to a whole number of items. For example, a 100-byte buffer
             // with 12-byte items gives a chunk of 96 bytes, which is 8 items.
             int parSize = arrayBufferSize / idVarDataLengthInBytes * idVarDataLengthInBytes; /*round to snap shot data size*/ ;

@@ -47,7 +47,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
         {
             // Page and address are both little-endian, followed by one data byte and 2 bytes
             // reserved for the CRC.
-            byte[] frame = new byte[] { 114, (byte)(page & 0xFF), (byte)(page >> 8), (byte)(address & 0xFF), (byte)(address >> 8), (byte)data, 0, 0 };
+            byte[] frame = new byte[] { 114, (byte)(page & 0xFF), (byte)(page >> 8), (byte)(address & 0xFF), (byte)(address >> 8), data, 0, 0 };
             StandardCrcHelper.AppendCrc(frame);
             return frame;
         }
@@ -59,12 +59,12 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
             BinaryReader br = new BinaryReader(stream);
 
             bw.Write((byte)116);
-            bw.Write((byte)year);
-            bw.Write((byte)month);
-            bw.Write((byte)Day);
-            bw.Write((byte)hour);
-            bw.Write((byte)minute);
-            bw.Write((byte)second);
+            bw.Write(year);
+            bw.Write(month);
+            bw.Write(Day);
+            bw.Write(hour);
+            bw.Write(minute);
+            bw.Write(second);
             stream.Position = 0;
 
             // The frame is two bytes longer than the payload, and AppendCrc fills that space.
@@ -107,8 +107,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
             bw.Write((byte)99);
             // BinaryWriter writes the page address little-endian, and the page data follows it
             // unchanged.
-            bw.Write((UInt16)MemoryPageAddress); 
-            bw.Write((byte[])MemoryPageValue);
+            bw.Write(MemoryPageAddress); 
+            bw.Write(MemoryPageValue);
             stream.Position = 0;
 
             byte[] frame = new byte[stream.Length + 2];

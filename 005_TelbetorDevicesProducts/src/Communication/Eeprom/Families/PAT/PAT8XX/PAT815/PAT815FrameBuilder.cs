@@ -141,13 +141,13 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
                 // Current is ORed in without a mask, so a value above 3 spills into the multiplier
                 // bits.
                 test |= currenTemp;
-                bw.Write((byte)wantedByteOne);
-                bw.Write((byte)test);
+                bw.Write(wantedByteOne);
+                bw.Write(test);
                 // For uB without a test, 0xFFFFFFFF fills the resistance field in place of a
                 // float.
                 if (measureType == RcdMeasureTypeEnum.UbRe && !generateTestRcd)
                 {
-                    bw.Write((uint)UInt32.MaxValue);
+                    bw.Write(UInt32.MaxValue);
                 }
                 else
                 {
@@ -212,11 +212,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
                 test |= 0x10;
                 test |= (byte)(multiplierTemp << 2);
                 test |= currenTemp;
-                bw.Write((byte)wantedByteOne);
-                bw.Write((byte)test);
+                bw.Write(wantedByteOne);
+                bw.Write(test);
                 if (measureType == RcdMeasureTypeEnum.UbRe && !generateTestRcd)
                 {
-                    bw.Write((uint)UInt32.MaxValue);
+                    bw.Write(UInt32.MaxValue);
                 }
                 else
                 {
