@@ -203,7 +203,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
         /// </summary>
         internal float GetResultGenerate() 
         {
-            Answer(out byte[] answer, out int l, 16);
+            Answer(out byte[] answer, out int answerLength, 16);
 
             MemoryStream stream = new MemoryStream();
             BinaryWriter bw = new BinaryWriter(stream);
@@ -319,17 +319,17 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
         internal void GetMeasureIaTa(out float ia, out float ta)
         {
             byte[] answer = new byte[200];
-            int l = 0;
+            int answerLength = 0;
             DateTime auxiliaryTime = DateTime.Now;
 
             // Polling continues while the reply length is 0 (no answer yet) or equals the BUSY or
             // NEW_RESULT codes. Missing answers are tolerated for up to 5 seconds, then
             // NoResponseException is thrown.
-            while (l == (int)StatusResponse.BUSY || l == (int)StatusResponse.NEW_RESULT || l == 0)
+            while (answerLength == (int)StatusResponse.BUSY || answerLength == (int)StatusResponse.NEW_RESULT || answerLength == 0)
             {
                 try
                 {
-                    Answer(out answer, out l, 26);
+                    Answer(out answer, out answerLength, 26);
                 }
                 catch (NoResponseException)
                 {
@@ -341,7 +341,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
 
                 // A NEW_RESULT-length reply is a status word. If the function state is init-error
                 // or stopped, the error code from the upper nibble is raised.
-                if (l != (int)StatusResponse.BUSY && l == (int)StatusResponse.NEW_RESULT)
+                if (answerLength != (int)StatusResponse.BUSY && answerLength == (int)StatusResponse.NEW_RESULT)
                 {
                     StatusResult sr = new StatusResult((UInt16)((answer[0] << 8) + answer[1]));
                     if (sr.Status2Functions == Status2FunctionEnum.FUNC_INIT_ERROR || sr.Status2Functions == Status2FunctionEnum.FUNC_STOPPED)
@@ -351,7 +351,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
                 }
             }
             // Only a full 26-byte reply is accepted as a measurement result.
-            if (l != 26)
+            if (answerLength != 26)
             {
                 throw new AnswerIncorrectException(Device);
             }
@@ -380,18 +380,18 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
         internal float[] GetMeasureUbResult()
         {
             byte[] answer = new byte[200];
-            int l = 0;
+            int answerLength = 0;
             float[] res = new float[6];
 
             DateTime auxiliaryTime = DateTime.Now;
 
             // Same polling scheme as GetMeasureIaTa but with a 20-second limit. Only the stopped
             // state raises an error, and the reply length is not checked afterwards.
-            while (l == (int)StatusResponse.BUSY || l == (int)StatusResponse.NEW_RESULT || l == 0)
+            while (answerLength == (int)StatusResponse.BUSY || answerLength == (int)StatusResponse.NEW_RESULT || answerLength == 0)
             {
                 try
                 {
-                    Answer(out answer, out l, 26);
+                    Answer(out answer, out answerLength, 26);
                 }
                 catch (NoResponseException)
                 {
@@ -401,7 +401,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
                     }
                 }
 
-                if (l != (int)StatusResponse.BUSY && l == (int)StatusResponse.NEW_RESULT)
+                if (answerLength != (int)StatusResponse.BUSY && answerLength == (int)StatusResponse.NEW_RESULT)
                 {
                     StatusResult sr = new StatusResult((UInt16)((answer[0] << 8) + answer[1]));
                     if (sr.Status2Functions == Status2FunctionEnum.FUNC_STOPPED)
