@@ -360,7 +360,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
             int parSize = arrayBufferSize / idVarDataLengthInBytes * idVarDataLengthInBytes; /*round to snap shot data size*/ ;
             List<Devices.ElvaLix.Containers.SnapShot.SnapShotDataEntry> snapShotDataEntry = new List<Telbetor.Devices.ElvaLix.Containers.SnapShot.SnapShotDataEntry>();
             /*ТИРЕ знак зависит от выбранного соединения*/
-            byte tire = 0x01;
+            byte columnNumber = 0x01;
             //стартовый адрес
             int startIndex = 0;
             while (remainToRead > 0)
@@ -370,7 +370,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
                 remainToRead -= size;
                 // The start index is counted in items, not bytes. The final chunk may be shorter
                 // than the rest, but it is always the last, so earlier offsets stay consistent.
-                CommunicateWithCrcConfirmation(FrameBuilder.CreateGetArrayMeasurementsFrame((ushort)(startIndex * parSize / idVarDataLengthInBytes), (ushort)size, tire), ReadTotalTimeoutConstant, 0);
+                CommunicateWithCrcConfirmation(FrameBuilder.CreateGetArrayMeasurementsFrame((ushort)(startIndex * parSize / idVarDataLengthInBytes), (ushort)size, columnNumber), ReadTotalTimeoutConstant, 0);
                 snapShotData = snapShotData == null ? FrameRootReceived : snapShotData.Concat(FrameRootReceived).ToArray();
                 startIndex++;
             }
