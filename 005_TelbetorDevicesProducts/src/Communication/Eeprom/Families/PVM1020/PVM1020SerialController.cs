@@ -52,7 +52,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1020
             CommunicationTimeouts timeouts = SerialPort.Timeouts;
 
             // установка нужных params
-            dcb.BaudRate = (Baudrate)115200; // скорость обмена
+            dcb.BaudRate = Baudrate.Bauds115200; // скорость обмена
             dcb.Parity = Parity.EvenParity; // тип контроля четности
             dcb.StopBits = StopBits.OneStopBit;// установка кол-ва стоповых бит 
             dcb.ByteSize = 8;
