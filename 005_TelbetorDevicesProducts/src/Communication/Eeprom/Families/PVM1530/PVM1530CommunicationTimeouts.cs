@@ -10,6 +10,6 @@ public static class PVM1530CommunicationTimeouts
     public static uint PVM1530MeasBoardCalibrationTimeout => 1000u;
     public static uint PVM1530MeasBoardUpgradeTimeout => 2500u;
     public static uint PVM1530MeasBoardFactoryTestTimeout => 2000u;
-    public static int PVM15300MeasBoardUpdateInterFrameSeparation => 50;
+    public static int PVM1530MeasBoardUpdateInterFrameSeparation => 50;
     public static uint PVM1530MeasBoardWriteEepromTotalTimeoutConstant => 500u;
 }

@@ -25,7 +25,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
         protected uint FactoryTestReadTotalTimeoutConstant => PVM1530CommunicationTimeouts.PVM1530MeasBoardFactoryTestTimeout;
         protected override uint UpgradeReadTotalTimeout => PVM1530CommunicationTimeouts.PVM1530MeasBoardUpgradeTimeout;
         protected override uint WriteEepromTotalTimeoutConstant => PVM1530CommunicationTimeouts.PVM1530MeasBoardWriteEepromTotalTimeoutConstant;
-        protected int UpdateInterFrameSeparation => PVM1530CommunicationTimeouts.PVM15300MeasBoardUpdateInterFrameSeparation;
+        protected int UpdateInterFrameSeparation => PVM1530CommunicationTimeouts.PVM1530MeasBoardUpdateInterFrameSeparation;
 
         /// <summary>
         /// Upgrade frames use the longer upgrade timeout and the extra inter-frame separation given
