@@ -93,8 +93,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
         {
             // The board counts dates as whole days from 1 January 2000. Dates before that are
             // clamped to 0, and any fraction of a day is dropped by the ushort cast.
-            DateTime data = new DateTime(2000, 1, 1);
-            double days = (nextCalibrationTime - data).TotalDays;
+            DateTime zeroPointDateTime = new DateTime(2000, 1, 1);
+            double days = (nextCalibrationTime - zeroPointDateTime).TotalDays;
             days = days < 0 ? 0 : days;
             // The cast wraps for more than 65535 days, which is roughly beyond the year 2179.
             CommunicateWithCrcConfirmation(FrameBuilder.CreateSetNextCalibrationTimeFrame((ushort)days), FrameSimpleReceiveLength);
@@ -103,8 +103,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
 
         internal void SetLastCalibrationTime(DateTime lastCalibrationTime)
         {
-            DateTime data = new DateTime(2000, 1, 1);
-            double days = (lastCalibrationTime - data).TotalDays;
+            DateTime zeroPointDateTime = new DateTime(2000, 1, 1);
+            double days = (lastCalibrationTime - zeroPointDateTime).TotalDays;
             days = days < 0 ? 0 : days;
             CommunicateWithCrcConfirmation(FrameBuilder.CreateSetLastCalibrationTimeFrame((ushort)days), FrameSimpleReceiveLength);
             CheckConfirmation();
