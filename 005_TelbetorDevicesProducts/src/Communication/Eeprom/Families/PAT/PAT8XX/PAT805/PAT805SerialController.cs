@@ -20,7 +20,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
 				return false;
 
 			DeviceControlBlock deviceControlBlock = SerialPort.DeviceControlBlock;
-			CommunicationTimeouts communicationOut = SerialPort.Timeouts;
+			CommunicationTimeouts communicationTimeouts = SerialPort.Timeouts;
 			// These fields are modified on local copies; nothing reaches the port until
 			// SetDeviceControlBlock and SetTimeouts are called below.
 			deviceControlBlock.BaudRate = Baudrate.Bauds256000;
@@ -32,14 +32,14 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
 			deviceControlBlock.OutXDsrFlow = false;
 			deviceControlBlock.InX = false;
 			deviceControlBlock.OutX = false;
-			communicationOut.ReadIntervalTimeout = 20;
-			communicationOut.ReadTotalTimeoutConstant = 15000;
-			communicationOut.ReadTotalTimeoutMultiplier = 1;
-			communicationOut.WriteTotalTimeoutConstant = 30;
-			communicationOut.WriteTotalTimeoutMultiplier = 2;
+			communicationTimeouts.ReadIntervalTimeout = 20;
+			communicationTimeouts.ReadTotalTimeoutConstant = 15000;
+			communicationTimeouts.ReadTotalTimeoutMultiplier = 1;
+			communicationTimeouts.WriteTotalTimeoutConstant = 30;
+			communicationTimeouts.WriteTotalTimeoutMultiplier = 2;
 
 			SerialPort.SetDeviceControlBlock(deviceControlBlock);
-			SerialPort.SetTimeouts(communicationOut, SerialPort.Delays);
+			SerialPort.SetTimeouts(communicationTimeouts, SerialPort.Delays);
 			// Clearing both directions' buffers before applying settings keeps bytes left over
 			// from an earlier session out of the next reply.
 			SerialPort.Purge(true, true, true, true);
