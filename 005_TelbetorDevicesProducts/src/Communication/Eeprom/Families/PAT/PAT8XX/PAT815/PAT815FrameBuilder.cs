@@ -131,18 +131,18 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
                 {
                     bw.Write((byte)0x00);
                 }
-                byte test = 0x00;
+                byte modeByte = 0x00;
                 byte wantedByteOne = 0x00;
                 // Mode byte: type in bits 6-7, bit 4 always set, multiplier in bits 2-3, current
                 // in bits 0-1. Type 1, multiplier 2, current 3 gives 0x40|0x10|0x08|0x03 = 0x5B.
-                test |= (byte)(measureTypeTemp << 6);
-                test |= 0x10;
-                test |= (byte)(multiplierTemp << 2);
+                modeByte |= (byte)(measureTypeTemp << 6);
+                modeByte |= 0x10;
+                modeByte |= (byte)(multiplierTemp << 2);
                 // Current is ORed in without a mask, so a value above 3 spills into the multiplier
                 // bits.
-                test |= currenTemp;
+                modeByte |= currenTemp;
                 bw.Write(wantedByteOne);
-                bw.Write(test);
+                bw.Write(modeByte);
                 // For uB without a test, 0xFFFFFFFF fills the resistance field in place of a
                 // float.
                 if (measureType == RcdMeasureTypeEnum.UbRe && !generateTestRcd)
@@ -206,14 +206,14 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
                 {
                     bw.Write((byte)0x00);
                 }
-                byte test = 0x00;
+                byte modeByte = 0x00;
                 byte wantedByteOne = 0x00;
-                test |= (byte)(measureTypeTemp << 6);
-                test |= 0x10;
-                test |= (byte)(multiplierTemp << 2);
-                test |= currenTemp;
+                modeByte |= (byte)(measureTypeTemp << 6);
+                modeByte |= 0x10;
+                modeByte |= (byte)(multiplierTemp << 2);
+                modeByte |= currenTemp;
                 bw.Write(wantedByteOne);
-                bw.Write(test);
+                bw.Write(modeByte);
                 if (measureType == RcdMeasureTypeEnum.UbRe && !generateTestRcd)
                 {
                     bw.Write(UInt32.MaxValue);
