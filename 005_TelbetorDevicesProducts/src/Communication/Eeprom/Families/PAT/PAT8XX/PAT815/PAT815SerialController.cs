@@ -1042,15 +1042,15 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
         {
             // For the socket method, the out parameter replaces the shunt resistance with the
             // measured one. The IEC method uses the given shunt value.
-            float r = (float)rcdCurrentTestInput.ShuntResistance;
+            float resistance = (float)rcdCurrentTestInput.ShuntResistance;
 
             switch (rcdCurrentTestInput.MeasureMethod)
             {
                 case PatEnums.MeasureMethod.Socket:
-                    this.GenerateTestRcdCurrent(rcdCurrentTestInput.CurrentRcd, rcdCurrentTestInput.MultiplierCurrentRcd, out r, true);
+                    this.GenerateTestRcdCurrent(rcdCurrentTestInput.CurrentRcd, rcdCurrentTestInput.MultiplierCurrentRcd, out resistance, true);
                     break;
                 case PatEnums.MeasureMethod.IEC:
-                    this.GenerateTestRcdIecCurrent(rcdCurrentTestInput.CurrentRcd, rcdCurrentTestInput.MultiplierCurrentRcd, ref r, true);
+                    this.GenerateTestRcdIecCurrent(rcdCurrentTestInput.CurrentRcd, rcdCurrentTestInput.MultiplierCurrentRcd, ref resistance, true);
                     break;
 
                 default:
@@ -1060,7 +1060,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
 
         public double GetMaxCurrentForRpeMeasure(PatEnums.RpeCurrent rpeCurrent, double resistance)
         {
-            double tmp = 0;
+            double nominalCurrent = 0;
             double constU = 120;
             double constP = 10;
 
@@ -1070,11 +1070,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
                     return 0.2;
 
                 case PatEnums.RpeCurrent.I10A:
-                    tmp = 10;
+                    nominalCurrent = 10;
                     break;
 
                 case PatEnums.RpeCurrent.I25A:
-                    tmp = 25;
+                    nominalCurrent = 25;
                     break;
 
                 case PatEnums.RpeCurrent.None:
@@ -1089,7 +1089,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
             double i1 = Math.Sqrt(constU / resistance);
             double i2 = constP / resistance;
 
-            return Math.Min(tmp, Math.Min(i1, i2));
+            return Math.Min(nominalCurrent, Math.Min(i1, i2));
         }
 
         /// <summary>
