@@ -14,28 +14,28 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
     {
         public ITMeasure(byte[] frame) : base(frame)
         {
-            var f = new MemoryStream();
-            var s = new BinaryReader(f);
-            new BinaryWriter(f).Write(frame);
-            f.Position = 0;
+            var stream = new MemoryStream();
+            var reader = new BinaryReader(stream);
+            new BinaryWriter(stream).Write(frame);
+            stream.Position = 0;
 
             // The header is read again from offset 0 even though the frame was passed to the base
             // constructor, so field order here must match the device layout exactly.
-            MeasureType = (MeasureType)s.ReadUInt16();
-            FlagsGlobal = s.ReadUInt32();
-            FlagsType = s.ReadUInt32();
-            Results = s.ReadUInt32();
-            TimeCurrent = s.ReadUInt16();
-            TimeTotal = s.ReadUInt16();
+            MeasureType = (MeasureType)reader.ReadUInt16();
+            FlagsGlobal = reader.ReadUInt32();
+            FlagsType = reader.ReadUInt32();
+            Results = reader.ReadUInt32();
+            TimeCurrent = reader.ReadUInt16();
+            TimeTotal = reader.ReadUInt16();
             // Limits are always read here, with no FrameLengthFull check, so a frame must hold all
             // seven 6-byte fields.
-            LimitSetledUp = new DeciPat(s.ReadBytes(6));
-            LimitSetledDown = new DeciPat(s.ReadBytes(6));
-            IT = new DeciPat(s.ReadBytes(6));
-            ITMaximum = new DeciPat(s.ReadBytes(6));
-            UMainsLN = new DeciPat(s.ReadBytes(6));
-            IN = new DeciPat(s.ReadBytes(6));
-            S = new DeciPat(s.ReadBytes(6));
+            LimitSetledUp = new DeciPat(reader.ReadBytes(6));
+            LimitSetledDown = new DeciPat(reader.ReadBytes(6));
+            IT = new DeciPat(reader.ReadBytes(6));
+            ITMaximum = new DeciPat(reader.ReadBytes(6));
+            UMainsLN = new DeciPat(reader.ReadBytes(6));
+            IN = new DeciPat(reader.ReadBytes(6));
+            S = new DeciPat(reader.ReadBytes(6));
         }
         public override int FrameShortLength => 90;
 

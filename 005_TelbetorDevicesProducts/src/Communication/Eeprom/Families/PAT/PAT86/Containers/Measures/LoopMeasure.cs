@@ -15,34 +15,34 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
     {
         public LoopMeasure(byte[] frame) : base(frame)
         {
-            var f = new MemoryStream();
-            var s = new BinaryReader(f);
-            new BinaryWriter(f).Write(frame);
-            f.Position = 0;
+            var stream = new MemoryStream();
+            var reader = new BinaryReader(stream);
+            new BinaryWriter(stream).Write(frame);
+            stream.Position = 0;
 
-            MeasureType = (MeasureType)s.ReadUInt16();
-            FlagsGlobal = s.ReadUInt32();
-            FlagsType = s.ReadUInt32();
-            Results = s.ReadUInt32();
+            MeasureType = (MeasureType)reader.ReadUInt16();
+            FlagsGlobal = reader.ReadUInt32();
+            FlagsType = reader.ReadUInt32();
+            Results = reader.ReadUInt32();
             // In the debug layout no limits follow the header; ten DeciPat fields are read first,
             // then four 4-byte floats.
             if (MeasureType == MeasureType.ZloopDebug)
             {
-                LoopZ = new DeciPat(s.ReadBytes(6));
-                LoopR = new DeciPat(s.ReadBytes(6));
-                LoopX = new DeciPat(s.ReadBytes(6));
-                LoopIk = new DeciPat(s.ReadBytes(6));
-                U = new DeciPat(s.ReadBytes(6));
-                Frequency = new DeciPat(s.ReadBytes(6));
-                IntHFBestR = new DeciPat(s.ReadBytes(6));
-                IntHFBestX50Hz = new DeciPat(s.ReadBytes(6));
-                IntLFBestR = new DeciPat(s.ReadBytes(6));
-                IntLFBestX50Hz = new DeciPat(s.ReadBytes(6));
+                LoopZ = new DeciPat(reader.ReadBytes(6));
+                LoopR = new DeciPat(reader.ReadBytes(6));
+                LoopX = new DeciPat(reader.ReadBytes(6));
+                LoopIk = new DeciPat(reader.ReadBytes(6));
+                U = new DeciPat(reader.ReadBytes(6));
+                Frequency = new DeciPat(reader.ReadBytes(6));
+                IntHFBestR = new DeciPat(reader.ReadBytes(6));
+                IntHFBestX50Hz = new DeciPat(reader.ReadBytes(6));
+                IntLFBestR = new DeciPat(reader.ReadBytes(6));
+                IntLFBestX50Hz = new DeciPat(reader.ReadBytes(6));
 
-                IntHFBestDev = s.ReadSingle();
-                IntLFBestDev = s.ReadSingle();
-                LoopRL = s.ReadSingle();
-                LoopRN = s.ReadSingle();
+                IntHFBestDev = reader.ReadSingle();
+                IntLFBestDev = reader.ReadSingle();
+                LoopRL = reader.ReadSingle();
+                LoopRN = reader.ReadSingle();
             }
             else
             {
@@ -50,20 +50,20 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
                 // a single default DeciPat instance.
                 if (FrameLengthFull)
                 {
-                    LimitSetledUp = new DeciPat(s.ReadBytes(6));
-                    LimitSetledDown = new DeciPat(s.ReadBytes(6));
+                    LimitSetledUp = new DeciPat(reader.ReadBytes(6));
+                    LimitSetledDown = new DeciPat(reader.ReadBytes(6));
                 }
                 else
                 {
                     LimitSetledUp = LimitSetledDown = new DeciPat();
                 }
 
-                LoopZ = new DeciPat(s.ReadBytes(6));
-                LoopR = new DeciPat(s.ReadBytes(6));
-                LoopX = new DeciPat(s.ReadBytes(6));
-                LoopIk = new DeciPat(s.ReadBytes(6));
-                U = new DeciPat(s.ReadBytes(6));
-                Frequency = new DeciPat(s.ReadBytes(6));
+                LoopZ = new DeciPat(reader.ReadBytes(6));
+                LoopR = new DeciPat(reader.ReadBytes(6));
+                LoopX = new DeciPat(reader.ReadBytes(6));
+                LoopIk = new DeciPat(reader.ReadBytes(6));
+                U = new DeciPat(reader.ReadBytes(6));
+                Frequency = new DeciPat(reader.ReadBytes(6));
                 // Non-debug frames carry no internal impedance data, so these fields get default
                 // DeciPat values and the floats are set to NaN.
                 IntHFBestR = new DeciPat();

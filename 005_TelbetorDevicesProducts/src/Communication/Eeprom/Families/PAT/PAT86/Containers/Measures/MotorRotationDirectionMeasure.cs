@@ -13,15 +13,15 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
     {
         public MotorRotationDirectionMeasure(byte[] frame) : base(frame)
         {
-            var f = new MemoryStream();
-            var s = new BinaryReader(f);
-            new BinaryWriter(f).Write(frame);
+            var stream = new MemoryStream();
+            var reader = new BinaryReader(stream);
+            new BinaryWriter(stream).Write(frame);
             // Skips the 14-byte header: 2 + 4 + 4 + 4. Three 6-byte fields follow, giving 14 + 18
             // = 32.
-            f.Position = 14;
-            U = new DeciPat(s.ReadBytes(6));
-            V = new DeciPat(s.ReadBytes(6));
-            W = new DeciPat(s.ReadBytes(6));
+            stream.Position = 14;
+            U = new DeciPat(reader.ReadBytes(6));
+            V = new DeciPat(reader.ReadBytes(6));
+            W = new DeciPat(reader.ReadBytes(6));
         }
         public override int FrameShortLength => 32;
         public override List<DeciPat> MeasuresValuesToShow => new List<DeciPat>() { U, V, W };

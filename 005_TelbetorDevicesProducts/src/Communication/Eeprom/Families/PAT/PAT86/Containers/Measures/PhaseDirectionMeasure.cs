@@ -14,14 +14,14 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
     {
         public PhaseDirectionMeasure(byte[] frame) : base(frame)
         {
-            var f = new MemoryStream();
-            var s = new BinaryReader(f);
-            new BinaryWriter(f).Write(frame);
+            var stream = new MemoryStream();
+            var reader = new BinaryReader(stream);
+            new BinaryWriter(stream).Write(frame);
             // 14 is the header size. With three 6-byte fields the frame is 14 + 18 = 32 bytes.
-            f.Position = 14;
-            U12 = new DeciPat(s.ReadBytes(6));
-            U23 = new DeciPat(s.ReadBytes(6));
-            U13 = new DeciPat(s.ReadBytes(6));
+            stream.Position = 14;
+            U12 = new DeciPat(reader.ReadBytes(6));
+            U23 = new DeciPat(reader.ReadBytes(6));
+            U13 = new DeciPat(reader.ReadBytes(6));
         }
         public override int FrameShortLength => 32;
         public override List<DeciPat> MeasuresValuesToShow => new List<DeciPat>() { U12, U23, U13 };

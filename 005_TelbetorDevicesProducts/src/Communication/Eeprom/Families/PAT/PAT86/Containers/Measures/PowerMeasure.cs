@@ -13,31 +13,31 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
     {
         public PowerMeasure(byte[] frame) : base(frame)
         {
-            var f = new MemoryStream();
-            var s = new BinaryReader(f);
-            new BinaryWriter(f).Write(frame);
-            f.Position = 0;
+            var stream = new MemoryStream();
+            var reader = new BinaryReader(stream);
+            new BinaryWriter(stream).Write(frame);
+            stream.Position = 0;
 
-            MeasureType = (MeasureType)s.ReadUInt16();
-            FlagsGlobal = s.ReadUInt32();
-            FlagsType = s.ReadUInt32();
-            Results = s.ReadUInt32();
-            TimeCurrent = s.ReadUInt16();
-            TimeTotal = s.ReadUInt16();
+            MeasureType = (MeasureType)reader.ReadUInt16();
+            FlagsGlobal = reader.ReadUInt32();
+            FlagsType = reader.ReadUInt32();
+            Results = reader.ReadUInt32();
+            TimeCurrent = reader.ReadUInt16();
+            TimeTotal = reader.ReadUInt16();
             // Twelve 6-byte fields follow the 18-byte header (14 plus two UInt16 timers), so the
             // frame spans 18 + 72 = 90 bytes.
-            LimitSetledUp = new DeciPat(s.ReadBytes(6));
-            LimitSetledDown = new DeciPat(s.ReadBytes(6));
-            PowerS = new DeciPat(s.ReadBytes(6));
-            PowerP = new DeciPat(s.ReadBytes(6));
-            PowerQ = new DeciPat(s.ReadBytes(6));
-            PF = new DeciPat(s.ReadBytes(6));
-            ThdU = new DeciPat(s.ReadBytes(6));
-            ThdI = new DeciPat(s.ReadBytes(6));
-            Cosfi = new DeciPat(s.ReadBytes(6));
-            I = new DeciPat(s.ReadBytes(6));
-            U = new DeciPat(s.ReadBytes(6));
-            IAux = new DeciPat(s.ReadBytes(6));
+            LimitSetledUp = new DeciPat(reader.ReadBytes(6));
+            LimitSetledDown = new DeciPat(reader.ReadBytes(6));
+            PowerS = new DeciPat(reader.ReadBytes(6));
+            PowerP = new DeciPat(reader.ReadBytes(6));
+            PowerQ = new DeciPat(reader.ReadBytes(6));
+            PF = new DeciPat(reader.ReadBytes(6));
+            ThdU = new DeciPat(reader.ReadBytes(6));
+            ThdI = new DeciPat(reader.ReadBytes(6));
+            Cosfi = new DeciPat(reader.ReadBytes(6));
+            I = new DeciPat(reader.ReadBytes(6));
+            U = new DeciPat(reader.ReadBytes(6));
+            IAux = new DeciPat(reader.ReadBytes(6));
         }
         public override int FrameShortLength => 90;
         /// <summary>

@@ -15,29 +15,29 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
     {
         public RcdReMeasure(byte[] frame) : base(frame)
         {
-            var f = new MemoryStream();
-            var s = new BinaryReader(f);
-            new BinaryWriter(f).Write(frame);
-            f.Position = 0;
+            var stream = new MemoryStream();
+            var reader = new BinaryReader(stream);
+            new BinaryWriter(stream).Write(frame);
+            stream.Position = 0;
 
-            MeasureType = (MeasureType)s.ReadUInt16();
-            FlagsGlobal = s.ReadUInt32();
-            FlagsType = s.ReadUInt32();
-            Results = s.ReadUInt32();
+            MeasureType = (MeasureType)reader.ReadUInt16();
+            FlagsGlobal = reader.ReadUInt32();
+            FlagsType = reader.ReadUInt32();
+            Results = reader.ReadUInt32();
             // FrameLengthFull comes from the base class. When it is false, the limits are skipped
             // and the next bytes are read as Re.
             if (FrameLengthFull)
             {
-                LimitSetledUp = new DeciPat(s.ReadBytes(6));
-                LimitSetledDown = new DeciPat(s.ReadBytes(6));
+                LimitSetledUp = new DeciPat(reader.ReadBytes(6));
+                LimitSetledDown = new DeciPat(reader.ReadBytes(6));
             }
             else
             {
                 LimitSetledUp = LimitSetledDown = new DeciPat();
             }
 
-            Re = new DeciPat(s.ReadBytes(6));
-            Ub = new DeciPat(s.ReadBytes(6));
+            Re = new DeciPat(reader.ReadBytes(6));
+            Ub = new DeciPat(reader.ReadBytes(6));
         }
         /// <summary>
         /// Short frame: 14 header bytes plus two 6-byte fields, 14 + 12 = 26.

@@ -14,27 +14,27 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
     {
         public RcdTAMeasure(byte[] frame) : base(frame)
         {
-            var f = new MemoryStream();
-            var s = new BinaryReader(f);
-            new BinaryWriter(f).Write(frame);
-            f.Position = 0;
+            var stream = new MemoryStream();
+            var reader = new BinaryReader(stream);
+            new BinaryWriter(stream).Write(frame);
+            stream.Position = 0;
 
-            MeasureType = (MeasureType)s.ReadUInt16();
-            FlagsGlobal = s.ReadUInt32();
-            FlagsType = s.ReadUInt32();
-            Results = s.ReadUInt32();
+            MeasureType = (MeasureType)reader.ReadUInt16();
+            FlagsGlobal = reader.ReadUInt32();
+            FlagsType = reader.ReadUInt32();
+            Results = reader.ReadUInt32();
 
             // In short frames both limits share a single default DeciPat instance.
             if (FrameLengthFull)
             {
-                LimitSetledUp = new DeciPat(s.ReadBytes(6));
-                LimitSetledDown = new DeciPat(s.ReadBytes(6));
+                LimitSetledUp = new DeciPat(reader.ReadBytes(6));
+                LimitSetledDown = new DeciPat(reader.ReadBytes(6));
             }
             else
             {
                 LimitSetledUp = LimitSetledDown = new DeciPat();
             }
-            TA = new DeciPat(s.ReadBytes(6));
+            TA = new DeciPat(reader.ReadBytes(6));
         }
         /// <summary>
         /// 26 is not 14 + 6, so the short length does not match the fields read here.

@@ -14,34 +14,34 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
     {
         public RcontRbeepMeasure(byte[] frame) : base(frame)
         {
-            var f = new MemoryStream();
-            var s = new BinaryReader(f);
-            new BinaryWriter(f).Write(frame);
-            f.Position = 0;
+            var stream = new MemoryStream();
+            var reader = new BinaryReader(stream);
+            new BinaryWriter(stream).Write(frame);
+            stream.Position = 0;
 
-            MeasureType = (MeasureType)s.ReadUInt16();
-            FlagsGlobal = s.ReadUInt32();
-            FlagsType = s.ReadUInt32();
-            Results = s.ReadUInt32();
+            MeasureType = (MeasureType)reader.ReadUInt16();
+            FlagsGlobal = reader.ReadUInt32();
+            FlagsType = reader.ReadUInt32();
+            Results = reader.ReadUInt32();
             // Full frames add limits, a separate Rbeep value and an autozero value ahead of or
             // after the three continuity values.
             if (FrameLengthFull)
             {
-                LimitSetledUp = new DeciPat(s.ReadBytes(6));
-                LimitSetledDown = new DeciPat(s.ReadBytes(6));
-                Rbeep = new DeciPat(s.ReadBytes(6));
-                Rcont = new DeciPat(s.ReadBytes(6));
-                RcontPlus = new DeciPat(s.ReadBytes(6));
-                RcontMinus = new DeciPat(s.ReadBytes(6));
-                RcontAutozero = new DeciPat(s.ReadBytes(6));
+                LimitSetledUp = new DeciPat(reader.ReadBytes(6));
+                LimitSetledDown = new DeciPat(reader.ReadBytes(6));
+                Rbeep = new DeciPat(reader.ReadBytes(6));
+                Rcont = new DeciPat(reader.ReadBytes(6));
+                RcontPlus = new DeciPat(reader.ReadBytes(6));
+                RcontMinus = new DeciPat(reader.ReadBytes(6));
+                RcontAutozero = new DeciPat(reader.ReadBytes(6));
             }
             else
             {
                 // Short frames store one value as both Rcont and Rbeep, and never set the limits
                 // or RcontAutozero.
-                Rcont = Rbeep = new DeciPat(s.ReadBytes(6));
-                RcontPlus = new DeciPat(s.ReadBytes(6));
-                RcontMinus = new DeciPat(s.ReadBytes(6));
+                Rcont = Rbeep = new DeciPat(reader.ReadBytes(6));
+                RcontPlus = new DeciPat(reader.ReadBytes(6));
+                RcontMinus = new DeciPat(reader.ReadBytes(6));
             }
         }
         /// <summary>

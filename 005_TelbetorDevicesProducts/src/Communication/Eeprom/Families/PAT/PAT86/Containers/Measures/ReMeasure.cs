@@ -14,32 +14,32 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
     {
         public ReMeasure(byte[] frame) : base(frame)
         {
-            var f = new MemoryStream();
-            var s = new BinaryReader(f);
-            new BinaryWriter(f).Write(frame);
-            f.Position = 0;
+            var stream = new MemoryStream();
+            var reader = new BinaryReader(stream);
+            new BinaryWriter(stream).Write(frame);
+            stream.Position = 0;
 
-            MeasureType = (MeasureType)s.ReadUInt16();
-            FlagsGlobal = s.ReadUInt32();
-            FlagsType = s.ReadUInt32();
-            Results = s.ReadUInt32();
+            MeasureType = (MeasureType)reader.ReadUInt16();
+            FlagsGlobal = reader.ReadUInt32();
+            FlagsType = reader.ReadUInt32();
+            Results = reader.ReadUInt32();
             // Limits come before the values only in full frames, so the read offset of every later
             // field depends on this check.
             if (FrameLengthFull)
             {
-                LimitSetledUp = new DeciPat(s.ReadBytes(6));
-                LimitSetledDown = new DeciPat(s.ReadBytes(6));
+                LimitSetledUp = new DeciPat(reader.ReadBytes(6));
+                LimitSetledDown = new DeciPat(reader.ReadBytes(6));
             }
             else
             {
                 LimitSetledUp = LimitSetledDown = new DeciPat();
             }
 
-            Re = new DeciPat(s.ReadBytes(6));
-            Rh = new DeciPat(s.ReadBytes(6));
-            Rs = new DeciPat(s.ReadBytes(6));
-            Err = new DeciPat(s.ReadBytes(6));
-            UN = new DeciPat(s.ReadBytes(6));
+            Re = new DeciPat(reader.ReadBytes(6));
+            Rh = new DeciPat(reader.ReadBytes(6));
+            Rs = new DeciPat(reader.ReadBytes(6));
+            Err = new DeciPat(reader.ReadBytes(6));
+            UN = new DeciPat(reader.ReadBytes(6));
         }
         /// <summary>
         /// Short frame: 14 header bytes plus five 6-byte fields, 14 + 30 = 44.

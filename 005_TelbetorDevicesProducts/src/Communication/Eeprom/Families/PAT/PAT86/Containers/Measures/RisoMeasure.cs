@@ -13,33 +13,33 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
     {
         public RisoMeasure(byte[] frame) : base(frame)
         {
-            var f = new MemoryStream();
-            var s = new BinaryReader(f);
-            new BinaryWriter(f).Write(frame);
-            f.Position = 0;
+            var stream = new MemoryStream();
+            var reader = new BinaryReader(stream);
+            new BinaryWriter(stream).Write(frame);
+            stream.Position = 0;
 
-            MeasureType = (MeasureType)s.ReadUInt16();
-            FlagsGlobal = s.ReadUInt32();
-            FlagsType = s.ReadUInt32();
-            Results = s.ReadUInt32();
+            MeasureType = (MeasureType)reader.ReadUInt16();
+            FlagsGlobal = reader.ReadUInt32();
+            FlagsType = reader.ReadUInt32();
+            Results = reader.ReadUInt32();
             // Unlike the RCD frames, this layout carries timers, so they are read before the
             // limits.
-            TimeCurrent = s.ReadUInt16();
-            TimeTotal = s.ReadUInt16();
+            TimeCurrent = reader.ReadUInt16();
+            TimeTotal = reader.ReadUInt16();
 
             if (FrameLengthFull)
             {
-                LimitSetledUp = new DeciPat(s.ReadBytes(6));
-                LimitSetledDown = new DeciPat(s.ReadBytes(6));
+                LimitSetledUp = new DeciPat(reader.ReadBytes(6));
+                LimitSetledDown = new DeciPat(reader.ReadBytes(6));
             }
             else
             {
                 LimitSetledUp = LimitSetledDown = new DeciPat();
             }
 
-            RisoR = new DeciPat(s.ReadBytes(6));
-            RisoU = new DeciPat(s.ReadBytes(6));
-            RisoI = new DeciPat(s.ReadBytes(6));
+            RisoR = new DeciPat(reader.ReadBytes(6));
+            RisoU = new DeciPat(reader.ReadBytes(6));
+            RisoI = new DeciPat(reader.ReadBytes(6));
         }
         /// <summary>
         /// Short frame: 14 + 4 timer bytes + three 6-byte fields = 36.
