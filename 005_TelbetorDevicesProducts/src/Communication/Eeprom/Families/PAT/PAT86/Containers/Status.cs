@@ -278,10 +278,10 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
                         // The first UInt16 of the pre-measure block is read only to choose its
                         // type. The stream then steps back 2 bytes so the type word stays inside
                         // the block given to the prototype.
-                        var measurType = (MeasureType)reader.ReadUInt16();
+                        var preMeasureType = (MeasureType)reader.ReadUInt16();
                         stream.Position -= 2;
-                        var frame2 = reader.ReadBytes(isV2 ? 32 : 44);
-                        getPreMeasurePrototype(measurType, frame2);
+                        var preMeasureFrame = reader.ReadBytes(isV2 ? 32 : 44);
+                        getPreMeasurePrototype(preMeasureType, preMeasureFrame);
                     }
                     else
                     {
@@ -290,10 +290,10 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
                                         
                     // This peek and rewind work the same way for the 90 byte measure block, which
                     // every version ends with.
-                    var measurType1 = (MeasureType)reader.ReadUInt16();
+                    var measureType = (MeasureType)reader.ReadUInt16();
                     stream.Position -= 2;
-                    var frame3 = reader.ReadBytes(90);
-                    getMeasurePrototype(measurType1, frame3);                    
+                    var measureFrame = reader.ReadBytes(90);
+                    getMeasurePrototype(measureType, measureFrame);                    
                 }
             }
         }
