@@ -240,9 +240,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
 
                     if (isV1)
                     {
-                        UMainsLN = new DeciPat(reader.ReadBytes(6));
-                        UMainsNPe = new DeciPat(reader.ReadBytes(6));
-                        MainsFrequency = new DeciPat(reader.ReadBytes(6));
+                        UMainsLN = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                        UMainsNPe = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                        MainsFrequency = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
                         // A V1 frame has no pre-measure block, so a zeroed 44 byte None block
                         // stands in. The stream goes straight from the mains values to the measure
                         // block.

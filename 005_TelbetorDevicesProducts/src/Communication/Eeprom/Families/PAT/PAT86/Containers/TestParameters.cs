@@ -173,10 +173,10 @@ public class TestParameters : ICloneable
         TimeMin = rb.ReadUInt16();
         TimeSetled = rb.ReadUInt16();
         // Each limit occupies 6 bytes, matching the DeciPat frame size written by the getter.
-        LimitMax = new(rb.ReadBytes(6));
-        LimitMin = new(rb.ReadBytes(6));
-        LimitSetledUp = new(rb.ReadBytes(6));
-        LimitSetledDown = new(rb.ReadBytes(6));
+        LimitMax = new(rb.ReadBytes(DeciPat.FrameLength));
+        LimitMin = new(rb.ReadBytes(DeciPat.FrameLength));
+        LimitSetledUp = new(rb.ReadBytes(DeciPat.FrameLength));
+        LimitSetledDown = new(rb.ReadBytes(DeciPat.FrameLength));
     }
 
     /// <summary>

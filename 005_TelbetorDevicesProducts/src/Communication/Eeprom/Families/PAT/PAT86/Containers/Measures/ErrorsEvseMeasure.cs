@@ -44,11 +44,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             FlagsType = reader.ReadUInt32();
             Results = reader.ReadUInt32();
 
-            UL1N = new DeciPat(reader.ReadBytes(6));
-            UL2N = new DeciPat(reader.ReadBytes(6));
-            UL3N = new DeciPat(reader.ReadBytes(6));
-            NPe = new DeciPat(reader.ReadBytes(6));
-            Frequency = new DeciPat(reader.ReadBytes(6));
+            UL1N = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            UL2N = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            UL3N = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            NPe = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            Frequency = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
         }
         #endregion
 

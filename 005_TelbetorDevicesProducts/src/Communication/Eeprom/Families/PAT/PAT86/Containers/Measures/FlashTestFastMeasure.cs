@@ -45,24 +45,24 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             // readings follow the times directly.
             if (FrameLengthFull)
             {
-                LimitSetledUp = new DeciPat(reader.ReadBytes(6));
-                LimitSetledDown = new DeciPat(reader.ReadBytes(6));
+                LimitSetledUp = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                LimitSetledDown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
             }
             else
             {
                 LimitSetledUp = LimitSetledDown = new DeciPat();
             }
 
-            Uiso = new DeciPat(reader.ReadBytes(6));
-            Ihv = new DeciPat(reader.ReadBytes(6));
+            Uiso = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            Ihv = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
             
             // The breakdown voltage comes before the breakdown current in the frame, unlike the
             // order in which the properties are declared.
-            Ubreakdown = new DeciPat(reader.ReadBytes(6));
-            Ibreakdown = new DeciPat(reader.ReadBytes(6));
+            Ubreakdown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            Ibreakdown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
 
-            Ic = new DeciPat(reader.ReadBytes(6));
-            Ir = new DeciPat(reader.ReadBytes(6));
+            Ic = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            Ir = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
         }
 
         /// <summary>

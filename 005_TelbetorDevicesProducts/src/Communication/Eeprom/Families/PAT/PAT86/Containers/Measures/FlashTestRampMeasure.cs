@@ -64,26 +64,26 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             TimeTotal = reader.ReadUInt16();
             if (FrameLengthFull)
             {
-                LimitSetledUp = new DeciPat(reader.ReadBytes(6));
-                LimitSetledDown = new DeciPat(reader.ReadBytes(6));
+                LimitSetledUp = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                LimitSetledDown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
             }
             else
             {
                 LimitSetledUp = LimitSetledDown = new DeciPat();
             }
 
-            Uiso = new DeciPat(reader.ReadBytes(6));
-            Ihv = new DeciPat(reader.ReadBytes(6));
+            Uiso = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            Ihv = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
             // The breakdown pair comes before I1..I3, and Ic and Ir are last. Reordering these
             // reads shifts every field that follows.
-            Ubreakdown = new DeciPat(reader.ReadBytes(6));
-            Ibreakdown = new DeciPat(reader.ReadBytes(6));
+            Ubreakdown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            Ibreakdown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
 
-            I1 = new DeciPat(reader.ReadBytes(6));
-            I2 = new DeciPat(reader.ReadBytes(6));
-            I3 = new DeciPat(reader.ReadBytes(6));
-            Ic = new DeciPat(reader.ReadBytes(6));
-            Ir = new DeciPat(reader.ReadBytes(6));
+            I1 = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            I2 = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            I3 = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            Ic = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            Ir = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
         }
         #endregion
 

@@ -30,13 +30,13 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             TimeCurrent = reader.ReadUInt16();
             TimeTotal = reader.ReadUInt16();
 
-            LimitSetledUp = new DeciPat(reader.ReadBytes(6));
-            LimitSetledDown = new DeciPat(reader.ReadBytes(6));
-            IPe = new DeciPat(reader.ReadBytes(6));
-            IPeMaximum = new DeciPat(reader.ReadBytes(6));
-            UMainsLN = new DeciPat(reader.ReadBytes(6));
-            IN = new DeciPat(reader.ReadBytes(6));
-            S = new DeciPat(reader.ReadBytes(6));
+            LimitSetledUp = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            LimitSetledDown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            IPe = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            IPeMaximum = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            UMainsLN = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            IN = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            S = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
         }
         #endregion
 

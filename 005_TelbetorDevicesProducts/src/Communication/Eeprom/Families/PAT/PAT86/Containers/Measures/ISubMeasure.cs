@@ -29,10 +29,10 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             TimeCurrent = reader.ReadUInt16();
             TimeTotal = reader.ReadUInt16();
 
-            LimitSetledUp = new DeciPat(reader.ReadBytes(6));
-            LimitSetledDown = new DeciPat(reader.ReadBytes(6));
-            ISub = new DeciPat(reader.ReadBytes(6));
-            USub = new DeciPat(reader.ReadBytes(6));
+            LimitSetledUp = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            LimitSetledDown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            ISub = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            USub = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
         }
         #endregion
 

@@ -29,13 +29,13 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             TimeTotal = reader.ReadUInt16();
             // Limits are always read here, with no FrameLengthFull check, so a frame must hold all
             // seven 6-byte fields.
-            LimitSetledUp = new DeciPat(reader.ReadBytes(6));
-            LimitSetledDown = new DeciPat(reader.ReadBytes(6));
-            IT = new DeciPat(reader.ReadBytes(6));
-            ITMaximum = new DeciPat(reader.ReadBytes(6));
-            UMainsLN = new DeciPat(reader.ReadBytes(6));
-            IN = new DeciPat(reader.ReadBytes(6));
-            S = new DeciPat(reader.ReadBytes(6));
+            LimitSetledUp = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            LimitSetledDown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            IT = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            ITMaximum = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            UMainsLN = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            IN = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            S = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
         }
         public override int FrameShortLength => 90;
 

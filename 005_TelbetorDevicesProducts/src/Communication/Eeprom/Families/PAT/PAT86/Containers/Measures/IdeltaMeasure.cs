@@ -32,16 +32,16 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             TimeCurrent = reader.ReadUInt16();
             TimeTotal = reader.ReadUInt16();
 
-            LimitSetledUp = new DeciPat(reader.ReadBytes(6));
-            LimitSetledDown = new DeciPat(reader.ReadBytes(6));
-            Idelta = new DeciPat(reader.ReadBytes(6));
-            IdeltaMaximum = new DeciPat(reader.ReadBytes(6));
-            UMainsLN = new DeciPat(reader.ReadBytes(6));
-            IN = new DeciPat(reader.ReadBytes(6));
-            S = new DeciPat(reader.ReadBytes(6));
+            LimitSetledUp = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            LimitSetledDown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            Idelta = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            IdeltaMaximum = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            UMainsLN = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            IN = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            S = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
             // These bytes must be skipped so that ICurrent is read at offset 84.
             reader.ReadBytes(24); // Rezerv
-            ICurrent = new DeciPat(reader.ReadBytes(6));
+            ICurrent = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
         }
         #endregion
 

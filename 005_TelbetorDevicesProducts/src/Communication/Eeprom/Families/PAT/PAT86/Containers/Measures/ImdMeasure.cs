@@ -30,13 +30,13 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             TimeCurrent = reader.ReadUInt16();
             TimeTotal = reader.ReadUInt16();
 
-            LimitSetledUp = new DeciPat(reader.ReadBytes(6));
-            LimitSetledDown = new DeciPat(reader.ReadBytes(6));
-            Rx = new DeciPat(reader.ReadBytes(6));
-            Ix = new DeciPat(reader.ReadBytes(6));
-            TimeLx = new DeciPat(reader.ReadBytes(6));
-            ULxPe = new DeciPat(reader.ReadBytes(6));
-            ParameterSetlled = new DeciPat(reader.ReadBytes(6));
+            LimitSetledUp = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            LimitSetledDown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            Rx = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            Ix = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            TimeLx = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            ULxPe = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            ParameterSetlled = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
         }
         #endregion
 

@@ -29,20 +29,20 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             TimeCurrent = reader.ReadUInt16();
             TimeTotal = reader.ReadUInt16();
 
-            LimitSetledUp = new DeciPat(reader.ReadBytes(6));
-            LimitSetledDown = new DeciPat(reader.ReadBytes(6));
-            IsubInternal47k = new DeciPat(reader.ReadBytes(6));
-            IsubDisconnected1 = new DeciPat(reader.ReadBytes(6));
-            IsubDisconnected2 = new DeciPat(reader.ReadBytes(6));
-            IL = new DeciPat(reader.ReadBytes(6));
-            RisoI = new DeciPat(reader.ReadBytes(6));
-            RisoU = new DeciPat(reader.ReadBytes(6));
-            RpeU = new DeciPat(reader.ReadBytes(6));
-            RpeI200mA = new DeciPat(reader.ReadBytes(6));
+            LimitSetledUp = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            LimitSetledDown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            IsubInternal47k = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            IsubDisconnected1 = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            IsubDisconnected2 = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            IL = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            RisoI = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            RisoU = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            RpeU = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            RpeI200mA = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
             // IsubUDisconnected1 sits between RpeI200mA and RpeI10A in the frame, not next to the
             // other ISub readings.
-            IsubUDisconnected1 = new DeciPat(reader.ReadBytes(6));
-            RpeI10A = new DeciPat(reader.ReadBytes(6));
+            IsubUDisconnected1 = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            RpeI10A = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
 
         }
         #endregion

@@ -28,16 +28,16 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             // then four 4-byte floats.
             if (MeasureType == MeasureType.ZloopDebug)
             {
-                LoopZ = new DeciPat(reader.ReadBytes(6));
-                LoopR = new DeciPat(reader.ReadBytes(6));
-                LoopX = new DeciPat(reader.ReadBytes(6));
-                LoopIk = new DeciPat(reader.ReadBytes(6));
-                U = new DeciPat(reader.ReadBytes(6));
-                Frequency = new DeciPat(reader.ReadBytes(6));
-                IntHFBestR = new DeciPat(reader.ReadBytes(6));
-                IntHFBestX50Hz = new DeciPat(reader.ReadBytes(6));
-                IntLFBestR = new DeciPat(reader.ReadBytes(6));
-                IntLFBestX50Hz = new DeciPat(reader.ReadBytes(6));
+                LoopZ = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                LoopR = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                LoopX = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                LoopIk = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                U = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                Frequency = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                IntHFBestR = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                IntHFBestX50Hz = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                IntLFBestR = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                IntLFBestX50Hz = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
 
                 IntHFBestDev = reader.ReadSingle();
                 IntLFBestDev = reader.ReadSingle();
@@ -50,20 +50,20 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
                 // a single default DeciPat instance.
                 if (FrameLengthFull)
                 {
-                    LimitSetledUp = new DeciPat(reader.ReadBytes(6));
-                    LimitSetledDown = new DeciPat(reader.ReadBytes(6));
+                    LimitSetledUp = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                    LimitSetledDown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
                 }
                 else
                 {
                     LimitSetledUp = LimitSetledDown = new DeciPat();
                 }
 
-                LoopZ = new DeciPat(reader.ReadBytes(6));
-                LoopR = new DeciPat(reader.ReadBytes(6));
-                LoopX = new DeciPat(reader.ReadBytes(6));
-                LoopIk = new DeciPat(reader.ReadBytes(6));
-                U = new DeciPat(reader.ReadBytes(6));
-                Frequency = new DeciPat(reader.ReadBytes(6));
+                LoopZ = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                LoopR = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                LoopX = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                LoopIk = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                U = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                Frequency = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
                 // Non-debug frames carry no internal impedance data, so these fields get default
                 // DeciPat values and the floats are set to NaN.
                 IntHFBestR = new DeciPat();

@@ -19,9 +19,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             // Skips the 14-byte header: 2 + 4 + 4 + 4. Three 6-byte fields follow, giving 14 + 18
             // = 32.
             stream.Position = 14;
-            U = new DeciPat(reader.ReadBytes(6));
-            V = new DeciPat(reader.ReadBytes(6));
-            W = new DeciPat(reader.ReadBytes(6));
+            U = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            V = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            W = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
         }
         public override int FrameShortLength => 32;
         public override List<DeciPat> MeasuresValuesToShow => new List<DeciPat>() { U, V, W };

@@ -19,9 +19,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             new BinaryWriter(stream).Write(frame);
             // 14 is the header size. With three 6-byte fields the frame is 14 + 18 = 32 bytes.
             stream.Position = 14;
-            U12 = new DeciPat(reader.ReadBytes(6));
-            U23 = new DeciPat(reader.ReadBytes(6));
-            U13 = new DeciPat(reader.ReadBytes(6));
+            U12 = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            U23 = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            U13 = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
         }
         public override int FrameShortLength => 32;
         public override List<DeciPat> MeasuresValuesToShow => new List<DeciPat>() { U12, U23, U13 };

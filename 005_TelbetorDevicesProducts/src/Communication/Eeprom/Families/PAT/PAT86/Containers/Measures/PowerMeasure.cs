@@ -26,18 +26,18 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             TimeTotal = reader.ReadUInt16();
             // Twelve 6-byte fields follow the 18-byte header (14 plus two UInt16 timers), so the
             // frame spans 18 + 72 = 90 bytes.
-            LimitSetledUp = new DeciPat(reader.ReadBytes(6));
-            LimitSetledDown = new DeciPat(reader.ReadBytes(6));
-            PowerS = new DeciPat(reader.ReadBytes(6));
-            PowerP = new DeciPat(reader.ReadBytes(6));
-            PowerQ = new DeciPat(reader.ReadBytes(6));
-            PF = new DeciPat(reader.ReadBytes(6));
-            ThdU = new DeciPat(reader.ReadBytes(6));
-            ThdI = new DeciPat(reader.ReadBytes(6));
-            Cosfi = new DeciPat(reader.ReadBytes(6));
-            I = new DeciPat(reader.ReadBytes(6));
-            U = new DeciPat(reader.ReadBytes(6));
-            IAux = new DeciPat(reader.ReadBytes(6));
+            LimitSetledUp = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            LimitSetledDown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            PowerS = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            PowerP = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            PowerQ = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            PF = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            ThdU = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            ThdI = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            Cosfi = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            I = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            U = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            IAux = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
         }
         public override int FrameShortLength => 90;
         /// <summary>

@@ -29,10 +29,10 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             Results = br_frame.ReadUInt32();
             TimeCurrent = br_frame.ReadUInt16();
             TimeTotal = br_frame.ReadUInt16();
-            LimitSetledUp = new DeciPat(br_frame.ReadBytes(6));
-            LimitSetledDown = new DeciPat(br_frame.ReadBytes(6));
+            LimitSetledUp = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            LimitSetledDown = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
             // RLN occupies bytes 30..35. The rest of the 90-byte frame is not read.
-            RLN = new DeciPat(br_frame.ReadBytes(6));
+            RLN = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
         }
 
         public override int FrameShortLength => 90;

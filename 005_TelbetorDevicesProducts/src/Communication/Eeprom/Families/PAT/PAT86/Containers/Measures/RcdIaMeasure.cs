@@ -26,21 +26,21 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             Results = reader.ReadUInt32();
             if (FrameLengthFull)
             {
-                LimitSetledUp = new DeciPat(reader.ReadBytes(6));
-                LimitSetledDown = new DeciPat(reader.ReadBytes(6));
+                LimitSetledUp = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                LimitSetledDown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
             }
             else
             {
                 LimitSetledUp = LimitSetledDown = new DeciPat();
             }
 
-            IA = new DeciPat(reader.ReadBytes(6));
+            IA = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
 
             // IsTAI reads flags and MeasureType, so it has to run after the header is read. When
             // it is false, TAI stays null.
             if (IsTAI)
             {
-                TAI = new DeciPat(reader.ReadBytes(6));
+                TAI = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
             }
         }
         public override int FrameShortLength => 26;

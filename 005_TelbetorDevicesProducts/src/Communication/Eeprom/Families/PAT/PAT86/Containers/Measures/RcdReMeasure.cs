@@ -28,16 +28,16 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             // and the next bytes are read as Re.
             if (FrameLengthFull)
             {
-                LimitSetledUp = new DeciPat(reader.ReadBytes(6));
-                LimitSetledDown = new DeciPat(reader.ReadBytes(6));
+                LimitSetledUp = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                LimitSetledDown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
             }
             else
             {
                 LimitSetledUp = LimitSetledDown = new DeciPat();
             }
 
-            Re = new DeciPat(reader.ReadBytes(6));
-            Ub = new DeciPat(reader.ReadBytes(6));
+            Re = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            Ub = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
         }
         /// <summary>
         /// Short frame: 14 header bytes plus two 6-byte fields, 14 + 12 = 26.

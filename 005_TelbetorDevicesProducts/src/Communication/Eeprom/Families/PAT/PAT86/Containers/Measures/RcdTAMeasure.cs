@@ -27,14 +27,14 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             // In short frames both limits share a single default DeciPat instance.
             if (FrameLengthFull)
             {
-                LimitSetledUp = new DeciPat(reader.ReadBytes(6));
-                LimitSetledDown = new DeciPat(reader.ReadBytes(6));
+                LimitSetledUp = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                LimitSetledDown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
             }
             else
             {
                 LimitSetledUp = LimitSetledDown = new DeciPat();
             }
-            TA = new DeciPat(reader.ReadBytes(6));
+            TA = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
         }
         /// <summary>
         /// 26 is not 14 + 6, so the short length does not match the fields read here.

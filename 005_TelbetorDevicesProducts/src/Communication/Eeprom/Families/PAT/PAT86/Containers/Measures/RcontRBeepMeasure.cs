@@ -27,21 +27,21 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             // after the three continuity values.
             if (FrameLengthFull)
             {
-                LimitSetledUp = new DeciPat(reader.ReadBytes(6));
-                LimitSetledDown = new DeciPat(reader.ReadBytes(6));
-                Rbeep = new DeciPat(reader.ReadBytes(6));
-                Rcont = new DeciPat(reader.ReadBytes(6));
-                RcontPlus = new DeciPat(reader.ReadBytes(6));
-                RcontMinus = new DeciPat(reader.ReadBytes(6));
-                RcontAutozero = new DeciPat(reader.ReadBytes(6));
+                LimitSetledUp = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                LimitSetledDown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                Rbeep = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                Rcont = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                RcontPlus = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                RcontMinus = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                RcontAutozero = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
             }
             else
             {
                 // Short frames store one value as both Rcont and Rbeep, and never set the limits
                 // or RcontAutozero.
-                Rcont = Rbeep = new DeciPat(reader.ReadBytes(6));
-                RcontPlus = new DeciPat(reader.ReadBytes(6));
-                RcontMinus = new DeciPat(reader.ReadBytes(6));
+                Rcont = Rbeep = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                RcontPlus = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                RcontMinus = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
             }
         }
         /// <summary>

@@ -27,19 +27,19 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             // field depends on this check.
             if (FrameLengthFull)
             {
-                LimitSetledUp = new DeciPat(reader.ReadBytes(6));
-                LimitSetledDown = new DeciPat(reader.ReadBytes(6));
+                LimitSetledUp = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                LimitSetledDown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
             }
             else
             {
                 LimitSetledUp = LimitSetledDown = new DeciPat();
             }
 
-            Re = new DeciPat(reader.ReadBytes(6));
-            Rh = new DeciPat(reader.ReadBytes(6));
-            Rs = new DeciPat(reader.ReadBytes(6));
-            Err = new DeciPat(reader.ReadBytes(6));
-            UN = new DeciPat(reader.ReadBytes(6));
+            Re = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            Rh = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            Rs = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            Err = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            UN = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
         }
         /// <summary>
         /// Short frame: 14 header bytes plus five 6-byte fields, 14 + 30 = 44.

@@ -29,17 +29,17 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
 
             if (FrameLengthFull)
             {
-                LimitSetledUp = new DeciPat(reader.ReadBytes(6));
-                LimitSetledDown = new DeciPat(reader.ReadBytes(6));
+                LimitSetledUp = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+                LimitSetledDown = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
             }
             else
             {
                 LimitSetledUp = LimitSetledDown = new DeciPat();
             }
 
-            RisoR = new DeciPat(reader.ReadBytes(6));
-            RisoU = new DeciPat(reader.ReadBytes(6));
-            RisoI = new DeciPat(reader.ReadBytes(6));
+            RisoR = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            RisoU = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
+            RisoI = new DeciPat(reader.ReadBytes(DeciPat.FrameLength));
         }
         /// <summary>
         /// Short frame: 14 + 4 timer bytes + three 6-byte fields = 36.

@@ -27,22 +27,22 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             Results = br_frame.ReadUInt32();
             TimeCurrent = br_frame.ReadUInt16();
             TimeTotal = br_frame.ReadUInt16();
-            LimitSetledUp = new DeciPat(br_frame.ReadBytes(6));
-            LimitSetledDown = new DeciPat(br_frame.ReadBytes(6));
+            LimitSetledUp = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            LimitSetledDown = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
 
             // Five 6-byte values start at byte 30 and end at 60.
-            RpeR = new DeciPat(br_frame.ReadBytes(6));
-            RpeUR = new DeciPat(br_frame.ReadBytes(6));
-            RpeI = new DeciPat(br_frame.ReadBytes(6));
-            RpeUI = new DeciPat(br_frame.ReadBytes(6));
-            RpePwm = new DeciPat(br_frame.ReadBytes(6));
+            RpeR = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            RpeUR = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            RpeI = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            RpeUI = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            RpePwm = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
             // Skips bytes 60..77. Without this skip, the auto-zero values would be read from the
             // wrong offset.
             br_frame.ReadBytes(18);
             // The two auto-zero values take bytes 78..89, which ends exactly at the 90-byte frame
             // length.
-            Rpe200mAAutoZero = new DeciPat(br_frame.ReadBytes(6));
-            Rpe25AAutoZero = new DeciPat(br_frame.ReadBytes(6));
+            Rpe200mAAutoZero = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            Rpe25AAutoZero = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
         }
 
         public override int FrameShortLength => 90;

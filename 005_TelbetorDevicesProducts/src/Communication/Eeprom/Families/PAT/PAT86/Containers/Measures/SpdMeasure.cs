@@ -30,16 +30,16 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             // values right after the 14-byte header, at 14..25.
             if (FrameLengthFull)
             {
-                LimitSetledUp = new DeciPat(br_frame.ReadBytes(6));
-                LimitSetledDown = new DeciPat(br_frame.ReadBytes(6));
+                LimitSetledUp = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+                LimitSetledDown = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
             }
             else
             {
                 // Both limits share one empty DeciPat instance when the frame has no limit bytes.
                 LimitSetledUp = LimitSetledDown = new DeciPat();
             }
-            UcAc = new DeciPat(br_frame.ReadBytes(6));
-            UcDc = new DeciPat(br_frame.ReadBytes(6));
+            UcAc = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            UcDc = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
         }
 
         public override int FrameShortLength => 30;

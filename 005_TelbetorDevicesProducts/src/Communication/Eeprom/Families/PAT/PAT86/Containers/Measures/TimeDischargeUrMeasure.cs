@@ -26,13 +26,13 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             Results = br_frame.ReadUInt32();
             TimeCurrent = br_frame.ReadUInt16();
             TimeTotal = br_frame.ReadUInt16();
-            LimitSetledUp = new DeciPat(br_frame.ReadBytes(6));
-            LimitSetledDown = new DeciPat(br_frame.ReadBytes(6));
+            LimitSetledUp = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            LimitSetledDown = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
 
             // Tdisch, Upeak and Ur are read from bytes 30, 36 and 42, ending at byte 48.
-            Tdisch = new DeciPat(br_frame.ReadBytes(6));
-            Upeak = new DeciPat(br_frame.ReadBytes(6));
-            Ur = new DeciPat(br_frame.ReadBytes(6));
+            Tdisch = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            Upeak = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            Ur = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
         }
 
         public override int FrameShortLength => 90;

@@ -26,20 +26,20 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             Results = br_frame.ReadUInt32();
             TimeCurrent = br_frame.ReadUInt16();
             TimeTotal = br_frame.ReadUInt16();
-            LimitSetledUp = new DeciPat(br_frame.ReadBytes(6));
-            LimitSetledDown = new DeciPat(br_frame.ReadBytes(6));
+            LimitSetledUp = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            LimitSetledDown = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
 
             // The values start at byte 30. Nine values of 6 bytes end at byte 84, inside the
             // 90-byte frame. Their order here fixes each field's offset.
-            Urms = new DeciPat(br_frame.ReadBytes(6));
-            Upeak = new DeciPat(br_frame.ReadBytes(6));
-            UrmsCurrent = new DeciPat(br_frame.ReadBytes(6));
-            UpeakFastCurrent = new DeciPat(br_frame.ReadBytes(6));
-            UpeakNormCurrent = new DeciPat(br_frame.ReadBytes(6));
-            I = new DeciPat(br_frame.ReadBytes(6));
-            Pwm = new DeciPat(br_frame.ReadBytes(6));
-            UrmsMax = new DeciPat(br_frame.ReadBytes(6));
-            UpeakMax = new DeciPat(br_frame.ReadBytes(6));
+            Urms = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            Upeak = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            UrmsCurrent = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            UpeakFastCurrent = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            UpeakNormCurrent = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            I = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            Pwm = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            UrmsMax = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            UpeakMax = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
         }
 
         public override int FrameShortLength => 90;

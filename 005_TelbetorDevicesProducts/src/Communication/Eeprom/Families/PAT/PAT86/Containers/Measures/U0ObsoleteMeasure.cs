@@ -28,16 +28,16 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             Results = br_frame.ReadUInt32();
             TimeCurrent = br_frame.ReadUInt16();
             TimeTotal = br_frame.ReadUInt16();
-            LimitSetledUp = new DeciPat(br_frame.ReadBytes(6));
-            LimitSetledDown = new DeciPat(br_frame.ReadBytes(6));
+            LimitSetledUp = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            LimitSetledDown = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
 
             // Six values read from byte 30 end at byte 66.
-            U0 = new DeciPat(br_frame.ReadBytes(6));
-            Urms = new DeciPat(br_frame.ReadBytes(6));
-            UpeakFast = new DeciPat(br_frame.ReadBytes(6));
-            UpeakNorm = new DeciPat(br_frame.ReadBytes(6));
-            I = new DeciPat(br_frame.ReadBytes(6));
-            Pwm = new DeciPat(br_frame.ReadBytes(6));
+            U0 = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            Urms = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            UpeakFast = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            UpeakNorm = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            I = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            Pwm = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
         }
 
         public override int FrameShortLength => 90;

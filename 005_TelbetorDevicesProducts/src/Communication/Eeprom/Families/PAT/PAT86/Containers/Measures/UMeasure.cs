@@ -28,15 +28,15 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
             // With a full frame, U and F move from bytes 14 and 20 to bytes 26 and 32.
             if (FrameLengthFull)
             {
-                LimitSetledUp = new DeciPat(br_frame.ReadBytes(6));
-                LimitSetledDown = new DeciPat(br_frame.ReadBytes(6));
+                LimitSetledUp = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+                LimitSetledDown = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
             }
             else
             {
                 LimitSetledUp = LimitSetledDown = new DeciPat();
             }
-            U = new DeciPat(br_frame.ReadBytes(6));
-            F = new DeciPat(br_frame.ReadBytes(6));
+            U = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
+            F = new DeciPat(br_frame.ReadBytes(DeciPat.FrameLength));
         }
 
         /// <summary>

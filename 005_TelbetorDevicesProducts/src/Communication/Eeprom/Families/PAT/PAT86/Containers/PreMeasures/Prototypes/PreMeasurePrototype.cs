@@ -93,7 +93,7 @@ public abstract class PreMeasurePrototype
         Values = new DeciPat[valuesCount];
         for (var i = 0; i < valuesCount; i++)
         {
-            Values[i] = new(rb.ReadBytes(6));
+            Values[i] = new(rb.ReadBytes(DeciPat.FrameLength));
         }
     }
 
