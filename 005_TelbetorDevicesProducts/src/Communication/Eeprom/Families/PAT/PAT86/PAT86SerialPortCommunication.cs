@@ -173,7 +173,7 @@ public class PAT86SerialPortCommunication<TFrameBuilder> : PAT10SerialPortCommun
     internal byte[] GetDebugStatus()
     {
         CommunicateWithCrcConfirmation(FrameBuilder.CreateGetDebugStatusFrame(),
-            GetFrameReceiveLength(638 + RtcTime.Size));
+            GetFrameReceiveLength(DebugCharging.Size + RtcTime.Size));
         return GetReceivedFrame;
     }
 
