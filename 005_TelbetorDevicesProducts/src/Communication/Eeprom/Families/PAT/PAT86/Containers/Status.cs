@@ -194,8 +194,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
                 UMainsNPe = new DeciPat();
                 MainsFrequency = new DeciPat();
                 
-                PreMeasure = new NonePreMeasure(new byte[44]);                
-                Measure = new NoneMeasure(new byte[90]);
+                PreMeasure = new NonePreMeasure(new byte[PreMeasurePrototype.FrameLengthV3]);                
+                Measure = new NoneMeasure(new byte[MeasurePrototype.FrameLength]);
                 return;
             }
 
@@ -246,7 +246,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
                         // A V1 frame has no pre-measure block, so a zeroed 44 byte None block
                         // stands in. The stream goes straight from the mains values to the measure
                         // block.
-                        getPreMeasurePrototype((MeasureType.None), new byte[44]);                        
+                        getPreMeasurePrototype((MeasureType.None), new byte[PreMeasurePrototype.FrameLengthV3]);                        
                         Flags = (UInt16)Flags;
                         // V1 packs the measure counter into two flag bits: 0x1000 adds 1 and
                         // 0x4000 adds 2. The counter therefore only runs from 0 to 3. For example,
@@ -280,7 +280,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
                         // the block given to the prototype.
                         var preMeasureType = (MeasureType)reader.ReadUInt16();
                         stream.Position -= 2;
-                        var preMeasureFrame = reader.ReadBytes(isV2 ? 32 : 44);
+                        var preMeasureFrame = reader.ReadBytes(isV2 ? PreMeasurePrototype.FrameLengthV2 : PreMeasurePrototype.FrameLengthV3);
                         getPreMeasurePrototype(preMeasureType, preMeasureFrame);
                     }
                     else
@@ -292,7 +292,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Cont
                     // every version ends with.
                     var measureType = (MeasureType)reader.ReadUInt16();
                     stream.Position -= 2;
-                    var measureFrame = reader.ReadBytes(90);
+                    var measureFrame = reader.ReadBytes(MeasurePrototype.FrameLength);
                     getMeasurePrototype(measureType, measureFrame);                    
                 }
             }
