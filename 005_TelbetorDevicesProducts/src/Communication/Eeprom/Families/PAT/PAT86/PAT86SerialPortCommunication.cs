@@ -595,9 +595,9 @@ public class PAT86SerialPortCommunication<TFrameBuilder> : PAT10SerialPortCommun
     private byte[] GetTestParameter(byte indexOfTest)
     {
         CommunicateWithCrcConfirmation(FrameBuilder.CreateGetTestParameterFrame(indexOfTest),
-            GetFrameReceiveLength(40));
+            GetFrameReceiveLength(TestParameters.FrameLength));
         // Each test parameter block is a fixed 40 bytes.
-        return GetReceivedFrameWithLength(40);
+        return GetReceivedFrameWithLength(TestParameters.FrameLength);
     }
 
     #endregion
