@@ -236,10 +236,10 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT815
 		 .Power(powerMeasureInput);
 		}
 
-		public void PowerStart(PowerMeasureInput rpeMeasureInput)
+		public void PowerStart(PowerMeasureInput powerMeasureInput)
 		{
 			((PAT815SerialController<PAT815SerialPortCommunication<PAT815FrameBuilder>, PAT815FrameBuilder>)this.Realizer)
-			 .PowerStart(rpeMeasureInput);
+			 .PowerStart(powerMeasureInput);
 		}
 
 		public PowerMeasureResult PowerResult()

@@ -196,9 +196,9 @@ namespace Telbetor.Devices.Products.Major.PAT.PAT86
             return Realizer.Power(powerMeasureInput);
         }
 
-        public void PowerStart(PowerMeasureInput rpeMeasureInput)
+        public void PowerStart(PowerMeasureInput powerMeasureInput)
         {
-             Realizer.PowerStart(rpeMeasureInput);
+             Realizer.PowerStart(powerMeasureInput);
         }
 
         public PowerMeasureResult PowerResult()

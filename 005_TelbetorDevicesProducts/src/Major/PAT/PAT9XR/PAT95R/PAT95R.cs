@@ -604,7 +604,7 @@ public class PAT95R : Product<PAT95RSerialController>, IControllerTestability, I
     /// Rozpoczęcie pomiaru PowerStart
     /// </summary>
     /// <param name="rpeMeasureInput">Parametry wejściowe pomiaru</param>
-    public void PowerStart(PowerMeasureInput rpeMeasureInput) => Realizer.MB.PowerStart(rpeMeasureInput);
+    public void PowerStart(PowerMeasureInput powerMeasureInput) => Realizer.MB.PowerStart(powerMeasureInput);
 
     /// <summary>
     /// Pobranie wyniku pomiaru Power

@@ -84,8 +84,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.Interfaces
         /// <summary>
         /// Тригирует функции измерения в спомогательном МК
         /// </summary>
-        /// <param name="rpeMeasureInput">Контейнер с входными параметрами измерения</param>
-        void PowerStart(PowerMeasureInput rpeMeasureInput);
+        /// <param name="powerMeasureInput">Контейнер с входными параметрами измерения</param>
+        void PowerStart(PowerMeasureInput powerMeasureInput);
 
         /// <summary>
         /// Функция чтения вычисленной мощности

@@ -400,7 +400,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10
             throw new NotImplementedException();
         }
 
-        public void PowerStart(PowerMeasureInput rpeMeasureInput)
+        public void PowerStart(PowerMeasureInput powerMeasureInput)
         {
             throw new NotImplementedException();
         }
