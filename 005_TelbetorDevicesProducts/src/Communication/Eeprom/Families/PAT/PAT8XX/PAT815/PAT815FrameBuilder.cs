@@ -109,7 +109,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
                 bw.Write((byte)(0x00 | 0xA4));
                 bw.Write((byte)0x08);
                 bw.Write((byte)'W');
-                bw.Write((float)resistance);
+                bw.Write(resistance);
             }
             else
             {
@@ -152,7 +152,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
                 else
                 {
                     // The float is written little-endian by BinaryWriter.
-                    bw.Write((float)resistance);
+                    bw.Write(resistance);
                 }
             }
 
@@ -184,7 +184,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
                 bw.Write((byte)(0x00 | 0xA4));
                 bw.Write((byte)0x88); // Увеличили частоту дискретизации вдвое, 0x88 - гуд. 
                 bw.Write((byte)'W');
-                bw.Write((float)resistance);
+                bw.Write(resistance);
             }
             else
             {
@@ -220,7 +220,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
                 }
                 else
                 {
-                    bw.Write((float)resistance);
+                    bw.Write(resistance);
                 }
             }
 
