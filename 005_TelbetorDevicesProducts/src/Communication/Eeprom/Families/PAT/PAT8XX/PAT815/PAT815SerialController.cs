@@ -1024,14 +1024,12 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
                 case Enums.RlnResult.N_Open:
                     if (iecMeasureInput.RpeMeasureInput.Time > 0)
                     {
-                        MeasureContainers.RpeMeasureInput input = iecMeasureInput.RpeMeasureInput;
-                        this.ManualMeasurment(input, ref rpeMeasureResult);
+                        this.ManualMeasurment(iecMeasureInput.RpeMeasureInput, ref rpeMeasureResult);
                     }
 
                     if (iecMeasureInput.RisoMeasureInput.Time > 0)
                     {
-                        MeasureContainers.RisoMeasureInput input = iecMeasureInput.RisoMeasureInput;
-                        this.ManualMeasurment(input, ref risoMeasureResult);
+                        this.ManualMeasurment(iecMeasureInput.RisoMeasureInput, ref risoMeasureResult);
                     }
 
                     return new MeasureContainers.IecMeasureResult(rpeMeasureResult, risoMeasureResult, Isc);
