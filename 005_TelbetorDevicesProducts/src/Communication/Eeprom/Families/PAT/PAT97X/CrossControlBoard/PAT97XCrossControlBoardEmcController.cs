@@ -49,13 +49,13 @@ public class PAT97XCrossControlBoardEmcController : IEmcOrders
         _MeasuresResults.AddFlags(flags, messages);
 
         var value = new List<double>();
-        var symbol = new List<string>();
-        var range = new List<string>();
+        var measuresText = new List<string>();
+        var measuresNames = new List<string>();
 
-        _MeasuresResults.AddResult(value, symbol, range, DateTime.Now);
+        _MeasuresResults.AddResult(value, measuresText, measuresNames, DateTime.Now);
 
         // Only the function name comes from the board: the socket option it reports, shown by enum
-        // name. The value, flag and range lists added above are empty.
+        // name. The value, flag and name lists added above are empty.
         _MeasuresResults.FunctionName = ((SocketOptions)measures.GetValue<byte>(IdValueEnum.SocketOptionId)).ToString();
 
         return _MeasuresResults;
