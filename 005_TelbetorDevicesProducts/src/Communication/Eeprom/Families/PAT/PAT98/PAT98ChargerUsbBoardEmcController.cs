@@ -85,37 +85,37 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT98
 
             List<double> valuesMeasured = new List<double>();
             List<string> stringValuesMeasured = new List<string>();
-            List<String> valuesMeasuredUnits = new List<string>();
+            List<String> valuesMeasuredNames = new List<string>();
             // Each of the four values is added to valuesMeasured, stringValuesMeasured and
-            // valuesMeasuredUnits in the same order, so the three lists stay index-aligned.
+            // valuesMeasuredNames in the same order, so the three lists stay index-aligned.
             float value = measurmentsContainer.GetValue<Single>(IdValueEnum.BATT_CHRG_MEAS_UBAT);
             valuesMeasured.Add(value);
             // Infinity is shown as its raw text instead of being formatted. The value is read from
             // the container a second time for formatting.
             stringValuesMeasured.Add(Single.IsInfinity(value) ? value.ToString() : UnitsConverter.CreateCompleteValueFormat((double)measurmentsContainer.GetValue<Single>(IdValueEnum.BATT_CHRG_MEAS_UBAT), 4, false, Units.Volt));
-            valuesMeasuredUnits.Add("U_BAT_UBAT");
+            valuesMeasuredNames.Add("U_BAT_UBAT");
             value = measurmentsContainer.GetValue<Single>(IdValueEnum.BATT_CHRG_BATT_POWER);
             valuesMeasured.Add(value);
             // The battery power value is formatted with a Volt unit and labelled as a
             // battery-monitor voltage.
             stringValuesMeasured.Add(Single.IsInfinity(value) ? value.ToString() : UnitsConverter.CreateCompleteValueFormat((double)measurmentsContainer.GetValue<Single>(IdValueEnum.BATT_CHRG_BATT_POWER), 4, false, Units.Volt));
-            valuesMeasuredUnits.Add("U_BAT_BATTMON");
+            valuesMeasuredNames.Add("U_BAT_BATTMON");
 
             // The signed byte state of charge widens to float without loss, so no infinity check
             // is needed.
             value = measurmentsContainer.GetValue<SByte>(IdValueEnum.BATT_CHRG_BATTMON_BATTERY_STATE);
             valuesMeasured.Add(value);
             stringValuesMeasured.Add(UnitsConverter.CreateCompleteValueFormat((double)measurmentsContainer.GetValue<SByte>(IdValueEnum.BATT_CHRG_BATTMON_BATTERY_STATE), 4, false, Units.Percent));
-            valuesMeasuredUnits.Add("PERCENTAGE_STATE_OF_CHARGE");
+            valuesMeasuredNames.Add("PERCENTAGE_STATE_OF_CHARGE");
 
             value = measurmentsContainer.GetValue<Single>(IdValueEnum.BATT_CHRG_MEAS_TEMP);
             valuesMeasured.Add(value);
             stringValuesMeasured.Add(Single.IsInfinity(value) ? value.ToString() : UnitsConverter.CreateCompleteValueFormat((double)measurmentsContainer.GetValue<Single>(IdValueEnum.BATT_CHRG_MEAS_TEMP), 4, false, Units.Celsius));
             // The label here is the enum member name, unlike the literal labels used for the other
             // values.
-            valuesMeasuredUnits.Add(IdValueEnum.BATT_CHRG_MEAS_TEMP.ToString());
+            valuesMeasuredNames.Add(IdValueEnum.BATT_CHRG_MEAS_TEMP.ToString());
             // Each row is stamped with local time.
-            _MeasuresResults.AddResult(valuesMeasured, stringValuesMeasured, valuesMeasuredUnits, DateTime.Now);
+            _MeasuresResults.AddResult(valuesMeasured, stringValuesMeasured, valuesMeasuredNames, DateTime.Now);
             return _MeasuresResults;
         }
 
