@@ -78,8 +78,8 @@ public class PAT9XRMeasBoardFrameBuilder : PAT86FrameBuilder
         // compare it to the bytes it actually read.
         frameInitialized[2] = (byte)(frameInitialized.Length & 0xFF);
         frameInitialized[3] = (byte)((frameInitialized.Length >> 8) & 0xFF);
-        frameInitialized[4] = IBProtocolNodeOwnAddress;
-        frameInitialized[5] = IBProtocolReceiverAddress;
+        frameInitialized[IBProtocolSenderAddressPosition] = IBProtocolNodeOwnAddress;
+        frameInitialized[IBProtocolReceiverAddressPosition] = IBProtocolReceiverAddress;
         // User data starts at offset 6, right after signature, length and the two address bytes;
         // the first payload byte is the order.
         Array.Copy(frame, 0, frameInitialized, IBProtocolUserDataPosition, frame.Length);
