@@ -420,20 +420,20 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
 
         public void SetFlashHvGenerator(Enums.FlashVoltages voltage, Enums.FlashPwmValues pwm)
         {
-            byte tmpVoltage;
+            byte voltageCode;
             if (voltage == Enums.FlashVoltages.calibrationCurrentOut)
             {
-                tmpVoltage = 255;
+                voltageCode = 255;
             }
             else
             {
                 // Flash voltages are sent in units of 100 V; for example 1500 becomes 15. The
                 // value 255 is kept apart for the calibration current output, so it is never a
                 // real voltage.
-                tmpVoltage = (byte)((ushort)voltage / 100);
+                voltageCode = (byte)((ushort)voltage / 100);
             }
 
-            this.SerialCommunication.SetFlashHvGenerator(tmpVoltage, (byte)pwm);
+            this.SerialCommunication.SetFlashHvGenerator(voltageCode, (byte)pwm);
         }
 
         public void SettingMeasurement(byte measureType, byte time, ushort variant, uint reserve)
@@ -1119,20 +1119,20 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
             // ustaw czas odczekania & start - riso efc
             if (measureInput is MeasureContainers.RisoMeasureInput)
             {
-                ushort tmpRangeRiso = 0;
+                ushort risoRangeCode = 0;
 
                 switch (((MeasureContainers.RisoMeasureInput)measureInput).RisoUn)
                 {
                     case PatEnums.RisoGeneratorVoltage.Riso100V:
-                        tmpRangeRiso = 0x0001;
+                        risoRangeCode = 0x0001;
                         break;
 
                     case PatEnums.RisoGeneratorVoltage.Riso250V:
-                        tmpRangeRiso = 0x0002;
+                        risoRangeCode = 0x0002;
                         break;
 
                     case PatEnums.RisoGeneratorVoltage.Riso500V:
-                        tmpRangeRiso = 0x0003;
+                        risoRangeCode = 0x0003;
                         break;
 
                     default:
@@ -1161,7 +1161,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
 
                 // variant = range code + method flag. For example, 500 V probe-to-socket gives
                 // 0x0003 + 0x0010 = 0x0013.
-                variant = (ushort)(tmpRangeRiso + method);
+                variant = (ushort)(risoRangeCode + method);
                 time = (byte)((MeasureContainers.RisoMeasureInput)measureInput).Time;
                 measureType = 0x03;
                 reserve = 0xFF;
@@ -1170,44 +1170,44 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
             // ustaw czas odczekania & start - rpe
             if (measureInput is MeasureContainers.RpeMeasureInput)
             {
-                ushort tmpRpaRaw = 0;
+                ushort rpeCurrentCode = 0;
 
                 // There is no default case, so an unknown or None current leaves the current bits
                 // at 0, the same as 200 mA.
                 switch (((MeasureContainers.RpeMeasureInput)measureInput).RpeCurrent)
                 {
                     case PatEnums.RpeCurrent.I200mA:
-                        tmpRpaRaw = 0x0000;
+                        rpeCurrentCode = 0x0000;
                         break;
                     case PatEnums.RpeCurrent.I10A:
-                        tmpRpaRaw = 0x0004;
+                        rpeCurrentCode = 0x0004;
                         break;
                     case PatEnums.RpeCurrent.I25A:
-                        tmpRpaRaw = 0x0006;
+                        rpeCurrentCode = 0x0006;
                         break;
                 }
 
-                ushort tmpRpaMethod = 0;
+                ushort rpeMethodCode = 0;
 
                 switch (((MeasureContainers.RpeMeasureInput)measureInput).MeasureMethod)
                 {
                     case PatEnums.MeasureMethod.ProbeToProbe:
-                        tmpRpaMethod = 0x0001;
+                        rpeMethodCode = 0x0001;
                         break;
 
                     case PatEnums.MeasureMethod.ProbeToSocket:
-                        tmpRpaMethod = 0x0000;
+                        rpeMethodCode = 0x0000;
                         break;
 
                     case PatEnums.MeasureMethod.IEC:
-                        tmpRpaMethod = 0x0008;
+                        rpeMethodCode = 0x0008;
                         break;
 
                     default:
                         throw new NotImplementedException();
                 }
 
-                variant = (ushort)(tmpRpaRaw + tmpRpaMethod);
+                variant = (ushort)(rpeCurrentCode + rpeMethodCode);
                 time = (byte)((MeasureContainers.RpeMeasureInput)measureInput).Time;
                 measureType = 0x02;
                 reserve = 0xFF;
@@ -1225,23 +1225,23 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
             // ipe
             if (measureInput is MeasureContainers.IpeMeasureInput)
             {
-                ushort tmpIpe = 0;
+                ushort clampsCode = 0;
 
                 switch (((MeasureContainers.IpeMeasureInput)measureInput).UseClamps)
                 {
                     case PatEnums.UseClamps.Yes:
-                        tmpIpe = 0x0001;
+                        clampsCode = 0x0001;
                         break;
 
                     case PatEnums.UseClamps.No:
-                        tmpIpe = 0x0000;
+                        clampsCode = 0x0000;
                         break;
 
                     default:
                         throw new NotImplementedException();
                 }
 
-                variant = tmpIpe;
+                variant = clampsCode;
                 time = (byte)((MeasureContainers.IpeMeasureInput)measureInput).Time;
                 measureType = 0x05;
                 reserve = 0xFF;
@@ -1250,23 +1250,23 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
             // idelta
             if (measureInput is MeasureContainers.IdeltaMeasureInput)
             {
-                ushort tmpImeas = 0;
+                ushort clampsCode = 0;
 
                 switch (((MeasureContainers.IdeltaMeasureInput)measureInput).UseClamps)
                 {
                     case PatEnums.UseClamps.Yes:
-                        tmpImeas = 0x0001;
+                        clampsCode = 0x0001;
                         break;
 
                     case PatEnums.UseClamps.No:
-                        tmpImeas = 0x0000;
+                        clampsCode = 0x0000;
                         break;
 
                     default:
                         throw new NotImplementedException();
                 }
 
-                variant = tmpImeas;
+                variant = clampsCode;
                 time = (byte)((MeasureContainers.IdeltaMeasureInput)measureInput).Time;
                 measureType = 0x06;
                 reserve = 0xFF;
@@ -1284,23 +1284,23 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
             // power
             if (measureInput is MeasureContainers.PowerMeasureInput)
             {
-                ushort tmpPower = 0;
+                ushort clampsCode = 0;
 
                 switch (((MeasureContainers.PowerMeasureInput)measureInput).UseClamps)
                 {
                     case PatEnums.UseClamps.Yes:
-                        tmpPower = 0x0001;
+                        clampsCode = 0x0001;
                         break;
 
                     case PatEnums.UseClamps.No:
-                        tmpPower = 0x0000;
+                        clampsCode = 0x0000;
                         break;
 
                     default:
                         throw new NotImplementedException();
                 }
 
-                variant = tmpPower;
+                variant = clampsCode;
                 time = (byte)((MeasureContainers.PowerMeasureInput)measureInput).Time;
                 measureType = 0x08;
                 reserve = 0xFF;
@@ -1309,19 +1309,19 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
             // rln
             if (measureInput is MeasureContainers.RlnMeasureInput)
             {
-                ushort temRln = 0;
+                ushort rlnMethodCode = 0;
 
                 switch (((MeasureContainers.RlnMeasureInput)measureInput).MeasureMethod)
                 {
                     case PatEnums.RlnMeasureMethod.Rln:
-                        temRln = 0x0001;
+                        rlnMethodCode = 0x0001;
                         // Line-neutral sets its own time (2 s, or 15 s for IEC) instead of taking
                         // one from the input.
                         time = 2;
                         break;
 
                     case PatEnums.RlnMeasureMethod.IEC:
-                        temRln = 0x0002;
+                        rlnMethodCode = 0x0002;
                         time = 15;
                         break;
 
@@ -1329,7 +1329,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT8XX.PAT
                         throw new NotImplementedException();
                 }
 
-                variant = temRln;
+                variant = rlnMethodCode;
                 measureType = 0x01;
                 reserve = 0xFF;
             }
