@@ -521,9 +521,9 @@ namespace SerialPortDeviceUpgradeToolTemplate
             // allowed to be flashed again.
             if (m_VersionChecking && !meterIsInBootloaderMode)
             {
-                var ver1 = new Version(testResult.SoftwareVersion);
-                var ver2 = new Version(fileVersion);
-                if (ver1.CompareTo(ver2) > 0)
+                var meterVersion = new Version(testResult.SoftwareVersion);
+                var firmwareVersion = new Version(fileVersion);
+                if (meterVersion.CompareTo(firmwareVersion) > 0)
                 {
                     MessageBox.Show(Resources.m_Old, Resources.m_Info, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
