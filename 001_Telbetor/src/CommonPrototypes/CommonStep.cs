@@ -22,14 +22,14 @@ namespace Telbetor.CommonPrototypes
         {
             // The summary holds references to the same parameter objects, so later changes to them
             // show in earlier summaries.
-            SessionStepInfo ssiTmp = base.CreateSessionStepInfo();
+            SessionStepInfo stepInfo = base.CreateSessionStepInfo();
 
-            foreach (CommonCheckedParameter ccpByRole in CheckedParameters)
-                ssiTmp.CheckedParameters.Add(ccpByRole);
+            foreach (CommonCheckedParameter checkedParameter in CheckedParameters)
+                stepInfo.CheckedParameters.Add(checkedParameter);
 
-            ssiTmp.StepTitle = StepTitle;
+            stepInfo.StepTitle = StepTitle;
 
-            return ssiTmp;
+            return stepInfo;
         }
 
         public CommonCollection<CommonCheckedParameter> CheckedParameters { get; private set; }
