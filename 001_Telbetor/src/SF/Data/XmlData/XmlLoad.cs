@@ -29,9 +29,9 @@ public class XmlLoad<T>
         var x = new XmlSerializer(type);
         // FileShare.Read lets other readers open the file at the same time.
         FileStream file = new(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
-        T DZP = (T)x.Deserialize(file);
+        T data = (T)x.Deserialize(file);
         file.Close();
-        return DZP;
+        return data;
     }
     #endregion
 }

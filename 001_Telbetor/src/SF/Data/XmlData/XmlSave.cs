@@ -8,14 +8,14 @@ public class XmlSave
     /// <summary>
     /// Serializes by runtime type, so derived fields are written; an existing file is overwritten.
     /// </summary>
-    public static void SaveData(object IClass, string fileName)
+    public static void SaveData(object data, string fileName)
     {
         StreamWriter file = null;
         try
         {
-            XmlSerializer x = new(IClass.GetType());
+            XmlSerializer x = new(data.GetType());
             file = new StreamWriter(fileName);
-            x.Serialize(file, IClass);
+            x.Serialize(file, data);
         }
         finally
         {
