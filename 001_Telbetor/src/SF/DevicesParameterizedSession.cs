@@ -93,9 +93,7 @@ namespace Telbetor.SF
         public override bool SettingsCanceled()
         {
             // Cancelling the settings reports whether the session is prepared again.
-            bool canceled = SessionPrepared();
-
-            return canceled;
+            return SessionPrepared();
         }
 
         /// <summary>
