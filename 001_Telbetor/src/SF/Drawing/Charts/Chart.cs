@@ -261,9 +261,9 @@ namespace Telbetor.SF.Drawing.Charts
                         if (m_Values[i].Count > 0)
                         {
                             // Krok na wykresie
-                            if (m_StepX > (double)m_ChartWidth / (m_Values[i].Count + 1))
+                            if (m_StepX > m_ChartWidth / (m_Values[i].Count + 1))
                             {
-                                m_StepX = (double)m_ChartWidth / (m_Values[i].Count + 1);
+                                m_StepX = m_ChartWidth / (m_Values[i].Count + 1);
                                 largestSeriesAbsValNumber = i;
                             }
                         }
@@ -305,7 +305,7 @@ namespace Telbetor.SF.Drawing.Charts
                             linePen.DashStyle = DashStyle.Dot;
                             graph.DrawLine(linePen,
                                 new Point((int)(i * m_StepX + m_HorizontalMargin), (int)(m_ChartHeight + m_VerticalMargin)),
-                                new Point((int)(i * m_StepX + m_HorizontalMargin), (int)(m_VerticalLineMax)));
+                                new Point((int)(i * m_StepX + m_HorizontalMargin), m_VerticalLineMax));
 
                             // VerticalLinesAccentedNumber counts from 1, matching the X-axis
                             // labels, and the accented line is drawn over the dotted one.
@@ -316,7 +316,7 @@ namespace Telbetor.SF.Drawing.Charts
                                 linePen.DashStyle = DashStyle.Solid;
                                 graph.DrawLine(linePen,
                                     new Point((int)(i * m_StepX + m_HorizontalMargin), (int)(m_ChartHeight + m_VerticalMargin)),
-                                    new Point((int)(i * m_StepX + m_HorizontalMargin), (int)(m_VerticalLineMax)));
+                                    new Point((int)(i * m_StepX + m_HorizontalMargin), m_VerticalLineMax));
                             }
                         }
                     }
@@ -443,7 +443,7 @@ namespace Telbetor.SF.Drawing.Charts
                 if (m_ChartWidth < m_ChartHeight)
                 {
                     scale = m_ChartWidth;
-                    offsetY = m_ChartHeight - scale + (double)m_VerticalMargin - ((m_ChartHeight- scale)/2);
+                    offsetY = m_ChartHeight - scale + m_VerticalMargin - ((m_ChartHeight- scale)/2);
                 }
                 else
                 {
@@ -457,7 +457,7 @@ namespace Telbetor.SF.Drawing.Charts
                     prevTotal = currTotal;
                     // Angles are cumulative fractions of the total, so rounding errors do not add
                     // up and the last slice always ends at 360 degrees.
-                    currTotal = (double)(currValue / total) * 360;
+                    currTotal = (currValue / total) * 360;
                     graph.FillPie(m_Brushes[indexBrush],
                         (float)offsetX,
                         (float)offsetY,
