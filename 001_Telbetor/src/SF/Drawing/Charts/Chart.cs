@@ -104,9 +104,9 @@ namespace Telbetor.SF.Drawing.Charts
         /// </summary>
         public void DrawChart()
         {
-            // legendLeft is passed by reference to each series drawer and grows by 15 per series,
+            // legendTop is passed by reference to each series drawer and grows by 15 per series,
             // stacking the legend entries downward from 40.
-            int legendLeft = m_VerticalMargin * 2, 
+            int legendTop = m_VerticalMargin * 2, 
                 indexBrush = 0,
                 maxDistance = 0,
                 horizontalLineVal = 10,
@@ -329,7 +329,7 @@ namespace Telbetor.SF.Drawing.Charts
                                 m_Values[i],
                                 m_Values[i].Name,
                                 m_Brushes[indexBrush],
-                                ref legendLeft,
+                                ref legendTop,
                                 ChartType == ChartTypes.Line);
                         }
                         else if (ChartType == ChartTypes.Column)
@@ -338,7 +338,7 @@ namespace Telbetor.SF.Drawing.Charts
                                 m_Values[i],
                                 m_Values[i].Name,
                                 m_Brushes[indexBrush],
-                                ref legendLeft, maxDistance);
+                                ref legendTop, maxDistance);
                         }
                         else if (ChartType == ChartTypes.Scatter)
                         {
@@ -346,7 +346,7 @@ namespace Telbetor.SF.Drawing.Charts
                                 m_Values[i],
                                 m_Values[i].Name,
                                 m_Brushes[indexBrush],
-                                ref legendLeft);
+                                ref legendTop);
                         }
 
                         indexBrush++;
@@ -852,21 +852,21 @@ namespace Telbetor.SF.Drawing.Charts
                     isRectangle = true;
                 }
             }
-            int NaNCounter = 0;
+            int realValueCounter = 0;
             for (int i = 0; i < values.Count; i++)
             {
                 if (!double.IsNaN(values[i]))
                 {
-                    NaNCounter++;
+                    realValueCounter++;
                 }
             }
             // DrawLines needs at least two points, so a series with fewer than two real values
             // gets markers and a legend but no line; gaps left by NaN values are bridged by
             // straight lines.
-            if (NaNCounter > 1)
+            if (realValueCounter > 1)
             {
                 // Change all the NaN values counting at the graph drawing, to fix the gaps at the serries rendering when there was NaN at the points array
-                Point[] graphicalPoints = new Point[NaNCounter];
+                Point[] graphicalPoints = new Point[realValueCounter];
                 int pointsCounter = 0;
                 foreach (Point point in points)
                 {
