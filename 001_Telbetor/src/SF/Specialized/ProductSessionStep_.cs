@@ -338,18 +338,18 @@ namespace Telbetor.SF.Specialized
             // The change is made on the BrowsableAttribute instance that TypeDescriptor hands out
             // for this type. TypeDescriptor caches attributes per type, so the new value affects
             // every SessionDataStoreAccessSettings object, not just this one.
-            var descrPropt = TypeDescriptor.GetProperties(GetType())[attribute];
-            var descrAtt = (BrowsableAttribute)descrPropt.Attributes[typeof(BrowsableAttribute)];
+            var propertyDescriptor = TypeDescriptor.GetProperties(GetType())[attribute];
+            var browsableAttribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
             // Writes the attribute's non-public "browsable" field through reflection. If no field
             // with that name exists, the null-conditional call skips the write and the property
             // keeps its declared Browsable(false).
-            var browsableField = descrAtt.GetType().GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic);
-            browsableField?.SetValue(descrAtt, value);
+            var browsableField = browsableAttribute.GetType().GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic);
+            browsableField?.SetValue(browsableAttribute, value);
 
             // The XmlAttributeOverrides built below are local and are not handed to any
             // XmlSerializer here. Serialization is still governed by the XmlIgnore attributes
             // declared on the properties.
-            var propertyInfo = (XmlIgnoreAttribute)descrPropt.Attributes[typeof(XmlIgnoreAttribute)];
+            var xmlIgnoreAttribute = (XmlIgnoreAttribute)propertyDescriptor.Attributes[typeof(XmlIgnoreAttribute)];
             var overrides = new XmlAttributeOverrides();
             var attributes = new XmlAttributes();
 
