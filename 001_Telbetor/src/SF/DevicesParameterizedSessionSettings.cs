@@ -139,31 +139,31 @@ namespace Telbetor.SF
 
                 m_TestAllDeviceSettings.Click += new EventHandler(TestAllDeviceSettings_Click);
 
-                bool bissyMette; Type[] pDevs;                
+                bool testable; Type[] interfaces;                
                 foreach (ControlledDeviceSettings sett in DevicesFunctionalitySettings)
                 {
-                    bissyMette = false;
+                    testable = false;
                     // A device is listed as testable when any of its accessible controller types
                     // implements IControllerTestability, even if its current controller does not.
                     foreach (Type type in sett.Device.AccessibleControllers)
                     {
-                        pDevs = type.GetInterfaces();
-                        for (int j = 0; j < pDevs.Length; j++)
+                        interfaces = type.GetInterfaces();
+                        for (int j = 0; j < interfaces.Length; j++)
                         {
                             // Any device with an autodetecting controller type is enough to show
                             // the detect-all button.
-                            if (!detectable && pDevs[j].Equals(typeof(ISettingsAutodetection)))
+                            if (!detectable && interfaces[j].Equals(typeof(ISettingsAutodetection)))
                             {
                                 detectable = true;
                             }
-                            if (pDevs[j].Equals(typeof(IControllerTestability)))
+                            if (interfaces[j].Equals(typeof(IControllerTestability)))
                             {
-                                bissyMette = true;
+                                testable = true;
                             }
                         }                        
                     }
 
-                    if (bissyMette)
+                    if (testable)
                     {
                         m_CheckableDevices.Add(sett.Device);
 
@@ -179,11 +179,11 @@ namespace Telbetor.SF
 
                         // This sub-item starts the continuous test; TestItem finds its row through
                         // OwnerItem.
-                        ToolStripMenuItem deviceName = new ToolStripMenuItem();
-                        deviceName.Enabled = true;
-                        deviceName.Text = Resources.M_ContinousTest;
-                        deviceName.Click += SubItemClick;
-                        testModeAutoDetectionOrTestItem.DropDownItems.Add(deviceName);
+                        ToolStripMenuItem continuousTestItem = new ToolStripMenuItem();
+                        continuousTestItem.Enabled = true;
+                        continuousTestItem.Text = Resources.M_ContinousTest;
+                        continuousTestItem.Click += SubItemClick;
+                        testModeAutoDetectionOrTestItem.DropDownItems.Add(continuousTestItem);
 
                         m_TestItems.Add(testModeAutoDetectionOrTestItem);
 
@@ -338,19 +338,19 @@ namespace Telbetor.SF
         private void PaintTestedItem(string deviceName, bool testResult)
         {
             Color testResultColor = Color.FromArgb(208, 240, 192);
-            ToolStripMenuItem testDev = m_TestItems.Find(delegate(ToolStripMenuItem x)
+            ToolStripMenuItem testItem = m_TestItems.Find(delegate(ToolStripMenuItem x)
             {
                 return x.Text.Contains(deviceName);
             });
-            if (testDev != null)
-                testDev.BackColor = testResult ? testResultColor : default(Color);
+            if (testItem != null)
+                testItem.BackColor = testResult ? testResultColor : default(Color);
 
-            ToolStripMenuItem autoDev = m_DetectItems.Find(delegate(ToolStripMenuItem x)
+            ToolStripMenuItem detectItem = m_DetectItems.Find(delegate(ToolStripMenuItem x)
             {
                 return x.Text.Contains(deviceName);
             });
-            if (autoDev != null)
-                autoDev.BackColor = testResult ? testResultColor : default(Color);
+            if (detectItem != null)
+                detectItem.BackColor = testResult ? testResultColor : default(Color);
         }
 
         private void TestAllDeviceSettings_Click(object sender, EventArgs e)
@@ -359,11 +359,11 @@ namespace Telbetor.SF
             List<string> failures = new List<string>();
             string strSuccesses = string.Empty;
             string strFailures = string.Empty;
-            foreach (ControlledDeviceSettings pDevs in DevicesFunctionalitySettings)
+            foreach (ControlledDeviceSettings deviceSettings in DevicesFunctionalitySettings)
             {
-                if (pDevs.Device.Controller is IControllerTestability)
+                if (deviceSettings.Device.Controller is IControllerTestability)
                 {
-                    IControllerTestability controller = pDevs.Device.Controller as IControllerTestability;
+                    IControllerTestability controller = deviceSettings.Device.Controller as IControllerTestability;
                     ControllerTestResult testResult = new ControllerTestResult();
 
                     // Each device is tested in turn without cancellation; testResult is read only
@@ -375,7 +375,7 @@ namespace Telbetor.SF
                             return testResult.TestResult;
                         },
                         String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} : [{1}]", Resources.M_TestingSettingsFor, 
-                                      pDevs.Device.GetControllerName(pDevs.Device.Controller.GetType())),
+                                      deviceSettings.Device.GetControllerName(deviceSettings.Device.Controller.GetType())),
                         this.SettingsEditForm, false);
 
 
@@ -383,11 +383,11 @@ namespace Telbetor.SF
                     {
                         // Controller names, not device names, are collected and then used to find
                         // menu items to colour.
-                        successes.Add(pDevs.Device.GetControllerName(pDevs.Device.Controller.GetType()));
+                        successes.Add(deviceSettings.Device.GetControllerName(deviceSettings.Device.Controller.GetType()));
                     }
                     else
                     {
-                        failures.Add(pDevs.Device.GetControllerName(pDevs.Device.Controller.GetType()));
+                        failures.Add(deviceSettings.Device.GetControllerName(deviceSettings.Device.Controller.GetType()));
                     }
                 }
             }
@@ -548,21 +548,21 @@ namespace Telbetor.SF
 
         private void DeviceControllerChanged(object sender, DeviceControllerChangedEventArgs e)
         {
-            ControlledDevice ce = (ControlledDevice)sender;
+            ControlledDevice device = (ControlledDevice)sender;
             // The sender must be in m_CheckableDevices; this handler is attached only for those
             // devices, so the index is valid.
-            ToolStripMenuItem pDev = m_DetectItems[m_CheckableDevices.IndexOf(ce)];
-            ToolStripMenuItem test = m_TestItems[m_CheckableDevices.IndexOf(ce)];
+            ToolStripMenuItem detectItem = m_DetectItems[m_CheckableDevices.IndexOf(device)];
+            ToolStripMenuItem testItem = m_TestItems[m_CheckableDevices.IndexOf(device)];
             bool devHasDetectable = false, devHasTestable = false;
 
             string str = String.Format(System.Globalization.CultureInfo.InvariantCulture,
                                        "{0} : [{1}]", e.DeviceCotroller.Device.Name,
                                        e.DeviceCotroller.Device.GetControllerName(e.DeviceCotroller.GetType()));
-            // Sets test visibility again, not the detect item's, so only pDev.Enabled follows the
-            // new controller here.
-            pDev.Enabled = test.Visible = e.DeviceCotroller as IControllerTestability != null;
+            // Sets test visibility again, not the detect item's, so only detectItem.Enabled follows
+            // the new controller here.
+            detectItem.Enabled = testItem.Visible = e.DeviceCotroller as IControllerTestability != null;
 
-            test.Enabled = test.Visible = e.DeviceCotroller as IControllerTestability != null;
+            testItem.Enabled = testItem.Visible = e.DeviceCotroller as IControllerTestability != null;
 
             foreach (ControlledDeviceSettings sett in this.DevicesFunctionalitySettings)
             {
@@ -576,8 +576,8 @@ namespace Telbetor.SF
                 }
             }
 
-            test.Text = str;
-            pDev.Text = str;
+            testItem.Text = str;
+            detectItem.Text = str;
             m_TestSettingsButton.Enabled = devHasTestable;
             // The single-device detect dropdown follows testability across all devices, not
             // autodetection.
@@ -587,14 +587,14 @@ namespace Telbetor.SF
 
         private void ItemClick(object sender, EventArgs e)
         {
-            bool bissyMette = false;
-            TestItem(sender, bissyMette);
+            bool continuousTest = false;
+            TestItem(sender, continuousTest);
         }
 
         private void SubItemClick(object sender, EventArgs e)
         {
-            bool bissyMette = true;
-            TestItem(sender, bissyMette);
+            bool continuousTest = true;
+            TestItem(sender, continuousTest);
         }
 
         private void TestItem(object sender, bool continousTest)
