@@ -240,7 +240,7 @@ namespace Telbetor.CommonPrototypes
          }
          if (reportRemainingTime)
          {
-            var bgMess = new BackgroundProcedureMessenger();
+            var messenger = new BackgroundProcedureMessenger();
             StepProcessSessionUserInterface.RunWithProgress((BackgroundWorker worker) =>
             {
                // This branch measures real elapsed time with DateTime.Now, so progress follows the
@@ -260,14 +260,14 @@ namespace Telbetor.CommonPrototypes
                   remainingMs = (int)(end - start).TotalMilliseconds;
                   progress = ((milisecondTimeOut - remainingMs) * 100) / milisecondTimeOut;
                   worker.ReportProgress(progress);
-                  bgMess.SetMessage(Resources.M_Remaining + " : " + (remainingMs / 1000).ToString());
+                  messenger.SetMessage(Resources.M_Remaining + " : " + (remainingMs / 1000).ToString());
                   start = DateTime.Now;
                }
                // A final 100 percent is reported because the last computed value can be below 100
                // when the loop exits.
                worker.ReportProgress(100);
                return null;
-            }, bgMess);
+            }, messenger);
             return;
          }
          int actualTimems = 0;
@@ -337,7 +337,7 @@ namespace Telbetor.CommonPrototypes
          var result = parameter.Result ? Resources.C_OK : Properties.Resources.C_Error;
          StepProcessSessionUserInterface.Log(parameter.ParameterHeader + " : ", false);
 
-         var eSValueResolution =
+         var measuredValue =
 
             new UnitsPrefixMetric(parameter.NumericValue).TextValueWithResolution(parameter.Resolution, unit);
 
@@ -357,32 +357,32 @@ namespace Telbetor.CommonPrototypes
             {
                StepProcessSessionUserInterface.Log(
                      string.Format(CultureInfo.InvariantCulture, "({0}{1}{2}) : {3}",
-                     strictMinimum, eSValueResolution, strictMaximum, result), color, true);
+                     strictMinimum, measuredValue, strictMaximum, result), color, true);
             }
             else
             {
-               var sView = " Sigma = " +
+               var sigmaValue = " Sigma = " +
                   new UnitsPrefixMetric(parameter.UncertaintyValue).TextValueWithResolution(parameter.Resolution, unit);
 
                StepProcessSessionUserInterface.Log(
                      string.Format(CultureInfo.InvariantCulture, "({0}{1}{2});{3} : {4}",
-                     strictMinimum, eSValueResolution, strictMaximum, sView, result), color, true);
+                     strictMinimum, measuredValue, strictMaximum, sigmaValue, result), color, true);
             }
          }
          else if (parameter.Role == InputParameterRole.NumericConstant)
          {
-            var ex = new UnitsPrefixMetric(parameter.ExpectedNumericValue).TextValue(unit);
+            var expectedValue = new UnitsPrefixMetric(parameter.ExpectedNumericValue).TextValue(unit);
             // A passing value that differs from the expected one shows only the measured value.
             // The "= expected" form is used when the values are equal or the check failed.
             if (parameter.Result && parameter.ExpectedNumericValue != parameter.NumericValue)
             {
-               StepProcessSessionUserInterface.Log(string.Format(CultureInfo.InvariantCulture, "({0}) : {1}", eSValueResolution, result), color, true);
+               StepProcessSessionUserInterface.Log(string.Format(CultureInfo.InvariantCulture, "({0}) : {1}", measuredValue, result), color, true);
             }
             else
             {
                StepProcessSessionUserInterface.Log(
                       string.Format(CultureInfo.InvariantCulture, "({0}{1}{2}) : {3}",
-                      eSValueResolution, " = ", ex, result), color, true);
+                      measuredValue, " = ", expectedValue, result), color, true);
             }
          }
          else if (parameter.Role == InputParameterRole.TextConstant)
@@ -420,7 +420,7 @@ namespace Telbetor.CommonPrototypes
             return;
          }
 
-         var eSValueResolution = UnitsConverter.CreateCompleteValueFormat(parameter.NumericValue, exponent, resolution, forceRoundingUp, unit);
+         var measuredValue = UnitsConverter.CreateCompleteValueFormat(parameter.NumericValue, exponent, resolution, forceRoundingUp, unit);
 
          if (parameter.Role == InputParameterRole.NumericConstantWithDeviation ||
              parameter.Role == InputParameterRole.NumericConstantWithMinMax)
@@ -437,35 +437,35 @@ namespace Telbetor.CommonPrototypes
 
             // The reference value and sigma use one tenth of the resolution, so they show one more
             // digit than the measured value.
-            var eSValue = " Ref = " + UnitsConverter.CreateCompleteValueFormat(parameter.ExpectedNumericValue, exponent, resolution * 0.1, true, unit);
+            var referenceValue = " Ref = " + UnitsConverter.CreateCompleteValueFormat(parameter.ExpectedNumericValue, exponent, resolution * 0.1, true, unit);
 
             if (double.IsNaN(parameter.UncertaintyValue))
             {
                StepProcessSessionUserInterface.Log(
-                     string.Format(CultureInfo.InvariantCulture, "({0}{1}{2}); {3} : {4}", strictMinimum, eSValueResolution, strictMaximum, eSValue, result), color, true);
+                     string.Format(CultureInfo.InvariantCulture, "({0}{1}{2}); {3} : {4}", strictMinimum, measuredValue, strictMaximum, referenceValue, result), color, true);
             }
             else
             {
-               var sView = " Sigma = " + UnitsConverter.CreateCompleteValueFormat(parameter.UncertaintyValue, exponent, resolution * 0.1, true, unit);
+               var sigmaValue = " Sigma = " + UnitsConverter.CreateCompleteValueFormat(parameter.UncertaintyValue, exponent, resolution * 0.1, true, unit);
 
                // The ILAC suffix appears only when ilac is 0 or more. The default of -1 leaves it
                // out.
                StepProcessSessionUserInterface.Log(
-                     string.Format(CultureInfo.InvariantCulture, "({0}{1}{2}); {3}; {4} : {5} {6} ", strictMinimum, eSValueResolution, strictMaximum, eSValue, sView, result, ilac > -1 ? ", ILAC : " + ilac.ToString() : string.Empty), color, true);
+                     string.Format(CultureInfo.InvariantCulture, "({0}{1}{2}); {3}; {4} : {5} {6} ", strictMinimum, measuredValue, strictMaximum, referenceValue, sigmaValue, result, ilac > -1 ? ", ILAC : " + ilac.ToString() : string.Empty), color, true);
             }
          }
          else if (parameter.Role == InputParameterRole.NumericConstant)
          {
-            var ex = new UnitsPrefixMetric(parameter.ExpectedNumericValue).TextValue(unit);
+            var expectedValue = new UnitsPrefixMetric(parameter.ExpectedNumericValue).TextValue(unit);
             if (parameter.Result && parameter.ExpectedNumericValue != parameter.NumericValue)
             {
-               StepProcessSessionUserInterface.Log(string.Format(CultureInfo.InvariantCulture, "({0}) : {1}", eSValueResolution, result), color, true);
+               StepProcessSessionUserInterface.Log(string.Format(CultureInfo.InvariantCulture, "({0}) : {1}", measuredValue, result), color, true);
             }
             else
             {
                StepProcessSessionUserInterface.Log(
                       string.Format(CultureInfo.InvariantCulture, "({0}{1}{2}) : {3}",
-                      eSValueResolution, " = ", ex, result), color, true);
+                      measuredValue, " = ", expectedValue, result), color, true);
             }
          }
          else if (parameter.Role == InputParameterRole.TextConstant)
@@ -495,7 +495,7 @@ namespace Telbetor.CommonPrototypes
 
          // Every value here is shown with the fixed prefix given by unitPrefix, instead of a
          // prefix picked automatically.
-         var eSValueResolution = new UnitsPrefixMetric(unitPrefix,
+         var measuredValue = new UnitsPrefixMetric(unitPrefix,
                                               parameter.NumericValue).TextValue(unit);
 
          if (parameter.Role == InputParameterRole.NumericConstantWithDeviation ||
@@ -513,23 +513,23 @@ namespace Telbetor.CommonPrototypes
 
             StepProcessSessionUserInterface.Log(
                   string.Format(CultureInfo.InvariantCulture, "({0}{1}{2}) : {3}",
-                  strictMinimum, eSValueResolution, strictMaximum, result), color, true);
+                  strictMinimum, measuredValue, strictMaximum, result), color, true);
          }
          else if (parameter.Role == InputParameterRole.NumericConstant)
          {
-            var ex = new UnitsPrefixMetric(unitPrefix,
+            var expectedValue = new UnitsPrefixMetric(unitPrefix,
                                            parameter.ExpectedNumericValue).TextValue(unit);
             if ((parameter.Result) && (parameter.ExpectedNumericValue != parameter.NumericValue))
             {
                StepProcessSessionUserInterface.Log(
                      string.Format(CultureInfo.InvariantCulture, "({0}) : {1}",
-                     eSValueResolution, result), color, true);
+                     measuredValue, result), color, true);
             }
             else
             {
                StepProcessSessionUserInterface.Log(
                       string.Format(CultureInfo.InvariantCulture, "({0}{1}{2}) : {3}",
-                      eSValueResolution, " = ", ex, result), color, true);
+                      measuredValue, " = ", expectedValue, result), color, true);
             }
          }
          else if (parameter.Role == InputParameterRole.TextConstant)
