@@ -79,7 +79,7 @@ namespace Telbetor.SF.Utilities
 				// sprawdzić czy zlecenie już istnieje
 				cmd.CommandText = GetQueryOrderExist(cmd, orderNumber);
 
-				// This reader stays open when the order exists, and the final read at 148 consumes
+				// This reader stays open when the order exists, and the final read below consumes
 				// it, so it must not be closed here.
 				rdr = cmd.ExecuteReader();
 
@@ -398,7 +398,7 @@ namespace Telbetor.SF.Utilities
 			PrepareParameters(cmd);
 			AddParameter(cmd, "orderNumber", orderNumber);
 			// Only non-deleted production-order records with error location 5 count as an existing
-			// order; the insert at 405 writes location 5 so that this query finds it again.
+			// order; GetQueryInsertOrder writes location 5 so that this query finds it again.
 			return "SELECT SK.id FROM TELBETOR_KONTROLE SK WHERE SK.NUMER_ZLECENIA = :orderNumber AND SK.TYP_DOKUMENTU = 'Zlecenie produkcyjne' AND SK.MIEJSCE_POWSTANIA_BLEDU = 5 AND sk.usuniete = 'N'";
 		}
 
