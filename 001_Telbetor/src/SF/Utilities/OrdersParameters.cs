@@ -40,12 +40,12 @@ namespace Telbetor.SF.Utilities
 			string CommandText = "select zp.numer_zlecenia Zlecenie, i.nazwa_czesci Nazwa_czesci from zlecenia_produkcyjne zp, indeksy i" +
 								" where rownum <= 1 and zp.indeks_czesci = i.indeks_czesci and zp.STATUS_ZLECENIA = 'O' and upper(zp.numer_zlecenia) like upper(:orderNumber) order by zp.termin";
 			string? orderNumberResult;
-			string? partNumber;
+			string? partName;
 			// orderNumber is used as a LIKE pattern, so the caller controls the wildcards.
-			if (RunOrderNumbersQuery(CommandText, out orderNumberResult, out partNumber, new OracleParameter("orderNumber", orderNumber)))
+			if (RunOrderNumbersQuery(CommandText, out orderNumberResult, out partName, new OracleParameter("orderNumber", orderNumber)))
 			{
 				OrderNumber = orderNumberResult;
-				PartName = partNumber;
+				PartName = partName;
 			}
 		}
 		/// <summary>
