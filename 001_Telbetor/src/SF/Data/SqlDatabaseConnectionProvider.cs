@@ -66,8 +66,7 @@ namespace Telbetor.SF.Data;
 			if (credentialsResult.DialogResult == DialogResult.OK)
 			{     
 				userName = credentialsResult.UserCredentials.UserName;
-				var tmpDatabaseConnection = databaseConnection;
-				tmpDatabaseConnection.ConnectionString = $"Data Source={server}; Initial Catalog={initialCatalog};MultipleActiveResultSets = True;Integrated Security = False;User ID={credentialsResult.UserCredentials.UserName};Password={credentialsResult.UserCredentials.DecryptPassword()};Connect Timeout = 30;";
+				databaseConnection.ConnectionString = $"Data Source={server}; Initial Catalog={initialCatalog};MultipleActiveResultSets = True;Integrated Security = False;User ID={credentialsResult.UserCredentials.UserName};Password={credentialsResult.UserCredentials.DecryptPassword()};Connect Timeout = 30;";
 				try
 				{
 					// Only SqlException is caught here; any other exception propagates to the
@@ -75,7 +74,7 @@ namespace Telbetor.SF.Data;
 					BackgroundProcedureProgressForm.Run(
 						new BackgroundProcedure(() =>
 						{
-							tmpDatabaseConnection.Open();
+							databaseConnection.Open();
 							result = true;
 							return result;
 						}),
@@ -92,8 +91,6 @@ namespace Telbetor.SF.Data;
 						credentialsParentForm);
 					result = false;
 				}
-
-				databaseConnection = tmpDatabaseConnection;
 			}
 			// These are updated only on success, so the short overload keeps targeting the last
 			// working server.
@@ -134,12 +131,11 @@ namespace Telbetor.SF.Data;
                 return true;
 			var result = true;
 			ConnectionStateChangedEventArgs eventArgs = new();
-			var tmpDatabaseConnection = databaseConnection;
 			try {
 				BackgroundProcedureProgressForm.Run(
 					new BackgroundProcedure(() =>
 					{
-						tmpDatabaseConnection.Close();
+						databaseConnection.Close();
 						return true;
 					}),
 					Telbetor.Properties.Resources.C_Disconnecting,
@@ -154,7 +150,6 @@ namespace Telbetor.SF.Data;
 									 SystemIconsCross.Warning, 
 									 parentForm);
 			}
-			databaseConnection = tmpDatabaseConnection;
 			// The result comes from the connection state, so a close that failed reports false.
 			result = databaseConnection.State == ConnectionState.Closed;
 			eventArgs.DBConnection = databaseConnection;

@@ -98,8 +98,7 @@ namespace Telbetor.SF.Utilities
 					// so one bad device does not abort the list.
 					try
 					{
-						var usedDeviceCertificate = new UsedDeviceCertificate(rdr.GetString(0), rdr.GetString(1), rdr.GetDateTime(2));
-						UsedDevices.Add(usedDeviceCertificate);
+						UsedDevices.Add(new UsedDeviceCertificate(rdr.GetString(0), rdr.GetString(1), rdr.GetDateTime(2)));
 					}
 					catch
 					{

@@ -67,13 +67,11 @@ namespace Telbetor.SF.UI.Informer
                 // list.
                 if (!string.IsNullOrEmpty(carbonCopy) && carbonCopy.Trim().Length > 0)
                 {
-                    MailAddress mailCarbonCopy = new MailAddress(carbonCopy);
-                    m_MailMessage.CC.Add(mailCarbonCopy);
+                    m_MailMessage.CC.Add(new MailAddress(carbonCopy));
                 }
                 if (!string.IsNullOrEmpty(blindCarbonCopy) && blindCarbonCopy.Trim().Length > 0)
                 {
-                    MailAddress mailBlindCarbonCopy = new MailAddress(blindCarbonCopy);
-                    m_MailMessage.Bcc.Add(mailBlindCarbonCopy);
+                    m_MailMessage.Bcc.Add(new MailAddress(blindCarbonCopy));
                 }
                 if (!string.IsNullOrEmpty(attachments))
                 {
@@ -84,8 +82,7 @@ namespace Telbetor.SF.UI.Informer
                         // is built.
                         foreach (string attachmentFile in attachments.Split(';'))
                         {
-                            Attachment file = new Attachment(attachmentFile);
-                            m_MailMessage.Attachments.Add(file);
+                            m_MailMessage.Attachments.Add(new Attachment(attachmentFile));
                         }
                     }
                 }
