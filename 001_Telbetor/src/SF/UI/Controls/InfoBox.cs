@@ -86,13 +86,12 @@ namespace Telbetor.SF.UI.Controls
             var captionText = TaskDialogCaptionFromIconName(iconCross);
 
             // Define buttons and variables according to optional parameters
-            TaskDialogButton btnCancel = new(Resources.C_Abort, true, true) { Tag = DialogResult.Abort };
-            // Each Tag holds the DialogResult that the return value is built from. btnCancel is
-            // captioned and tagged Abort.
+            TaskDialogButton btnAbort = new(Resources.C_Abort, true, true) { Tag = DialogResult.Abort };
+            // Each Tag holds the DialogResult that the return value is built from.
             TaskDialogButton btnRetry = new(Resources.C_Retry, true, true) { Tag = DialogResult.Retry };
             TaskDialogButton btnIgnore = new(Resources.C_Ignore, true, true) { Tag = DialogResult.Ignore };
             TaskDialogButton btnOk = new(Resources.C_OK, true, true) { Tag = DialogResult.OK };
-            TaskDialogButton btnCancelStd = new(Resources.C_Cancel, true, true) { Tag = DialogResult.Cancel };
+            TaskDialogButton btnCancel = new(Resources.C_Cancel, true, true) { Tag = DialogResult.Cancel };
             TaskDialogButton btnYes = new(Resources.C_Yes, true, true) { Tag = DialogResult.Yes };
             TaskDialogButton btnNo = new(Resources.C_No, true, true) { Tag = DialogResult.No };
 
@@ -102,10 +101,10 @@ namespace Telbetor.SF.UI.Controls
             switch (buttons)
             {
                 case MessageBoxButtonsCross.AbortRetryIgnore:
-                    controls.Add(btnCancel);
+                    controls.Add(btnAbort);
                     controls.Add(btnRetry);
                     controls.Add(btnIgnore);
-                    defaultBtn = btnCancel;
+                    defaultBtn = btnAbort;
                     break;
 
                 case MessageBoxButtonsCross.OK:
@@ -115,14 +114,14 @@ namespace Telbetor.SF.UI.Controls
 
                 case MessageBoxButtonsCross.OKCancel:
                     controls.Add(btnOk);
-                    controls.Add(btnCancelStd);
-                    defaultBtn = btnCancelStd;
+                    controls.Add(btnCancel);
+                    defaultBtn = btnCancel;
                     break;
 
                 case MessageBoxButtonsCross.RetryCancel:
                     controls.Add(btnRetry);
-                    controls.Add(btnCancelStd);
-                    defaultBtn = btnCancelStd;
+                    controls.Add(btnCancel);
+                    defaultBtn = btnCancel;
                     break;
 
                 case MessageBoxButtonsCross.YesNo:
@@ -134,8 +133,8 @@ namespace Telbetor.SF.UI.Controls
                 case MessageBoxButtonsCross.YesNoCancel:
                     controls.Add(btnYes);
                     controls.Add(btnNo);
-                    controls.Add(btnCancelStd);
-                    defaultBtn = btnCancelStd;
+                    controls.Add(btnCancel);
+                    defaultBtn = btnCancel;
                     break;
             }
 
@@ -152,40 +151,40 @@ namespace Telbetor.SF.UI.Controls
 
             if (confirmation == false)
             {
-                var res0 = TaskDialog.ShowDialog(page);
+                var closingButton = TaskDialog.ShowDialog(page);
                 Finished = true;
 
                 // A closing button without a Tag is reported as Cancel.
-                return WindowsFormsConverter.Convert(res0.Tag == null ? DialogResult.Cancel : (DialogResult)res0.Tag);
+                return WindowsFormsConverter.Convert(closingButton.Tag == null ? DialogResult.Cancel : (DialogResult)closingButton.Tag);
             }
 
             // Starts true so the dialog is shown at least once, which is why result can be
             // dereferenced after the loop.
-            bool now_process_stop = true;
+            bool showDialog = true;
             TaskDialogButton? result = null;
 
-            while (now_process_stop)
+            while (showDialog)
             {
                 result = TaskDialog.ShowDialog(page);
                 Finished = true;
 
-                bool processWillBeContinue = result?.Tag is DialogResult.Cancel or DialogResult.Abort or DialogResult.No;
+                bool stopChosen = result?.Tag is DialogResult.Cancel or DialogResult.Abort or DialogResult.No;
 
                 // Ignore always ends the loop, whatever the confirmation setting.
                 if ((DialogResult?)result?.Tag == DialogResult.Ignore)
                 {
-                    now_process_stop = false; // the process/message should be stopped, cancelled
+                    showDialog = false; // the process/message should be stopped, cancelled
                 }
-                else if (processWillBeContinue && confirmation)
+                else if (stopChosen && confirmation)
                 {
                     // Passing false shows the nested question once, so it never re-enters this
                     // loop.
-                    now_process_stop = ShowInfo(Telbetor.SF.Properties.Resources.M_ContinueWork, MessageBoxButtonsCross.YesNo,
+                    showDialog = ShowInfo(Telbetor.SF.Properties.Resources.M_ContinueWork, MessageBoxButtonsCross.YesNo,
                                                  SystemIconsCross.Question, false) == DialogResultCross.Yes;
                 }
                 else
                 {
-                    now_process_stop = false;
+                    showDialog = false;
                 }
             }
 
