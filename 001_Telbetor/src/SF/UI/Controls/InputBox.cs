@@ -693,7 +693,7 @@ public class InputBox : DialogBox, IInputBox
         m_ErrorProvider.SetError(m_ButtonAccept, string.Empty);
         if (grid != null)
         {
-            var flag = true;
+            var allRowsFilled = true;
             foreach (DataGridViewRow row in grid.Rows)
             {
                 // A grid row counts as missing input when its value cell is null (never filled, or
@@ -701,21 +701,21 @@ public class InputBox : DialogBox, IInputBox
                 // check.
                 if (row.Cells[1].Value == null)
                 {
-                    flag = false;
+                    allRowsFilled = false;
                     break;
                 }
 
                 if (row.Cells[1].Value.ToString().Length == 0)
                 {
-                    flag = false;
+                    allRowsFilled = false;
                     break;
                 }
             }
 
             // A filled grid is accepted only when each row's value passes the rule of its row; the
             // first row that fails is named in the error.
-            var rejected = flag ? grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(row => !m_DecimalValidationRules[row.Index](Convert.ToDouble(row.Cells[1].Value, CultureInfo.CurrentCulture))) : null;
-            if (flag && rejected == null)
+            var rejected = allRowsFilled ? grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(row => !m_DecimalValidationRules[row.Index](Convert.ToDouble(row.Cells[1].Value, CultureInfo.CurrentCulture))) : null;
+            if (allRowsFilled && rejected == null)
             {
                 DialogResult = DialogResult.OK;
                 Finished = true;
@@ -723,7 +723,7 @@ public class InputBox : DialogBox, IInputBox
             else
             {
                 m_ErrorProvider.SetIconPadding(m_ButtonAccept, -20);
-                m_ErrorProvider.SetError(m_ButtonAccept, flag ? m_InvalidDataText + " [" + rejected.Cells[0].Value + "]" : Telbetor.Properties.Resources.M_NoInputData);
+                m_ErrorProvider.SetError(m_ButtonAccept, allRowsFilled ? m_InvalidDataText + " [" + rejected.Cells[0].Value + "]" : Telbetor.Properties.Resources.M_NoInputData);
             }
         }
         else
@@ -779,7 +779,7 @@ public class InputBox : DialogBox, IInputBox
                         return;
 
                     case InputBoxMode.DecimalsInput:
-                        var flag = true;
+                        var allRowsValid = true;
                         var parameterName = string.Empty;
                         if (m_Control is DataGridView view)
                         {
@@ -788,7 +788,7 @@ public class InputBox : DialogBox, IInputBox
                                 var num = (double)row.Cells[1].Value;
                                 if (!m_DecimalValidationRules[row.Index](num))
                                 {
-                                    flag = false;
+                                    allRowsValid = false;
                                     parameterName = row.Cells[0].Value.ToString();
                                     break;
                                 }
@@ -796,7 +796,7 @@ public class InputBox : DialogBox, IInputBox
 
                             if (m_DecimalValidationRule != null)
                             {
-                                if (flag)
+                                if (allRowsValid)
                                 {
                                     DialogResult = DialogResult.OK;
                                     Finished = true;
@@ -809,7 +809,7 @@ public class InputBox : DialogBox, IInputBox
                             }
                         }
 
-                        if (!flag)
+                        if (!allRowsValid)
                             return;
                         DialogResult = DialogResult.OK;
                         Finished = true;
