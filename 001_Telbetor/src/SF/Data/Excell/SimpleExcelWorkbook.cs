@@ -136,8 +136,8 @@ public sealed class SimpleExcelWorkbook : IDisposable
         "SOFTWARE\\Microsoft\\Jet\\4.0\\Engines\\Excel", true
       );
       if (key == null) return false;
-      var mylist = new List<string>(key.GetValueNames());
-      if (mylist.Contains("TypeGuessRows"))
+      var valueNames = new List<string>(key.GetValueNames());
+      if (valueNames.Contains("TypeGuessRows"))
       {
         // The stored value is compared as text against the culture-formatted amount. The key is
         // written only when the value is absent or differs. For example, a stored 8 matches an
@@ -174,8 +174,8 @@ public sealed class SimpleExcelWorkbook : IDisposable
         "SOFTWARE\\Microsoft\\Jet\\4.0\\Engines\\Excel", true
       );
       if (key == null) return false;
-      var mylist = new List<string>(key.GetValueNames());
-      if (mylist.Contains("ImportMixedTypes"))
+      var valueNames = new List<string>(key.GetValueNames());
+      if (valueNames.Contains("ImportMixedTypes"))
       {
         if (!key.GetValue("ImportMixedTypes").ToString().Equals(types))
         {
