@@ -256,9 +256,9 @@ namespace Telbetor.SF.Data.Excell
 
                 foreach (DataRow row in oRows)
                 {
-                    // Every column is recorded with type code 130 whatever the sheet holds. With
-                    // an unnamed enum value, DataTypeName falls back to "MEMO".
-                    columnsInformations.Add(new SimpleExcelWorksheetColumnInfo(row["COLUMN_NAME"].ToString(), 130));
+                    // Every column is recorded with the Memo type code (130) whatever the sheet
+                    // holds, so DataTypeName gives "MEMO".
+                    columnsInformations.Add(new SimpleExcelWorksheetColumnInfo(row["COLUMN_NAME"].ToString(), (int)SimpleExcelWorksheetColumnType.Memo));
                 }
             }
 
