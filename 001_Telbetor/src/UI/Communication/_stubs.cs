@@ -146,32 +146,32 @@ namespace Telbetor.CommonPrototypes
             // InputParameter and NumericValue must be set before Validate runs, because Validate
             // reads this Role and these limits. With Min and Max left at their default 0, only a
             // value of exactly 0 passes.
-            var local = new CalibrationOutputParameter();
-            local.ParameterName = this.ParameterName;
-            local.InputParameter = this;
-            local.ParameterHeader = parameterHeader;
-            local.Description = this.Comment;
-            local.NumericValue = this.NumericValue;
+            var outputParameter = new CalibrationOutputParameter();
+            outputParameter.ParameterName = this.ParameterName;
+            outputParameter.InputParameter = this;
+            outputParameter.ParameterHeader = parameterHeader;
+            outputParameter.Description = this.Comment;
+            outputParameter.NumericValue = this.NumericValue;
             switch (this.Role)
             {
                 case CalibrationInputParameterRole.DeviceCoefficient:
                 {
-                    local.Result = local.Validate();
+                    outputParameter.Result = outputParameter.Validate();
                     break;
                 }
                 case CalibrationInputParameterRole.NumericConstantWithMinMax:
                 {
-                    local.Result = local.Validate();
+                    outputParameter.Result = outputParameter.Validate();
                     break;
                 }
                 case CalibrationInputParameterRole.DeviceConstant:
                 {
-                    local.Result = true;
+                    outputParameter.Result = true;
                     break;
                 }
                 case CalibrationInputParameterRole.OnlyResult:
                 {
-                    local.Result = false;
+                    outputParameter.Result = false;
                     break;
                 }
                 default:
@@ -181,7 +181,7 @@ namespace Telbetor.CommonPrototypes
                     throw new global::System.InvalidOperationException();
                 }
             }
-            return local;
+            return outputParameter;
         }
     }
 
