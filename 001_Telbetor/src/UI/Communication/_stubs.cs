@@ -439,12 +439,12 @@ namespace Telbetor.CommonPrototypes
 
         public virtual bool Validate()
         {
-            double MAX;
-            double MIN;
-            double realMAX;
-            double realMIN;
-            double realEXPECTED;
-            double realNUMERIC;
+            double intrinsicMax;
+            double intrinsicMin;
+            double strictMax;
+            double strictMin;
+            double expected;
+            double measured;
             // Resolution NaN or 0 disables rounding and compares raw values. The constructors
             // never set Resolution, so it stays 0 until assigned.
             if (!Double.IsNaN(Resolution) && Resolution != 0.0D)
@@ -455,34 +455,34 @@ namespace Telbetor.CommonPrototypes
                 if (Resolution < 1.0D)
                 {
                     int decimalCount = GetDecimalCount(Resolution);
-                    MAX = Math.Round(IntrinsicMaxNumericValue, decimalCount);
-                    MIN = Math.Round(IntrinsicMinNumericValue, decimalCount);
-                    realMAX = Math.Round(StrictMaxNumericValue, decimalCount);
-                    realMIN = Math.Round(StrictMinNumericValue, decimalCount);
-                    realEXPECTED = Math.Round(ExpectedNumericValue, decimalCount);
-                    realNUMERIC = Math.Round(NumericValue, decimalCount);
+                    intrinsicMax = Math.Round(IntrinsicMaxNumericValue, decimalCount);
+                    intrinsicMin = Math.Round(IntrinsicMinNumericValue, decimalCount);
+                    strictMax = Math.Round(StrictMaxNumericValue, decimalCount);
+                    strictMin = Math.Round(StrictMinNumericValue, decimalCount);
+                    expected = Math.Round(ExpectedNumericValue, decimalCount);
+                    measured = Math.Round(NumericValue, decimalCount);
                 }
                 else
                 {
                     // At 1 or above, values snap to a multiple of the resolution. Resolution 5
                     // turns 12 into 10 and 13 into 15; 12.5 gives 2.5, which rounds to even 2, so
                     // the result is 10.
-                    MAX = Math.Round(IntrinsicMaxNumericValue / Resolution, 0) * Resolution;
-                    MIN = Math.Round(IntrinsicMinNumericValue / Resolution, 0) * Resolution;
-                    realMAX = Math.Round(StrictMaxNumericValue / Resolution, 0) * Resolution;
-                    realMIN = Math.Round(StrictMinNumericValue / Resolution, 0) * Resolution;
-                    realNUMERIC = Math.Round(NumericValue / Resolution, 0) * Resolution;
-                    realEXPECTED = Math.Round(ExpectedNumericValue / Resolution, 0) * Resolution;
+                    intrinsicMax = Math.Round(IntrinsicMaxNumericValue / Resolution, 0) * Resolution;
+                    intrinsicMin = Math.Round(IntrinsicMinNumericValue / Resolution, 0) * Resolution;
+                    strictMax = Math.Round(StrictMaxNumericValue / Resolution, 0) * Resolution;
+                    strictMin = Math.Round(StrictMinNumericValue / Resolution, 0) * Resolution;
+                    measured = Math.Round(NumericValue / Resolution, 0) * Resolution;
+                    expected = Math.Round(ExpectedNumericValue / Resolution, 0) * Resolution;
                 }
             }
             else
             {
-                MAX = IntrinsicMaxNumericValue;
-                MIN = IntrinsicMinNumericValue;
-                realMAX = StrictMaxNumericValue;
-                realMIN = StrictMinNumericValue;
-                realEXPECTED = ExpectedNumericValue;
-                realNUMERIC = NumericValue;
+                intrinsicMax = IntrinsicMaxNumericValue;
+                intrinsicMin = IntrinsicMinNumericValue;
+                strictMax = StrictMaxNumericValue;
+                strictMin = StrictMinNumericValue;
+                expected = ExpectedNumericValue;
+                measured = NumericValue;
             }
             switch (this.Role)
             {
@@ -491,25 +491,25 @@ namespace Telbetor.CommonPrototypes
                     // Intrinsic limits are used only when both strict limits are NaN. If just one
                     // strict limit is NaN, every comparison with it is false and Result is false.
                     // A NaN measured value always fails.
-                    if (Double.IsNaN(realMAX) && Double.IsNaN(realMIN))
+                    if (Double.IsNaN(strictMax) && Double.IsNaN(strictMin))
                     {
-                        this.Result = realNUMERIC <= MAX && realNUMERIC >= MIN;
+                        this.Result = measured <= intrinsicMax && measured >= intrinsicMin;
                     }
                     else
                     {
-                        this.Result = realNUMERIC <= realMAX && realNUMERIC >= realMIN;
+                        this.Result = measured <= strictMax && measured >= strictMin;
                     }
                     return this.Result;
                 }
                 case InputParameterRole.NumericConstantWithDeviation:
                 {
-                    if (Double.IsNaN(realMAX) && Double.IsNaN(realMIN))
+                    if (Double.IsNaN(strictMax) && Double.IsNaN(strictMin))
                     {
-                        this.Result = realNUMERIC <= MAX && realNUMERIC >= MIN;
+                        this.Result = measured <= intrinsicMax && measured >= intrinsicMin;
                     }
                     else
                     {
-                        this.Result = realNUMERIC <= realMAX && realNUMERIC >= realMIN;
+                        this.Result = measured <= strictMax && measured >= strictMin;
                     }
                     return this.Result;
                 }
@@ -517,7 +517,7 @@ namespace Telbetor.CommonPrototypes
                 {
                     // Exact equality after rounding. NaN never equals NaN, so an unset expected or
                     // measured value always fails.
-                    this.Result = realNUMERIC == realEXPECTED;
+                    this.Result = measured == expected;
                     return this.Result;
                 }
                 case InputParameterRole.TextConstant:
@@ -707,22 +707,22 @@ namespace Telbetor.CommonPrototypes
                 checkedParameter = new CommonCheckedParameter(this.ParameterName, parameterHeader, 0.0D, minValue, maxValue, this.ExpectedNumericValue, false);
                 try
                 {
-                    double realMinValue = this.ExpectedNumericValue - this.IntrinsicMinNumericValueDeviation * nominalValue - this.IntrinsicMinNumericValueDeviationDigits;
-                    double realMaxValue = this.ExpectedNumericValue + this.IntrinsicMaxNumericValueDeviation * nominalValue + this.IntrinsicMaxNumericValueDeviationDigits;
+                    double intrinsicMinValue = this.ExpectedNumericValue - this.IntrinsicMinNumericValueDeviation * nominalValue - this.IntrinsicMinNumericValueDeviationDigits;
+                    double intrinsicMaxValue = this.ExpectedNumericValue + this.IntrinsicMaxNumericValueDeviation * nominalValue + this.IntrinsicMaxNumericValueDeviationDigits;
                     if (this.ResolutionValue == 0.0D)
                     {
                     }
                     else if (this.ResolutionValue < 1.0D)
                     {
-                        realMinValue = Math.Round(realMinValue, decimalCount);
-                        realMaxValue = Math.Round(realMaxValue, decimalCount);
+                        intrinsicMinValue = Math.Round(intrinsicMinValue, decimalCount);
+                        intrinsicMaxValue = Math.Round(intrinsicMaxValue, decimalCount);
                     }
                     else
                     {
-                        realMinValue = Math.Round(realMinValue / this.ResolutionValue, 0) * this.ResolutionValue;
-                        realMaxValue = Math.Round(realMaxValue / this.ResolutionValue, 0) * this.ResolutionValue;
+                        intrinsicMinValue = Math.Round(intrinsicMinValue / this.ResolutionValue, 0) * this.ResolutionValue;
+                        intrinsicMaxValue = Math.Round(intrinsicMaxValue / this.ResolutionValue, 0) * this.ResolutionValue;
                     }
-                    checkedParameter = new CommonCheckedParameter(this.ParameterName, parameterHeader, 0.0D, minValue, maxValue, realMinValue, realMaxValue, this.ExpectedNumericValue, false);
+                    checkedParameter = new CommonCheckedParameter(this.ParameterName, parameterHeader, 0.0D, minValue, maxValue, intrinsicMinValue, intrinsicMaxValue, this.ExpectedNumericValue, false);
                 }
                 catch
                 {
@@ -748,8 +748,8 @@ namespace Telbetor.CommonPrototypes
                 {
                     double minValue = Double.NaN;
                     double maxValue = Double.NaN;
-                    double realMinValue = Double.NaN;
-                    double realMaxValue = Double.NaN;
+                    double intrinsicMinValue = Double.NaN;
+                    double intrinsicMaxValue = Double.NaN;
 
                     // Limits are kept two decimals finer than the instrument resolution.
                     // ResolutionValue 0.01 gives resolution 0.001 and decimalCount 3, so limits
@@ -789,33 +789,33 @@ namespace Telbetor.CommonPrototypes
                     {
                         if (this.ExpectedNumericValue >= 0)
                         {
-                            realMinValue = this.ExpectedNumericValue * (1.0D - this.IntrinsicMinNumericValueDeviation) - this.IntrinsicMinNumericValueDeviationDigits;
-                            realMaxValue = this.ExpectedNumericValue * (1.0D + this.IntrinsicMaxNumericValueDeviation) + this.IntrinsicMaxNumericValueDeviationDigits;
+                            intrinsicMinValue = this.ExpectedNumericValue * (1.0D - this.IntrinsicMinNumericValueDeviation) - this.IntrinsicMinNumericValueDeviationDigits;
+                            intrinsicMaxValue = this.ExpectedNumericValue * (1.0D + this.IntrinsicMaxNumericValueDeviation) + this.IntrinsicMaxNumericValueDeviationDigits;
                         }
                         else
                         {
-                            realMinValue = this.ExpectedNumericValue * (1.0D + this.IntrinsicMinNumericValueDeviation) - this.IntrinsicMinNumericValueDeviationDigits;
-                            realMaxValue = this.ExpectedNumericValue * (1.0D - this.IntrinsicMaxNumericValueDeviation) + this.IntrinsicMaxNumericValueDeviationDigits;
+                            intrinsicMinValue = this.ExpectedNumericValue * (1.0D + this.IntrinsicMinNumericValueDeviation) - this.IntrinsicMinNumericValueDeviationDigits;
+                            intrinsicMaxValue = this.ExpectedNumericValue * (1.0D - this.IntrinsicMaxNumericValueDeviation) + this.IntrinsicMaxNumericValueDeviationDigits;
                         }
                         if (resolution <= 1.0D)
                         {
-                            realMinValue = Math.Round(realMinValue, decimalCount + 1);
-                            realMaxValue = Math.Round(realMaxValue, decimalCount + 1);
+                            intrinsicMinValue = Math.Round(intrinsicMinValue, decimalCount + 1);
+                            intrinsicMaxValue = Math.Round(intrinsicMaxValue, decimalCount + 1);
                         }
                         else
                         {
-                            realMinValue = Math.Round(realMinValue / resolution, 0) * resolution;
-                            realMaxValue = Math.Round(realMaxValue / resolution, 0) * resolution;
+                            intrinsicMinValue = Math.Round(intrinsicMinValue / resolution, 0) * resolution;
+                            intrinsicMaxValue = Math.Round(intrinsicMaxValue / resolution, 0) * resolution;
                         }
                     }
                     catch
                     {
                         // On failure only the intrinsic limits become NaN, and Validate then uses
                         // the strict limits.
-                        realMinValue = Double.NaN;
-                        realMaxValue = Double.NaN;
+                        intrinsicMinValue = Double.NaN;
+                        intrinsicMaxValue = Double.NaN;
                     }
-                    checkedParameter = new CommonCheckedParameter(this.ParameterName, parameterHeader, 0.0D, minValue, maxValue, realMinValue, realMaxValue, this.ExpectedNumericValue, false);
+                    checkedParameter = new CommonCheckedParameter(this.ParameterName, parameterHeader, 0.0D, minValue, maxValue, intrinsicMinValue, intrinsicMaxValue, this.ExpectedNumericValue, false);
                     break;
                 }
                 case InputParameterRole.NumericConstantWithMinMax:
