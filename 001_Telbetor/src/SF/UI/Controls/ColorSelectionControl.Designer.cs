@@ -48,8 +48,7 @@ namespace Telbetor.SF.UI.Controls
 		{
 			if (this.ColorChanged != null)
 			{
-				var parameter = new ColorChangedEventArgs(this, this.m_ButtonColor.BackColor);
-				this.ColorChanged(this, parameter);
+				this.ColorChanged(this, new ColorChangedEventArgs(this, this.m_ButtonColor.BackColor));
 			}
 		}
 
