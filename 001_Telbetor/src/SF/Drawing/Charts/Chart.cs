@@ -108,7 +108,7 @@ namespace Telbetor.SF.Drawing.Charts
             // stacking the legend entries downward from 40.
             int legendTop = m_VerticalMargin * 2, 
                 indexBrush = 0,
-                maxDistance = 0,
+                seriesCount = 0,
                 horizontalLineVal = 10,
                 largestSeriesAbsValNumber = 0;
             
@@ -338,7 +338,7 @@ namespace Telbetor.SF.Drawing.Charts
                                 m_Values[i],
                                 m_Values[i].Name,
                                 m_Brushes[indexBrush],
-                                ref legendTop, maxDistance);
+                                ref legendTop, seriesCount);
                         }
                         else if (ChartType == ChartTypes.Scatter)
                         {
@@ -350,7 +350,7 @@ namespace Telbetor.SF.Drawing.Charts
                         }
 
                         indexBrush++;
-                        maxDistance++;
+                        seriesCount++;
                         // The palette has 15 brushes; the sixteenth series reuses the first
                         // colour.
                         if (indexBrush >= m_Brushes.Length)
@@ -359,9 +359,9 @@ namespace Telbetor.SF.Drawing.Charts
                         }
                     }
 
-                    // maxDistance is zero only when no series was drawn, which cannot happen after
+                    // seriesCount is zero only when no series was drawn, which cannot happen after
                     // the checks above, so titles are normally drawn.
-                    if (maxDistance == 0)
+                    if (seriesCount == 0)
                     {
                         graph.DrawRectangle(Pens.Black,
                         m_HorizontalMargin,
