@@ -19,7 +19,6 @@ namespace Telbetor.SF.Data
          string directoryPath,
          string fileName)
         {
-            var returnValue = true;
             List<string> lines = new();
             Dictionary<int, string> columnNameDictionary = new();
 
@@ -72,7 +71,7 @@ namespace Telbetor.SF.Data
                      $"{directoryPath}\\{fileName}",
                      lines,
                      System.Text.Encoding.GetEncoding("Windows-1250"));
-            return returnValue;
+            return true;
         }
 
 
