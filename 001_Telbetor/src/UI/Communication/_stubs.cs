@@ -585,7 +585,7 @@ namespace Telbetor.CommonPrototypes
         /// </summary>
         public new void Add(T item)
         {
-            bool check = true;
+            bool nameIsNew = true;
             int index = -1;
             foreach (var itm in this.Items)
             {
@@ -594,12 +594,12 @@ namespace Telbetor.CommonPrototypes
                 // Names compare case-sensitively.
                 if ((itm as Telbetor.CommonPrototypes.CommonCheckedParameter).ParameterName.Equals((item as Telbetor.CommonPrototypes.CommonCheckedParameter).ParameterName, StringComparison.InvariantCulture))
                 {
-                    check = false;
+                    nameIsNew = false;
                     index = this.Items.IndexOf(itm);
                     break;
                 }
             }
-            if (check)
+            if (nameIsNew)
             {
                 base.Add(item);
             }
