@@ -25,7 +25,7 @@ public class StartupForm : Form
     private void SetFlag(PictureBox picBox)
     {
         //szare flagi
-        var stat_ColorMatrix = new System.Drawing.Imaging.ColorMatrix(new[]
+        var colorMatrix = new System.Drawing.Imaging.ColorMatrix(new[]
             {
    new float[] {.3f, .3f, .3f, 0, 0},
    new float[] {.59f, .59f, .59f, 0, 0},
@@ -34,8 +34,8 @@ public class StartupForm : Form
    new float[] {0, 0, 0, 0, 1, 0},
    new float[] {0, 0, 0, 0, 0, 1}
   });
-        var stat_ImgAttributes = new System.Drawing.Imaging.ImageAttributes();
-        stat_ImgAttributes.SetColorMatrix(stat_ColorMatrix);
+        var imageAttributes = new System.Drawing.Imaging.ImageAttributes();
+        imageAttributes.SetColorMatrix(colorMatrix);
         foreach (var curPictureBox in new[] { m_PictureBoxFlagPolish, m_PictureBoxFlagEnglish, m_PictureBoxFlagSpain })
         {
             // The chosen flag gets its coloured original back; every other flag gets a fresh grey
@@ -48,18 +48,18 @@ public class StartupForm : Form
             {
                 // The grey copy is always built from InitialImage, the coloured original, so
                 // picking flags repeatedly never greys an already grey image.
-                var mat_ImgInitial = curPictureBox.InitialImage;
-                var mat_ImgGray = new System.Drawing.Bitmap(mat_ImgInitial);
-                var stat_Gfx = Graphics.FromImage(mat_ImgGray);
-                stat_Gfx.DrawImage(
-                        mat_ImgInitial,
-                        new System.Drawing.Rectangle(0, 0, mat_ImgInitial.Width, mat_ImgInitial.Height),
-                        0, 0, mat_ImgInitial.Width, mat_ImgInitial.Height,
-                        GraphicsUnit.Pixel, stat_ImgAttributes
+                var initialImage = curPictureBox.InitialImage;
+                var grayImage = new System.Drawing.Bitmap(initialImage);
+                var graphics = Graphics.FromImage(grayImage);
+                graphics.DrawImage(
+                        initialImage,
+                        new System.Drawing.Rectangle(0, 0, initialImage.Width, initialImage.Height),
+                        0, 0, initialImage.Width, initialImage.Height,
+                        GraphicsUnit.Pixel, imageAttributes
                     );
-                stat_Gfx.Dispose();
+                graphics.Dispose();
 
-                curPictureBox.Image = mat_ImgGray;
+                curPictureBox.Image = grayImage;
             }
         }
         // The texts are read only after the caller has set CurrentUICulture, because the Resources
