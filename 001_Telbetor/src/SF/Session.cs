@@ -234,7 +234,7 @@ namespace Telbetor.SF
         }
         public virtual void UpdateCultureSpecificResources()
         {
-            ICultureDependent ucd = UserInterface as ICultureDependent;
+            ICultureDependent ucd = UserInterface;
             if (ucd != null) ucd.UpdateCultureSpecificResources();
         }
         public virtual bool CheckSystemDateTime()
