@@ -8,15 +8,13 @@ public static class SoftwareTagVersionHelper
     {
         // The byte is read as an ASCII character: '0' is a release, 'B' a bootloader and '1' to
         // '9' a beta, so 0x33 gives "Beta 3".
-        var softwareTagVersion = (char)tagVersion switch
+        return (char)tagVersion switch
         {
             '0' => "Release",
             'B' => "Bootloader",
             <= '9' and > '0' => $@"Beta {(char)tagVersion}",
             _ => "Undefined"
         };
-
-        return softwareTagVersion;
     }
 
     #endregion

@@ -217,9 +217,7 @@ namespace Telbetor.Devices.Products.Communication.PQM
 
             // The stream position is rewound before this read, so the read covers length, id,
             // function and payload, and AppendCrc adds the checksum after them.
-            var crcFrame = PQMStandardCrcHelper.AppendCrc(br.ReadBytes(6 + payLoad.Length));
-
-            return crcFrame;
+            return PQMStandardCrcHelper.AppendCrc(br.ReadBytes(6 + payLoad.Length));
         }
 
     }

@@ -346,8 +346,7 @@ namespace Telbetor.Devices.Products.Communication.PQM
                 binaryWriter.Write(frame);
                 ms.Position = 4;
 
-                var result = new ReadAccessoriesResult(new Accessories(binaryReader.ReadBytes(26)));
-                return result;
+                return new ReadAccessoriesResult(new Accessories(binaryReader.ReadBytes(26)));
             }
         }
 
@@ -372,8 +371,7 @@ namespace Telbetor.Devices.Products.Communication.PQM
                 ms.Position = 4;
 
                 // BytesRead - 6 removes the 4-byte header and 2-byte checksum.
-                var result = new ConfigurationPoint(binaryReader.ReadBytes(BytesRead - 4 - 2));
-                return result;
+                return new ConfigurationPoint(binaryReader.ReadBytes(BytesRead - 4 - 2));
             }
         }
 
@@ -395,8 +393,7 @@ namespace Telbetor.Devices.Products.Communication.PQM
                 binaryWriter.Write(frame);
                 ms.Position = 4;
 
-                var result = new Status(binaryReader.ReadBytes(BytesRead - 4 - 2));
-                return result;
+                return new Status(binaryReader.ReadBytes(BytesRead - 4 - 2));
             }
         }
 

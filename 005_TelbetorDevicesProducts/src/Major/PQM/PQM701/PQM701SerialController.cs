@@ -823,8 +823,7 @@ namespace Telbetor.Devices.Products.Major.PQM.PQM701
         /// </summary>
         public float MeasureCalibrationParameters(byte measureChannel)
         {
-            var result = SerialCommunication.MeasureCalibrationParameters(measureChannel);
-            return result;
+            return SerialCommunication.MeasureCalibrationParameters(measureChannel);
         }
 
         /// <summary>

@@ -85,8 +85,7 @@ public class VirtualReadHarmonics
         // Random offset in [-0.5, 0.5) times the percent; with 1 % a value of 230 falls within
         // 228.85 to 231.15.
         var deltaValuePerToHundred = (((float)new Random().NextDouble() - 0.5f) * fluctuationPercent);
-        var fluctuationValue = value * (100 + deltaValuePerToHundred) / 100;
-        return fluctuationValue;
+        return value * (100 + deltaValuePerToHundred) / 100;
     }
     
 }

@@ -149,8 +149,7 @@ public class VirtualReadPhases
     private float GetFluctuatingValue(float value, float fluctuationPercent)
     {
         var deltaValuePerToHundred = (((float)new Random().NextDouble() - 0.5f) * fluctuationPercent);
-        var fluctuationValue = value * (100 + deltaValuePerToHundred) / 100;
-        return fluctuationValue;
+        return value * (100 + deltaValuePerToHundred) / 100;
     }
 
     private void CalculateComplementaryPhasesL123(Phase phase, PhaseConnectorsEnum phaseConnectors, bool isPhase)
@@ -317,8 +316,7 @@ public class VirtualReadPhases
         
         // Despite the name, the factor 100 gives a percentage, e.g. root-sum 23.1 over 231 gives
         // 10.
-        var result = (float)Math.Sqrt(sum) / urms * promille;
-        return result;
+        return (float)Math.Sqrt(sum) / urms * promille;
     }
     
     private float AsFundamentalRMS(Harmonic harmonic)
@@ -333,7 +331,6 @@ public class VirtualReadPhases
             sum += (float)Math.Pow(harmonicTable[i], 2);
         
         // Like AsRMS, but divides by slot 0 of the table instead of the RMS value.
-        var result = (float)Math.Sqrt(sum) / harmonicTable[0] * promille;
-        return result;
+        return (float)Math.Sqrt(sum) / harmonicTable[0] * promille;
     }
 }

@@ -206,9 +206,7 @@ namespace Telbetor.Devices.Products.Major.PVM.PVM1530
 				{
 					// Each row is cast element by element to float and widened to double; for
 					// example, a row of 3 floats becomes a double[3].
-					var t = data[i].Cast<float>().ToArray();
-
-					_arrayValues.Add(Array.ConvertAll(t, x => (double)x));
+					_arrayValues.Add(Array.ConvertAll(data[i].Cast<float>().ToArray(), x => (double)x));
                 }
 
 				this._waitForNewArrayValues = false;
@@ -280,9 +278,7 @@ namespace Telbetor.Devices.Products.Major.PVM.PVM1530
         /// </summary>
         public bool CheckBootloaderMode()
         {
-            var result = this.Devices.FindAll(d => d is IUpgrade).Exists(x => (x as IUpgrade).CheckBootloaderMode());
-
-            return result;
+            return this.Devices.FindAll(d => d is IUpgrade).Exists(x => (x as IUpgrade).CheckBootloaderMode());
         }
 
         public void UpdateProcess(string artifactsPath)

@@ -130,12 +130,10 @@ public class MPI540SerialController<TSerialPortCommunication, TFrameBuilder>
     /// <returns>Результат изменений: значения напряжения, сопротивления, коэффициента целостности</returns>
     public PowerValuesContainer GetMeasureClampsC3()
     {
-        PowerValuesContainer result = new PowerValuesContainer()
+        return new PowerValuesContainer()
         {
             Irms = (Single) ReadRegisterDouble(MPI530Registers.ReVoltageBit)
         };
-
-        return result;
     }
     #endregion
 
@@ -316,8 +314,7 @@ public class MPI540SerialController<TSerialPortCommunication, TFrameBuilder>
     public Double GetMeasureCurrentDCClamps()
     {
         // The DC clamp current is read from the register named RcontRReversed.
-        Double result = ReadRegisterDouble(MPI530Registers.RcontRReversed);
-        return result;
+        return ReadRegisterDouble(MPI530Registers.RcontRReversed);
     }
 
     /// <summary>
@@ -326,8 +323,7 @@ public class MPI540SerialController<TSerialPortCommunication, TFrameBuilder>
     /// <returns>Measured DC voltage</returns>
     public Double GetMeasureVoltageDC()
     {
-        Double measureResult = ReadRegisterDouble(MPI530Registers.ReVoltageBit);
-        return measureResult;
+        return ReadRegisterDouble(MPI530Registers.ReVoltageBit);
     }
 
     #endregion

@@ -948,10 +948,8 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
             // exist in PqLiveEvent, or Enum.Parse throws.
             for (int i = first; i <= first + count; i++)
             {
-                var temp =
-                    (int)Enum.Parse(typeof(PqLiveEvent),
-                        $"OID_FN_PQ_2_150_KHZ_{frez_hz}_HZ_CH{(int)phaseConnectorsEnum + 1}");
-                oids.Add(temp);
+                oids.Add((int)Enum.Parse(typeof(PqLiveEvent),
+                        $"OID_FN_PQ_2_150_KHZ_{frez_hz}_HZ_CH{(int)phaseConnectorsEnum + 1}"));
                 frez_hz += 200;
             }
 
@@ -975,10 +973,8 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
             // count = 3 requests 8, 10, 12 and 14 kHz on the chosen channel.
             for (int i = first; i <= first + count; i++)
             {
-                var temp =
-                    (int)Enum.Parse(typeof(PqLiveEvent),
-                        $"OID_FN_PQ_2_150_KHZ_{frez_hz}_KHZ_CH{(int)phaseConnectorsEnum + 1}");
-                oids.Add(temp);
+                oids.Add((int)Enum.Parse(typeof(PqLiveEvent),
+                        $"OID_FN_PQ_2_150_KHZ_{frez_hz}_KHZ_CH{(int)phaseConnectorsEnum + 1}"));
                 frez_hz += 2;
             }
 
@@ -1023,8 +1019,7 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
             // list with size 3.
             for (int i = harmonicStart; i < harmonicStart + harmonicCount; i++)
             {
-                var temp = (int)Enum.Parse(typeof(PqLiveHarmonics), $"OID_FN_PQ_HARMONIC_{i}_CH{(int)phaseConnectorsEnum + 1}");
-                oids.Add(temp);
+                oids.Add((int)Enum.Parse(typeof(PqLiveHarmonics), $"OID_FN_PQ_HARMONIC_{i}_CH{(int)phaseConnectorsEnum + 1}"));
             }
             int payloadFrameSize = 3 + oids.Count * 2;
 
@@ -1052,8 +1047,7 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
             // harmonicEnd.
             for (int i = harmonicStart; i <= harmonicEnd; i = i + harmonicCount)
             {
-                var temp = (int)Enum.Parse(typeof(PqLiveHarmonics), $"OID_FN_PQ_HARMONIC_{i}_CH{(int)phaseConnectorsEnum + 1}");
-                oids.Add(temp);
+                oids.Add((int)Enum.Parse(typeof(PqLiveHarmonics), $"OID_FN_PQ_HARMONIC_{i}_CH{(int)phaseConnectorsEnum + 1}"));
             }
             int payloadFrameSize = 3 + oids.Count * 2;
 
@@ -1078,8 +1072,7 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
             // gives a frame with no OIDs and size 3.
             foreach (var harmonicNoElem in harmonicNo)
             {
-                var temp = (int)Enum.Parse(typeof(PqLiveHarmonics), $"OID_FN_PQ_HARMONIC_{harmonicNoElem}_CH{(int)phaseConnectorsEnum + 1}");
-                oids.Add(temp);
+                oids.Add((int)Enum.Parse(typeof(PqLiveHarmonics), $"OID_FN_PQ_HARMONIC_{harmonicNoElem}_CH{(int)phaseConnectorsEnum + 1}"));
             }
 
             int payloadFrameSize = 3 + oids.Count * 2;
