@@ -239,9 +239,9 @@ namespace Telbetor.Devices.Products.Communication.FS
             writer.Write((byte)8);
             writer.Write((byte)'K');
             writer.Write((byte)'U');
-            writer.Write((byte)shunt);
+            writer.Write(shunt);
             writer.Write((float)current);
-            writer.Write((byte)range);
+            writer.Write(range);
             writer.Write((ushort)0);
             sendData.Position = 0;
 
@@ -296,8 +296,8 @@ namespace Telbetor.Devices.Products.Communication.FS
             writer.Write((byte)5);
             writer.Write((byte)'K');
             writer.Write((byte)'d');
-            writer.Write((ushort)dacValue);
-            writer.Write((byte)range);
+            writer.Write(dacValue);
+            writer.Write(range);
             writer.Write((ushort)0);
             sendData.Position = 0;
 
@@ -314,8 +314,8 @@ namespace Telbetor.Devices.Products.Communication.FS
             writer.Write((byte)5);
             writer.Write((byte)'K');
             writer.Write((byte)'s');
-            writer.Write((ushort)dacValue);
-            writer.Write((byte)range);
+            writer.Write(dacValue);
+            writer.Write(range);
             writer.Write((ushort)0);
             sendData.Position = 0;
 
@@ -332,7 +332,7 @@ namespace Telbetor.Devices.Products.Communication.FS
             writer.Write((byte)3);
             writer.Write((byte)'K');
             writer.Write((byte)'i');
-            writer.Write((byte)range);
+            writer.Write(range);
             writer.Write((ushort)0);
             sendData.Position = 0;
 
@@ -349,7 +349,7 @@ namespace Telbetor.Devices.Products.Communication.FS
             writer.Write((byte)3);
             writer.Write((byte)'K');
             writer.Write((byte)'h');
-            writer.Write((byte)range);
+            writer.Write(range);
             writer.Write((ushort)0);
             sendData.Position = 0;
 
@@ -390,7 +390,7 @@ namespace Telbetor.Devices.Products.Communication.FS
             writer.Write((byte)'1');
             writer.Write((byte)'a');
             writer.Write((byte)'b');
-            writer.Write((ushort)current);
+            writer.Write(current);
             writer.Write((ushort)0);
             sendData.Position = 0;
 
@@ -429,9 +429,9 @@ namespace Telbetor.Devices.Products.Communication.FS
             writer.Write((byte)5);
             writer.Write((byte)'K');
             writer.Write((byte)'g');
-            writer.Write((byte)routeID);
-            writer.Write((byte)rangesID);
-            writer.Write((byte)range);
+            writer.Write(routeID);
+            writer.Write(rangesID);
+            writer.Write(range);
             writer.Write((ushort)0);
             sendData.Position = 0;
 
@@ -449,7 +449,7 @@ namespace Telbetor.Devices.Products.Communication.FS
             writer.Write((byte)'K');
             writer.Write((byte)'3');
             writer.Write((byte)'z');
-            writer.Write((byte)mode);
+            writer.Write(mode);
             writer.Write((ushort)0);
             sendData.Position = 0;
 
@@ -501,9 +501,9 @@ namespace Telbetor.Devices.Products.Communication.FS
             writer.Write((byte)6);
             writer.Write((byte)'K');
             writer.Write((byte)'p');
-            writer.Write((byte)LNRoute);
-            writer.Write((byte)generate);
-            writer.Write((ushort)delayms);
+            writer.Write(LNRoute);
+            writer.Write(generate);
+            writer.Write(delayms);
             writer.Write((ushort)0);
             sendData.Position = 0;
 
@@ -520,7 +520,7 @@ namespace Telbetor.Devices.Products.Communication.FS
             writer.Write((byte)3);
             writer.Write((byte)'K');
             writer.Write((byte)'X');
-            writer.Write((byte)(setting));
+            writer.Write(setting);
             writer.Write((ushort)0);
             sendData.Position = 0;
 

@@ -84,14 +84,14 @@ public class Status
 
         this.Temperature = reader.ReadSingle();
                 
-        var gsmStatus = (ushort) reader.ReadUInt16();                
+        var gsmStatus = reader.ReadUInt16();                
         this.GsmState = (ushort) (gsmStatus & 0x3F);
         // Bits 10-12 hold the CME error, 0 to 7.
         this.GsmCmeError = (ushort) ((gsmStatus & 0x1C00)>>10);
                 
                 
         this.SerialNumber = Encoding.ASCII.GetString(reader.ReadBytes(6));
-        var year = (ushort) reader.ReadUInt16();
+        var year = reader.ReadUInt16();
         var month = reader.ReadByte();
         var day = reader.ReadByte();
         var hour = reader.ReadByte();
@@ -109,7 +109,7 @@ public class Status
             this.RegistrationBegin = new DateTime(year, month, day, hour, minute, sec);
         }
 
-        year = (ushort)reader.ReadUInt16();
+        year = reader.ReadUInt16();
         month = reader.ReadByte();
         day = reader.ReadByte();
         hour = reader.ReadByte();
@@ -126,7 +126,7 @@ public class Status
             this.RegistrationEnd = new DateTime(year, month, day, hour, minute, sec);
         }       
                             
-        var timeTmp =  (uint)reader.ReadUInt32();
+        var timeTmp =  reader.ReadUInt32();
         // uint.MaxValue is the sentinel for an unknown time.
         this.Time = timeTmp == uint.MaxValue ? new ulong?() : timeTmp;
             

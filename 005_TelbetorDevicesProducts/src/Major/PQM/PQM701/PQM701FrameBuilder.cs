@@ -36,9 +36,9 @@ namespace Telbetor.Devices.Products.Major.PQM.PQM701 {
             var result = new byte[]{
                     (byte)'Z',
                     (byte)'A',
-                    (byte)(PIN / 100 + (char)'0'),
-                    (byte)((PIN / 10) % 10 + (char)'0'), 
-                    (byte)(PIN % 10 + (char)'0'),
+                    (byte)(PIN / 100 + '0'),
+                    (byte)((PIN / 10) % 10 + '0'), 
+                    (byte)(PIN % 10 + '0'),
                     0,0
                 };
             StandardCrcHelper.AppendCrc(result);
