@@ -769,8 +769,8 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
         #region 1Wire
         internal byte[] CreateSearch1WireDevicesFrame()
         {
-            // 0x0061 is the same value as GID_GROUP_PQ_CONFIG. The OID 9203 is decimal, not hex.
-            int gidCommand = 0x0061;
+            // The OID 9203 is decimal, not hex.
+            int gidCommand = GID_GROUP_PQ_CONFIG;
 
             var memoryStream = new MemoryStream();
             var writeBinaryWriter = new BinaryWriter(memoryStream);
@@ -788,8 +788,7 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
 
         internal byte[] CreateRead1WireTemperaturesFrame(int sensorNumber)
         {
-            // 0x0071 is the same value as GID_PQ_LIVE.
-            int gidCommand = 0x0071;
+            int gidCommand = GID_PQ_LIVE;
 
             var memoryStream = new MemoryStream();
             var writeBinaryWriter = new BinaryWriter(memoryStream);
@@ -814,7 +813,7 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
 
         internal byte[] CreateReadDigitalInputStateFrame(int inputNumber)
         {
-            int gidCommand = 0x0071;
+            int gidCommand = GID_PQ_LIVE;
 
             var memoryStream = new MemoryStream();
             var writeBinaryWriter = new BinaryWriter(memoryStream);
@@ -836,7 +835,7 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
         #endregion
         internal byte[] CreateReadCPUTemperatureFrame()
         {
-            int gidCommand = 0x0071;
+            int gidCommand = GID_PQ_LIVE;
 
             var memoryStream = new MemoryStream();
             var writeBinaryWriter = new BinaryWriter(memoryStream);
@@ -856,7 +855,7 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
 
         internal byte[] CreateReadBatteryVoltageFrame()
         {
-            int gidCommand = 0x0071;
+            int gidCommand = GID_PQ_LIVE;
 
             var memoryStream = new MemoryStream();
             var writeBinaryWriter = new BinaryWriter(memoryStream);
@@ -876,7 +875,7 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
 
         internal byte[] CreateReadMainAndPoeVoltageFrame()
         {
-            int gidCommand = 0x0071;
+            int gidCommand = GID_PQ_LIVE;
 
             var memoryStream = new MemoryStream();
             var writeBinaryWriter = new BinaryWriter(memoryStream);
