@@ -70,17 +70,17 @@ public class Status
                 
         // Bit field: 0 power, 1-2 charger, 3 heater, 4 GPS time sync, 5 PLL, 6-8 mode, 9 GPS
         // position, 10 time valid, 11-13 GPS signal, 14-15 into Unused1.
-        var statE = reader.ReadUInt16();
-        this.Power = (statE & 0x0001) == 0x0001;
-        this.Charger = (byte)((statE >> 1) & 0x0003);
-        this.Heater = ((statE >> 3) & 0x0001) == 0x0001;
-        this.GpsTimesync = ((statE >> 4) & 0x0001) == 0x0001;
-        this.PllOutofsync = ((statE >> 5) & 0x0001) == 0x0001;
-        this.Mode = (byte)((statE >> 6) & 0x0007);
-        this.GpsPosition = ((statE >> 9) & 0x0001) == 0x0001;
-        this.TimeValid = ((statE >> 10) & 0x0001) == 0x0001;
-        this.GpsSignal = (byte) ((statE >> 11) & 0x0007);
-        this.Unused1 = (byte)((statE >> 14) & 0x01FF);
+        var statusBits = reader.ReadUInt16();
+        this.Power = (statusBits & 0x0001) == 0x0001;
+        this.Charger = (byte)((statusBits >> 1) & 0x0003);
+        this.Heater = ((statusBits >> 3) & 0x0001) == 0x0001;
+        this.GpsTimesync = ((statusBits >> 4) & 0x0001) == 0x0001;
+        this.PllOutofsync = ((statusBits >> 5) & 0x0001) == 0x0001;
+        this.Mode = (byte)((statusBits >> 6) & 0x0007);
+        this.GpsPosition = ((statusBits >> 9) & 0x0001) == 0x0001;
+        this.TimeValid = ((statusBits >> 10) & 0x0001) == 0x0001;
+        this.GpsSignal = (byte) ((statusBits >> 11) & 0x0007);
+        this.Unused1 = (byte)((statusBits >> 14) & 0x01FF);
 
         this.Temperature = reader.ReadSingle();
                 

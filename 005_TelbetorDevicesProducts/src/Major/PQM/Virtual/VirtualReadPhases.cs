@@ -308,15 +308,15 @@ public class VirtualReadPhases
         float[] harmonicTable = harmonic.Table;
         var la = 1;
         var lz = 39;
-        var promille = 100;
+        var percent = 100;
         
         var sum = 0.0f;
         for (var i = la; i <= lz && i < harmonicTable.Length; i++)
             sum += (float)Math.Pow(harmonicTable[i], 2);
         
-        // Despite the name, the factor 100 gives a percentage, e.g. root-sum 23.1 over 231 gives
+        // The factor 100 gives a percentage, e.g. root-sum 23.1 over 231 gives
         // 10.
-        return (float)Math.Sqrt(sum) / urms * promille;
+        return (float)Math.Sqrt(sum) / urms * percent;
     }
     
     private float AsFundamentalRMS(Harmonic harmonic)
@@ -324,13 +324,13 @@ public class VirtualReadPhases
         float[] harmonicTable = harmonic.Table;
         var la = 1;
         var lz = 39;
-        var promille = 100;
+        var percent = 100;
         
         var sum = 0.0f;
         for (var i = la; i <= lz && i < harmonicTable.Length; i++)
             sum += (float)Math.Pow(harmonicTable[i], 2);
         
         // Like AsRMS, but divides by slot 0 of the table instead of the RMS value.
-        return (float)Math.Sqrt(sum) / harmonicTable[0] * promille;
+        return (float)Math.Sqrt(sum) / harmonicTable[0] * percent;
     }
 }
