@@ -404,9 +404,9 @@ namespace Telbetor.Devices.Products.Major.MPI.MPIMP1
 			return ((MPIMP1SerialController<TSerialPortComunnication, TFrameBuilder>)Realizer).GetIntResults();
 		}
 		#region Calibration time
-		public void SetLastCalibrationDateTime(DateTime nextCalibrationDate)
+		public void SetLastCalibrationDateTime(DateTime lastCalibrationDate)
 		{
-			((MPIMP1SerialController<TSerialPortComunnication, TFrameBuilder>)Realizer).SetLastCalibrationDateTime(nextCalibrationDate);
+			((MPIMP1SerialController<TSerialPortComunnication, TFrameBuilder>)Realizer).SetLastCalibrationDateTime(lastCalibrationDate);
 		}
 		public DateTime GetLastCalibrationDateTime()
 		{

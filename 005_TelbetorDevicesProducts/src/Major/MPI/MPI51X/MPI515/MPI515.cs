@@ -120,8 +120,8 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI51X.MPI515
         /// <summary>
         /// Дата последней поверки.
         /// </summary>
-        /// <param name="nextCalibrationDate">Дата поверки.</param>
-        public void SetLastCalibrationDateTime(DateTime nextCalibrationDate) => Realizer.MB.SetLastCalibrationDateTime(nextCalibrationDate);
+        /// <param name="lastCalibrationDate">Дата поверки.</param>
+        public void SetLastCalibrationDateTime(DateTime lastCalibrationDate) => Realizer.MB.SetLastCalibrationDateTime(lastCalibrationDate);
 
         public void SetSerialNumber(string serialNumber) => Realizer.MB.SetSerialNumber(serialNumber);
 

@@ -152,11 +152,7 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI51X.MPI516
 
         public void ResetAllSetup() => Realizer.MB.ResetAllSetup();
 
-        /// <summary>
-        /// The parameter is named nextCalibrationDate, but the value is written as the last
-        /// calibration date.
-        /// </summary>
-        public void SetLastCalibrationDateTime(DateTime nextCalibrationDate) => Realizer.MB.SetLastCalibrationDateTime(nextCalibrationDate);
+        public void SetLastCalibrationDateTime(DateTime lastCalibrationDate) => Realizer.MB.SetLastCalibrationDateTime(lastCalibrationDate);
 
 
         /// <summary>
