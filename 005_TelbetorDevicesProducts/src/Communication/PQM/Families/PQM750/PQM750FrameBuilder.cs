@@ -1031,7 +1031,7 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
 
         }
 
-        internal byte[] CreateReadHarmonicsFrame(PhaseConnectorsEnum phaseConnectorsEnum, int harmonicStart, int harmonicEnd, int harmonicCount, Families.PQM750.Enums.GID.SubGroupPqLive harmonicType)
+        internal byte[] CreateReadHarmonicsFrame(PhaseConnectorsEnum phaseConnectorsEnum, int harmonicStart, int harmonicEnd, int harmonicStep, Families.PQM750.Enums.GID.SubGroupPqLive harmonicType)
         {
           
             var memoryStream = new MemoryStream();
@@ -1041,10 +1041,10 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
 
             var oids = new List<int>();
 
-            // Here harmonicCount is a step, not a count. For example, start 1, end 9, step 2
+            // For example, start 1, end 9, step 2
             // requests 1, 3, 5, 7 and 9. The step must be positive for the loop to reach
             // harmonicEnd.
-            for (int i = harmonicStart; i <= harmonicEnd; i = i + harmonicCount)
+            for (int i = harmonicStart; i <= harmonicEnd; i = i + harmonicStep)
             {
                 oids.Add((int)Enum.Parse(typeof(PqLiveHarmonics), $"OID_FN_PQ_HARMONIC_{i}_CH{(int)phaseConnectorsEnum + 1}"));
             }
