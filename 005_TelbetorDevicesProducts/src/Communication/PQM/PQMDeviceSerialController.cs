@@ -126,8 +126,7 @@ namespace Telbetor.Devices.Products.Communication.PQM
             MemoryStream stream = new MemoryStream();
             BinaryReader reader = new BinaryReader(stream);
             BinaryWriter writer = new BinaryWriter(stream);
-            byte[] val = LoadCoefficients();
-            writer.Write(val);
+            writer.Write(LoadCoefficients());
             // The coefficient block is copied into a memory stream so each battery coefficient can
             // be read as a float at its byte offset from the parameter map. GetMemoryLocation
             // throws ArgumentException if either name was never registered.

@@ -545,8 +545,7 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI535
 		{
 			// Byte values 0x30 are ASCII '0', so the default PIN is "000". On this model EnterPin
 			// does nothing, so the call has no effect.
-			var pinNumberArray = new byte[] { 0x30, 0x30, 0x30 };
-			EnterPin(pinNumberArray);
+			EnterPin(new byte[] { 0x30, 0x30, 0x30 });
 		}
 
 		/// <summary>

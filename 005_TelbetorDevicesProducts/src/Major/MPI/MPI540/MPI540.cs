@@ -368,8 +368,7 @@ namespace Telbetor.Devices.Products.Major.MPI.MPI540
 		public void EnterDefaultPin()
 		{
 			// Three ASCII '0' characters form the default PIN.
-			byte[] bytes = new byte[] { 48, 48, 48 };
-			EnterPin(bytes);
+			EnterPin(new byte[] { 48, 48, 48 });
 		}
 		public void EnterPin(byte[] pinNumber)
 		{

@@ -7,9 +7,8 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM707
     {
         internal byte[] CreateGetConnectedAccessories()
         {
-            var pack = new byte[0];
             // Command 0x74 is sent with an empty payload.
-            return CreateFrame(0x74, pack);
+            return CreateFrame(0x74, new byte[0]);
         }
     }
 }
