@@ -240,7 +240,7 @@ namespace Telbetor.Devices.Products.Communication.FS
             writer.Write((byte)'K');
             writer.Write((byte)'U');
             writer.Write(shunt);
-            writer.Write((float)current);
+            writer.Write(current);
             writer.Write(range);
             writer.Write((ushort)0);
             sendData.Position = 0;

@@ -205,7 +205,7 @@ namespace Telbetor.Devices.Products.Communication.FS.Families.MRU200
             bw.Write((byte)voltage);
             bw.Write(System.Text.Encoding.ASCII.GetBytes("C3" + '\x00' + '\x00'));
             bw.Write((byte)0);
-            bw.Write((double)clampCalibration);
+            bw.Write(clampCalibration);
             bw.Write((ushort)0x0000);
 
             ms.Position = 0;
