@@ -12,8 +12,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511
         /// <summary>
         /// Устанавливает время предыдущей калибровки устройства
         /// </summary>
-        /// <param name="nextCalibrationDate"></param>
-        void SetLastCalibrationDateTime(DateTime nextCalibrationDate);
+        /// <param name="lastCalibrationDate"></param>
+        void SetLastCalibrationDateTime(DateTime lastCalibrationDate);
         
         /// <summary>
         /// Запрашивает время предыдущей калибровки устройства
