@@ -5,7 +5,7 @@
 // else "Host=localhost;Username=postgres;Database=telbetor". `:name` parameters are bound by name,
 // and the few Oracle-only forms the callers send are rewritten; Oracle functions (NVL, TO_NUMBER,
 // TO_DATE, ADD_MONTHS, INSTR, Oracle substr) come from the oracle_compat schema of
-// 001_Telbetor/src/SF/Utilities/Schema.sql, searched first.
+// Telbetor/SF/Utilities/Schema.sql, searched first.
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -60,7 +60,7 @@ namespace Telbetor.Tests.Sessions
         }
 
         private static string SchemaPath([CallerFilePath] string here = "") =>
-            Path.Combine(Path.GetDirectoryName(here), "..", "..", "001_Telbetor", "src", "SF", "Utilities", "Schema.sql");
+            Path.Combine(Path.GetDirectoryName(here), "..", "..", "Telbetor", "SF", "Utilities", "Schema.sql");
     }
 
     [CollectionDefinition("sessions-database", DisableParallelization = true)]
