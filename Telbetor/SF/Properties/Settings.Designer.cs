@@ -167,5 +167,41 @@ namespace Telbetor.SF.Properties {
                 this["SmtpPassword"] = value;
             }
         }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("user id=sonelsession;password=<password>;data source=(DESCRIPTION=(ADDRESS=(PROTOCOL=tcp)(HOST=203.0.113.15)(PORT=1521))(CONNECT_DATA=(SERVICE_NAME=bpsc)))")]
+        public string QualityPlatformConnectionString {
+            get {
+                return ((string)(this["QualityPlatformConnectionString"]));
+            }
+            set {
+                this["QualityPlatformConnectionString"] = value;
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("user id=<db-user>;password=<db-password>;data source=(DESCRIPTION=(ADDRESS=(PROTOCOL=tcp)(HOST=203.0.113.15)(PORT=1521))(CONNECT_DATA=(SERVICE_NAME=bpsc)))")]
+        public string SoneliaConnectionString {
+            get {
+                return ((string)(this["SoneliaConnectionString"]));
+            }
+            set {
+                this["SoneliaConnectionString"] = value;
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("user id=<user>;password=<password>;data source=(DESCRIPTION=(ADDRESS=(PROTOCOL=tcp)(HOST=203.0.113.10)(PORT=1521))(CONNECT_DATA=(SERVICE_NAME=bpsc)))")]
+        public string OrdersDatabaseConnectionString {
+            get {
+                return ((string)(this["OrdersDatabaseConnectionString"]));
+            }
+            set {
+                this["OrdersDatabaseConnectionString"] = value;
+            }
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace Telbetor.SF.Utilities
 	/// </summary>
 	public static class CertificateCustomers
 	{
-		private static readonly string m_ConnectionString = "user id=<user>;password=<password>;data source=(DESCRIPTION=(ADDRESS=(PROTOCOL=tcp)(HOST=203.0.113.10)(PORT=1521))(CONNECT_DATA=(SERVICE_NAME=bpsc)))";
+		private static readonly string m_ConnectionString = Telbetor.SF.Properties.Settings.Default.OrdersDatabaseConnectionString;
 
 		public static bool CheckOracleConnection()
 		{

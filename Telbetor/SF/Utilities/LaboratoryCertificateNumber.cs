@@ -27,7 +27,7 @@ namespace Telbetor.SF.Utilities
 			{
 				Connection = new OracleConnection
 				{
-					ConnectionString = "user id=<user>;password=<password>;data source=(DESCRIPTION=(ADDRESS=(PROTOCOL=tcp)(HOST=203.0.113.10)(PORT=1521))(CONNECT_DATA=(SERVICE_NAME=bpsc)))",
+					ConnectionString = Telbetor.SF.Properties.Settings.Default.OrdersDatabaseConnectionString,
 				};
 
 				Connection.Open();
@@ -102,7 +102,7 @@ namespace Telbetor.SF.Utilities
 			{
 				Connection = new OracleConnection
 				{
-					ConnectionString = "user id=<user>;password=<password>;data source=(DESCRIPTION=(ADDRESS=(PROTOCOL=tcp)(HOST=203.0.113.10)(PORT=1521))(CONNECT_DATA=(SERVICE_NAME=bpsc)))",
+					ConnectionString = Telbetor.SF.Properties.Settings.Default.OrdersDatabaseConnectionString,
 				};
 
 				Connection.Open();

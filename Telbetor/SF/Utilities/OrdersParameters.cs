@@ -162,7 +162,7 @@ namespace Telbetor.SF.Utilities
 			{
 				myConnection = new OracleConnection
 				{
-					ConnectionString = "user id=<user>;password=<password>;data source=(DESCRIPTION=(ADDRESS=(PROTOCOL=tcp)(HOST=203.0.113.10)(PORT=1521))(CONNECT_DATA=(SERVICE_NAME=bpsc)))",
+					ConnectionString = Telbetor.SF.Properties.Settings.Default.OrdersDatabaseConnectionString,
 				};
 
 				myConnection.Open();
@@ -199,7 +199,7 @@ namespace Telbetor.SF.Utilities
 			{
 				myConnection = new OracleConnection
                 {
-					ConnectionString = "user id=<user>;password=<password>;data source=(DESCRIPTION=(ADDRESS=(PROTOCOL=tcp)(HOST=203.0.113.10)(PORT=1521))(CONNECT_DATA=(SERVICE_NAME=bpsc)))",
+					ConnectionString = Telbetor.SF.Properties.Settings.Default.OrdersDatabaseConnectionString,
 				};
 
 				myConnection.Open();
@@ -278,7 +278,7 @@ namespace Telbetor.SF.Utilities
 			{
 				myConnection = new OracleConnection
 				{
-					ConnectionString = "user id=<user>;password=<password>;data source=(DESCRIPTION=(ADDRESS=(PROTOCOL=tcp)(HOST=203.0.113.10)(PORT=1521))(CONNECT_DATA=(SERVICE_NAME=bpsc)))",
+					ConnectionString = Telbetor.SF.Properties.Settings.Default.OrdersDatabaseConnectionString,
 				};
 
 				myConnection.Open();
@@ -357,7 +357,7 @@ namespace Telbetor.SF.Utilities
 			{
 				myConnection = new OracleConnection
 				{
-					ConnectionString = "user id=<user>;password=<password>;data source=(DESCRIPTION=(ADDRESS=(PROTOCOL=tcp)(HOST=203.0.113.10)(PORT=1521))(CONNECT_DATA=(SERVICE_NAME=bpsc)))",
+					ConnectionString = Telbetor.SF.Properties.Settings.Default.OrdersDatabaseConnectionString,
 				};
 
 				myConnection.Open();

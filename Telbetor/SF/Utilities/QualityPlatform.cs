@@ -15,7 +15,7 @@ namespace Telbetor.SF.Utilities
 
 		#region Globals
 
-		private readonly string m_ConnectionString = "user id=sonelsession;password=<password>;data source=(DESCRIPTION=(ADDRESS=(PROTOCOL=tcp)(HOST=203.0.113.15)(PORT=1521))(CONNECT_DATA=(SERVICE_NAME=bpsc)))";
+		private readonly string m_ConnectionString = Telbetor.SF.Properties.Settings.Default.QualityPlatformConnectionString;
 
 		#endregion
 

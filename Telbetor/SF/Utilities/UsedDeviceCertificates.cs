@@ -78,7 +78,7 @@ namespace Telbetor.SF.Utilities
 			{
 				conn = new OracleConnection
 				{
-					ConnectionString = "user id=sonelsession;password=<password>;data source=(DESCRIPTION=(ADDRESS=(PROTOCOL=tcp)(HOST=203.0.113.15)(PORT=1521))(CONNECT_DATA=(SERVICE_NAME=bpsc)))"
+					ConnectionString = Telbetor.SF.Properties.Settings.Default.QualityPlatformConnectionString
 				};
 
 				conn.Open();

@@ -50,8 +50,7 @@ namespace Telbetor.SF.UI.Informer
             try
             {
                 connection = new OracleConnection();
-                connection.ConnectionString =
-                    "user id=<db-user>;password=<db-password>;data source=(DESCRIPTION=(ADDRESS=(PROTOCOL=tcp)(HOST=203.0.113.15)(PORT=1521))(CONNECT_DATA=(SERVICE_NAME=bpsc)))";
+                connection.ConnectionString = Telbetor.SF.Properties.Settings.Default.SoneliaConnectionString;
                 connection.Open();
                 transaction = connection.BeginTransaction();
                 OracleCommand command = new OracleCommand()
