@@ -92,8 +92,8 @@ public static class Conversion
         var writer = new BinaryWriter(new MemoryStream(numArray));
         writer.Write(value);
         writer.Close();
-        // If any byte is 0xFF, the raw IEEE bytes are returned unchanged.
-        if (numArray[0] != byte.MaxValue && numArray[1] != byte.MaxValue && numArray[2] != byte.MaxValue &&
+        // If all four bytes are 0xFF, the raw IEEE bytes are returned unchanged.
+        if (numArray[0] != byte.MaxValue || numArray[1] != byte.MaxValue || numArray[2] != byte.MaxValue ||
             numArray[3] != byte.MaxValue)
         {
             byte topByte = numArray[3];

@@ -23,6 +23,7 @@ namespace Telbetor.Tests.Core
         [InlineData(-2.5f, new byte[] { 0, 0, 0xA0, 0x81 })]
         [InlineData(0f, new byte[] { 0, 0, 0, 0 })]
         [InlineData(1234.5f, new byte[] { 0, 0x50, 0x1A, 0x8A })]
+        [InlineData(511f, new byte[] { 0, 0x80, 0x7F, 0x88 })]
         public void DeviceFloatHasTheExponentInTheTopByteAndTheSignBesideIt(float value, byte[] device)
         {
             Assert.Equal(device, Conversion.SingleToByteMspFloat(value));
