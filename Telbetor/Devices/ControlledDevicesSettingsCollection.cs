@@ -142,15 +142,14 @@ namespace Telbetor.Devices
         {
             PropertyDescriptorCollection tmpCollection = new PropertyDescriptorCollection(null);
 
-            // Replaces the stored list with the filtered one, so hidden entries are gone for later
-            // enumeration too.
-            this.m_DevicesSettings = this.GetVisibleDevicesSettings();
-            for (int index = 0; index < this.m_DevicesSettings.Count; index++)
+            // Hidden entries get no descriptor but stay in the stored list.
+            List<ControlledDeviceSettings> visibleSettings = this.GetVisibleDevicesSettings();
+            for (int index = 0; index < visibleSettings.Count; index++)
             {
-                // One descriptor per position; descriptors read the collection by index, so they
-                // stay valid only while its order is unchanged.
+                // One descriptor per visible entry; descriptors read the collection by its stored
+                // index, so they stay valid only while its order is unchanged.
                 ControlledDevicesSettingsCollectionPropertyDescriptor propDescriptor =
-                    new ControlledDevicesSettingsCollectionPropertyDescriptor(this, index);
+                    new ControlledDevicesSettingsCollectionPropertyDescriptor(this, this.m_DevicesSettings.IndexOf(visibleSettings[index]));
 
                 tmpCollection.Add(propDescriptor);
             }
@@ -162,9 +161,8 @@ namespace Telbetor.Devices
         /// </summary>
         public List<ControlledDeviceSettings> GetVisibleDevicesSettings()
         {
-            // Refers to the same list, not a copy, so the removals below change this collection
-            // itself.
-            List<ControlledDeviceSettings> tmpSettings = this.m_DevicesSettings;
+            // A copy, so the removals below leave this collection itself unchanged.
+            List<ControlledDeviceSettings> tmpSettings = new List<ControlledDeviceSettings>(this.m_DevicesSettings);
             // When any controller asks to hide the others, only HideOthers and NeverHide entries
             // remain. Every entry needs a device with a controller here.
             if (this.m_DevicesSettings.Any(item => ((item.Device as ControlledDevice).Controller.ControllerVisibleSettingsType == ControllerVisibleSettingsTypes.HideOthers)))

@@ -61,6 +61,7 @@ namespace Telbetor.Tests.Devices
         [InlineData(ControllerVisibleSettingsTypes.NotDefined, ControllerVisibleSettingsTypes.NeverHide, "A,B,C")]
         [InlineData(ControllerVisibleSettingsTypes.HideOthers, ControllerVisibleSettingsTypes.NotDefined, "A")]
         [InlineData(ControllerVisibleSettingsTypes.HideOthers, ControllerVisibleSettingsTypes.NeverHide, "A,B")]
+        [InlineData(ControllerVisibleSettingsTypes.NotDefined, ControllerVisibleSettingsTypes.HideOthers, "B")]
         public void SettingsCollectionHidesOtherDevicesWhenAControllerAsks(ControllerVisibleSettingsTypes first, ControllerVisibleSettingsTypes second, string shown)
         {
             var collection = new ControlledDevicesSettingsCollection();
@@ -75,7 +76,8 @@ namespace Telbetor.Tests.Devices
             var properties = collection.GetProperties().Cast<PropertyDescriptor>().ToList();
 
             Assert.Equal(shown, string.Join(",", properties.Select(p => p.DisplayName)));
-            Assert.Equal(properties.Select(p => p.GetValue(null)), collection.Cast<object>());
+            Assert.Equal(shown, string.Join(",", properties.Select(p => ((ControlledDeviceSettings)p.GetValue(null)).Device.Name)));
+            Assert.Equal("A,B,C", string.Join(",", collection.Cast<ControlledDeviceSettings>().Select(s => s.Device.Name)));
             Assert.Equal(string.Empty, new ControlledDevicesSettingsCollectionConverter().ConvertToString(collection));
         }
 
