@@ -1,5 +1,6 @@
 using Stubs.Devices.FamiliesA;
 using Telbetor.Devices.Communication.Exceptions;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.Enums;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containers.Measures;
@@ -100,6 +101,14 @@ namespace Telbetor.Tests.FamiliesA
             Assert.Equal((state, ready), (status.MeterState, Status.FlagReady.Is(status.Flags)));
             Assert.Equal((int)supply, (int)status.ChargingStatus);
             Assert.Equal(0x7000, board.Events.Single().Key);
+        }
+
+        [Fact]
+        public void ClearingARelayFlagKeepsTheOtherBitsOfTheSoftwareRegister()
+        {
+            var flags = new FT01FlashTestBoardSoftwareRegisterFlags(0x00FF0301) { RelayOutput = false, ReservedBit14 = false };
+
+            Assert.Equal(0x00FF0100u, flags.Register);
         }
 
         [Fact]

@@ -13,63 +13,61 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01
         public bool RelayOutput
         {
             get => Convert.ToBoolean(Register & 0b00000001);
-            // The clear masks are 8 or 10 bits wide, so clearing a flag also zeroes all higher
-            // bits, including Mask.
-            set => Register = value ? Register | 0b00000001 : Register & 0b11111110;
+            set => Register = value ? Register | 0b00000001 : Register & ~0b00000001u;
         }
 
         public bool RelayMeasUInductor
         {
             get => Convert.ToBoolean(Register & 0b00000010);
-            set => Register = value ? Register | 0b00000010 : Register & 0b11111101;
+            set => Register = value ? Register | 0b00000010 : Register & ~0b00000010u;
         }
 
         public bool RelayMeasUCopper
         {
             get => Convert.ToBoolean(Register & 0b00000100);
-            set => Register = value ? Register | 0b00000100 : Register & 0b11111011;
+            set => Register = value ? Register | 0b00000100 : Register & ~0b00000100u;
         }
 
         public bool RelayMeasI
         {
             get => Convert.ToBoolean(Register & 0b00001000);
-            set => Register = value ? Register | 0b00001000 : Register & 0b11110111;
+            set => Register = value ? Register | 0b00001000 : Register & ~0b00001000u;
         }
 
         public bool RelayAdaptationCc
         {
             get => Convert.ToBoolean(Register & 0b00010000);
-            set => Register = value ? Register | 0b00010000 : Register & 0b11101111;
+            set => Register = value ? Register | 0b00010000 : Register & ~0b00010000u;
         }
 
         public bool RelayAdaptationW
         {
             get => Convert.ToBoolean(Register & 0b00100000);
-            set => Register = value ? Register | 0b00100000 : Register & 0b11011111;
+            set => Register = value ? Register | 0b00100000 : Register & ~0b00100000u;
         }
 
         public bool RelayCcs
         {
             get => Convert.ToBoolean(Register & 0b01000000);
-            set => Register = value ? Register | 0b01000000 : Register & 0b10111111;
+            set => Register = value ? Register | 0b01000000 : Register & ~0b01000000u;
         }
 
         public bool RelayInterface
         {
             get => Convert.ToBoolean(Register & 0b10000000);
-            set => Register = value ? Register | 0b10000000 : Register & 0b01111111;
+            set => Register = value ? Register | 0b10000000 : Register & ~0b10000000u;
         }
 
         public bool ReservedBit13
         {
             get => Convert.ToBoolean(Register & 0b100000000);
-            set => Register = value ? Register | 0b100000000 : Register & 0b011111111;
+            set => Register = value ? Register | 0b100000000 : Register & ~0b100000000u;
         }
 
         public bool ReservedBit14
         {
             get => Convert.ToBoolean(Register & 0b1000000000);
-            set => Register = value ? Register | 0b1000000000 : Register & 0b0111111111;
+            set => Register = value ? Register | 0b1000000000 : Register & ~0b1000000000u;
         }
 
         public uint Register { get; set; }
