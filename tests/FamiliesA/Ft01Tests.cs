@@ -112,6 +112,31 @@ namespace Telbetor.Tests.FamiliesA
         }
 
         [Fact]
+        public void AFlashTestRunWithTheAdapterIsStoppedWhenAPollNoLongerReportsTheAdapter()
+        {
+            var board = Board();
+            board.Reported[0x801F] = (byte)0;
+            board.Reported[0x0002] = 0.1f;
+            board.Reported[0x0003] = 0.2f;
+            using var bench = new Bench<IbBoards>(new IbBoards(board));
+            var ft = bench.Join(new FT01FlashTestBoard(), new FT01FlashTestBoardSerialController());
+            var fast = ft.GetAllTestParameters().First(x => x.MeasureType == MeasureType.FlashTestFast);
+
+            ft.SetEvent(Event.StartPreMeasure, fast);
+            ft.GetStatusInfo();
+            ft.SetEvent(Event.Start, fast);
+            board.Reported.Remove(0x801F);
+            board.Reported[0x401D] = (byte)1;
+            board.Reported[0x4009] = (byte)2;
+            ft.GetStatusInfo();
+            board.Reported.Remove(0x4009);
+            var during = ft.GetStatusInfo();
+
+            Assert.Equal(MeterState.Measure, during.MeterState);
+            Assert.Equal(0x7001, board.Events.Last().Key);
+        }
+
+        [Fact]
         public void TheVirtualBoardAnswersFromItsVirtualContainer()
         {
             var ft = new FT01FlashTestBoard { Realizer = new FT01FlashTestBoardSerialController() };

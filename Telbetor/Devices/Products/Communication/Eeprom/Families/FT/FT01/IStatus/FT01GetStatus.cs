@@ -227,9 +227,8 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
                     {
                         _wasMeasureWithAdapter |= containerResults.Contains(IdValueEnum.FT01_ASK_USB_CHARGING_STATUS) && (byte)containerResults[IdValueEnum.FT01_ASK_USB_CHARGING_STATUS] == 2;
                         // If the adapter was seen earlier in this test and is now gone, the test
-                        // is stopped. This indexes the status directly, so it assumes the key is
-                        // present whenever the flag is set.
-                        if (_wasMeasureWithAdapter && (byte)containerResults[IdValueEnum.FT01_ASK_USB_CHARGING_STATUS] != 2)
+                        // is stopped. A missing status counts as gone.
+                        if (_wasMeasureWithAdapter && containerResults[IdValueEnum.FT01_ASK_USB_CHARGING_STATUS] as byte? != 2)
                         {
                             _ft.SetEvent(new PredefinedEventContainer.StopEventContainer());
                         }
