@@ -1,6 +1,7 @@
 using Stubs.Devices.FamiliesB;
 using Telbetor.Devices;
 using Telbetor.Devices.Products.Communication;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.LKD2500;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.LKD2500.Enums;
 using Telbetor.Devices.Products.Major.Others.LKD2500;
 using Xunit;
@@ -57,6 +58,15 @@ namespace Telbetor.Tests.FamiliesB
             Assert.Equal(1.25f, BitConverter.ToSingle(bench.Meter.Coefficients[0x14], 0));
             Assert.Equal(1.25f, lkd.Realizer.GetMemoryValue("COEF_GAIN_8K_Y2"));
             Assert.Equal(("LD4711", false), (((ISerialNumber)lkd).GetSerialNumber(), bench.Meter.Session));
+        }
+
+        [Fact]
+        public void ACoefficientLineOfTheWorkingModeIsParsed()
+        {
+            var coefficients = new LKA2500Coefficients("C1," + string.Join(",", Enumerable.Range(1, 19).Select(x => x + ".5")), WorkingModeEnum.Mode32kHz);
+
+            Assert.Equal(Enumerable.Range(1, 9).Select(x => x + 0.5), coefficients.Gain);
+            Assert.Equal(Enumerable.Range(11, 9).Select(x => x + 0.5), coefficients.Degree);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.LKD2500
             Gain = new List<double>();
             
             String[] strTable = input.Split(',');
-            if (strTable.Length > 0 && strTable[0].Equals("C"+workingMode.ToString()))
+            if (strTable.Length > 0 && strTable[0].Equals("C"+(char)workingMode))
             {
                 for (int i = 1; i < strTable.Length; i++)
                 {
