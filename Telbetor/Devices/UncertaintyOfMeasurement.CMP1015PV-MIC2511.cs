@@ -440,8 +440,8 @@ namespace Telbetor.Devices
                     }.Where(sw => sw.Key(measurmentValue)).First().Value();
                     break;
                 case MeasurementFunction.MeasureResistance:
-                    // A reading outside the first entry's 4 to 20 range matches no entry here and
-                    // throws.
+                    // A reading outside the 4 to 99.9999 span of the two entries matches no entry
+                    // here and throws.
                     new System.Collections.Generic.Dictionary<Func<double, bool>, System.Action>()
                     {
                         {x => x >= 4.0000 && x <= 20.0000, () =>
@@ -450,7 +450,7 @@ namespace Telbetor.Devices
                                 error = measurmentValue * 2 / 100 + 10 * resolution;
                             }
                         },
-                        {x => x >= 20d && x < 9.99999, () =>
+                        {x => x >= 20d && x < 99.9999, () =>
                             {
                                 resolution = 0.00001;
                                 error = measurmentValue * 2 / 100 + 10 * resolution;
