@@ -227,14 +227,10 @@ namespace Telbetor.Devices
             var resolution = double.NaN;
 
             double error;
-            // The 5000 test comes first, so every reading up to 5000, small ones included, takes
-            // this branch; the 500 and 0.3 branches are only reached for readings above 5000,
-            // which then fail both tests.
-            if ((range = 5000) >= measurmentValue)
+            if ((range = 0.3) >= measurmentValue)
             {
-                resolution = 10;
-                // Half of 10 % of the reading plus eight steps of 10: 1000 gives 50 + 80 = 130.
-                error = measurmentValue * 10.0 / 100.0 / 2.0 + resolution * 8.0;
+                resolution = 0.001;
+                error = measurmentValue * 2.0 / 100.0 + resolution * 2.0;
                 return error;
             }
 
@@ -245,15 +241,15 @@ namespace Telbetor.Devices
                 return error;
             }
 
-            // Any reading above 5000 is greater than 0.3, so this returns NaN for them; NaN input
-            // falls through to the formula below.
-            if ((range = 0.3) < measurmentValue)
+            // Readings above 5000 return NaN; NaN input falls through to the formula below.
+            if ((range = 5000) < measurmentValue)
             {
                 return double.NaN;
             }
 
-            resolution = 0.001;
-            error = measurmentValue * 2.0 / 100.0 + resolution * 2.0;
+            resolution = 10;
+            // Half of 10 % of the reading plus eight steps of 10: 1000 gives 50 + 80 = 130.
+            error = measurmentValue * 10.0 / 100.0 / 2.0 + resolution * 8.0;
             return error;
         }
 

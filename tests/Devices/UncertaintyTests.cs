@@ -88,6 +88,17 @@ namespace Telbetor.Tests.Devices
             Assert.Equal(sigmas == "-" ? double.NaN : resolution / (2 * Math.Sqrt(3)), result.SigmaWx, 15);
         }
 
+        /// <param name="root3">The figure is (error + resolution) / √3; else it is the expected value as written.</param>
+        [Theory]
+        // A small reading takes the tightest range, not a wider row listed before it.
+        [InlineData("calculateVoltageAverage", 0.2, 0.2 * 0.02 + 2 * 0.001, false)]
+        public void SingleFigureTablePlacesTheReadingInItsRange(string table, double reading, double expected, bool root3)
+        {
+            var figure = (double)typeof(UncertaintyOfMeasurement).GetMethod(table).Invoke(null, new object[] { reading });
+
+            Assert.Equal(root3 ? expected / Math.Sqrt(3) : expected, figure, 12);
+        }
+
         [Theory]
         [InlineData("UncertaintyMMR640", MeasurementFunction.MeasureVoltageDc, 1.0, typeof(NotImplementedException))]
         [InlineData("UncertaintyOfCalmetC101", MeasurementFunction.MeasureVoltageDc, 1.0, typeof(NotImplementedException))]
