@@ -1116,23 +1116,21 @@ namespace Telbetor.Devices
             double resolution;
 
             double error;
-            // The 600 test comes first and covers every reading it could, so the 199.9 branch can
-            // only be reached by readings above 600, which then fail it and return NaN.
-            if ((range = 600.0) >= measurmentValue)
+            if ((range = 199.9) >= measurmentValue)
             {
-                resolution = 1.0;
-                // 3 % plus a fixed 2: 100 gives 3 + 2 = 5.
-                error = measurmentValue * 3.0 / 100.0 + 1.0 * 2.0;
+                resolution = 0.1;
+                error = measurmentValue * 10.0 / 100.0 / 2.0 + 0.1 * 5.0;
             }
             else
             {
-                if (!((range = 199.9) >= measurmentValue))
+                if (!((range = 600.0) >= measurmentValue))
                 {
                     return double.NaN;
                 }
 
-                resolution = 0.1;
-                error = measurmentValue * 10.0 / 100.0 / 2.0 + 0.1 * 5.0;
+                resolution = 1.0;
+                // 3 % plus a fixed 2: 300 gives 9 + 2 = 11.
+                error = measurmentValue * 3.0 / 100.0 + 1.0 * 2.0;
             }
 
             return error;

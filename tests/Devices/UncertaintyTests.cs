@@ -92,6 +92,7 @@ namespace Telbetor.Tests.Devices
         [Theory]
         // A small reading takes the tightest range, not a wider row listed before it.
         [InlineData("calculateVoltageAverage", 0.2, 0.2 * 0.02 + 2 * 0.001, false)]
+        [InlineData("calculateIsolationConductivity", 10, 10 * 0.05 + 5 * 0.1, false)]
         public void SingleFigureTablePlacesTheReadingInItsRange(string table, double reading, double expected, bool root3)
         {
             var figure = (double)typeof(UncertaintyOfMeasurement).GetMethod(table).Invoke(null, new object[] { reading });
