@@ -380,23 +380,6 @@ public static partial class UncertaintyOfMeasurement
         {
             //напряжение
             {
-            
-                (x) =>
-                {
-                    // Rows are matched in insertion order, so any reading up to 100 stops here
-                    // before the later rows are tested.
-                    return (x <= (range = 100));
-                },
-                () =>
-                {
-                    // resolution must be set before error in each action, because error reads the
-                    // value just written. Swapping the two lines would use the previous row's
-                    // resolution or 0.
-                    resolution = 1;
-                    error = measurmentValue * 2 / 100 + resolution * 3;
-                }
-            },
-            {
 
              
                 (x) =>
@@ -419,6 +402,20 @@ public static partial class UncertaintyOfMeasurement
                 () =>
                 {
                     resolution = 0.1;
+                    error = measurmentValue * 2 / 100 + resolution * 3;
+                }
+            },
+            {
+                (x) =>
+                {
+                    return (x <= (range = 100));
+                },
+                () =>
+                {
+                    // resolution must be set before error in each action, because error reads the
+                    // value just written. Swapping the two lines would use the previous row's
+                    // resolution or 0.
+                    resolution = 1;
                     error = measurmentValue * 2 / 100 + resolution * 3;
                 }
             },

@@ -93,6 +93,7 @@ namespace Telbetor.Tests.Devices
         // A small reading takes the tightest range, not a wider row listed before it.
         [InlineData("calculateVoltageAverage", 0.2, 0.2 * 0.02 + 2 * 0.001, false)]
         [InlineData("calculateIsolationConductivity", 10, 10 * 0.05 + 5 * 0.1, false)]
+        [InlineData("GetDf", 5, 5 * 0.02 + 3 * 0.01 + 0.01, true)]
         public void SingleFigureTablePlacesTheReadingInItsRange(string table, double reading, double expected, bool root3)
         {
             var figure = (double)typeof(UncertaintyOfMeasurement).GetMethod(table).Invoke(null, new object[] { reading });
