@@ -536,20 +536,6 @@ public static partial class UncertaintyOfMeasurement
             //ток
             {
 
-                (x) =>
-                {
-                    // Insertion order decides the match, so every reading up to 100 is settled by
-                    // this row.
-                    return (x <= (range = 100));
-                },
-                () =>
-                {
-                    resolution = 1;
-                    error = measurmentValue * 5 / 100 + resolution * 2;
-                }
-            },
-            {
-
 
                 (x) =>
                 {
@@ -595,6 +581,17 @@ public static partial class UncertaintyOfMeasurement
                 {
                     resolution = 0.01;
                     error = measurmentValue * 3 / 100 + resolution * 3;
+                }
+            },
+            {
+                (x) =>
+                {
+                    return (x <= (range = 100));
+                },
+                () =>
+                {
+                    resolution = 1;
+                    error = measurmentValue * 5 / 100 + resolution * 2;
                 }
             },
             {

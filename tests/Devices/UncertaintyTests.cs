@@ -94,6 +94,7 @@ namespace Telbetor.Tests.Devices
         [InlineData("calculateVoltageAverage", 0.2, 0.2 * 0.02 + 2 * 0.001, false)]
         [InlineData("calculateIsolationConductivity", 10, 10 * 0.05 + 5 * 0.1, false)]
         [InlineData("GetDf", 5, 5 * 0.02 + 3 * 0.01 + 0.01, true)]
+        [InlineData("GetSs", 0.05, 0.05 * 0.08 + 5 * 0.0001 + 0.0001, true)]
         public void SingleFigureTablePlacesTheReadingInItsRange(string table, double reading, double expected, bool root3)
         {
             var figure = (double)typeof(UncertaintyOfMeasurement).GetMethod(table).Invoke(null, new object[] { reading });
