@@ -116,15 +116,6 @@ namespace Telbetor.Devices;
         var sw = new Dictionary<Func<double, bool>, Action>
         {
             {
-                (x)=> x <= (range = 100),
-                () =>
-                {
-                    resolution = 0.1;
-                    // Example: 50 matches this first entry. The error is 1 + 0.2 = 1.2, and the
-                    // result is (100 / 0.1) × 1.2 / 2 = 600.
-                    error = measurmentValue * 2 / 100 + resolution * 2;
-                }
-            }, {
                 (x)=> x <= (range = 0.00999),
                 () =>
                 {
@@ -165,6 +156,15 @@ namespace Telbetor.Devices;
                 {
                     resolution = 0.01;
                     error = measurmentValue * 2 / 100 + resolution * 3;
+                }
+            }, {
+                (x)=> x <= (range = 100),
+                () =>
+                {
+                    resolution = 0.1;
+                    // Example: 50 matches this entry. The error is 1 + 0.2 = 1.2, and the
+                    // result is (100 / 0.1) × 1.2 / 2 = 600.
+                    error = measurmentValue * 2 / 100 + resolution * 2;
                 }
             }, {
                 (x)=> x <= (range = 265),
