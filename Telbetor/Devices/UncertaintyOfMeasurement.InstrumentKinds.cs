@@ -206,6 +206,13 @@ namespace Telbetor.Devices;
                     error = measurmentValue * 0.5 / 100 + resolution * 2;
                 }
             }, {
+                (x)=> x <= (range = 19.99),
+                () =>
+                {
+                    resolution = 0.01;
+                    error = measurmentValue * 1 / 100 + resolution * 2;
+                }
+            }, {
                 (x)=> x <= (range = 199.9),
                 () =>
                 {
@@ -219,13 +226,6 @@ namespace Telbetor.Devices;
                 () =>
                 {
                     resolution = 1;
-                    error = measurmentValue * 1 / 100 + resolution * 2;
-                }
-            }, {
-                (x)=> x <= (range = 19.99),
-                () =>
-                {
-                    resolution = 0.01;
                     error = measurmentValue * 1 / 100 + resolution * 2;
                 }
             }

@@ -96,6 +96,7 @@ namespace Telbetor.Tests.Devices
         [InlineData("GetDf", 5, 5 * 0.02 + 3 * 0.01 + 0.01, true)]
         [InlineData("GetSs", 0.05, 0.05 * 0.08 + 5 * 0.0001 + 0.0001, true)]
         [InlineData("Energymeter", 0.005, 0.00999 / 0.00001 * (0.005 * 0.05 + 5 * 0.00001) / 2, false)]
+        [InlineData("Correlation", 10, 19.99 / 0.01 * (10 * 0.01 + 2 * 0.01) / 2, false)]
         public void SingleFigureTablePlacesTheReadingInItsRange(string table, double reading, double expected, bool root3)
         {
             var figure = (double)typeof(UncertaintyOfMeasurement).GetMethod(table).Invoke(null, new object[] { reading });
