@@ -805,32 +805,31 @@ namespace Telbetor.Devices;
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 6);
-                                    // Here the error does not depend on the reading; only range
-                                    // and resolution change between tiers. Calling the clamp
-                                    // result c, a reading of 5 gives (10 / 1e-6) × 2c / 2 = 1e7 ×
-                                    // c.
-                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    // Here the error is only the clamp term, which the reading
+                                    // places in its own rows. Calling the clamp result c, a
+                                    // reading of 5 gives (10 / 1e-6) × 2c / 2 = 1e7 × c.
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 50),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 6);
-                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 200),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 5);
-                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 1200),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 4);
-                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }
                         };
@@ -855,35 +854,35 @@ namespace Telbetor.Devices;
                                     // Only this lowest tier adds the fixed 0.1. Example: 5 gives
                                     // error = 0.15 + 0.1 + 2c, and the result is 1e7 × (0.25 + 2c)
                                     // / 2 = 1.25e6 + 1e7 × c.
-                                    error = measurmentValue * 3 / 100 + 0.1 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 3 / 100 + 0.1 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 50),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -6);
-                                    error = measurmentValue * 3 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 3 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 200),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -5);
-                                    error = measurmentValue * 1.5 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 1.5 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 1000),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -4);
-                                    error = measurmentValue * 0.75 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 0.75 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 1200),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -4);
-                                    error = measurmentValue * 0.5 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 0.5 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }
                         };
@@ -905,21 +904,21 @@ namespace Telbetor.Devices;
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 6);
-                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 800),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 5);
-                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 1000),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 4);
-                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }
                         };
@@ -943,21 +942,21 @@ namespace Telbetor.Devices;
                                     resolution = 1 * Math.Pow(10, - 6);
                                     // Only this lowest tier adds the fixed 1 to the percentage of
                                     // the reading.
-                                    error = measurmentValue * 1.5 / 100 + 1 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 1.5 / 100 + 1 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 800),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -5);
-                                    error = measurmentValue * 2.5 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 2.5 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 1000),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -4);
-                                    error = measurmentValue * 4 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 4 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }
                         };
@@ -979,21 +978,21 @@ namespace Telbetor.Devices;
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 6);
-                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 800),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 5);
-                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 1400),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 4);
-                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }
                         };
@@ -1017,21 +1016,21 @@ namespace Telbetor.Devices;
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, - 6);
-                                    error = measurmentValue * 1.5 / 100 + 1 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 1.5 / 100 + 1 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 800),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -5);
-                                    error = measurmentValue * 2.5 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 2.5 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 1400),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -4);
-                                    error = measurmentValue * 4 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 4 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }
                         };
@@ -1056,21 +1055,21 @@ namespace Telbetor.Devices;
                                     // Only the 0.1 tier adds the fixed 1e-3. range / resolution is
                                     // 1e7 for the first two tiers (0.1 / 1e-8 and 1 / 1e-7) and
                                     // 1.2e7 for the 12 tier.
-                                    error = measurmentValue * 3 / 100 + 1 * Math.Pow(10, -3) + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 3 / 100 + 1 * Math.Pow(10, -3) + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 1),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -7);
-                                    error = measurmentValue * 2.5 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 2.5 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 12),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -6);
-                                    error = measurmentValue * 1 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 1 / 100 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }
                         };
@@ -1094,14 +1093,14 @@ namespace Telbetor.Devices;
                                     resolution = 1 * Math.Pow(10, -7);
                                     // Both tiers add the fixed 0.02. range / resolution is 1e8
                                     // here and 5e7 in the 50 tier, and readings above 50 throw.
-                                    error = measurmentValue * 0.5 / 100 + 0.02 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue * 0.5 / 100 + 0.02 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }, {
                                 (x)=> x <= (range = 50),
                                 () =>
                                 {
                                     resolution = 1 * Math.Pow(10, -6);
-                                    error = measurmentValue  * 0.5 / 100 + 0.02 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction);
+                                    error = measurmentValue  * 0.5 / 100 + 0.02 + 2 * UncertaintyOfMeasurement.MK5UncertaintyForNominalCurrentForClamps(measurementFunction, measurmentValue);
                                 }
                             }
                         };

@@ -110,8 +110,9 @@ public static partial class UncertaintyOfMeasurement
     /// uncertainty for nominal Range Current For Clamps for MultimeterMK5
     /// </summary>
     /// <param name="measurementFunction">measurementFunction</param>
+    /// <param name="measurmentValue">wartość pomiaru</param>
     /// <returns></returns>
-    public static double MK5UncertaintyForNominalCurrentForClamps(MeasurementFunction measurementFunction)
+    public static double MK5UncertaintyForNominalCurrentForClamps(MeasurementFunction measurementFunction, double measurmentValue)
     {
         double error = 0;//niepewność pomiarowa
         double resolution = 0;//piłka na rozdzielczość
@@ -187,11 +188,9 @@ public static partial class UncertaintyOfMeasurement
         };
         foreach (var sw in switchExpr)
         {
-            // The predicate gets 1 for ACAmperes and 2 for anything else, not a measured value.
-            // Every bound therefore passes, and only the function test decides. AC and DC both
-            // stop at their 150 entry and return 0.02 + 0.000001 = 0.020001. Any other function
-            // matches nothing and returns 0.
-            if (sw.Key(measurementFunction==MeasurementFunction.ACAmperes?1:2))
+            // The current picks the row: 100 gives 0.02 + 0.000001 = 0.020001. Any other
+            // function, or a current above 1500, matches nothing and returns 0.
+            if (sw.Key(measurmentValue))
             {
                 sw.Value(); break;
             }

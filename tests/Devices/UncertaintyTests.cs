@@ -119,5 +119,14 @@ namespace Telbetor.Tests.Devices
         {
             Assert.IsType(expected, Record.Exception(() => Table(table, function, reading)));
         }
+
+        // The MK5 term of the clamp table is placed by the current: 500 A falls in its 600 row.
+        [Fact]
+        public void ClampCurrentTakesTheMK5RowOfItsReading()
+        {
+            var result = UncertaintyOfMeasurement.Pqm(500, Telbetor.Devices.ClampMeter.Measure.Type.TrueRms_AcDc_A, MeasurementFunction.A_AC);
+
+            Assert.Equal(1200 / 1e-4 * 2 * (0.02 + 1e-4) / 2, result, 6);
+        }
     }
 }
