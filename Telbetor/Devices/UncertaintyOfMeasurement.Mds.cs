@@ -75,18 +75,10 @@ namespace Telbetor.Devices
 					break;
 				case Mode.VoltageDC:
 					// A value matches the first entry whose bound it does not exceed, so it takes
-					// that entry's resolution and error. The later, narrower bounds only apply to
-					// values the earlier entries reject.
+					// that entry's resolution and error. The bounds therefore rise from the
+					// narrowest band.
 					dictionary = new Dictionary<Func<double, bool>, Action>
 					{
-						{
-							x => x <= (range = 5000),
-							() => {resolution = 10; error = measurmentValue * 0 + 80;}
-						},
-						{
-							x => x <= (range = 500),
-							() => {resolution = 1; error = measurmentValue * 0 + 5;}
-						},
 						{
 							x => x <= (range = 19.99),
 							() => {resolution = 0.01; error = measurmentValue * 0.015 + 0.03;}
@@ -96,8 +88,16 @@ namespace Telbetor.Devices
 							() => {resolution = 0.1; error = measurmentValue * 0.015 + 0.3;}
 						},
 						{
+							x => x <= (range = 500),
+							() => {resolution = 1; error = measurmentValue * 0 + 5;}
+						},
+						{
 							x => x <= (range = 1999),
 							() => {resolution = 1; error = measurmentValue * 0;}
+						},
+						{
+							x => x <= (range = 5000),
+							() => {resolution = 10; error = measurmentValue * 0 + 80;}
 						}
 					};
 

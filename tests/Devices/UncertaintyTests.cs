@@ -128,5 +128,15 @@ namespace Telbetor.Tests.Devices
 
             Assert.Equal(1200 / 1e-4 * 2 * (0.02 + 1e-4) / 2, result, 6);
         }
+
+        // The first row that holds the reading wins, so the narrowest band must come first.
+        [Fact]
+        public void MdsDcVoltageTakesItsNarrowestBand()
+        {
+            var point = UncertaintyOfMeasurement.Mds(UncertaintyOfMeasurement.MainDeviceSerie.MDS_30, UncertaintyOfMeasurement.Mode.VoltageDC, 10);
+
+            Assert.Equal(0.01, point.Resolution, 15);
+            Assert.Equal(10 * 0.015 + 0.03, point.Error, 12);
+        }
     }
 }
