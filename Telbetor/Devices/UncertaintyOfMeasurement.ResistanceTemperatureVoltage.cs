@@ -171,7 +171,7 @@ namespace Telbetor.Devices
             {
                 {x => x < (range = 4) , () => {error =  measurmentValue * 0.05 /100; resolution = 0.000001 ; } },
                 {x => x < (range = 40), () => { error = measurmentValue * 0.03 /100; resolution = 0.00001 ; } },
-                {x => x < (range = 1000000), () => { error = measurmentValue * 0.006 /100;resolution = 0.0001 ; } },
+                {x => x < (range = 100), () => { error = measurmentValue * 0.006 /100;resolution = 0.0001 ; } },
                 {x => x < (range = 100), () => { error = measurmentValue * 0.01 /100 + 0.00004 * range ; resolution = 0.0001 ; } },
                 {x => x < (range = 1000), () => { error = measurmentValue * 0.01 /100 + 0.00001 * range ; resolution =0.001 ;  } },
                 {x => x < (range = 10000), () => { error = measurmentValue * 0.01 /100 + 0.00001 * range ; resolution =0.01 ; } },
@@ -181,8 +181,8 @@ namespace Telbetor.Devices
                 {x => x < (range = 100000000), () => { error =  measurmentValue * 0.8 /100 + 0.0001 * range ; resolution =100 ;  } },
             };
 
-            // First stops at the earliest passing row in listed order, so a wider row listed
-            // before narrower ones takes every value below its own threshold. Values at or above
+            // First stops at the earliest passing row in listed order, so the 40 to 100 band takes
+            // its pure percentage and the second 100 row is never reached. Values at or above
             // 100,000,000 throw.
             var sw = dict.First(x => x.Key(measurmentValue));
             sw.Value();

@@ -138,5 +138,12 @@ namespace Telbetor.Tests.Devices
             Assert.Equal(0.01, point.Resolution, 15);
             Assert.Equal(10 * 0.015 + 0.03, point.Error, 12);
         }
+
+        // 500 Ohm falls in the 1000 row: 0.01 % of the reading, 0.001 % of the range, two counts of 0.001.
+        [Fact]
+        public void ResistanceOf500OhmTakesThe1000Row()
+        {
+            Assert.Equal(500 * 0.01 / 100 + 0.00001 * 1000 + 2 * 0.001, UncertaintyOfMeasurement.GetResistanceResolution(0, 500), 12);
+        }
     }
 }
