@@ -2,6 +2,7 @@ using Stubs.Devices.MIC;
 using Telbetor.Devices;
 using Telbetor.Devices.ElvaLix.Containers;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.ElvaLix.Containers.PredefinedEventContainer;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.MIC2511.ChargerUsbBoard;
 using Telbetor.Devices.Products.Major.MIC.MIC2511;
 using Xunit;
 
@@ -58,6 +59,17 @@ namespace Telbetor.Tests.MIC
                 Assert.Equal(measuringBoard, string.Join(" ", meter.Events[Mic2511Meter.MeasuringBoard].Select(x => x.ToString("X4"))));
                 Assert.Equal(chargerBoard, string.Join(" ", meter.Events[Mic2511Meter.ChargerBoard].Select(x => x.ToString("X4"))));
             }
+        }
+
+        /// <summary>
+        /// Bit 7 of the battery mode word set asks for a conditioning cycle; clear, the battery is fine.
+        /// </summary>
+        [Theory]
+        [InlineData(0x0080, "[CONDITION_FLAG:cond.cycle req.]")]
+        [InlineData(0x0000, "[CONDITION_FLAG:batt.OK]")]
+        public void TheBatteryModeWordTellsWhetherAConditioningCycleIsAsked(int mode, string text)
+        {
+            Assert.Contains(text, SmbusSmartBattery.BatteryModeStringDecoder((ushort)mode));
         }
     }
 }

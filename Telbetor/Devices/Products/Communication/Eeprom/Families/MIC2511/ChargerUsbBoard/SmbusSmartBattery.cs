@@ -66,11 +66,11 @@ public class SmbusSmartBattery
 		result += $"[{SmartBatteryModeFlags.CONDITION_FLAG}:";
 		if ((usFlags & 0x80) > 0)
 		{
-			result += "batt.OK";
+			result += "cond.cycle req.";
 		}
 		else
 		{
-			result += "cond.cycle req.";
+			result += "batt.OK";
 		}
 		result += "] ";
 		result += $"[{SmartBatteryModeFlags.INTERNAL_CHARGE_CONTROLLER_ENABLED}:";
