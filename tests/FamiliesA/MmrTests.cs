@@ -1,5 +1,6 @@
 using Stubs.Devices.FamiliesA;
 using Telbetor.Devices;
+using Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650;
 using Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650.Enums;
 using Telbetor.Devices.Products.Major.Others.MMR650.MMR6500;
 using Xunit;
@@ -86,6 +87,15 @@ namespace Telbetor.Tests.FamiliesA
             Assert.Equal(crcs.Single().Item2, BitConverter.ToUInt16(memory, 0x80));
             Assert.Equal(CommandMeter.Crc(memory, 0, 0x7E), BitConverter.ToUInt16(memory, 0x7E));
             Assert.Equal("MR4242", mmr.GetSerialNumber());
+        }
+
+        [Fact]
+        public void ThePrepareFrameCarriesTheStartCurrentBesideTheLimit()
+        {
+            var frame = (byte[])typeof(MMR650FrameBuilder).GetMethod("CreatePrepareMeasurement", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(new MMR650FrameBuilder(), new object[] { (byte)4, (byte)1, (byte)0x08, (byte)0xFC, (byte)5, (byte)0xFF, (byte)0xFF });
+
+            Assert.Equal(new byte[] { 0x53, 4, 1, 0x08, 0xFC, 5, 0xFF, 0xFF }, frame.Take(8));
         }
     }
 }

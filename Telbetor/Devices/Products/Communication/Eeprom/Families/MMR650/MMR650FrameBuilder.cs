@@ -138,9 +138,6 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.MMR650
             variantNumberTwo, variantNumberThree, reserveByteNumberOne,
             reserveByteNumberTwo, 0x00, 0x00 };
 
-            // startI is overwritten with limitI, so the startI argument never reaches the frame.
-            // Byte 2 always equals byte 1.
-            startI = limitI;
             frame[2] = startI;
             frame[3] = variantNumberOne;
             frame[4] = variantNumberTwo;
