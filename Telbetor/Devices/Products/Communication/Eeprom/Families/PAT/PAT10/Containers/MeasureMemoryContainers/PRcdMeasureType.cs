@@ -102,7 +102,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10.Cont
                             }
                             else
                             {
-                                s += "> " + new UnitsPrefixMetric(UnitPrefixEnum.mili, 100 / 1000.0)
+                                s += "> " + new UnitsPrefixMetric(UnitPrefixEnum.mili, 40 / 1000.0)
                                                   .TextValue(Units.Second, @"{0:F0}");
                             }
                         }
