@@ -146,5 +146,20 @@ namespace Telbetor.Tests.FamiliesB
             Assert.Equal(Stubs.Devices.Devices.Crc16.Compute(meas.Memory, 0, 510), BitConverter.ToUInt16(meas.Memory, 510));
             Assert.Equal(BitConverter.ToUInt16(meas.Memory, 510), crcs.Single().Item2);
         }
+
+        /// <summary>
+        /// A factory test passes only when the board answers for that test with a nonzero state.
+        /// </summary>
+        [Theory]
+        [InlineData(3, 1, true)]
+        [InlineData(4, 1, false)]
+        public void AFactoryTestPassesOnlyWhenTheBoardConfirmsThatTest(byte index, byte state, bool passed)
+        {
+            using var bench = Pvm1530(out var pvm);
+            bench.Meter.Boards[MeasBoard].Put((ushort)IdValueEnum.ID_VALUE_UINT8_TEMPORARY_INDEX, index);
+            bench.Meter.Boards[MeasBoard].Put((ushort)IdValueEnum.ID_VALUE_UINT8_TEMPORARY_STATE, state);
+
+            Assert.Equal(passed, pvm.Realizer.MeasBoard.CheckFactoryTest(3));
+        }
     }
 }

@@ -196,9 +196,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PVM1530.MeasBo
             SetEventAdjustment(new PredefinedEventContainer.AdjustmentFactoryTest(testId), FactoryTestReadTotalTimeoutConstant);
             var measurements = GetMeasurements();
             IsErrors(measurements);
-            // The return is true if the echoed id differs from testId, or if the state is nonzero.
-            // It is false only when the ids match and the state is 0.
-            return measurements.GetValue<byte>(IdValueEnum.ID_VALUE_UINT8_TEMPORARY_INDEX) != testId || measurements.GetValue<byte>(IdValueEnum.ID_VALUE_UINT8_TEMPORARY_STATE) > 0;
+            // The test passes only when the board echoes the same test id and reports a nonzero
+            // state.
+            return measurements.GetValue<byte>(IdValueEnum.ID_VALUE_UINT8_TEMPORARY_INDEX) == testId && measurements.GetValue<byte>(IdValueEnum.ID_VALUE_UINT8_TEMPORARY_STATE) > 0;
         }
 
         internal RmsAvgResult MeasureNoScaleRmsAvg(Ranges range)
