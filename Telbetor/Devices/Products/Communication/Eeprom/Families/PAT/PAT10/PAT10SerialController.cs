@@ -590,10 +590,13 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10
                             funcionType = FunctionTypeEnum.FunctionRpe10A;
                         }
                         break;
+
+                    default:
+                        throw new ArgumentOutOfRangeException("Incorrect Rpe current");
                 }
 
-                // Any current other than 200 mA or 10 A, such as 25 A, leaves index unchanged. The
-                // time then goes into that slot.
+                // Any current other than 200 mA or 10 A, such as 25 A, has no function on this
+                // meter and is refused.
                 testParameters.Measures[index].Time = Convert.ToUInt16(((RpeMeasureInput)measureInput).Time);
                 measureTime = Convert.ToUInt16(((RpeMeasureInput)measureInput).Time);
             }
@@ -936,6 +939,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10
                             funcionType = FunctionTypeEnum.FunctionRpe10A;
                         }
                         break;
+
+                    default:
+                        throw new ArgumentOutOfRangeException("Incorrect Rpe current");
                 }
 
                 testParameters.Measures[index].Time = Convert.ToUInt16(((RpeMeasureInput)measureInput).Time);
