@@ -565,10 +565,13 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10
                             funcionType = FunctionTypeEnum.FunctionRiso500V;
                         }
                         break;
+
+                    default:
+                        throw new ArgumentOutOfRangeException("Incorrect Riso voltage");
                 }
 
-                // If RisoUn matches neither case, index stays at its earlier value, 0 unless set
-                // above, and the time is written there.
+                // Any voltage other than 250 V or 500 V has no function on this meter and is
+                // refused.
                 testParameters.Measures[index].Time = Convert.ToUInt16(((RisoMeasureInput)measureInput).Time);
                 measureTime = Convert.ToUInt16(((RisoMeasureInput)measureInput).Time);
             }
@@ -917,6 +920,9 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT10
                             funcionType = FunctionTypeEnum.FunctionRiso500V;
                         }
                         break;
+
+                    default:
+                        throw new ArgumentOutOfRangeException("Incorrect Riso voltage");
                 }
 
                 testParameters.Measures[index].Time = Convert.ToUInt16(((RisoMeasureInput)measureInput).Time);
