@@ -185,10 +185,9 @@ public static class Conversion
     {
         if (value.Length == 8 * counter)
         {
-            // The whole buffer is reversed, which reverses both the byte order and the order of
-            // the values. For example, values A,B come back as B,A.
+            // Each value's 8 bytes are reversed on their own, so the values keep their order.
             if (representation == MemoryValueRepresentation.MsbToLsb)
-                Array.Reverse(value, 0, 8 * counter);
+                for (var index = 0; index < counter; ++index) Array.Reverse(value, 8 * index, 8);
             var result = new double[counter];
             var stream = new MemoryStream();
             var writer = new BinaryWriter(stream);

@@ -18,6 +18,13 @@ namespace Telbetor.Tests.Core
             Assert.Equal(0u, Conversion.GetByteFromHexString("1G"));
         }
 
+        [Fact]
+        public void BigEndianDoublesComeBackInTheirOrder()
+        {
+            var memory = Conversion.DoubleToBytes(1.5, MemoryValueRepresentation.MsbToLsb).Concat(Conversion.DoubleToBytes(-3, MemoryValueRepresentation.MsbToLsb)).ToArray();
+            Assert.Equal(new[] { 1.5, -3 }, Conversion.BytesToDouble(memory, MemoryValueRepresentation.MsbToLsb, 2));
+        }
+
         [Theory]
         [InlineData(1f, new byte[] { 0, 0, 0, 0x80 })]
         [InlineData(-2.5f, new byte[] { 0, 0, 0xA0, 0x81 })]
