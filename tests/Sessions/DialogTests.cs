@@ -68,6 +68,36 @@ namespace Telbetor.Tests.Sessions
         }
 
         [Fact]
+        public void InputBoxRefusesTextThatIsNoNumberAndWaitsForANumber()
+        {
+            Ui.Run(() =>
+            {
+                var box = new InputBox();
+                using (Ui.Host(box))
+                {
+                    var accept = Ui.Field<Button>(box, "m_ButtonAccept");
+                    var errors = new List<string>();
+                    Action enter(string text) => () =>
+                    {
+                        Ui.All(box).OfType<TextBox>().Last().Text = text;
+                        accept.PerformClick();
+                        errors.Add(Ui.Field<ErrorProvider>(box, "m_ErrorProvider").GetError(accept));
+                    };
+
+                    Ui.Then(enter("99999999999"), enter("12"));
+                    var integer = box.GetInt(v => v > 0, true, "How many?", "Positive only");
+                    Assert.Equal((DialogResultCross.OK, 12), (integer.DialogResult, integer.IntegerValue));
+
+                    Ui.Then(enter("-"), enter("2.5"));
+                    var real = box.GetDouble(v => v >= 0, true, "Value?", "Not negative");
+                    Assert.Equal((DialogResultCross.OK, 2.5), (real.DialogResult, real.DoubleValue));
+
+                    Assert.Equal(new[] { "Invalid data format.", "", "Invalid data format.", "" }, errors);
+                }
+            });
+        }
+
+        [Fact]
         public void InputBoxTakesASetOfNumbersOnlyWhenEveryRowIsFilledAndValid()
         {
             Ui.Run(() =>

@@ -278,7 +278,6 @@ public class InputBox : DialogBox, IInputBox
     /// <param name="invalidDataText">Tekst wyświetlany w przypadku wprowadzenia nieprawidłowych danych.</param>
     /// <param name="leftTime">Time to live in seconds</param>
     /// <returns>Wartość wprowadzona przez użytkownika.</returns>
-    /// <exception cref="FormatException">Tekst wpisany nie jest liczbą.</exception>
     public InputBoxResult GetDouble(ValidateDecimal decimalValidationRule, bool showCancel, string message,
         string invalidDataText, uint leftTime)
     {
@@ -300,7 +299,6 @@ public class InputBox : DialogBox, IInputBox
     /// <param name="message">Tekst wyświetlany w oknie.</param>
     /// <param name="invalidDataText">Tekst wyświetlany w przypadku wprowadzenia nieprawidłowych danych.</param>
     /// <returns>Wartość wprowadzona przez użytkownika.</returns>
-    /// <exception cref="FormatException">Tekst wpisany nie jest liczbą.</exception>
     public InputBoxResult GetDouble(ValidateDecimal decimalValidationRule, bool showCancel, string message,
         string invalidDataText)
     {
@@ -346,7 +344,6 @@ public class InputBox : DialogBox, IInputBox
     /// <param name="invalidDataText">Tekst wyświetlany w przypadku wprowadzenia nieprawidłowych danych.</param>
     /// <param name="leftTime">Time to live in seconds</param>
     /// <returns>Wartość wprowadzona przez użytkownika.</returns>
-    /// <exception cref="FormatException">Tekst wpisany nie jest liczbą.</exception>
     public InputBoxResult GetInt(ValidateInt intValidationRule, bool showCancel, string message,
         string invalidDataText, uint leftTime)
     {
@@ -366,7 +363,6 @@ public class InputBox : DialogBox, IInputBox
     /// <param name="message">Tekst wyświetlany w oknie.</param>
     /// <param name="invalidDataText">Tekst wyświetlany w przypadku wprowadzenia nieprawidłowych danych.</param>
     /// <returns>Wartość wprowadzona przez użytkownika.</returns>
-    /// <exception cref="FormatException">Tekst wpisany nie jest liczbą.</exception>
     public InputBoxResult GetInt(ValidateInt intValidationRule, bool showCancel, string message,
         string invalidDataText)
     {
@@ -736,12 +732,20 @@ public class InputBox : DialogBox, IInputBox
                 switch (m_Mode)
                 {
                     case InputBoxMode.IntInput:
+                        // The text is read with the current culture, as GetInt reads it after the
+                        // dialog closes, so the rule sees exactly the value that will be returned.
+                        // Text that is no int (a lone '-', or too many digits pasted in) is
+                        // refused here with the format message.
+                        if (!int.TryParse(m_Text, NumberStyles.Integer, CultureInfo.CurrentCulture, out var intValue))
+                        {
+                            m_ErrorProvider.SetIconPadding(m_ButtonAccept, -20);
+                            m_ErrorProvider.SetError(m_ButtonAccept, Telbetor.Properties.Resources.M_InvalidDataFormat);
+                            return;
+                        }
+
                         if (m_IntValidationRule != null)
                         {
-                            // int.Parse uses the current culture, matching the parse in GetInt
-                            // after the dialog closes. The rule sees exactly the value that will
-                            // be returned.
-                            if (m_IntValidationRule(int.Parse(m_Text, CultureInfo.CurrentCulture)))
+                            if (m_IntValidationRule(intValue))
                             {
                                 DialogResult = DialogResult.OK;
                                 Finished = true;
@@ -758,11 +762,19 @@ public class InputBox : DialogBox, IInputBox
                         return;
 
                     case InputBoxMode.DecimalInput:
+                        // Same culture and styles as the final parse in GetDouble, so the rule
+                        // checks the returned value; text that is no number (a lone '-', "1e") is
+                        // refused here with the format message.
+                        if (!double.TryParse(m_Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out var decimalValue))
+                        {
+                            m_ErrorProvider.SetIconPadding(m_ButtonAccept, -20);
+                            m_ErrorProvider.SetError(m_ButtonAccept, Telbetor.Properties.Resources.M_InvalidDataFormat);
+                            return;
+                        }
+
                         if (m_DecimalValidationRule != null)
                         {
-                            // Same culture as the final parse in GetDouble, so the rule checks the
-                            // returned value.
-                            if (m_DecimalValidationRule(double.Parse(m_Text, CultureInfo.CurrentCulture)))
+                            if (m_DecimalValidationRule(decimalValue))
                             {
                                 DialogResult = DialogResult.OK;
                                 Finished = true;
