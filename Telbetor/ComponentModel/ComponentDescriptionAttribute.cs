@@ -90,8 +90,8 @@ namespace Telbetor.ComponentModel
                 }
 
                 // Puts first the resources whose name contains characters 4 to 6 of the
-                // identifier. An identifier shorter than 7 characters throws here.
-                resourceNames = resourceNames.OrderByDescending(x => x.Contains(identifier.Substring(4, 3))).ToArray();
+                // identifier. An identifier shorter than 7 characters leaves the order as it is.
+                resourceNames = resourceNames.OrderByDescending(x => identifier.Length >= 7 && x.Contains(identifier.Substring(4, 3))).ToArray();
 
                 foreach (string resourceName in resourceNames)
                 {

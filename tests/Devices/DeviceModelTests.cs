@@ -57,6 +57,12 @@ namespace Telbetor.Tests.Devices
             Assert.IsType(multimeter.AccessibleControllers[0], multimeter.Controller);
         }
 
+        [Fact]
+        public void ComponentWithAShortTypeNameIsNamedFromTheResources()
+        {
+            Assert.Equal("ERP-1", Telbetor.ComponentModel.ComponentDescriptionAttribute.GetComponentName(typeof(Telbetor.Devices.Products.Major.Others.ERP1.ERP1)));
+        }
+
         [Theory]
         [InlineData(ControllerVisibleSettingsTypes.NotDefined, ControllerVisibleSettingsTypes.NeverHide, "A,B,C")]
         [InlineData(ControllerVisibleSettingsTypes.HideOthers, ControllerVisibleSettingsTypes.NotDefined, "A")]
