@@ -212,14 +212,14 @@ namespace Telbetor.Devices
                         }                        
                     }.First(kv => kv.Key(measurmentValue_)).Value();
                     break;
-                // AC and DC clamp current share one table. Only readings above 70 are accepted,
-                // and anything at or below 70 throws.
+                // AC and DC clamp current share one table. Every reading is accepted, as in the
+                // short-circuit current table below; the error branches split it by Range.
                 case MeasurementFunction.MeasureHardClampsCurrentAc:
                 case MeasurementFunction.MeasureHardClampsCurrentDC:
                     new Dictionary<Func<double, bool>, Action>()
                     {
                         {
-                            val => val > 70,
+                            val => true,
                             () =>
                             {
                                 Range = 100;
