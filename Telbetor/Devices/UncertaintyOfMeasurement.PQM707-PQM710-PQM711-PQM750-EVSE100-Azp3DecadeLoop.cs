@@ -404,7 +404,7 @@ namespace Telbetor.Devices
                     {
                         new Dictionary<Func<double, bool>,Action>
                         {    
-                            {x=> x >=0 && x < 10*Math.Pow(10,1) , ()=>{ error=0.3;resolution=10; range = 10 * Math.Pow(10, 1); } },
+                            {x=> x >=0 && x < 10*Math.Pow(10,1) , ()=>{ error=0.3;resolution=0.01; range = 10 * Math.Pow(10, 1); } },
                             {x=> x >=10 * Math.Pow(10, 1) && x < 10 *Math.Pow(10,2) , ()=>{ error=0.05;resolution = 0.1;range = 10*Math.Pow(10,2); } },
                             {x=> x >=10 * Math.Pow(10, 2) && x < 10 *Math.Pow(10,3) , ()=>{ error=0.03;resolution = 1;range = 10*Math.Pow(10,3); } },
                         }.First(sw => sw.Key.Invoke(measurmentValue)).Value.Invoke();

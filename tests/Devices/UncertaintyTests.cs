@@ -69,6 +69,8 @@ namespace Telbetor.Tests.Devices
         [InlineData("UncertaintyPQM700", MeasurementFunction.MeasureVoltageAcPq, 300, 400, 0.01, 300 * 0.004 + 0.2, "3")]
         // A few amperes on the hard clamp: 3 % of the reading.
         [InlineData("UncertaintyPVM1020", MeasurementFunction.MeasureHardClampsCurrentAc, 10, 100, 0.075, 0.03 * 10, "3")]
+        // The lowest earth resistance range reads to 0.01, a tenth of the next range's 0.1.
+        [InlineData("UncertaintyEVSE100", MeasurementFunction.MeasureRe3p, 50, 100, 0.01, 0.3, "3")]
         [InlineData("UncertaintyCMP1015PV", MeasurementFunction.MeasureVoltageAc, 230, double.NaN, 0.1, 230 * 0.012 + 5 * 0.1, "3")]
         [InlineData("UncertaintyMIC2511", MeasurementFunction.MeasureResistance, 50, double.NaN, 0.00001, 50 * 0.02 + 10 * 0.00001, "3")]
         [InlineData("UncertaintyCMM11", MeasurementFunction.MeasureCapacity, 10e-9, double.NaN, 10e-12, 10e-9 * 0.05 + 35 * 10e-12, "3")]
