@@ -70,5 +70,18 @@ namespace Telbetor.Tests.FamiliesB
             Assert.Equal(new byte[] { 0x04 }, bench.Meter.Files["SYSTEM/CALSTEPS"]);
             Assert.Equal("MR4711", Encoding.ASCII.GetString(bench.Meter.Files["SYSTEM/SERIAL"]));
         }
+
+        /// <summary>
+        /// A current measurement with the ERP1 clamp names the clamp in its four bytes, as the other
+        /// clamps are named.
+        /// </summary>
+        [Fact]
+        public void TheCurrentMeasurementFrameNamesTheErp1Clamp()
+        {
+            var frame = (byte[])typeof(MRU200FrameBuilder).GetMethod("CreateMeasureCurrentFrame", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(new MRU200FrameBuilder(), new object[] { FrequencyEnum.Frequency50, ClampTypesEnum.ERP1 });
+
+            Assert.Equal(new byte[] { 0x40, 0x49, 50, 0, (byte)'E', (byte)'R', (byte)'P', (byte)'1' }, frame.Skip(1).Take(8));
+        }
     }
 }

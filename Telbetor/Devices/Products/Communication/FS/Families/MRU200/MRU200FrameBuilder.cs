@@ -296,6 +296,9 @@ namespace Telbetor.Devices.Products.Communication.FS.Families.MRU200
                 case ClampTypesEnum.CH_V:
                     bw.Write(System.Text.Encoding.ASCII.GetBytes("CH-V"));
                     break;
+                case ClampTypesEnum.ERP1:
+                    bw.Write(System.Text.Encoding.ASCII.GetBytes("ERP1"));
+                    break;
                 case ClampTypesEnum.F:
                     bw.Write(System.Text.Encoding.ASCII.GetBytes("F" + '\x00' + '\x00' + '\x00'));
                     break;
