@@ -17,7 +17,7 @@ namespace Telbetor.Tests.Instruments
             var keithley = Bench.OnVisa<Keithley6485SerialController>(new AmmeterDevice(), ammeter.Respond);
 
             Assert.Equal(-1.2345E-9, keithley.GetCurrentDC(), 15);
-            Assert.Equal("ON", ammeter.Setting("RANG"));
+            Assert.Equal("ON", ammeter.Setting("RANG:AUTO"));
         }
 
         [Fact]

@@ -115,8 +115,8 @@ namespace Telbetor.Devices.Specialized.Ammeter.Picoammeter.Keithley6485
         internal StatusByteFlags SetAutoRange(bool autoRange)
         {
             Visa.Timeout = 500;
-            if (autoRange) Visa.Write("RANG ON");
-            else Visa.Write("RANG OFF");
+            if (autoRange) Visa.Write("RANG:AUTO ON");
+            else Visa.Write("RANG:AUTO OFF");
             return Visa.ReadStatusByte();
         }
 
