@@ -4,6 +4,8 @@ using Telbetor.Devices.Specialized.Ammeter.Manual;
 using Telbetor.Devices.Specialized.AutoIsoTester.Manual;
 using Telbetor.Devices.Specialized.Calibrator;
 using Telbetor.Devices.Specialized.Calibrator.Manual;
+using Telbetor.Devices.Specialized.HighVoltageSupply;
+using Telbetor.Devices.Specialized.HighVoltageSupply.Manual;
 using Telbetor.Devices.Specialized.LinearPowerSupply;
 using Telbetor.Devices.Specialized.LinearPowerSupply.Manual;
 using Telbetor.Devices.Specialized.Multimeter;
@@ -88,6 +90,20 @@ namespace Telbetor.Tests.Instruments
             Assert.Contains("5.00 " + Units.Volt, ui.Messages[1]);
             Assert.Contains("1.50 " + Units.Ampere, ui.Messages[1]);
             Assert.Equal(4.98, supply.GetDCPlusVoltage());
+        }
+
+        [Fact]
+        public void ManualSuppliesTellTheOperatorToEnterAndToLeaveStandby()
+        {
+            var ui = new Operator();
+            var supply = Bench.Manual<ManualLinearPowerSupplyController>(new LinearPowerSupplyDevice(), ui);
+            var highVoltage = Bench.Manual<ManualHighVoltagerSupplyController>(new HighVoltageSupplyDevice(), ui);
+
+            supply.SetPowerSupplyStandby(true);
+            supply.SetPowerSupplyStandby(false);
+            highVoltage.SetPowerSupplyStandby(false);
+
+            Assert.Equal(new[] { Resources.M_PowerSupply_SetStandby, Resources.M_PowerSupply_ResetStandby, Resources.M_PowerSupply_ResetStandby }, ui.Messages);
         }
 
         [Fact]

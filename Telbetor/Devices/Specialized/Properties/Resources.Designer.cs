@@ -1766,6 +1766,12 @@ namespace Telbetor.Devices.Specialized.Properties {
             }
         }
         
+        public static string M_PowerSupply_ResetStandby {
+            get {
+                return ResourceManager.GetString("M_PowerSupply_ResetStandby", resourceCulture);
+            }
+        }
+        
         public static string M_PowerSupply_SetAllOff {
             get {
                 return ResourceManager.GetString("M_PowerSupply_SetAllOff", resourceCulture);

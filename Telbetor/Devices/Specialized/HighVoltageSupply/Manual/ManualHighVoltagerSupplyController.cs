@@ -60,11 +60,11 @@ namespace Telbetor.Devices.Specialized.HighVoltageSupply.Manual
         }
 
         /// <summary>
-        /// The same standby message is shown whatever the value of state.
+        /// True asks the operator to put the supply in standby, false to take it out of standby.
         /// </summary>
         public void SetPowerSupplyStandby(bool state)
         {
-            ShowForcingInfo(Resources.M_PowerSupply_SetStandby);
+            ShowForcingInfo(state ? Resources.M_PowerSupply_SetStandby : Resources.M_PowerSupply_ResetStandby);
         }
 
         public override bool ApplySettings()

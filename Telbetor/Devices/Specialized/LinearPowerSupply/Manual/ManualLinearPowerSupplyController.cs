@@ -43,7 +43,7 @@ namespace Telbetor.Devices.Specialized.LinearPowerSupply.Manual
 
 		public void SetPowerSupplyStandby(bool state)
 		{
-			ShowForcingInfo(Resources.M_PowerSupply_SetStandby);
+			ShowForcingInfo(state ? Resources.M_PowerSupply_SetStandby : Resources.M_PowerSupply_ResetStandby);
 		}
 
 		/// <summary>
