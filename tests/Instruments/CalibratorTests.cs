@@ -1,4 +1,5 @@
 using Stubs.Devices.Instruments;
+using Telbetor.Devices;
 using Telbetor.Devices.Specialized.Calibrator;
 using Telbetor.Devices.Specialized.Calibrator.Fluke5502A;
 using Telbetor.Devices.Specialized.InfraredCalibrator;
@@ -26,6 +27,14 @@ namespace Telbetor.Tests.Instruments
                 fluke.SetAllCalibratorOutputsOff();
                 Bench.Soon(() => calibrator.Setting("OPER") == "0");
             }
+        }
+
+        [Fact]
+        public void ThreePhasesCalibratorTellsItsTypeThroughTheIdentificationInterface()
+        {
+            IDeviceTypeIdentification calibrator = new ThreePhasesCalibratorDevice();
+
+            Assert.Equal(DeviceTypes.ThreePhaseCalibrator, calibrator.DeviceTypeId());
         }
     
         [Fact]

@@ -18,7 +18,7 @@ public class CalibratorDevice : ParameterizedControlledFunctionalityDevice<Contr
         get { return Controller as ICalibratorFunctionality; }
     }
 
-    public DeviceTypes DeviceTypeId()
+    public virtual DeviceTypes DeviceTypeId()
     {
         return DeviceTypes.Calibrator;
     }
@@ -36,11 +36,10 @@ public class ThreePhasesCalibratorDevice : CalibratorDevice
     public override string Name => Properties.Resources.C_ThreePhasesCalibratorDevice;
 
     /// <summary>
-    /// The new keyword hides the base method rather than overriding it, so a call through a
-    /// CalibratorDevice or interface reference returns C_Calibrator.
+    /// Overrides the base method, so a call through a CalibratorDevice or interface reference
+    /// also returns ThreePhaseCalibrator.
     /// </summary>
-    new
-        public DeviceTypes DeviceTypeId()
+    public override DeviceTypes DeviceTypeId()
     {
         return DeviceTypes.ThreePhaseCalibrator;
     }
