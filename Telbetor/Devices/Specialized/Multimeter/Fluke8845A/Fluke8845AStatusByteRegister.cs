@@ -8,9 +8,9 @@ namespace Telbetor.Devices.Specialized.Multimeter.Fluke8845A
     [Flags]
     internal enum Fluke8845AStatusByteRegister
     {
-        QuestionableData = 1,
-		 MessageAvailable = 6,
-		StandardEventStatus = 7,
-		MasterSummaryStatus = 4
+        QuestionableData = 3,
+		 MessageAvailable = 4,
+		StandardEventStatus = 5,
+		MasterSummaryStatus = 6
 	}
 }
