@@ -35,6 +35,19 @@ namespace Telbetor.Tests.Instruments
         }
 
         [Fact]
+        public void RigolDs1054zTriggersItsEdgeOnTheChannelAsked()
+        {
+            var scope = ScpiModels.RigolDs1054z(channel => new double[0]);
+            var rigol = Bench.OnVisa<RigolDS1054VisaController>(new OscilloscopeDevice(), scope.Respond);
+            var trigger = 0.5;
+
+            rigol.SetTriggerValue(ref trigger, Channels.channel3);
+
+            Assert.Equal("CHAN3", scope.Setting("TRIGGER:EDGE:SOURCE"));
+            Assert.Equal("EDGE", scope.Setting("TRIGGER:MODE"));
+        }
+
+        [Fact]
         public void RigolDs1074bReadsEveryPointOfTheChannelAsked()
         {
             var trace = new[] { 0.0, 2.5, 5.0, -2.5, -5.0 };

@@ -100,7 +100,7 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.Rigol.DS1054Z
             // The source is set first, then the edge level, and then edge mode is selected. The
             // level is read back afterwards so the ref argument holds the level the device
             // accepted.
-            this.Visa.Write(":TRIGger:RUNT:SOURce CHAN" + ((int)channel).ToString());
+            this.Visa.Write(":TRIGger:EDGe:SOURce CHAN" + ((int)channel).ToString());
             this.Visa.Write(":TRIGger:EDGe:LEVel " + scalestr);
             this.Visa.Write(":TRIGger:MODE EDGE");
             this.Visa.Write(":TRIGger:EDGe:LEVel?");
