@@ -168,10 +168,10 @@ namespace Telbetor.Devices.Specialized.ResistanceDecade.HV.Srp
                             m_LowestResistance = (uint)(50000 / divider);
                             m_HighestResistance = (uint)(100000000000 / divider);
                             break;
-                        // An unknown type leaves the name empty and the limits at their previous
-                        // values, yet the result is still reported as successful.
+                        // A type with no name and limits listed here is reported as a failed
+                        // discovery, so no empty name or previous limits are used.
                         default:
-                            break;
+                            return deviceDiscoveryResult;
                     }
                     deviceDiscoveryResult.OperationResult = true;
                 }
