@@ -63,6 +63,17 @@ namespace Telbetor.Tests.Instruments
         }
 
         [Fact]
+        public void ManualOhmmeterZeroesInTheResistanceMode()
+        {
+            var ui = new Operator();
+            var ohmmeter = Bench.Manual<ManualOhmmeterController>(new OhmmeterDevice(), ui);
+
+            ohmmeter.SetZerroCorrection();
+
+            Assert.Equal(Resources.M_SetModeResistance + "\n" + Resources.M_Ohmmeter_SetZeroCorrect, ui.Messages.Single());
+        }
+
+        [Fact]
         public void ManualAmmeterFillsATableOneNumberedPromptAtATime()
         {
             var ui = new Operator(0.1, 0.2, 0.3);

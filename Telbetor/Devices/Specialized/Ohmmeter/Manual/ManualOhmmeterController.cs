@@ -81,7 +81,7 @@ namespace Telbetor.Devices.Specialized.Ohmmeter.Manual
         /// </summary>
         public void SetZerroCorrection()
         {
-            ShowForcingInfo($"{Resources.M_Ammeter_SetDCCurrentMode}\n{Resources.M_Ohmmeter_SetZeroCorrect}");
+            ShowForcingInfo($"{Resources.M_SetModeResistance}\n{Resources.M_Ohmmeter_SetZeroCorrect}");
         }
 
         public void Reset()
