@@ -162,6 +162,7 @@ namespace Telbetor.Tests.Instruments
             standard.ConnectResistance(ref ohms, ref imax);
             solar.SwitchOnFan();
             solar.SwitchOffFan();
+            solar.SwitchOffLamp();
 
             Assert.Equal(new[]
             {
@@ -169,7 +170,8 @@ namespace Telbetor.Tests.Instruments
                 string.Format(Resources.M_ConnectInductor, 1.5, "m" + Units.Henry),
                 string.Format(Resources.M_ConnectStandardResistanceToDevice, "1 [M" + Units.Ohm + "]"),
                 Resources.M_FanOn,
-                Resources.M_FanOff
+                Resources.M_FanOff,
+                Resources.M_SolarLampOff
             }, ui.Messages);
         }
 

@@ -40,7 +40,7 @@ public class ManualSolarSimulatorController : ManualDeviceController<ManualSimpl
 	/// <summary>
 	/// Switch off lamp.
 	/// </summary>
-	public void SwitchOffLamp() => ShowInfo(Properties.Resources.M_SolarSimulatorOff);
+	public void SwitchOffLamp() => ShowInfo(Properties.Resources.M_SolarLampOff);
 
 	/// <summary>
 	/// Switch on solar simulator.
