@@ -19,6 +19,7 @@ namespace Telbetor.Tests.Sessions
     public class DialogTests
     {
         private const string NoInput = "No input data.";
+        private const string BadFormat = "Invalid data format.";
 
         [Fact]
         public void InputBoxTakesEachKindOfInputThroughItsRule()
@@ -37,11 +38,11 @@ namespace Telbetor.Tests.Sessions
                         errors.Add(Ui.Field<ErrorProvider>(box, "m_ErrorProvider").GetError(accept));
                     };
 
-                    Ui.Then(enter(""), enter("0"), enter("12"));
+                    Ui.Then(enter(""), enter("99999999999"), enter("0"), enter("12"));
                     var integer = box.GetInt(v => v > 0, true, "How many?", "Positive only");
                     Assert.Equal((DialogResultCross.OK, 12), (integer.DialogResult, integer.IntegerValue));
 
-                    Ui.Then(enter(""), enter("-0.5"), enter("2.5"));
+                    Ui.Then(enter(""), enter("-"), enter("-0.5"), enter("2.5"));
                     var real = box.GetDouble(v => v >= 0, true, "Value?", "Not negative");
                     Assert.Equal((DialogResultCross.OK, 2.5), (real.DialogResult, real.DoubleValue));
 
@@ -53,7 +54,7 @@ namespace Telbetor.Tests.Sessions
                         .Invoke(box, new object[] { Ui.All(box).OfType<TextBox>().Last(), digit });
                     Assert.True(digit.Handled);
 
-                    Assert.Equal(new[] { NoInput, "Positive only", "", NoInput, "Not negative", "", NoInput, "Three letters", "" }, errors);
+                    Assert.Equal(new[] { NoInput, BadFormat, "Positive only", "", NoInput, BadFormat, "Not negative", "", NoInput, "Three letters", "" }, errors);
 
                     Ui.Then(() => accept.PerformClick());
                     var chosen = box.SelectOne(new[] { "A", "B", "C" }, false, "Which?", 1);
@@ -63,36 +64,6 @@ namespace Telbetor.Tests.Sessions
                     // A timed prompt nobody answers cancels itself.
                     var late = box.GetInt(null, true, "Soon", null, 0);
                     Assert.Equal((DialogResultCross.Cancel, 0), (late.DialogResult, late.IntegerValue));
-                }
-            });
-        }
-
-        [Fact]
-        public void InputBoxRefusesTextThatIsNoNumberAndWaitsForANumber()
-        {
-            Ui.Run(() =>
-            {
-                var box = new InputBox();
-                using (Ui.Host(box))
-                {
-                    var accept = Ui.Field<Button>(box, "m_ButtonAccept");
-                    var errors = new List<string>();
-                    Action enter(string text) => () =>
-                    {
-                        Ui.All(box).OfType<TextBox>().Last().Text = text;
-                        accept.PerformClick();
-                        errors.Add(Ui.Field<ErrorProvider>(box, "m_ErrorProvider").GetError(accept));
-                    };
-
-                    Ui.Then(enter("99999999999"), enter("12"));
-                    var integer = box.GetInt(v => v > 0, true, "How many?", "Positive only");
-                    Assert.Equal((DialogResultCross.OK, 12), (integer.DialogResult, integer.IntegerValue));
-
-                    Ui.Then(enter("-"), enter("2.5"));
-                    var real = box.GetDouble(v => v >= 0, true, "Value?", "Not negative");
-                    Assert.Equal((DialogResultCross.OK, 2.5), (real.DialogResult, real.DoubleValue));
-
-                    Assert.Equal(new[] { "Invalid data format.", "", "Invalid data format.", "" }, errors);
                 }
             });
         }
