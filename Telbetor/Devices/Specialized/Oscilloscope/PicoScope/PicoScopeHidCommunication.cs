@@ -212,6 +212,8 @@ namespace Telbetor.Devices.Specialized.Oscilloscope.PicoScope
             int timesOfSamples = 1024;
             List<double> result = new List<double>();
             List<double> timesInSeconds = new List<double>();
+            if (this.IsOpen() == false)
+                return (result, timesInSeconds);
             PicoScopePinnedArray<short>[] pinnedData = new PicoScopePinnedArray<short>[4];
             short overflow;
             var channel_ = (int)channels - 1;
