@@ -4,6 +4,7 @@ using Telbetor.Devices.Communication.Exceptions;
 using Telbetor.Devices.Products.Communication.PQM;
 using Telbetor.Devices.Products.Communication.PQM.Containers;
 using Telbetor.Devices.Products.Communication.PQM.Enums;
+using Telbetor.Devices.Products.Communication.PQM.Families.PQM750;
 using Xunit;
 using Pqm707 = Telbetor.Devices.Products.Major.PQM.PQM707.PQM707;
 
@@ -134,6 +135,16 @@ namespace Telbetor.Tests.PQM
                 Assert.True(answered || name is AnswerIncorrectException, name?.ToString());
                 Assert.Equal(Math.Min(broken + 1, 5), line.Meter.Requests.Count);
             }
+        }
+
+        [Fact]
+        public void AUidIsWrittenWithAsManyBytesAsItsCountDeclares()
+        {
+            var frame = (byte[])typeof(PQM750FrameBuilder).GetMethod("CreateWriteUIDFrame", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(new PQM750FrameBuilder(), new object[] { "0123456789ABCDEF" });
+
+            Assert.Equal(23, frame[4] | frame[5] << 8);
+            Assert.Equal(new byte[] { 0x10, 0x15 }.Concat(Encoding.ASCII.GetBytes("0123456789ABCDEF")), frame.Skip(13).Take(frame.Length - 15));
         }
 
         /// <summary>

@@ -468,13 +468,14 @@ namespace Telbetor.Devices.Products.Communication.PQM.Families.PQM750
             var writeBinaryWriter = new BinaryWriter(memoryStream);
             var readBinaryReader = new BinaryReader(memoryStream);
 
-            // Data is 0x10, 0x15 and the first six characters of uid: 8 bytes, so the size is 13.
-            // A uid shorter than six characters makes indexing throw. Characters are cast to a
-            // byte, which keeps only their low 8 bits.
-            int payloadFrameSize = 13;
+            // Data is 0x10, 0x15 and the first sixteen characters of uid: 18 bytes, so the size is
+            // 23. A uid shorter than sixteen characters makes indexing throw. Characters are cast
+            // to a byte, which keeps only their low 8 bits.
+            int payloadFrameSize = 23;
             writeBinaryWriter.Write(CreateHeaderFrame(payloadFrameSize));
             writeBinaryWriter.Write(CreatePayloadFrame(TelbetorFrameWrite, GID_FN_INFO, OID_HW_BASIC_DATA_UNIQUE_ID_WRITE,
-                new byte[] { 0x10, 0x15, (byte)uid[0], (byte)uid[1], (byte)uid[2], (byte)uid[3], (byte)uid[4], (byte)uid[5] }));
+                new byte[] { 0x10, 0x15, (byte)uid[0], (byte)uid[1], (byte)uid[2], (byte)uid[3], (byte)uid[4], (byte)uid[5], (byte)uid[6], (byte)uid[7],
+                    (byte)uid[8], (byte)uid[9], (byte)uid[10], (byte)uid[11], (byte)uid[12], (byte)uid[13], (byte)uid[14], (byte)uid[15] }));
 
             return ReturnCompleteFrame(readBinaryReader, payloadFrameSize);
 
