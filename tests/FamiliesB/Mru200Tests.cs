@@ -1,4 +1,5 @@
 using System.Text;
+using Stubs.Devices;
 using Stubs.Devices.MPI;
 using Telbetor.Devices;
 using Telbetor.Devices.Products.Communication.FS.Families.MRU200;
@@ -82,6 +83,36 @@ namespace Telbetor.Tests.FamiliesB
                 .Invoke(new MRU200FrameBuilder(), new object[] { FrequencyEnum.Frequency50, ClampTypesEnum.ERP1 });
 
             Assert.Equal(new byte[] { 0x40, 0x49, 50, 0, (byte)'E', (byte)'R', (byte)'P', (byte)'1' }, frame.Skip(1).Take(8));
+        }
+
+        /// <summary>
+        /// The three-pole clamps pre-measure reads its whole reply: voltage, frequency and current
+        /// after four leading bytes, then the status byte and the CRC.
+        /// </summary>
+        [Fact]
+        public void TheThreePoleClampsPreMeasureReadsVoltageFrequencyAndCurrent()
+        {
+            using var bench = new Bench<ClampsPreMeasureMeter>(new ClampsPreMeasureMeter());
+            var communication = ((MRU200SerialController)bench.Join(new MRU200(), new MRU200SerialController()).Controller).SerialCommunication;
+
+            var result = (PreMeasureContainter)communication.GetType().GetMethod("PreMasureRe3PClamps", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(communication, null);
+
+            Assert.Equal((12.5, 50.0, 0.25, true), (result.Voltage, result.Frequency, result.Current, result.Errors[ReMeasureContainterError.TemperatureError]));
+        }
+
+        /// <summary> Answers each request (length byte, letters, CRC) with a three-pole clamps pre-measure reply. </summary>
+        private sealed class ClampsPreMeasureMeter : SerialDevice
+        {
+            protected override int Handle(byte[] received)
+            {
+                if (received.Length < received[0] + 3)
+                {
+                    return 0;
+                }
+                Send(MpiCrc.Append(MpiCrc.Ccitt, new byte[4].Concat(BitConverter.GetBytes(12.5)).Concat(BitConverter.GetBytes(50.0)).Concat(BitConverter.GetBytes(0.25)).Concat(new byte[] { 0x04 }).ToArray()));
+                return received[0] + 3;
+            }
         }
     }
 }

@@ -266,7 +266,7 @@ public class MRU200SerialPortCommunication<TFrameBuilder> : FSDeviceSerialPortCo
     {
         var result = new PreMeasureContainter();
 
-        NumberOfBytesToRead = 24;
+        NumberOfBytesToRead = 31;
 
         // No timeout is passed, so the base class's two-argument overload decides how long to
         // wait.
@@ -278,9 +278,8 @@ public class MRU200SerialPortCommunication<TFrameBuilder> : FSDeviceSerialPortCo
         stream.Position = 4;
         result.Voltage = reader.ReadDouble();
         result.Frequency = reader.ReadDouble();
-        // Current is read as a third double, so this reply needs 4 + 24 + 1 = 29 bytes, more than
-        // the 24 requested; the read only succeeds if the input buffer holds more than
-        // NumberOfBytesToRead.
+        // Current is read as a third double, so this reply needs 4 + 24 + 1 = 29 bytes before its
+        // 2 CRC bytes, which makes the 31 requested.
         result.Current = reader.ReadDouble();
 
         var BitState = reader.ReadByte();
