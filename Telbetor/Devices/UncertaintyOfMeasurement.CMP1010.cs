@@ -91,6 +91,7 @@ namespace Telbetor.Devices
                    }.Where(sw => sw.Key.Invoke(measurmentValue)).First().Value.Invoke();
                     break;
                 case MeasurementFunction.MeasureVoltageDc:
+                    measurmentValue = Math.Abs(measurmentValue);
                     new Dictionary<Func<double, bool>, Action>
                    {
                        {
@@ -141,6 +142,7 @@ namespace Telbetor.Devices
                 // The upper bound is exclusive, so a reading of 1000 or more throws
                 // InvalidOperationException.
                 case MeasurementFunction.MeasureHardClampsCurrentDC:
+                    measurmentValue = Math.Abs(measurmentValue);
                     new Dictionary<Func<double, bool>, Action>
                    {
                        {

@@ -57,6 +57,8 @@ namespace Telbetor.Tests.Devices
         [InlineData("UncertaintyMIC5050", MeasurementFunction.UnknowFunction, 10, 20, 0.05, 10 * 0.02 + 0.05 * 0.2, "3")]
         [InlineData("UncertaintyPAT820", MeasurementFunction.MeasureRe_200mA, 100, 299, 6e8, 0.2, "3")]
         [InlineData("UncertaintyCMP1010", MeasurementFunction.MeasureVoltageDc, 0.3, double.NaN, 1e-4, 0.005 * 0.3 + 5 * 1e-4, "3")]
+        [InlineData("UncertaintyCMP1010", MeasurementFunction.MeasureVoltageDc, -5, double.NaN, 1e-3, 5 * 0.015 + 2 * 1e-3, "3")]
+        [InlineData("UncertaintyCMP1010", MeasurementFunction.MeasureHardClampsCurrentDC, -800, double.NaN, 1, 800 * 0.028 + 5 * 1, "3")]
         // Short-circuit current: the row is chosen by the loop resistance 230 / I = 10 Ohm.
         [InlineData("UncertaintyMPI520", MeasurementFunction.MeasureProspectiveShortCircuitCurrentLoopLPERCD, 23, 4, 100, 0.05 * 10 + 0.1, "3")]
         // 230 / 150 = 1.53 Ohm falls in the first resistance row; the figures come from the current.
