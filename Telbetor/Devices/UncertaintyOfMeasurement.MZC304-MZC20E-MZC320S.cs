@@ -38,9 +38,7 @@ namespace Telbetor.Devices
             bool matchesVoltage(KeyValuePair<Func<double, bool>, Action> pair) => pair.Key(measurmentValue);
 
             bool isFrequencyPositive(double x) => x > 0;
-            // This uses calculatedResistance, which stays NaN for the frequency function, so the
-            // error here stays NaN.
-            void setFrequencyRange() { error = calculatedResistance * 0.05; resolution = Math.Pow(10, -4); };
+            void setFrequencyRange() { error = measurmentValue * 0.05; resolution = Math.Pow(10, -4); };
             bool matchesFrequency(KeyValuePair<Func<double, bool>, Action> pair) => pair.Key(measurmentValue);
 
             bool isImpedanceBelowLimit(double x) => Math.Abs(x) < 9999;

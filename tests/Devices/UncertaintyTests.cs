@@ -65,6 +65,7 @@ namespace Telbetor.Tests.Devices
         [InlineData("UncertaintyMPI525", MeasurementFunction.MeasureProspectiveShortCircuitCurrentLoopLN2P, 150, 200, 0.1, 2, "3")]
         [InlineData("UncertaintyMPI506", MeasurementFunction.MeasureProspectiveShortCircuitCurrentLoopLPERCD, 23, 40, 0.1, 0.03 * 10 + 0.05, "3")]
         [InlineData("UncertaintyMZC304", MeasurementFunction.MeasureVoltageAc, 230, double.NaN, 0.1, 230 * 0.025, "3")]
+        [InlineData("UncertaintyMZC304", MeasurementFunction.MeasureFrequency, 50, double.NaN, 1e-4, 50 * 0.05, "3")]
         [InlineData("UncertaintyMZC320S", MeasurementFunction.MeasureVoltageAc, 230, double.NaN, 0.01, 230 * 0.015 + 0.05, "3")]
         [InlineData("UncertaintyPVM1020", MeasurementFunction.MeasureResistance, 500, 2000, 0.1, 0.01 * 500 + 0.03, "3")]
         [InlineData("UncertaintyPVM1530", MeasurementFunction.MeasurePower, 1200, 2000, 0.1, 0.025 * 1200 + 0.05, "3")]
