@@ -148,9 +148,9 @@ namespace Telbetor.Devices
             switch (measurementFunction)
             {
                 case MeasurementFunction.MeasureContinousResistance:
-                    // A reading of exactly 10 matches this test only, because the next test
-                    // requires more than 10.
-                    func5(measurmentValue <= 10, () =>
+                    // A reading of exactly 20 matches this test only, because the next test
+                    // requires more than 20.
+                    func5(measurmentValue <= 20, () =>
                     {
                         error = (2 * measurmentValue / 100f) + (5 * 0.01f);
 
@@ -158,7 +158,7 @@ namespace Telbetor.Devices
                         range = 20;
                     });
 
-                    func5(measurmentValue > 10 && measurmentValue <= 20, () =>
+                    func5(measurmentValue > 20 && measurmentValue <= 200, () =>
                     {
                         error = (2 * measurmentValue / 100f) + (5 * 0.01f);
 
@@ -166,12 +166,12 @@ namespace Telbetor.Devices
                         range = 200;
                     });
 
-                    func5(measurmentValue > 20, () =>
+                    func5(measurmentValue > 200, () =>
                     {
                         error = (5 * measurmentValue / 100f) + (10 * 0.01f);
 
-                        resolution = 0.01f;
-                        range = 2;
+                        resolution = 0.1f;
+                        range = 2000;
                     });
 
                     break;

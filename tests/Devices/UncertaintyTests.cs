@@ -83,6 +83,10 @@ namespace Telbetor.Tests.Devices
         [InlineData("UncertaintyCMP402", MeasurementFunction.MeasureFrequency, 500, double.NaN, 0.1, 500 * 0.01 + 5 * 0.1, "3")]
         [InlineData("UncertaintyTPPDKW083", MeasurementFunction.GenerateResistance, 2, 3, 0.0001, 1e-4 + 6e-4, "-")]
         [InlineData("UncertaintyIRM1", MeasurementFunction.MeasureIrradiance, 0.5, 0.8, 0.0001, 0.08 * 0.5, "-")]
+        // MIC10 continuity: 15 Ohm fits the 20 range, 50 Ohm the 200 range, 500 Ohm the 2000 range.
+        [InlineData("UncertaintyMIC10", MeasurementFunction.MeasureContinousResistance, 15, 20, (double)0.01f, 0.3 + (double)(5 * 0.01f), "3")]
+        [InlineData("UncertaintyMIC10", MeasurementFunction.MeasureContinousResistance, 50, 200, (double)0.001f, 1 + (double)(5 * 0.01f), "3")]
+        [InlineData("UncertaintyMIC10", MeasurementFunction.MeasureContinousResistance, 500, 2000, (double)0.1f, 25 + (double)(10 * 0.01f), "3")]
         public void ReadingIsPlacedInItsRowAndItsUncertaintiesDerived(string table, MeasurementFunction function, double reading,
             double range, double resolution, double error, string sigmas)
         {
