@@ -10,9 +10,9 @@ public static partial class UncertaintyOfMeasurement
 {
     /// <summary>
     /// Returns range, resolution, intrinsic error and the two standard uncertainties for one
-    /// reading of the given function. The range is picked from the magnitude of the reading, while
-    /// the error terms use the reading as passed. Functions not listed here throw
-    /// NotImplementedException.
+    /// reading of the given function. The range is picked from the magnitude of the reading, and
+    /// the DC error terms use that magnitude too, while the other error terms use the reading as
+    /// passed. Functions not listed here throw NotImplementedException.
     /// </summary>
     public static UncertaintyOfMeasurementResult UncertaintySiglentSDM3065X(double measurmentValue, MeasurementFunction measurementFunction)
     {
@@ -86,6 +86,7 @@ public static partial class UncertaintyOfMeasurement
                 error += procent;
                 break;
             case MeasurementFunction.MeasureCurrentDc:
+                measurmentValue = Math.Abs(measurmentValue);
                 // This is the same lookup scheme as the AC branch. It has no extra percentage term
                 // afterwards.
                 new Dictionary<Func<double, bool>, Action>
@@ -177,6 +178,7 @@ public static partial class UncertaintyOfMeasurement
                 error += procent;
                 break;
             case MeasurementFunction.MeasureVoltageDc:
+                measurmentValue = Math.Abs(measurmentValue);
                 // In the DC voltage table the fixed term grows with the range: 2.2, 22 and then
                 // 220 times 0.0002.
                 new Dictionary<Func<double, bool>, Action>

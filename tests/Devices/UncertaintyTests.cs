@@ -51,6 +51,9 @@ namespace Telbetor.Tests.Devices
         [InlineData("UncertaintyGwinstekGDM9061", MeasurementFunction.MeasureFrequency, 1000, 2e3, 10e-3, 0.0015 * 1000 + 0.1 * 10e-3, "3")]
         // Meters of the device parts.
         [InlineData("UncertaintySiglentSDM3065X", MeasurementFunction.MeasureVoltageDc, 10, 22, 1e-5, 0.003 + 0.008 + 0.0044, "3")]
+        // A reversed DC reading takes the error of its magnitude.
+        [InlineData("UncertaintySiglentSDM3065X", MeasurementFunction.MeasureVoltageDc, -10, 22, 1e-5, 0.003 + 0.008 + 0.0044, "3")]
+        [InlineData("UncertaintySiglentSDM3065X", MeasurementFunction.MeasureCurrentDc, -1, 2.2, 1e-6, 0.0006 + 0.0007 + 0.00044, "3")]
         [InlineData("UncertaintyMMR650", MeasurementFunction.MeasureResistance, 10000, 30000, 1, 100 + 0.02 * 30000, "3")]
         [InlineData("UncertaintyMRU200", MeasurementFunction.MeasureHardClampsCurrentAc, 5, 200, 1e-5, 5 * 0.02 + 4 * 1e-5, "3")]
         [InlineData("UncertaintyMIC2ObvoLix", MeasurementFunction.MeasureIsulationResistance, 500000, double.NaN, 1000, 0.03 * 500000 + 8 * 1000, "3")]
