@@ -265,8 +265,8 @@ namespace Telbetor.Devices
                 case MeasurementFunction.GenerateCurrentAc:
                      // The first entry reaches up to 0.0000119, so it takes every value from 0 to
                      // 0.0000119 before the second entry is tried. For an input of 0.012, the second
-                     // entry's upper bound of 0.01199 is below the value, so it is not matched
-                     // either.
+                     // entry's upper bound of 0.01199 is below the value, so the third entry, which
+                     // starts where the second one's range ends, takes it.
                      new Dictionary<Func<double, bool>, Action>()
                     {
                             {
@@ -278,8 +278,8 @@ namespace Telbetor.Devices
                                 ()    => { error = 3.0000E-04 * value + 1.0000E-07; resolution = 0.001; range = 0.01200; }
                             },
                             {
-                                x     => 0.07 <= x     && x     <= 0.799,
-                                ()    => { error = 3.0000E-04 * value + 1.0000E-06; resolution = 0.000001; range = 0.0008; }
+                                x     => 0.012 <= x     && x     <= 0.799,
+                                ()    => { error = 3.0000E-04 * value + 1.0000E-06; resolution = 0.000001; range = 0.8; }
                             },
                             {
                                 x     => 0.8 <= x     && x     <= 12,

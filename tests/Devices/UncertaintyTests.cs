@@ -34,6 +34,8 @@ namespace Telbetor.Tests.Devices
         [InlineData("UncertaintyMMR640", MeasurementFunction.MeasureResistance, 1.5, 2, 0.0002, 0.04 * 1.5 + 2e-4 * 2, "3")]
         [InlineData("UncertaintyOfRN1PS", MeasurementFunction.GenerateResistance, 10, 20, 0.0001, 0.04 * 10 + 1.3e-4 * 20, "-")]
         [InlineData("UncertaintyOfCalmetC300", MeasurementFunction.GenerateVoltageAc, 1.0, 6, 0.001, 3e-4 * 1 + 5e-4, "2")]
+        // 50 mA, above the 12 mA range, takes the 0.8 A range.
+        [InlineData("UncertaintyOfCalmetC300", MeasurementFunction.GenerateCurrentAc, 0.05, 0.8, 0.000001, 3e-4 * 0.05 + 1e-6, "2")]
         [InlineData("UncertaintyOfFluke5520A", MeasurementFunction.GenerateVoltageDc, 5, 11, 1e-15, 1.4e-4 * 5 + 1.4e-5, "3")]
         [InlineData("UncertaintyOfFluke5520A", MeasurementFunction.GenerateVoltageAc, 9, 1020, 1e-5, 3.1e-4 * 9 + 7e-3, "3")]
         [InlineData("UncertaintyOfFluke5502A", MeasurementFunction.GenerateVoltageDc, 100, 320, 1e-8, 4.3e-4 * 100 + 1.8e-6, "2")]
