@@ -7,6 +7,7 @@ using Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Containe
 using Event = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums.Event;
 using MeasureType = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums.MeasureType;
 using MeterState = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.Enums.MeterState;
+using ResultsFlags = Telbetor.Devices.Products.Communication.Eeprom.Families.PAT.PAT86.ResultsFlags;
 using Telbetor.Devices.Products.Major.FT.FT01;
 using Xunit;
 
@@ -134,6 +135,27 @@ namespace Telbetor.Tests.FamiliesA
 
             Assert.Equal(MeterState.Measure, during.MeterState);
             Assert.Equal(0x7001, board.Events.Last().Key);
+        }
+
+        [Fact]
+        public void AFlashTestReportedCompletedBeforeAnyReadingCannotBeJudged()
+        {
+            var board = Board();
+            board.Reported[0x801F] = (byte)0;
+            board.Reported[0x0002] = 0.1f;
+            board.Reported[0x0003] = 0.2f;
+            using var bench = new Bench<IbBoards>(new IbBoards(board));
+            var ft = bench.Join(new FT01FlashTestBoard(), new FT01FlashTestBoardSerialController());
+            var fast = ft.GetAllTestParameters().First(x => x.MeasureType == MeasureType.FlashTestFast);
+
+            ft.SetEvent(Event.StartPreMeasure, fast);
+            ft.GetStatusInfo();
+            ft.SetEvent(Event.Start, fast);
+            board.Reported.Remove(0x801F);
+            board.Reported[0x401D] = (byte)2;
+            var done = ft.GetStatusInfo();
+
+            Assert.True(ResultsFlags.Indefinable.Is(done.Measure.Results));
         }
 
         [Fact]

@@ -584,11 +584,11 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01.IStatu
             var limitUp = testParameterMeasureActuall.LimitSetledUp.Value;
             var limitDown = testParameterMeasureActuall.LimitSetledDown.Value;
 
-            // With neither limit enabled the result is Indefinable. A reading out of range on the
-            // side that has no limit counts as a pass; for example, too high with only a lower
-            // limit enabled. Any other out-of-range reading fails, even on the side that has no
-            // limit.
-            if (!limitDownFlag && !limitUpFlag)
+            // With no reading, or with neither limit enabled, the result is Indefinable. A reading
+            // out of range on the side that has no limit counts as a pass; for example, too high
+            // with only a lower limit enabled. Any other out-of-range reading fails, even on the
+            // side that has no limit.
+            if (decipat == null || !limitDownFlag && !limitUpFlag)
             {
                 flag |= (uint)ResultsFlags.Indefinable;
             }
