@@ -8,6 +8,13 @@ using Xunit;
 
 namespace Telbetor.Tests.Core
 {
+    // One test switches the static IsRemote, which every port made meanwhile reads: run alone.
+    [CollectionDefinition(nameof(SerialPortTests), DisableParallelization = true)]
+    public class SerialPortCollection
+    {
+    }
+
+    [Collection(nameof(SerialPortTests))]
     public class SerialPortTests
     {
         [Fact]
@@ -52,6 +59,41 @@ namespace Telbetor.Tests.Core
                 Assert.Throws<PortClosedException>(() => port.Close());
                 Assert.Throws<PortClosedException>(() => port.Write(1));
                 Assert.Throws<PortClosedException>(() => port.Read(1));
+            }
+        }
+
+        [Fact]
+        public void APortRebuiltForTheLocalLineKeepsItsNameAndSettings()
+        {
+            SerialPort port;
+            SerialPortHelpers.IsRemote = true;
+            try
+            {
+                port = new SerialPort(16, 16);
+            }
+            finally
+            {
+                SerialPortHelpers.IsRemote = false;
+            }
+            using (var pair = new PtyPair())
+            using (new LoopbackPlug().Start(pair.PortB))
+            using (port)
+            {
+                port.PortName = pair.PortA;
+                var dcb = port.DeviceControlBlock;
+                dcb.BaudRate = Baudrate.Bauds115200;
+                dcb.ByteSize = 8;
+                port.SetDeviceControlBlock(dcb);
+                port.SetTimeouts(new CommunicationTimeouts { ReadTotalTimeoutConstant = 300, WriteTotalTimeoutConstant = 1000 }, new CommunicationDelays());
+
+                port.ReloadRemoteAddress();
+
+                Assert.True(port.Open());
+                Assert.True(port.SetPortProperties());
+                Assert.Contains("speed 115200 baud", Stty(pair.PortA));
+                port.SetOutputBuffer(new byte[] { 0x10, 0x0D });
+                Assert.True(port.Write(2));
+                Assert.True(port.ReadTo("\r", 1));
             }
         }
 

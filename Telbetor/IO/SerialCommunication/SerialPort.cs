@@ -26,11 +26,13 @@ public sealed class SerialPort : IDisposable
     /// </summary>
     public event SerialDataReceivedEventHandler DataReceived
     {
-        // Handlers attach to the current HAL. If ReloadRemoteAddress later replaces the HAL,
-        // handlers added earlier stay on the old object.
-        add => _serialPortHal.DataReceived += value;
-        remove => _serialPortHal.DataReceived -= value;
+        // Handlers attach to the current HAL and are kept here too, so that ReloadRemoteAddress
+        // can attach them to the HAL it rebuilds.
+        add { _dataReceived += value; _serialPortHal.DataReceived += value; }
+        remove { _dataReceived -= value; _serialPortHal.DataReceived -= value; }
     }
+
+    private SerialDataReceivedEventHandler _dataReceived;
 
     #endregion
 
@@ -137,11 +139,18 @@ public sealed class SerialPort : IDisposable
 
     public void ReloadRemoteAddress()
     {
-        // The backend is rebuilt only when IsRemote no longer matches its type. A rebuilt HAL
-        // loses its settings and event subscribers.
+        // The backend is rebuilt only when IsRemote no longer matches its type. The rebuilt HAL
+        // takes over the port name, settings and event subscribers, and the old one is disposed.
         if (SerialPortHelpers.IsRemote != (_serialPortHal is GrpcSerialPortHal))
         {
+            var oldHal = _serialPortHal;
             Create();
+            _serialPortHal.PortName = oldHal.PortName;
+            _serialPortHal.DeviceControlBlock = oldHal.DeviceControlBlock;
+            _serialPortHal.Timeouts = oldHal.Timeouts;
+            _serialPortHal.LinkType = oldHal.LinkType;
+            _serialPortHal.DataReceived += _dataReceived;
+            oldHal.Dispose(true);
         }
         _serialPortHal.ReloadRemoteAddress();
     }
