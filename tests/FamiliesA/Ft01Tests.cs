@@ -113,6 +113,14 @@ namespace Telbetor.Tests.FamiliesA
         }
 
         [Fact]
+        public void AssigningTheMaskReplacesTheUpperHalfOfTheSoftwareRegister()
+        {
+            var flags = new FT01FlashTestBoardSoftwareRegisterFlags(0x00FF0301) { Mask = 0x0F00 };
+
+            Assert.Equal(0x0F000301u, flags.Register);
+        }
+
+        [Fact]
         public void AFlashTestRunWithTheAdapterIsStoppedWhenAPollNoLongerReportsTheAdapter()
         {
             var board = Board();

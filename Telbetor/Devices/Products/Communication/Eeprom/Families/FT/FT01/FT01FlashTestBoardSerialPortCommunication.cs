@@ -29,7 +29,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01
                 FT01FlashTestBoardCommands.AdjustmentSetSoftwareRegister.SetBitMask :
                 FT01FlashTestBoardCommands.AdjustmentSetSoftwareRegister.ResetBitMask);
 
-            // Assigning 0 ORs zero into the upper half, so the register is left unchanged.
+            // Assigning 0 clears the upper half of the register.
             flags.Mask = 0;
 
             switch (relayId)

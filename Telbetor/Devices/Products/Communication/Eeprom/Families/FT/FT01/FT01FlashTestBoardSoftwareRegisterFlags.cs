@@ -75,8 +75,7 @@ namespace Telbetor.Devices.Products.Communication.Eeprom.Families.FT.FT01
         public ushort Mask
         {
             get => (ushort)(Register >> 16);
-            // Mask is ORed in, so bits already set are never cleared by assigning a new value.
-            set => Register = (uint)(value << 16) | Register;
+            set => Register = (uint)(value << 16) | (Register & 0xFFFF);
         }
     }
 }
