@@ -105,29 +105,21 @@ namespace Telbetor.Tests.FamiliesA
         }
 
         [Fact]
-        public void ClearingARelayFlagKeepsTheOtherBitsOfTheSoftwareRegister()
+        public void ClearingARelayFlagOrAssigningTheMaskKeepsTheOtherBitsOfTheSoftwareRegister()
         {
             var flags = new FT01FlashTestBoardSoftwareRegisterFlags(0x00FF0301) { RelayOutput = false, ReservedBit14 = false };
+            var masked = new FT01FlashTestBoardSoftwareRegisterFlags(0x00FF0301) { Mask = 0x0F00 };
 
             Assert.Equal(0x00FF0100u, flags.Register);
+            Assert.Equal(0x0F000301u, masked.Register);
         }
 
-        [Fact]
-        public void AssigningTheMaskReplacesTheUpperHalfOfTheSoftwareRegister()
+        /// <summary> Starts a fast flash test after a pre-measure that found the adapter. </summary>
+        private static FT01FlashTestBoard StartedFlashTest(Bench<IbBoards> bench, IbBoard board)
         {
-            var flags = new FT01FlashTestBoardSoftwareRegisterFlags(0x00FF0301) { Mask = 0x0F00 };
-
-            Assert.Equal(0x0F000301u, flags.Register);
-        }
-
-        [Fact]
-        public void AFlashTestRunWithTheAdapterIsStoppedWhenAPollNoLongerReportsTheAdapter()
-        {
-            var board = Board();
             board.Reported[0x801F] = (byte)0;
             board.Reported[0x0002] = 0.1f;
             board.Reported[0x0003] = 0.2f;
-            using var bench = new Bench<IbBoards>(new IbBoards(board));
             var ft = bench.Join(new FT01FlashTestBoard(), new FT01FlashTestBoardSerialController());
             var fast = ft.GetAllTestParameters().First(x => x.MeasureType == MeasureType.FlashTestFast);
 
@@ -135,6 +127,15 @@ namespace Telbetor.Tests.FamiliesA
             ft.GetStatusInfo();
             ft.SetEvent(Event.Start, fast);
             board.Reported.Remove(0x801F);
+            return ft;
+        }
+
+        [Fact]
+        public void AFlashTestRunWithTheAdapterIsStoppedWhenAPollNoLongerReportsTheAdapter()
+        {
+            var board = Board();
+            using var bench = new Bench<IbBoards>(new IbBoards(board));
+            var ft = StartedFlashTest(bench, board);
             board.Reported[0x401D] = (byte)1;
             board.Reported[0x4009] = (byte)2;
             ft.GetStatusInfo();
@@ -149,17 +150,8 @@ namespace Telbetor.Tests.FamiliesA
         public void AFlashTestReportedCompletedBeforeAnyReadingCannotBeJudged()
         {
             var board = Board();
-            board.Reported[0x801F] = (byte)0;
-            board.Reported[0x0002] = 0.1f;
-            board.Reported[0x0003] = 0.2f;
             using var bench = new Bench<IbBoards>(new IbBoards(board));
-            var ft = bench.Join(new FT01FlashTestBoard(), new FT01FlashTestBoardSerialController());
-            var fast = ft.GetAllTestParameters().First(x => x.MeasureType == MeasureType.FlashTestFast);
-
-            ft.SetEvent(Event.StartPreMeasure, fast);
-            ft.GetStatusInfo();
-            ft.SetEvent(Event.Start, fast);
-            board.Reported.Remove(0x801F);
+            var ft = StartedFlashTest(bench, board);
             board.Reported[0x401D] = (byte)2;
             var done = ft.GetStatusInfo();
 
