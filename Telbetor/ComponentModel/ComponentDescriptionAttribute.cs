@@ -97,13 +97,14 @@ namespace Telbetor.ComponentModel
                 {
                     if (IsProperPropertiesResourceName(resourceName))
                     {
+                        string? name = null;
                         try
                         {
                             ResourceManager rm = _rmCache[resourceName];
                             
                             // GetString returns null when the key is missing, so the loop goes on
                             // to the next resource.
-                            componentName = rm.GetString(identifier, CultureInfo.CurrentUICulture);
+                            name = rm.GetString(identifier, CultureInfo.CurrentUICulture);
                         }
                         catch (MissingManifestResourceException ex)
                         {
@@ -111,15 +112,15 @@ namespace Telbetor.ComponentModel
                         catch (MissingSatelliteAssemblyException ex)
                         {
                         }
-                        if (componentName != null)
+                        if (name != null)
                         {
-                            return componentName;
+                            return name;
                         }
                     }
                     else
                     {
-                        // When the resource name does not match, the identifier becomes a fallback
-                        // value. A later matching resource can still replace it with null.
+                        // When the resource name does not match, the identifier becomes the fallback
+                        // value, returned when no matching resource has the key.
                         componentName = GetComponentIdentifier(type);
                     }
                 }

@@ -63,6 +63,12 @@ namespace Telbetor.Tests.Devices
             Assert.Equal("ERP-1", Telbetor.ComponentModel.ComponentDescriptionAttribute.GetComponentName(typeof(Telbetor.Devices.Products.Major.Others.ERP1.ERP1)));
         }
 
+        [Fact]
+        public void ComponentMissingFromTheResourcesIsNamedByItsIdentifier()
+        {
+            Assert.Equal("CID_ManualLoopResistanceDecadeController", Telbetor.ComponentModel.ComponentDescriptionAttribute.GetComponentName(typeof(Telbetor.Devices.Specialized.ResistanceDecade.Loop.Manual.ManualLoopResistanceDecadeController)));
+        }
+
         [Theory]
         [InlineData(ControllerVisibleSettingsTypes.NotDefined, ControllerVisibleSettingsTypes.NeverHide, "A,B,C")]
         [InlineData(ControllerVisibleSettingsTypes.HideOthers, ControllerVisibleSettingsTypes.NotDefined, "A")]
