@@ -1,3 +1,7 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using Grpc.Core;
 using Telbetor.Hal.GrpcSerialPort;
 using Telbetor.IO.SerialCommunication;
@@ -31,5 +35,32 @@ namespace Telbetor.Tests.Core
                 SerialPortHelpers.RemoteAddress = address;
             }
         }
+
+        // The finalizer runs on the collector's thread, so it must make no remote call: a service
+        // listening on the remote address sees no connection from a port that was never disposed.
+        [Fact]
+        public void RemotePortLeftUndisposedMakesNoRemoteCallWhenFinalized()
+        {
+            var address = SerialPortHelpers.RemoteAddress;
+            SerialPortHelpers.RemoteAddress = "127.0.0.3";
+            var service = new TcpListener(IPAddress.Parse("127.0.0.3"), 5000);
+            service.Start();
+            try
+            {
+                LeaveUndisposed();
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+
+                Assert.False(service.Pending());
+            }
+            finally
+            {
+                service.Stop();
+                SerialPortHelpers.RemoteAddress = address;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void LeaveUndisposed() => new GrpcSerialPortHal(16, 16);
     }
 }

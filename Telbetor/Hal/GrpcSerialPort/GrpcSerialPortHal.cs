@@ -62,7 +62,7 @@ namespace Telbetor.Hal.GrpcSerialPort
         }
         ~GrpcSerialPortHal()
         {
-            Dispose();
+            Dispose(disposing: false);
         }
         #endregion
 
@@ -485,8 +485,8 @@ namespace Telbetor.Hal.GrpcSerialPort
             GC.SuppressFinalize(this);
         }
         /// <summary>
-        /// The gRPC client and channel are released only when disposing is true. The finalizer also
-        /// ends up here with true.
+        /// The gRPC client and channel are released only when disposing is true. The finalizer comes
+        /// here with false, so it makes no remote call.
         /// </summary>
         public void Dispose(bool disposing)
         {
