@@ -42,16 +42,17 @@ namespace Telbetor.Tests.PQM
         [InlineData(3)]
         [InlineData(5)]
         [InlineData(6)]
+        [InlineData(6, ClampsTypeEnum.FXA)]
         [InlineData(7)]
         [InlineData(8)]
         [InlineData(9)]
-        public void AConfigurationPointIsReadAndWrittenInTheLayoutOfItsRevision(int revision)
+        public void AConfigurationPointIsReadAndWrittenInTheLayoutOfItsRevision(int revision, ClampsTypeEnum clampsN = ClampsTypeEnum.F1)
         {
-            var point = new ConfigurationPoint(Pqm707Analyser.PointFrame(revision, 2, "NORTH", 400, 1, 5, new byte[] { 3, 2, 4, 1 }, true, 40));
+            var point = new ConfigurationPoint(Pqm707Analyser.PointFrame(revision, 2, "NORTH", 400, 1, 5, new byte[] { 3, 2, 4, (byte)clampsN }, true, 40));
 
             Assert.Equal(((ConfigurationFrameRevisionEnum)revision, (byte)2, 400f, FrequencyTypeEnum._60Hz, Mains.Wye, true, revision >= 3 ? HarmonicCountEnum.Count40 : HarmonicCountEnum.Count50),
                 (point.FrameRevision, point.PointNumber, point.Voltage, point.Frequency, point.MainsType, point.VoltageNPe, point.HarmonicCount));
-            Assert.Equal((ClampsTypeEnum.C5, ClampsTypeEnum.C4, ClampsTypeEnum.C6, ClampsTypeEnum.F1), (point.ClampsTypeI1, point.ClampsTypeI2, point.ClampsTypeI3, point.ClampsTypeIN));
+            Assert.Equal((ClampsTypeEnum.C5, ClampsTypeEnum.C4, ClampsTypeEnum.C6, clampsN), (point.ClampsTypeI1, point.ClampsTypeI2, point.ClampsTypeI3, point.ClampsTypeIN));
             Assert.Equal("NORTH", Encoding.ASCII.GetString(point.PointName).TrimEnd('\0'));
 
             (point.Voltage, point.Frequency, point.MainsType, point.ClampsTypeI1, point.VoltageNPe, point.HarmonicCount) = (110, FrequencyTypeEnum._50Hz, Mains.WyeAron, ClampsTypeEnum.C7, false, HarmonicCountEnum.Count65);

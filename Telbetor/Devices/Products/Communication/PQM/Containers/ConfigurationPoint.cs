@@ -1098,8 +1098,6 @@ public class ConfigurationPoint
                 ClampsTypeI3 != ClampsTypeEnum.FXA)
                 return;
 
-            // Unlike the other revisions, the Rev6 IN list does not include FXA, so IN = FXA ends
-            // reading before the N-PE flag and the harmonic count are read.
             if ((int)ClampsTypeIN != 0 &&
                 ClampsTypeIN != ClampsTypeEnum.AUTO &&
                 ClampsTypeIN != ClampsTypeEnum.C4 &&
@@ -1111,6 +1109,7 @@ public class ConfigurationPoint
                 ClampsTypeIN != ClampsTypeEnum.C7 &&
                 ClampsTypeIN != ClampsTypeEnum.C7A &&
                 ClampsTypeIN != ClampsTypeEnum.F1 &&
+                ClampsTypeIN != ClampsTypeEnum.FXA &&
                 ClampsTypeIN != ClampsTypeEnum.CurrentCalculated)
                 return;
 
@@ -1142,7 +1141,7 @@ public class ConfigurationPoint
     }
 
     /// <summary>
-    /// Rev7 differs from Rev6 only in its frame length and in accepting FXA for IN.
+    /// Rev7 differs from Rev6 only in its frame length.
     /// </summary>
     private void SetConfigurationPointFromBufferRev7()
     {
