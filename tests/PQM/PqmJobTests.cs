@@ -86,12 +86,15 @@ namespace Telbetor.Tests.PQM
             product.SetPhases(PqmFakeData.UrmsL2, 240);
             product.SetPhases(PqmFakeData.HarmonicIndex, 3);
             product.SetPhases(PqmFakeData.HarmonicAmplitude, 7.5f);
+            product.SetPhases(PqmFakeData.IrmsL3, 0);
 
             var measure = product.GetMeasure(PhaseConnectorsEnum.L2);
             Assert.Equal((50f, 240f, 222f, 332f), (measure.Frequency, measure.Urms, measure.Udc, measure.K));
             Assert.Equal(1.4, measure.Irms, 5);
             var phases = product.ReadPhases(true, true, true, true, true);
             Assert.Equal(240 * 1.4 * 0.56, phases.L2.P, 3);
+            // L3 draws no current, so its own energies stay 0 whatever L1 and L2 used.
+            Assert.Equal((0f, 0f, 0f, 0f, 0f), (phases.L3.EpPlus, phases.L3.EpMinus, phases.L3.EqPlus, phases.L3.EqMinus, phases.L3.Es));
             Assert.False(float.IsNaN(phases.Total.P) || float.IsNaN(phases.Total.Q) || float.IsNaN(phases.Total.S));
             Assert.Equal(phases.Total.Dpf, phases.Total.Pf, 4);
             var harmonics = product.ReadHarmonics(PhaseConnectorsEnum.L1, HarmonicCountEnum.Count40, false, false, false, false, false, false, false, true, true);

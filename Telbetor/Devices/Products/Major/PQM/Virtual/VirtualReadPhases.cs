@@ -16,11 +16,15 @@ public class VirtualReadPhases
     private DateTime _lastRefreshTime = DateTime.Now;
     
     
-    private float _epPlus;
-    private float _epMinus;
-    private float _eqPlus;
-    private float _eqMinus;
-    private float _es;
+    /// <summary>
+    /// Running energy sums, one per phase L1 to L3 at its connector's index and one for the totals
+    /// at index 3.
+    /// </summary>
+    private float[] _epPlus = new float[4];
+    private float[] _epMinus = new float[4];
+    private float[] _eqPlus = new float[4];
+    private float[] _eqMinus = new float[4];
+    private float[] _es = new float[4];
     /// <summary>
     /// Fixed peak values used as numerators for the crest factors.
     /// </summary>
@@ -162,29 +166,27 @@ public class VirtualReadPhases
         // can make it NaN.
         phase.D = (float)Math.Sqrt(Math.Pow(phase.S, 2) - Math.Pow(phase.Urms * phase.Irms, 2));
 
-        // Energy adds power times elapsed hours; NaN terms add 0, so a disabled phase does not
-        // stop the totals from growing.
+        // Energy adds power times elapsed hours to this phase's own sums; NaN terms add 0, so a
+        // disabled phase keeps its sums.
         var ep = PeriodTime * phase.P;
-        // The energy fields are shared by all phases and totals, so each phase reports the running
-        // sum including earlier phases.
-        _epPlus += float.IsNaN(ep) ? 0 : ep;
-        phase.EpPlus = _epPlus;
+        _epPlus[(int)phaseConnectors] += float.IsNaN(ep) ? 0 : ep;
+        phase.EpPlus = _epPlus[(int)phaseConnectors];
         
         var em = PeriodTime * phase.P;
-        _epMinus += float.IsNaN(em) ? 0 : em;
-        phase.EpMinus = _epMinus;
+        _epMinus[(int)phaseConnectors] += float.IsNaN(em) ? 0 : em;
+        phase.EpMinus = _epMinus[(int)phaseConnectors];
         
         var eq = PeriodTime * phase.Q;
-        _eqPlus += float.IsNaN(eq) ? 0 : eq;
-        phase.EqPlus = _eqPlus;
+        _eqPlus[(int)phaseConnectors] += float.IsNaN(eq) ? 0 : eq;
+        phase.EqPlus = _eqPlus[(int)phaseConnectors];
         
         var eqm = PeriodTime * phase.Q;
-        _eqMinus += float.IsNaN(eqm) ? 0 : eqm;
-        phase.EqMinus = _eqMinus;
+        _eqMinus[(int)phaseConnectors] += float.IsNaN(eqm) ? 0 : eqm;
+        phase.EqMinus = _eqMinus[(int)phaseConnectors];
         
         var es = PeriodTime * phase.S;
-        _es += float.IsNaN(es) ? 0 : es;
-        phase.Es = _es;
+        _es[(int)phaseConnectors] += float.IsNaN(es) ? 0 : es;
+        phase.Es = _es[(int)phaseConnectors];
         
         // Division guarded against zero S; a NaN S still produces NaN.
         phase.Pf = phase.S == 0 ? float.NaN : phase.P / phase.S;
@@ -270,24 +272,24 @@ public class VirtualReadPhases
         aggregate.D = (float)Math.Sqrt(Math.Pow(aggregate.S, 2) - Math.Pow(phaseN.Urms * phaseN.Irms, 2));
 
         var ep = PeriodTime * aggregate.P;
-        _epPlus += float.IsNaN(ep) ? 0 : ep;
-        aggregate.EpPlus = _epPlus;
+        _epPlus[3] += float.IsNaN(ep) ? 0 : ep;
+        aggregate.EpPlus = _epPlus[3];
         
         var em = PeriodTime * aggregate.P;
-        _epMinus += float.IsNaN(em) ? 0 : em;
-        aggregate.EpMinus = _epMinus;
+        _epMinus[3] += float.IsNaN(em) ? 0 : em;
+        aggregate.EpMinus = _epMinus[3];
         
         var eq = PeriodTime * aggregate.Q;
-        _eqPlus += float.IsNaN(eq) ? 0 : eq;
-        aggregate.EqPlus = _eqPlus;
+        _eqPlus[3] += float.IsNaN(eq) ? 0 : eq;
+        aggregate.EqPlus = _eqPlus[3];
         
         var eqm = PeriodTime * aggregate.Q;
-        _eqMinus += float.IsNaN(eqm) ? 0 : eqm;
-        aggregate.EqMinus = _eqMinus;
+        _eqMinus[3] += float.IsNaN(eqm) ? 0 : eqm;
+        aggregate.EqMinus = _eqMinus[3];
         
         var es = PeriodTime * aggregate.S;
-        _es += float.IsNaN(es) ? 0 : es;
-        aggregate.Es = _es;
+        _es[3] += float.IsNaN(es) ? 0 : es;
+        aggregate.Es = _es[3];
         
         aggregate.Pf = aggregate.S == 0 ? float.NaN : aggregate.P / aggregate.S;
         aggregate.Tg = aggregate.P == 0 ? float.NaN : aggregate.Q / aggregate.P;
