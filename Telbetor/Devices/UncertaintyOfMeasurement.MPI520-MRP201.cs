@@ -108,12 +108,15 @@ public static partial class UncertaintyOfMeasurement
             case MeasurementFunction.MeasureResistanceLoopLL2P:
             case MeasurementFunction.MeasureReactanceLoopLL2P:
                 {
-                    // This table has only one entry, so a reading below 20 matches nothing and
-                    // First throws.
+                    // The brackets are those of the impedance loop.
                     void func1() { error = (0.05d * measurmentValue) + (1); }
+                    void func2() { error = (0.05d * measurmentValue) + (0.1); }
+                    void func3() { error = (0.05d * measurmentValue) + (0.01); }
                     new Dictionary<Func<double, bool>, Action>()
                     {
                         { value => value >= 20, func1 },
+                        { value => value < 20 && value >= 2d, func2 },
+                        { value => value < 2d, func3 },
                     }.First(keyValue => keyValue.Key(measurmentValue)).Value();
                     break;
                 }
@@ -244,10 +247,13 @@ public static partial class UncertaintyOfMeasurement
             case MeasurementFunction.MeasureReactanceLoopLPERCD:
                 {
                     void func1() { error = (0.05d * measurmentValue) + (5); }
-                    // A reading below 12 has no bracket here, so First throws.
+                    void func2() { error = (0.05d * measurmentValue) + (0.1); }
+                    void func3() { error = (0.05d * measurmentValue) + (0.01); }
                     new Dictionary<Func<double, bool>, Action>()
                     {
                         { value => value >= 12d, func1 },
+                        { value => value < 12d && value >= 1.2d, func2 },
+                        { value => value < 1.2d, func3 },
                     }.First(keyValue => keyValue.Key(measurmentValue)).Value();
                     break;
                 }

@@ -68,6 +68,9 @@ namespace Telbetor.Tests.Devices
         [InlineData("UncertaintyMPI520", MeasurementFunction.MeasureProspectiveShortCircuitCurrentLoopLPERCD, 23, 4, 100, 0.05 * 10 + 0.1, "3")]
         // 230 / 150 = 1.53 Ohm falls in the first resistance row; the figures come from the current.
         [InlineData("UncertaintyMPI525", MeasurementFunction.MeasureProspectiveShortCircuitCurrentLoopLN2P, 150, 200, 0.1, 2, "3")]
+        // Loop resistance and reactance below 20 Ohm (below 12 in RCD mode) take the finer brackets of the impedance loop.
+        [InlineData("UncertaintyMPI520", MeasurementFunction.MeasureResistanceLoopLN2P, 10, double.NaN, double.NaN, 0.05 * 10 + 0.1, "3")]
+        [InlineData("UncertaintyMPI520", MeasurementFunction.MeasureReactanceLoopLPERCD, 1, double.NaN, double.NaN, 0.05 * 1 + 0.01, "3")]
         [InlineData("UncertaintyMPI506", MeasurementFunction.MeasureProspectiveShortCircuitCurrentLoopLPERCD, 23, 40, 0.1, 0.03 * 10 + 0.05, "3")]
         [InlineData("UncertaintyMZC304", MeasurementFunction.MeasureVoltageAc, 230, double.NaN, 0.1, 230 * 0.025, "3")]
         [InlineData("UncertaintyMZC304", MeasurementFunction.MeasureFrequency, 50, double.NaN, 1e-4, 50 * 0.05, "3")]
