@@ -534,18 +534,18 @@ public static partial class UncertaintyOfMeasurement
                 break;
             case Telbetor.Devices.Measurments.Enums.MeasurementFunction.MeasureRe4p:
             case Telbetor.Devices.Measurments.Enums.MeasurementFunction.MeasureRe3p:
-                // The first entry accepts every value from -1999 to 1999, so for those values the
-                // entries after it are never used.
+                // The finest band comes first, so the -1999 to 1999 entry takes only what the
+                // narrower bands before it leave.
                 new Dictionary<Func<double, bool>, Action>()
                 {
-                //-1999 - 1999 Ohm
+                //-199.99 - 199.99 Ohm
                 {
-                    x => x >= -1999 && x <= 1999,
+                    x => x >= -199.99 && x <= 199.99,
                     () =>
                     {
-                        error=0.1;
-                        range = 20000;
-                        resolution = 1;
+                        error=0.5;
+                        range = 2000;
+                        resolution = 0.01;
                     }
                 },
                 //200.0 - 999.9 Ohm
@@ -558,7 +558,7 @@ public static partial class UncertaintyOfMeasurement
                         resolution = 0.1;
                     }
                 },
-                //-199.99 - 199.99 Ohm
+                //200.0 - 999.9 Ohm
                 {
                     x => x >= 200.0 && x <= 999.9,
                     () =>
@@ -568,14 +568,14 @@ public static partial class UncertaintyOfMeasurement
                         resolution = 0.1;
                     }
                 },
-                //20 - 199.999 Ohm
+                //-1999 - 1999 Ohm
                 {
-                    x => x >= -199.99 && x <= 199.99,
+                    x => x >= -1999 && x <= 1999,
                     () =>
                     {
-                        error=0.5;
-                        range = 2000;
-                        resolution = 0.01;
+                        error=0.1;
+                        range = 20000;
+                        resolution = 1;
                     }
                 }
 

@@ -71,6 +71,9 @@ namespace Telbetor.Tests.Devices
         // Loop resistance and reactance below 20 Ohm (below 12 in RCD mode) take the finer brackets of the impedance loop.
         [InlineData("UncertaintyMPI520", MeasurementFunction.MeasureResistanceLoopLN2P, 10, double.NaN, double.NaN, 0.05 * 10 + 0.1, "3")]
         [InlineData("UncertaintyMPI520", MeasurementFunction.MeasureReactanceLoopLPERCD, 1, double.NaN, double.NaN, 0.05 * 1 + 0.01, "3")]
+        // Earth resistance reads to 0.01 up to 199.99 Ohm and to 0.1 up to 999.9 Ohm.
+        [InlineData("UncertaintyMPI525", MeasurementFunction.MeasureRe4p, 50, 2000, 0.01, 0.5, "3")]
+        [InlineData("UncertaintyMPI525", MeasurementFunction.MeasureRe3p, 500, 2000, 0.1, 0.1, "3")]
         [InlineData("UncertaintyMPI506", MeasurementFunction.MeasureProspectiveShortCircuitCurrentLoopLPERCD, 23, 40, 0.1, 0.03 * 10 + 0.05, "3")]
         [InlineData("UncertaintyMZC304", MeasurementFunction.MeasureVoltageAc, 230, double.NaN, 0.1, 230 * 0.025, "3")]
         [InlineData("UncertaintyMZC304", MeasurementFunction.MeasureFrequency, 50, double.NaN, 1e-4, 50 * 0.05, "3")]
