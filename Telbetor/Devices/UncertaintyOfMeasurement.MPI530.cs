@@ -443,7 +443,7 @@ namespace Telbetor.Devices
                 {
                     new Dictionary<Func<double, bool>, Action>
                     {
-                        { n => measurmentValue > 0 && measurmentValue <= 300, PointAI },
+                        { n => measurmentValue > 0 && measurmentValue <= 300, PointPPR },
                         { n => measurmentValue > 300 && measurmentValue <= 1000, PointBL },
                     }.First(n => n.Key(measurmentValue)).Value();
                     break;

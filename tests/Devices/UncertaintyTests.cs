@@ -74,6 +74,8 @@ namespace Telbetor.Tests.Devices
         // Earth resistance reads to 0.01 up to 199.99 Ohm and to 0.1 up to 999.9 Ohm.
         [InlineData("UncertaintyMPI525", MeasurementFunction.MeasureRe4p, 50, 2000, 0.01, 0.5, "3")]
         [InlineData("UncertaintyMPI525", MeasurementFunction.MeasureRe3p, 500, 2000, 0.1, 0.1, "3")]
+        // AC voltage up to 300 V takes the row the other voltage functions give that band.
+        [InlineData("UncertaintyMPI530", MeasurementFunction.MeasureVoltageAc, 230, 10, 0.001, 0.2, "3")]
         [InlineData("UncertaintyMPI506", MeasurementFunction.MeasureProspectiveShortCircuitCurrentLoopLPERCD, 23, 40, 0.1, 0.03 * 10 + 0.05, "3")]
         [InlineData("UncertaintyMZC304", MeasurementFunction.MeasureVoltageAc, 230, double.NaN, 0.1, 230 * 0.025, "3")]
         [InlineData("UncertaintyMZC304", MeasurementFunction.MeasureFrequency, 50, double.NaN, 1e-4, 50 * 0.05, "3")]
