@@ -216,6 +216,7 @@ public static partial class UncertaintyOfMeasurement
 
 
         var range = 0d;
+        measurmentValue = Math.Abs(measurmentValue);
 
         var switchExpr = new Dictionary<Func<double, bool>, Action>
         {
@@ -262,6 +263,7 @@ public static partial class UncertaintyOfMeasurement
 
 
         var range = 0d;
+        measurmentValue = Math.Abs(measurmentValue);
         var switchExpr = new Dictionary<Func<double, bool>, Action>
         {
             {
@@ -310,7 +312,8 @@ public static partial class UncertaintyOfMeasurement
                 }
             },
         };
-        // Readings above 1200 match nothing and return 0. Negative readings take the first entry.
+        // Readings above 1200 match nothing and return 0. A negative reading is placed and
+        // counted by its magnitude.
         foreach (var sw in switchExpr)
         {
             if (sw.Key(measurmentValue))
@@ -528,6 +531,7 @@ public static partial class UncertaintyOfMeasurement
         double resolution = 0;//piłka na rozdzielczość
 
         var range = 0d;
+        measurmentValue = Math.Abs(measurmentValue);
 
         var switchExpr = new Dictionary<Func<double, bool>, Action>
         {
@@ -600,6 +604,7 @@ public static partial class UncertaintyOfMeasurement
 
 
         var range = 0d;
+        measurmentValue = Math.Abs(measurmentValue);
         var switchExpr = new Dictionary<Func<double, bool>, Action>
         {
             {
@@ -646,8 +651,8 @@ public static partial class UncertaintyOfMeasurement
                 }
             },
         };
-        // Readings above 6000 match nothing and return 0. Negative readings take the first entry
-        // and give a negative error.
+        // Readings above 6000 match nothing and return 0. A negative reading is placed and
+        // counted by its magnitude.
         foreach (var sw in switchExpr)
         {
             if (sw.Key(measurmentValue))

@@ -121,6 +121,11 @@ namespace Telbetor.Tests.Devices
         [InlineData("GetSs", 0.05, 0.05 * 0.08 + 5 * 0.0001 + 0.0001, true)]
         [InlineData("Energymeter", 0.005, 0.00999 / 0.00001 * (0.005 * 0.05 + 5 * 0.00001) / 2, false)]
         [InlineData("Correlation", 10, 19.99 / 0.01 * (10 * 0.01 + 2 * 0.01) / 2, false)]
+        // A reversed DC reading takes the error of its magnitude, in the row of its magnitude.
+        [InlineData("PqMboxUncertaintyAcDcVoltage", -230, 230 * 2.0 / 100 + 230 * 0.1 / 100 + 1e-4, false)]
+        [InlineData("MK5UncertaintyOfVoltageDC", -230, 230 * 2.0 / 100 + 230 * 0.1 / 100 + 1e-4 + 1e-4, false)]
+        [InlineData("PQMUncertaintyOfVoltageAcDcVoltage", -230, 230 * 2.0 / 100 + 1e-4, false)]
+        [InlineData("UncertaintyOfPqMboxCurrentMeasurementDC", -500, 500 * 2.0 / 100 + 1e-4, false)]
         public void SingleFigureTablePlacesTheReadingInItsRange(string table, double reading, double expected, bool root3)
         {
             var figure = (double)typeof(UncertaintyOfMeasurement).GetMethod(table).Invoke(null, new object[] { reading });
@@ -151,6 +156,15 @@ namespace Telbetor.Tests.Devices
             var result = UncertaintyOfMeasurement.Pqm(500, Telbetor.Devices.ClampMeter.Measure.Type.TrueRms_AcDc_A, MeasurementFunction.A_AC);
 
             Assert.Equal(1200 / 1e-4 * 2 * (0.02 + 1e-4) / 2, result, 6);
+        }
+
+        // The CC-65 clamp box reads current to 2 % of the reading, a reversed DC current by its
+        // magnitude.
+        [Theory]
+        [InlineData(-1180, 1e-4)]
+        public void ClampBoxCurrentIsTwoPercentOfItsReading(double reading, double resolution)
+        {
+            Assert.Equal(Math.Abs(reading) * 2.0 / 100 + resolution, UncertaintyOfMeasurement.PqmUncertaintyForClampCurrent(MeasurementFunction.DCAmperes, reading), 12);
         }
 
         // The first row that holds the reading wins, so the narrowest band must come first.
