@@ -271,10 +271,8 @@ public static partial class UncertaintyOfMeasurement
                 () =>
                 {
                     resolution = 1.0e-05;
-                    // Error is five times the analyzer voltage uncertainty, which already holds
-                    // its own resolution. For 50 A: 5 × 1.05001 = 5.25005, plus 0.00001 gives
-                    // 5.25006.
-                    error = 5*PqMboxUncertaintyAcDcVoltage(measurmentValue);
+                    // Error is 2 % of the reading in every row. For 50 A: 1 + 0.00001 = 1.00001.
+                    error = measurmentValue*2.0/100.0;
                 }
             },
             {
@@ -282,7 +280,7 @@ public static partial class UncertaintyOfMeasurement
                 () =>
                 {
                     resolution = 1.0e-04;
-                    error =5* PqMboxUncertaintyAcDcVoltage(measurmentValue);
+                    error = measurmentValue*2.0/100.0;
                 }
             },
             {
@@ -290,7 +288,7 @@ public static partial class UncertaintyOfMeasurement
                 () =>
                 {
                     resolution = 1.0e-04;
-                    error =5* PqMboxUncertaintyAcDcVoltage(measurmentValue);
+                    error = measurmentValue*2.0/100.0;
                 }
             },
             {
@@ -298,7 +296,7 @@ public static partial class UncertaintyOfMeasurement
                 () =>
                 {
                     resolution = 1.0e-03;
-                    error = 5*PqMboxUncertaintyAcDcVoltage(measurmentValue);
+                    error = measurmentValue*2.0/100.0;
                 }
             },
             {
@@ -306,7 +304,6 @@ public static partial class UncertaintyOfMeasurement
                 () =>
                 {
                     resolution = 1.0e-04;
-                    // Only between 1150 and 1200 does the error become a plain 2 % of the reading.
                     // For 1200: 24 + 0.0001 = 24.0001.
                     error = measurmentValue*2.0/100.0;
                 }

@@ -158,9 +158,10 @@ namespace Telbetor.Tests.Devices
             Assert.Equal(1200 / 1e-4 * 2 * (0.02 + 1e-4) / 2, result, 6);
         }
 
-        // The CC-65 clamp box reads current to 2 % of the reading, a reversed DC current by its
-        // magnitude.
+        // The CC-65 clamp box reads current to 2 % of the reading in every row, a reversed DC
+        // current by its magnitude.
         [Theory]
+        [InlineData(50, 1e-5)]
         [InlineData(-1180, 1e-4)]
         public void ClampBoxCurrentIsTwoPercentOfItsReading(double reading, double resolution)
         {
