@@ -33,12 +33,11 @@ namespace Telbetor.Devices
           // Resolution is the range bound split into 327675 steps. For this range, 10 / 327675 ≈
           // 3.05e-5 per step.
           output.Resolution = 10.0 / 327675;
-          // Error is in percent: 0.5 % of the value, plus a fixed 0.1 / 69 term, plus a further
-          // 0.1 / 69 / 128 term. For a value of 100: 0.5 + 0.001449 + 0.0000113 ≈ 0.50146.
-          output.Error = 1l * measurmentValue * 0.5 / 100 + 0.1 / 69.0 + 0.1 / 69.0 / 128.0;
-          // This turns the percent into the measured unit. Because Error already grows with the
-          // value, ErrorUnit grows with the square of it. For 100: 0.50146 / 100 * 100 ≈ 0.50146;
-          // for 10: (0.05 + 0.00146) / 100 * 10 ≈ 0.00515.
+          // Error is in percent: 0.5 %, plus a fixed 0.1 / 69 term, plus a further 0.1 / 69 / 128
+          // term, for any value: 0.5 + 0.001449 + 0.0000113 ≈ 0.50146.
+          output.Error = 0.5 + 0.1 / 69.0 + 0.1 / 69.0 / 128.0;
+          // This turns the percent into the measured unit, so ErrorUnit grows in step with the
+          // value. For 100: 0.50146 / 100 * 100 ≈ 0.50146; for 10: 0.50146 / 100 * 10 ≈ 0.050146.
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -52,7 +51,7 @@ namespace Telbetor.Devices
           output.Resolution = 100.0 / 327675;
           // The 345, 600 and 1500 voltage ranges leave out the extra /128 term that the 150 range
           // adds. Only the resolution differs between them.
-          output.Error = 1l * measurmentValue * 0.5 / 100 + 0.1 / 69.0; ;
+          output.Error = 0.5 + 0.1 / 69.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -64,7 +63,7 @@ namespace Telbetor.Devices
           // This range shares the 345 range's resolution and formula. Editing one of them does not
           // change the other.
           output.Resolution = 100.0 / 327675;
-          output.Error = 1l * measurmentValue * 0.5 / 100 + 0.1 / 69.0; ;
+          output.Error = 0.5 + 0.1 / 69.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -73,9 +72,9 @@ namespace Telbetor.Devices
         case MeasurementFunction.CCovertageTRmsRangeUnder1500:
         case MeasurementFunction.NCovertageTRmsRangeUnder1500:
         {
-          // For a value of 1000: Error = 5 + 0.00145 ≈ 5.0014 %, and ErrorUnit ≈ 50.01.
+          // For a value of 1000: Error = 0.5 + 0.00145 ≈ 0.50145 %, and ErrorUnit ≈ 5.0014.
           output.Resolution = 1000.0 / 327675;
-          output.Error = 1l * measurmentValue * 0.5 / 100 + 0.1 / 69.0; ;
+          output.Error = 0.5 + 0.1 / 69.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -93,7 +92,7 @@ namespace Telbetor.Devices
           output.Resolution = 10.0 / 327675;
           // The small third term is 0.2 / 69 / 128 here, twice the 0.1 / 69 / 128 used for the 150
           // V range.
-          output.Error = 1l * measurmentValue * 0.5 / 100 + 0.1 / 69.0 + 0.2 / 69.0 / 128.0; ;
+          output.Error = 0.5 + 0.1 / 69.0 + 0.2 / 69.0 / 128.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -101,7 +100,7 @@ namespace Telbetor.Devices
         case MeasurementFunction.BCNominalCurrentTRmsRange100mVPerA500mVPerAOrRogowskiCoil:
         {
           output.Resolution = 100.0 / 327675;
-          output.Error = 1l * measurmentValue * 0.5 / 100 + 0.1 / 69.0; ;
+          output.Error = 0.5 + 0.1 / 69.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -109,7 +108,7 @@ namespace Telbetor.Devices
         case MeasurementFunction.BCNominalCurrentTRmsRange1000mVPerA500mVPerAOrRogowskiCoil:
         {
           output.Resolution = 1000.0 / 327675;
-          output.Error = 1l * measurmentValue * 0.5 / 100 + 0.1 / 69.0; ;
+          output.Error = 0.5 + 0.1 / 69.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -119,7 +118,7 @@ namespace Telbetor.Devices
         case MeasurementFunction.BCNominalCurrentTRmsRange3000mVPerA500mVPerAOrRogowskiCoil:
         {
           output.Resolution = 3000.0 / 327675;
-          output.Error = 1l * measurmentValue * 0.5 / 100 + 0.1 / 69.0; ;
+          output.Error = 0.5 + 0.1 / 69.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -127,21 +126,21 @@ namespace Telbetor.Devices
         case MeasurementFunction.BCNominalCurrentTRmsRange6000mVPerA500mVPerAOrRogowskiCoil:
         {
           output.Resolution = 6000.0 / 327675;
-          output.Error = 1l * measurmentValue * 0.5 / 100 + 0.1 / 69.0; ;
+          output.Error = 0.5 + 0.1 / 69.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
 
         #region TRms
 
-        // The TRms cases without the C in their names use 1 % of the value, double the 0.5 % used
-        // by the cases above.
+        // The TRms cases without the C in their names use 1 %, double the 0.5 % used by the cases
+        // above.
         case MeasurementFunction.ANominalCurrentTRmsRange10mVPerA:
         case MeasurementFunction.BNominalCurrentTRmsRange10mVPerA:
         {
           output.Resolution = 10.0 / 327675;
-          // For a value of 10: 0.1 + 0.00145 + 0.0000226 ≈ 0.10147 %, and ErrorUnit ≈ 0.0101.
-          output.Error = 1l * measurmentValue * 1 / 100 + 0.1 / 69.0 + 0.2 / 69.0 / 128.0; ;
+          // For a value of 10: 1 + 0.00145 + 0.0000226 ≈ 1.00147 %, and ErrorUnit ≈ 0.100147.
+          output.Error = 1 + 0.1 / 69.0 + 0.2 / 69.0 / 128.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -149,7 +148,7 @@ namespace Telbetor.Devices
         case MeasurementFunction.BNominalCurrentTRmsRange100mVPerA:
         {
           output.Resolution = 100.0 / 327675;
-          output.Error = 1l * measurmentValue * 1 / 100 + 0.1 / 69.0; ;
+          output.Error = 1 + 0.1 / 69.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -157,7 +156,7 @@ namespace Telbetor.Devices
         case MeasurementFunction.BNominalCurrentTRmsRange1000mVPerA:
         {
           output.Resolution = 1000.0 / 327675;
-          output.Error = 1l * measurmentValue * 1 / 100 + 0.1 / 69.0; ;
+          output.Error = 1 + 0.1 / 69.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -165,7 +164,7 @@ namespace Telbetor.Devices
         case MeasurementFunction.BNominalCurrentTRmsRange3000mVPerA:
         {
           output.Resolution = 3000.0 / 327675;
-          output.Error = 1l * measurmentValue * 1 / 100 + 0.1 / 69.0; ;
+          output.Error = 1 + 0.1 / 69.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -173,7 +172,7 @@ namespace Telbetor.Devices
         case MeasurementFunction.BNominalCurrentTRmsRange6000mVPerA:
         {
           output.Resolution = 6000.0 / 327675;
-          output.Error = 1l * measurmentValue * 1 / 100 + 0.1 / 69.0; ;
+          output.Error = 1 + 0.1 / 69.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -244,9 +243,8 @@ namespace Telbetor.Devices
         case MeasurementFunction.NNominalCurreentTRmsRangeLow100Pq200Meidum:
         {
           output.Resolution = 10.0 / 327675;
-          // Error is 10 % of the value, so it grows without limit. A value of 50 gives 5 % and an
-          // ErrorUnit of 2.5.
-          output.Error = 1l * measurmentValue * 10 / 100; ;
+          // Error is a flat 10 %. A value of 50 gives an ErrorUnit of 5.
+          output.Error = 10; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -260,9 +258,8 @@ namespace Telbetor.Devices
         case MeasurementFunction.NNormalCurrentUnder10:
         {
           output.Resolution = 10.0 / 327675;
-          // Same shape as the 10 mV/A case, with 3 %. For a value of 5: 0.15 + 0.00145 + 0.0000226
-          // ≈ 0.15147 %.
-          output.Error = (measurmentValue * 3 / 100 + 0.1 / 69.0) + 0.2 / 69.0 / 128.0; ;
+          // Same shape as the 10 mV/A case, with 3 %: 3 + 0.00145 + 0.0000226 ≈ 3.00147 %.
+          output.Error = (3 + 0.1 / 69.0) + 0.2 / 69.0 / 128.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -270,7 +267,7 @@ namespace Telbetor.Devices
         case MeasurementFunction.BNominalCurrentTRmsRangeUnder50:
         {
           output.Resolution = 10.0 / 327675;
-          output.Error = measurmentValue * 3 / 100 + 0.1 / 69.0; ;
+          output.Error = 3 + 0.1 / 69.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -280,7 +277,7 @@ namespace Telbetor.Devices
           output.Resolution = 100.0 / 327675;
           // The percentage falls as the range widens: 3 % up to 50, 1.5 % up to 200, 0.75 % up to
           // 1000 and 0.5 % up to 1200.
-          output.Error = measurmentValue * 1.5 / 100 + 0.1 / 69.0; ;
+          output.Error = 1.5 + 0.1 / 69.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -288,7 +285,7 @@ namespace Telbetor.Devices
         case MeasurementFunction.BNominalCurrentTRmsRangeUnder1000:
         {
           output.Resolution = 1000.0 / 327675;
-          output.Error = measurmentValue * 0.75 / 100 + 0.1 / 69.0; ;
+          output.Error = 0.75 + 0.1 / 69.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -297,7 +294,7 @@ namespace Telbetor.Devices
         {
           // The under-1200 range takes its resolution from a bound of 3000, not from 1200.
           output.Resolution = 3000.0 / 327675;
-          output.Error = measurmentValue * 0.5 / 100 + 0.1 / 69.0; ;
+          output.Error = 0.5 + 0.1 / 69.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -312,7 +309,7 @@ namespace Telbetor.Devices
           output.Resolution = 10.0 / 327675;
           // This group uses 1.5 % with the small 0.2 / 69 / 128 term, like the 10 mV/A style
           // cases.
-          output.Error = (measurmentValue * 1.5 / 100 + 0.1 / 69.0) + 0.2 / 69.0 / 128.0; ;
+          output.Error = (1.5 + 0.1 / 69.0) + 0.2 / 69.0 / 128.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -320,7 +317,7 @@ namespace Telbetor.Devices
         case MeasurementFunction.BNominalCurrentTRmsRangeUnder800:
         {
           output.Resolution = 10.0 / 327675;
-          output.Error = measurmentValue * 1.5 / 100 + 0.1 / 69.0; ;
+          output.Error = 1.5 + 0.1 / 69.0; ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -328,9 +325,9 @@ namespace Telbetor.Devices
         case MeasurementFunction.BNominalCurrentTRmsRangeUnder1400:
         {
           // The under-1400 range rises to 4 % and uses the 3000 bound for its resolution. A value
-          // of 1000 gives ≈ 40.0014 % and an ErrorUnit of ≈ 400.
+          // of 1000 gives ≈ 4.0014 % and an ErrorUnit of ≈ 40.01.
           output.Resolution = 3000.0 / 327675;
-          output.Error = (measurmentValue * 4 / 100 + 0.1 / 69.0); ;
+          output.Error = (4 + 0.1 / 69.0); ;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           return output;
         }
@@ -1258,8 +1255,8 @@ namespace Telbetor.Devices
         case MeasurementFunction.ACNominalCurrentTRmsRangeUnder100:
         case MeasurementFunction.BCNominalCurrentTRmsRangeUnder100:
           output.Resolution = 10.0 / 327675;
-          // A flat 10 % of the value. A value of 50 gives Error 5 and ErrorUnit 2.5.
-          output.Error = measurmentValue * 10 / 100;
+          // A flat 10 %. A value of 50 gives Error 10 and ErrorUnit 5.
+          output.Error = 10;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           break;
         case MeasurementFunction.ACNominalCurrentTRmsRangeUnder800:
@@ -1269,7 +1266,7 @@ namespace Telbetor.Devices
         case MeasurementFunction.NNominalCurreentTRmsRangeLow100Pq200:
         case MeasurementFunction.NNominalCurreentTRmsRangeLow100Pq200Meidum:
           output.Resolution = 10.0 / 327675;
-          output.Error = measurmentValue * 10 / 100;
+          output.Error = 10;
           output.ErrorUnit = output.Error / 100 * measurmentValue;
           break;
 

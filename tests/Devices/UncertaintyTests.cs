@@ -158,6 +158,29 @@ namespace Telbetor.Tests.Devices
             Assert.Equal(1200 / 1e-4 * 2 * (0.02 + 1e-4) / 2, result, 6);
         }
 
+        // The analyzer's Error is a percent, the same for any reading of its row, and ErrorUnit is
+        // that percent of the reading.
+        [Theory]
+        [InlineData("PqmUncertaintyCalc", MeasurementFunction.ACovertageTRmsRangeUnder1500, 1000, 0.5 + 0.1 / 69.0)]
+        [InlineData("PqmUncertaintyCalc", MeasurementFunction.ANominalCurrentTRmsRange10mVPerA, 5, 1 + 0.1 / 69.0 + 0.2 / 69.0 / 128.0)]
+        [InlineData("PqmUncertaintyCalc", MeasurementFunction.ACNominalCurrentTRmsRangeUnder800, 500, 10)]
+        [InlineData("PqmUncertaintyCalcForClampsIT25M", MeasurementFunction.ACNominalCurrentTRmsRangeUnder100, 50, 10)]
+        public void PqmErrorIsAPercentOfTheReading(string calc, MeasurementFunction function, double reading, double percent)
+        {
+            (double, double, double) result;
+            try
+            {
+                result = ((double, double, double))typeof(UncertaintyOfMeasurement).GetMethod(calc).Invoke(null, new object[] { function, reading });
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+
+            Assert.Equal(percent, result.Item2, 12);
+            Assert.Equal(percent / 100 * reading, result.Item3, 12);
+        }
+
         // The CC-65 clamp box reads current to 2 % of the reading in every row, a reversed DC
         // current by its magnitude.
         [Theory]
