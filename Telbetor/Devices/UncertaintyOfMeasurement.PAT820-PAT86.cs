@@ -67,7 +67,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureRe_10A:
                     {
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= -0.00059999999999999999 && measurmentValue <= 0.59899999999999999),
+                            { x => !(measurmentValue ==  0) && (measurmentValue >= -0.00059999999999999999 && measurmentValue <= 0.59899999999999999),
                                         () => {
                                                    error = 0.0035999999999999999;
                                                    resolution = 535000.00000000000;
@@ -131,15 +131,14 @@ namespace Telbetor.Devices
                         };
                         // With a NaN reading every comparison is false. Here the first entry needs
                         // the value inside its interval, so a NaN reading matches nothing and
-                        // throws. In the cases written as "not zero and not in the interval" that
-                        // test is true, so a NaN reading takes the first entry instead.
+                        // throws.
                         RangeCriterion.First(x => x.Key(measurmentValue)).Value();
                         break;
                     }
                 case MeasurementFunction.MeasureCurrentIpe:
                     {
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= -0.11000000000000000 && measurmentValue <= 0.15500000000000000),
+                            { x => !(measurmentValue ==  0) && (measurmentValue >= -0.11000000000000000 && measurmentValue <= 0.15500000000000000),
                                         () => {
                                                    error = 0.21;
                                                    resolution = 10000000.000000000;
@@ -181,7 +180,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureCurrentIDeltaClamps:
                     {
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= 0.20000000000000001 && measurmentValue <= 19.000000000000000),
+                            { x => !(measurmentValue ==  0) && (measurmentValue >= 0.20000000000000001 && measurmentValue <= 19.000000000000000),
                                         () => {
                                                    error = 0.021;
                                                    resolution = 1000000.0000000000;
@@ -297,7 +296,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureCurrentIDeltaWithClamps:
                     {
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= 0.20000000000000001 && measurmentValue <= 19.000000000000000),
+                            { x => !(measurmentValue ==  0) && (measurmentValue >= 0.20000000000000001 && measurmentValue <= 19.000000000000000),
                                         () => {
                                                    error = 0.021;
                                                    resolution = 1000000.0000000000;
@@ -440,7 +439,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureRe_10A:
                     {
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= -0.00059999999999999999 && measurmentValue <= 0.59899999999999999),
+                            { x => !(measurmentValue ==  0) && (measurmentValue >= -0.00059999999999999999 && measurmentValue <= 0.59899999999999999),
                                         () => {
                                                    error = 0.0018;
                                                    resolution = 535000.00000000000;
@@ -506,7 +505,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureCurrentIpe:
                     {
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= -0.11000000000000000 && measurmentValue <= 0.15500000000000000),
+                            { x => !(measurmentValue ==  0) && (measurmentValue >= -0.11000000000000000 && measurmentValue <= 0.15500000000000000),
                                         () => {
                                                    error = 0.061000000000000000;
                                                    resolution = 10000000.000000000;
@@ -548,7 +547,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureCurrentIDeltaClamps:
                     {
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= 0.20000000000000001 && measurmentValue <= 19.000000000000000),
+                            { x => !(measurmentValue ==  0) && (measurmentValue >= 0.20000000000000001 && measurmentValue <= 19.000000000000000),
                                         () => {
                                                    error = 0.041;
                                                    resolution = 1000000.0000000000;
@@ -660,7 +659,7 @@ namespace Telbetor.Devices
                 case MeasurementFunction.MeasureCurrentIDeltaWithClamps:
                     {
                         Dictionary<Func<double, bool>, Action> RangeCriterion = new Dictionary<Func<double, bool>, Action> {
-                            { x => !(measurmentValue ==  0) && !(measurmentValue >= 0.20000000000000001 && measurmentValue <= 19.000000000000000),
+                            { x => !(measurmentValue ==  0) && (measurmentValue >= 0.20000000000000001 && measurmentValue <= 19.000000000000000),
                                         () => {
                                                    error = 0.041;
                                                    resolution = 1000000.0000000000;
