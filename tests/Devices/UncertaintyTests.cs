@@ -176,15 +176,7 @@ namespace Telbetor.Tests.Devices
         [InlineData("PqmUncertaintyCalcForClampsIT25M", MeasurementFunction.ACNominalCurrentTRmsRangeUnder100, 50, 10)]
         public void PqmErrorIsAPercentOfTheReading(string calc, MeasurementFunction function, double reading, double percent)
         {
-            (double, double, double) result;
-            try
-            {
-                result = ((double, double, double))typeof(UncertaintyOfMeasurement).GetMethod(calc).Invoke(null, new object[] { function, reading });
-            }
-            catch (TargetInvocationException e)
-            {
-                throw e.InnerException;
-            }
+            var result = ((double, double, double))typeof(UncertaintyOfMeasurement).GetMethod(calc).Invoke(null, new object[] { function, reading });
 
             Assert.Equal(percent, result.Item2, 12);
             Assert.Equal(percent / 100 * reading, result.Item3, 12);
